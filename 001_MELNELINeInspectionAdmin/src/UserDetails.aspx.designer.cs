@@ -1,0 +1,7 @@
+namespace MELNELIN.eInspectionAdmin
+{
+    public partial class frmUserDetails
+    {
+        protected UserControls_UserProfile ucUserProfile;
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using eSales.Admin.UI.Web.App_Code;
+using System.Configuration;
+
+namespace eSales.Admin.UI.Web
+{
+    public partial class ForgotPassword : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            // Uses the configuration cached by the sign-in page, so nothing is added when the
+            // session holds none.
+            if (SessionHandler.AppConfigs != null && SessionHandler.AppConfigs.IsAnalyticsEnabled_Admin == "true")
+            {
+                this.Page.Header.Controls.Add(new LiteralControl(SessionHandler.AppConfigs.AnalyticsScript_AdminHead));
+                this.Page.Controls.Add(new LiteralControl(SessionHandler.AppConfigs.AnalyticsScript_AdminBody));
+
+                // Dereferences SessionHandler.CurrentUser, so analytics being enabled with no
+                // signed-in user throws here.
+                ScriptManager.RegisterClientScriptBlock(this, GetType(), "Script", "javascript:SignedInUser =" + SessionHandler.CurrentUser.UserId.ToString() + ";SignedInUsername ='" + HttpUtility.JavaScriptStringEncode(SessionHandler.CurrentUser.UserName) +
+                                                                        "';AppVersion ='" + ConfigurationManager.AppSettings["AppVersion"].ToString() + "';", true);
+            }
+        }
+    }
+}

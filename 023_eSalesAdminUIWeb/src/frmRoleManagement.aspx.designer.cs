@@ -1,0 +1,25 @@
+namespace eSales.Admin.UI.Web
+{
+    public partial class frmRoleManagement
+    {
+        protected global::System.Web.UI.UpdatePanel upRoleList;
+        protected global::System.Web.UI.WebControls.Literal ltrHeading;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divClearAllHeader;
+        protected global::System.Web.UI.WebControls.LinkButton btnShowAll;
+        protected global::System.Web.UI.WebControls.Literal litClearAllHeader;
+        protected global::System.Web.UI.WebControls.HiddenField hdnMessage;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divMessage;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl imgStatusMsg;
+        protected global::System.Web.UI.WebControls.Literal lblStatusMessage;
+        protected global::System.Web.UI.WebControls.Literal litDisplayMsg;
+        protected global::System.Web.UI.WebControls.Literal litPageSize;
+        protected global::System.Web.UI.WebControls.DropDownList ddlPageSize;
+        protected global::System.Web.UI.WebControls.Button btnUpdateGrid;
+        protected global::System.Web.UI.WebControls.GridView grvRoleList;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl divAddNew;
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor lnkAddMe;
+        protected global::System.Web.UI.WebControls.Literal ltrAddNew;
+        protected global::eSales.Admin.UI.Web.UserControls.GridPagingControl ucPaging;
+        protected global::System.Web.UI.UpdateProgress upProgressRoleList;
+    }
+}
