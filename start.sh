@@ -40,6 +40,8 @@ spawn() {
   echo $! > "$run/pids/$name.pid"
 }
 
+# wait while a test run (tests/run.sh) holds the program
+[ -n "${MELNELIN_TEST_RUN:-}" ] || flock -w 900 /tmp/melnelin-tests.lock true
 if [ "${1:-}" = "stop" ]; then stop; exit 0; fi
 
 stop

@@ -4,6 +4,8 @@
 set -u
 top=$(cd "$(dirname "$0")/.." && pwd)
 cd "$top"
+# one run at a time on this machine: the program's ports are fixed
+exec 9>/tmp/melnelin-tests.lock; flock 9; export MELNELIN_TEST_RUN=1
 export MONO_IOMAP=all
 dotnet build MELNELIN.sln -nologo -v q || exit 1
 NOBUILD=1 ./start.sh || { ./start.sh stop; exit 1; }

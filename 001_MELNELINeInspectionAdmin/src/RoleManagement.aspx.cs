@@ -417,13 +417,13 @@ namespace MELNELIN.eInspectionAdmin
 
             // false stops Response.Redirect from aborting the thread with ThreadAbortException.
             // The edit id is passed through session rather than the URL.
-            Response.Redirect("RoleDetails.aspx", false);
+            Response.Redirect("frmRoleDetails.aspx", false);
         }
 
         protected void lnkAddMe_ServerClick(object sender, EventArgs e)
         {
             SessionHandler.CallFor = "new";
-            Response.Redirect("RoleDetails.aspx", false);
+            Response.Redirect("frmRoleDetails.aspx", false);
         }
 
         /// <summary>

@@ -1037,7 +1037,7 @@ namespace MELNELIN.eInspectionAdmin
 
                         if (serviceCenter.Count > 0)
                         {
-                            ddlCompany.SelectedIndex = 1;
+                            ddlserviceoffice.SelectedIndex = 1;
                         }
 
 
@@ -1047,7 +1047,7 @@ namespace MELNELIN.eInspectionAdmin
                 {
                     ddlserviceoffice.Items.Clear();
                     ddlserviceoffice.Items.Insert(0, new ListItem("Default", "0"));
-                    ddlCompany.SelectedIndex = 0;
+                    ddlserviceoffice.SelectedIndex = 0;
                 }
 
                 BindCompanyHeaderLogo(company, ddlserviceoffice.SelectedItem.Value.ToString());

@@ -46,13 +46,14 @@ namespace MELNELIN.eInspectionAdmin
                     // changes compares CallFor in lower case instead.
                     if (callFor == "new")
                     {
-                        
+                        BindMenus();
                     }
                     else if (callFor == "edit")
                     {
                         // EditedID is read from session, not the query string. The role list page
                         // has to set it before it redirects here.
                         id = Convert.ToInt32(SessionHandler.EditedID);
+                        BindRoleMenuMap(id);
                         BindRole(id);
                         // An existing role's name cannot be changed. The uniqueness check for the
                         // name runs only in "new" mode.
@@ -71,6 +72,12 @@ namespace MELNELIN.eInspectionAdmin
             try
             {
                 int roleid = 0;
+
+                if (!IsValidData())
+                {
+                    ShowErrorMessage("Please provide access rights to at least one module.");
+                    return;
+                }
 
                 if (callFor == "new")
                 {
@@ -95,8 +102,8 @@ namespace MELNELIN.eInspectionAdmin
                 roleid = SaveRole(roleid);
 
                 // Zero means the service reported no saved role, or a new-role save never got an
-                // id back.
-                if (roleid != 0)
+                // id back; the menu rights are then saved for the role.
+                if (roleid != 0 && SaveRoleMenuMap(roleid))
                 {
                     SessionHandler.IsSaved = true;
                     // Passing false avoids the ThreadAbortException that Response.Redirect(url)

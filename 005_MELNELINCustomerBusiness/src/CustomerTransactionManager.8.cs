@@ -19,7 +19,7 @@ namespace MELNELIN.Customer.Business
     /// department. Quotes and invoices come from the data layer. Orders and lines are fixed sample
     /// data.
     /// </summary>
-    public class CustomerTransactionManager
+    public partial class CustomerTransactionManager
     {
         #region Variable Decalration
         private MELNELIN.Customer.Data.Customer CustData = null;

@@ -41,5 +41,7 @@ namespace MELNELIN.eInspection.Entities
         public static readonly string TEMPLATE_FILE=System.Configuration.ConfigurationManager.AppSettings["Template"].ToString();
         public static readonly string TRANSACTION_FILE=System.Configuration.ConfigurationManager.AppSettings["Transaction"].ToString();
         public static readonly string VIDEO_FILE = System.Configuration.ConfigurationManager.AppSettings["Video"].ToString();
+        /// <summary>The error code of a call that ended without error (a const: it needs no setting).</summary>
+        public const string NO_ERROR_CODE = "0";
     }
 }

@@ -7,6 +7,15 @@ namespace MELNELIN.eSales.Data.Entities
     {
         EXTEND,
         LOCAL,
-        TENANT
+        TENANT,
+        // The names the data classes pass, each joined to the database it means.
+        Baan = EXTEND,
+        OnlyNAV = EXTEND,
+        eSales = EXTEND,
+        ExtendDB = EXTEND,
+        Crm = LOCAL,
+        eInfraWrite = LOCAL,
+        RALVEVOHomeWarranty = LOCAL,
+        Tenant = TENANT
     }
 }

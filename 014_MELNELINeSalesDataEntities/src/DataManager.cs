@@ -46,8 +46,8 @@ namespace MELNELIN.eSales.Data.Entities
         /// </summary>
         /// <param name="databaseobject">object can be table/view/sp for database</param>
         /// <param name="parameters">parameters for input</param>
-        /// <param name="typeofdatabase">enum to chose type of database</param>
-        public DataSet GetData(string databaseobject, Dictionary<string, object> parameters, DataBaseType typeofdatabase)
+        /// <param name="typeofdatabase">enum to chose type of database (EXTEND when not given)</param>
+        public DataSet GetData(string databaseobject, Dictionary<string, object> parameters, DataBaseType typeofdatabase = DataBaseType.EXTEND)
         {
             try
             {

@@ -1,5 +1,5 @@
 using System.Configuration;
-using eInfra.DiagnosticsSetup;
+using MELNELIN.eInfra.DiagnosticsSetup;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

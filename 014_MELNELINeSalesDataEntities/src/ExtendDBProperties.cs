@@ -2418,6 +2418,14 @@ namespace MELNELIN.eSales.Data.Entities
             }
         }
 
+        /// <summary>
+        /// The unit grid's column order: the same procedure as GRID_COLUMN_ORDER.
+        /// </summary>
+        public static string UNIT_GRID_COLUMN_ORDER
+        {
+            get { return GRID_COLUMN_ORDER; }
+        }
+
         public static string GET_LANGUAGES
         {
             get

@@ -682,5 +682,181 @@ namespace MELNELIN.eSales.Services
             }
             return UsLan;
         }
+
+        #region Azure Key Vault and Azure AD import
+        // The admin site's /azurevault/* and /azureadimport/* calls, handed on to 021.
+
+        /// <summary>
+        /// Names of the keys held in the Azure Key Vault.
+        /// </summary>
+        public List<string> GetAzureVaultKeys(int userid, string accesstoken)
+        {
+            List<string> result = null;
+            try
+            {
+                if (authentication == null)
+                    authentication = new Authentication();
+                if (!authentication.ValidateAccessToken(userid, accesstoken))
+                    return null;
+                if (UserProfile == null)
+                    UserProfile = new UserProfileManager();
+                result = UserProfile.GetAzureVaultKeys();
+            }
+            catch (Exception ex)
+            {
+                string faildRequest = OperationContext.Current.RequestContext.RequestMessage.ToString();
+                string webMethod = OperationContext.Current.IncomingMessageHeaders.To.PathAndQuery;
+                ExceptionHandler.Business.ExceptionManager exp = new ExceptionHandler.Business.ExceptionManager();
+                exp.SaveException(ex, webMethod, faildRequest, userid);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The Azure Key Vault connection settings.
+        /// </summary>
+        public KeyVaultInfo GetAzureVaultConfig(int userid, string accesstoken)
+        {
+            KeyVaultInfo result = null;
+            try
+            {
+                if (authentication == null)
+                    authentication = new Authentication();
+                if (!authentication.ValidateAccessToken(userid, accesstoken))
+                    return null;
+                if (UserProfile == null)
+                    UserProfile = new UserProfileManager();
+                result = UserProfile.GetAzureVaultConfig(userid, accesstoken);
+            }
+            catch (Exception ex)
+            {
+                string faildRequest = OperationContext.Current.RequestContext.RequestMessage.ToString();
+                string webMethod = OperationContext.Current.IncomingMessageHeaders.To.PathAndQuery;
+                ExceptionHandler.Business.ExceptionManager exp = new ExceptionHandler.Business.ExceptionManager();
+                exp.SaveException(ex, webMethod, faildRequest, userid);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Saves the Azure Key Vault connection settings; "true" or "false".
+        /// </summary>
+        public string SaveAzureVaultConfig(int userid, string accesstoken, bool enableKeyVault, string keyValueUrl, string clientId, string clientSecret, string tenantId, string createdBy)
+        {
+            string result = null;
+            try
+            {
+                if (authentication == null)
+                    authentication = new Authentication();
+                if (!authentication.ValidateAccessToken(userid, accesstoken))
+                    return null;
+                if (UserProfile == null)
+                    UserProfile = new UserProfileManager();
+                result = UserProfile.SaveAzureVaultConfig(userid, accesstoken, enableKeyVault, keyValueUrl, clientId, clientSecret, tenantId, createdBy).ToString();
+            }
+            catch (Exception ex)
+            {
+                string faildRequest = OperationContext.Current.RequestContext.RequestMessage.ToString();
+                string webMethod = OperationContext.Current.IncomingMessageHeaders.To.PathAndQuery;
+                ExceptionHandler.Business.ExceptionManager exp = new ExceptionHandler.Business.ExceptionManager();
+                exp.SaveException(ex, webMethod, faildRequest, userid);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Reloads the settings held from the Key Vault. The admin site sends no body.
+        /// </summary>
+        public void RefreshSettings()
+        {
+            try
+            {
+                if (UserProfile == null)
+                    UserProfile = new UserProfileManager();
+                UserProfile.RefreshSettings();
+            }
+            catch (Exception ex)
+            {
+                string faildRequest = OperationContext.Current.RequestContext.RequestMessage.ToString();
+                string webMethod = OperationContext.Current.IncomingMessageHeaders.To.PathAndQuery;
+                ExceptionHandler.Business.ExceptionManager exp = new ExceptionHandler.Business.ExceptionManager();
+                exp.SaveException(ex, webMethod, faildRequest, 1);
+            }
+        }
+
+        /// <summary>
+        /// Encrypts or decrypts a string (conversionType) on the server.
+        /// </summary>
+        public string EncryptDecryptString(int userid, string accesstoken, string conversionType, string data)
+        {
+            string result = null;
+            try
+            {
+                if (authentication == null)
+                    authentication = new Authentication();
+                if (!authentication.ValidateAccessToken(userid, accesstoken))
+                    return null;
+                if (UserProfile == null)
+                    UserProfile = new UserProfileManager();
+                result = UserProfile.EncryptDecryptString(userid, accesstoken, conversionType, data);
+            }
+            catch (Exception ex)
+            {
+                string faildRequest = OperationContext.Current.RequestContext.RequestMessage.ToString();
+                string webMethod = OperationContext.Current.IncomingMessageHeaders.To.PathAndQuery;
+                ExceptionHandler.Business.ExceptionManager exp = new ExceptionHandler.Business.ExceptionManager();
+                exp.SaveException(ex, webMethod, faildRequest, userid);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Azure AD users to import, by user name or by group.
+        /// </summary>
+        public List<AzureADUsers> GetAzureADUserList(int userid, string accesstoken, string filterbytype, string filterbygroup, string searchuser)
+        {
+            List<AzureADUsers> result = null;
+            try
+            {
+                if (authentication == null)
+                    authentication = new Authentication();
+                if (!authentication.ValidateAccessToken(userid, accesstoken))
+                    return null;
+                result = authentication.GetAzureADUserList(filterbytype, filterbygroup, searchuser);
+            }
+            catch (Exception ex)
+            {
+                string faildRequest = OperationContext.Current.RequestContext.RequestMessage.ToString();
+                string webMethod = OperationContext.Current.IncomingMessageHeaders.To.PathAndQuery;
+                ExceptionHandler.Business.ExceptionManager exp = new ExceptionHandler.Business.ExceptionManager();
+                exp.SaveException(ex, webMethod, faildRequest, userid);
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Azure AD groups whose name matches searchgroup.
+        /// </summary>
+        public List<AzureADGroups> GetAzureAdGroups(int userid, string accesstoken, string searchgroup)
+        {
+            List<AzureADGroups> result = null;
+            try
+            {
+                if (authentication == null)
+                    authentication = new Authentication();
+                if (!authentication.ValidateAccessToken(userid, accesstoken))
+                    return null;
+                result = authentication.GetAzureAdGroups(searchgroup);
+            }
+            catch (Exception ex)
+            {
+                string faildRequest = OperationContext.Current.RequestContext.RequestMessage.ToString();
+                string webMethod = OperationContext.Current.IncomingMessageHeaders.To.PathAndQuery;
+                ExceptionHandler.Business.ExceptionManager exp = new ExceptionHandler.Business.ExceptionManager();
+                exp.SaveException(ex, webMethod, faildRequest, userid);
+            }
+            return result;
+        }
+        #endregion Azure Key Vault and Azure AD import
     }
 }

@@ -6,6 +6,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using MELNELIN.eInfra.DiagnosticsSetup;
 
 namespace eSales.Admin.UI.Web
 {

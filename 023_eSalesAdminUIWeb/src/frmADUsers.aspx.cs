@@ -9,6 +9,7 @@ using eSales.Admin.UI.Web.App_Code;
 using MELNELIN.eSales.Entities;
 using System.DirectoryServices;
 using System.Threading.Tasks;
+using MELNELIN.eInfra.DiagnosticsSetup;
 
 namespace eSales.Admin.UI.Web
 {

@@ -8,6 +8,7 @@ using System.Web.UI.HtmlControls;
 using MELNELIN.eSales.Entities;
 using eSales.Admin.UI.Web.App_Code;
 using System.Text.RegularExpressions;
+using MELNELIN.eInfra.DiagnosticsSetup;
 namespace eSales.Admin.UI.Web
 {
     public partial class frmApplicationConfigurations : BasePage

@@ -21,7 +21,7 @@ namespace eSales.Admin.UI.Web
         protected System.Web.UI.WebControls.Label lblunitno;
         protected System.Web.UI.WebControls.TextBox txtUnitNo;
         protected AjaxControlToolkit.AutoCompleteExtender AutoCompleteExtender4;
-        protected System.Web.UI.WebControls.FileUpload fu_images;
+        protected eSales.Admin.UI.Web.FileUpload fu_images;
         protected System.Web.UI.WebControls.Button btnUpload;
         protected System.Web.UI.HtmlControls.HtmlGenericControl imagelistview;
     }

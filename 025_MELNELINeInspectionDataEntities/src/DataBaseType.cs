@@ -7,6 +7,19 @@ namespace MELNELIN.eInspection.Data.Entities
     {
         EXTEND,
         LOCAL,
-        JOB
+        JOB,
+        // The names the data classes pass, each joined to the database it means.
+        Extend = EXTEND,
+        Default = EXTEND,
+        ExtendedOffline = EXTEND,
+        STORE_PROCEDURE = EXTEND,
+        SqlServer = LOCAL,
+        FW_SP = LOCAL,
+        Application = LOCAL,
+        PRIMARY = LOCAL,
+        Offline = LOCAL,
+        READER = LOCAL,
+        SQL = LOCAL,
+        OfflineDMS = JOB
     }
 }

@@ -41,9 +41,9 @@ namespace MELNELIN.eInspection.Data.Entities
         /// </summary>
         /// <param name="databaseobject">SP/Function/Tables</param>
         /// <param name="parameters">Mapped parameters as Key and values</param>
-        /// <param name="typeofdatabase">Specifies EXTENDDB/LOCAL db</param>
+        /// <param name="typeofdatabase">Specifies EXTENDDB/LOCAL db (LOCAL when not given)</param>
         /// <returns></returns>
-        public DataSet GetData(string databaseobject, Dictionary<string, object> parameters, DataBaseType typeofdatabase)
+        public DataSet GetData(string databaseobject, Dictionary<string, object> parameters = null, DataBaseType typeofdatabase = DataBaseType.LOCAL)
         {
             try
             {
@@ -240,9 +240,9 @@ namespace MELNELIN.eInspection.Data.Entities
         /// </summary>
         /// <param name="databaseobject">SP/Function/Tables</param>
         /// <param name="parameters">Mapped parameters as Key and values</param>
-        /// <param name="typeofdatabase">Specifies EXTENDDB/LOCAL db</param>
+        /// <param name="typeofdatabase">Specifies EXTENDDB/LOCAL db (LOCAL when not given)</param>
         /// <returns>Returns /rows effected</returns>
-        public int SetData(string databaseobject, Dictionary<string, object> parameters, DataBaseType typeofdatabase)
+        public int SetData(string databaseobject, Dictionary<string, object> parameters, DataBaseType typeofdatabase = DataBaseType.LOCAL)
         {
             int result = 0;
             try

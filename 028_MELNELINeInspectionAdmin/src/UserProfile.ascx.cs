@@ -147,9 +147,9 @@ namespace MELNELIN.eInspectionAdmin
                     }
                     else if (callfor == "import")
                     {
-                        lnkhdnImportUser.Attributes["href"] = "../ADUsers.aspx";
+                        lnkhdnImportUser.Attributes["href"] = "../ADUser.aspx";
                         // Clicks the hidden link once the DOM is ready, which opens the directory
-                        // user picker at ADUsers.aspx. That picker fills the IU* session values
+                        // user picker at ADUser.aspx. That picker fills the IU* session values
                         // that BindImportUserData reads later.
                         ScriptManager.RegisterStartupScript(this, GetType(), "OpenImportUser", "$(document).ready(function (e) {$('[id*=\"lnkhdnImportUser\"]').trigger('click');});", true);
                     }
@@ -202,7 +202,7 @@ namespace MELNELIN.eInspectionAdmin
                     inputParameters.Add("oldedition", oldedition);
                 }
                 inputParameters.Add("accesstoken", currentuser.AccessToken);
-                inputParameters.Add("userid", currentuser.AccessToken);
+                inputParameters.Add("userid", currentuser.UserId.ToString());
                 inputParameters.Add("selecteduserid", editedUserId);
                 inputParameters.Add("firstname", txtFirstName.Text);
                 inputParameters.Add("lastname", txtLastName.Text);
@@ -224,7 +224,7 @@ namespace MELNELIN.eInspectionAdmin
                 inputParameters.Add("modifiedby", currentuser.UserName.ToString());
                 inputParameters.Add("companylist", ddlDefaultCompany.SelectedValue);
                 //This pass the servicecenter
-                inputParameters.Add("servicecenter", ddlserviceoffice.SelectedValue);
+                inputParameters.Add("servicecentercode", ddlserviceoffice.SelectedValue);
                 // The fixed "language" value is separate from "userlanguage" below, which comes
                 // from the language list.
                 inputParameters.Add("language", "en-US");
@@ -485,7 +485,7 @@ namespace MELNELIN.eInspectionAdmin
                 inputParameters.Add("accesstoken", currentuser.AccessToken);
                 // The dealer code limits which companies the service returns.
                 inputParameters.Add("dealercode", currentuser.DealerCode.ToString()); 
-                inputParameters.Add("userid,", currentuser.UserId.ToString());
+                inputParameters.Add("userid", currentuser.UserId.ToString());
                 param = JSONHelper.DictionaryToJson(inputParameters);
 
                 RestClient apiRequest = new RestClient(Constants.APPLICATION_SVC_EP, HttpVerb.POST, param, "/companylist");

@@ -130,6 +130,8 @@ namespace MELNELIN.eInspection.Services
         #endregion
     }
 
+    // eVideoServiceccc repeats eVideoService without trace logging: eVideoService is the one built and served.
+#if VIDEO_SERVICE_COPY
     public class eVideoServiceccc : IVideoService
     {
         /// <summary>
@@ -158,4 +160,5 @@ namespace MELNELIN.eInspection.Services
             return videoIDStatus;
         }
     }
+#endif
 }

@@ -1,0 +1,140 @@
+// Stand-in for Enterprise Library Data's Database: commands, parameters and the four Execute calls, run over MySqlConnector on MariaDB.
+using System;
+using System.Data;
+using System.Data.Common;
+using System.Text.RegularExpressions;
+
+namespace Microsoft.Practices.EnterpriseLibrary.Data
+{
+    /// <summary>
+    /// A database reached through a connection string. Every Execute call opens its own
+    /// connection and closes it when done (a reader closes it when the reader is closed).
+    /// </summary>
+    public abstract class Database
+    {
+        #region Private Members
+        private static readonly Regex bracketedName = new Regex(@"\[([^\]]*)\]");
+        private readonly string connectionString;
+        private readonly DbProviderFactory dbProviderFactory;
+        #endregion
+
+        #region Constructor
+        protected Database(string connectionString, DbProviderFactory dbProviderFactory)
+        {
+            if (string.IsNullOrEmpty(connectionString))
+                throw new ArgumentException("The connection string is empty.", "connectionString");
+            this.connectionString = connectionString;
+            this.dbProviderFactory = dbProviderFactory;
+        }
+        #endregion
+
+        #region Public Methods
+        public string ConnectionString
+        {
+            get { return connectionString; }
+        }
+
+        /// <summary>
+        /// A command calling the stored procedure; SQL Server's [Schema].[name] becomes MariaDB's `Schema`.`name`.
+        /// </summary>
+        public virtual DbCommand GetStoredProcCommand(string storedProcedureName)
+        {
+            if (string.IsNullOrEmpty(storedProcedureName))
+                throw new ArgumentException("The stored procedure name is empty.", "storedProcedureName");
+            DbCommand command = dbProviderFactory.CreateCommand();
+            command.CommandType = CommandType.StoredProcedure;
+            command.CommandText = bracketedName.Replace(storedProcedureName, "`$1`");
+            return command;
+        }
+
+        public virtual DbCommand GetSqlStringCommand(string query)
+        {
+            if (string.IsNullOrEmpty(query))
+                throw new ArgumentException("The query is empty.", "query");
+            DbCommand command = dbProviderFactory.CreateCommand();
+            command.CommandType = CommandType.Text;
+            command.CommandText = query;
+            return command;
+        }
+
+        public virtual void AddInParameter(DbCommand command, string name, DbType dbType, object value)
+        {
+            AddParameter(command, name, dbType, ParameterDirection.Input, string.Empty, DataRowVersion.Default, value);
+        }
+
+        public virtual void AddParameter(DbCommand command, string name, DbType dbType, ParameterDirection direction,
+            string sourceColumn, DataRowVersion sourceVersion, object value)
+        {
+            DbParameter parameter = command.CreateParameter();
+            parameter.ParameterName = name;
+            parameter.DbType = dbType;
+            parameter.Direction = direction;
+            parameter.SourceColumn = sourceColumn;
+            parameter.SourceVersion = sourceVersion;
+            parameter.Value = value ?? DBNull.Value;
+            command.Parameters.Add(parameter);
+        }
+
+        /// <summary>
+        /// Every result set of the command, in order, as Table, Table1, ...
+        /// </summary>
+        public virtual DataSet ExecuteDataSet(DbCommand command)
+        {
+            DataSet dataSet = new DataSet();
+            using (DbConnection connection = OpenConnection(command))
+            using (DbDataAdapter adapter = dbProviderFactory.CreateDataAdapter())
+            {
+                adapter.SelectCommand = command;
+                adapter.Fill(dataSet);
+            }
+            command.Connection = null;
+            return dataSet;
+        }
+
+        public virtual IDataReader ExecuteReader(DbCommand command)
+        {
+            DbConnection connection = OpenConnection(command);
+            try
+            {
+                return command.ExecuteReader(CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                connection.Dispose();
+                throw;
+            }
+        }
+
+        public virtual int ExecuteNonQuery(DbCommand command)
+        {
+            using (DbConnection connection = OpenConnection(command))
+            {
+                int rows = command.ExecuteNonQuery();
+                command.Connection = null;
+                return rows;
+            }
+        }
+
+        public virtual object ExecuteScalar(DbCommand command)
+        {
+            using (DbConnection connection = OpenConnection(command))
+            {
+                object result = command.ExecuteScalar();
+                command.Connection = null;
+                return result;
+            }
+        }
+        #endregion
+
+        #region Private Methods
+        private DbConnection OpenConnection(DbCommand command)
+        {
+            DbConnection connection = dbProviderFactory.CreateConnection();
+            connection.ConnectionString = connectionString;
+            connection.Open();
+            command.Connection = connection;
+            return connection;
+        }
+        #endregion
+    }
+}
