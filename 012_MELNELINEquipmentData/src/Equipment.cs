@@ -46,7 +46,7 @@ namespace MELNELIN.Equipment.Data
         /// <param name="pageindex">Page index</param>
         /// <param name="pagesize">Page size</param>
         /// <returns>List of Product categories</returns>
-        public DataSet GetProductCategories(int pageindex,int pagesize, List<string> companylist)
+        public DataSet GetProductCategories(int pageindex,int pagesize, List<string> companylist, string dataLanguageCode, bool showProdCat, string defProdCatList)
         {
             TraceUtils.TraceMethodEntry("GetProductCategories_EquipmentData");
             // pageindex and pagesize are logged under the labels startrow and endrow. They are
@@ -59,8 +59,10 @@ namespace MELNELIN.Equipment.Data
                 if (DataManager == null)
                     DataManager = new DataManager();
 
-                string dataBaseQuery = ExtendDBProperties.GET_PRODUCT_CATEGORIES;
+                string dataBaseQuery = ExtendDBProperties.GET_PRODUCT_CATEGORIES_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
+                parameters.Add(ExtendDBParameters.DEF_PRODUCT_CATEGORY, showProdCat ? defProdCatList : string.Empty);
                 // Paging is applied per company by the query itself. With two companies and
                 // pagesize 20, the merged set can hold up to 40 rows, and each company's page is
                 // taken from its own result.
@@ -111,7 +113,7 @@ namespace MELNELIN.Equipment.Data
         /// <param name="pagesize">Page size</param>
         /// <returns>List of Models</returns>
         public DataSet GetModelsByProductCategory(string productcategory, int pageindex,
-            int pagesize,List<string> companylist)
+            int pagesize,List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetModelsByProductCategory_EquipmentData");
             TraceUtils.TraceInformation("Parameters - startrow:" + pageindex + Environment.NewLine + "endrow:" + pagesize + Environment.NewLine + "productcategory:" + productcategory + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -122,8 +124,9 @@ namespace MELNELIN.Equipment.Data
                 if (DataManager == null)
                     DataManager = new DataManager();
 
-                string dataBaseQuery = ExtendDBProperties.GET_MODELS_BY_PRODUCTCATEGORIES;
+                string dataBaseQuery = ExtendDBProperties.GET_MODELS_BY_PRODUCTCATEGORIES_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 parameters.Add(ExtendDBParameters.PRODUCT_CATEGORY, productcategory);
                 parameters.Add(ExtendDBParameters.PAGE_NUMBER, pageindex);
                 parameters.Add(ExtendDBParameters.PAGE_SIZE, pagesize);
@@ -173,7 +176,7 @@ namespace MELNELIN.Equipment.Data
         /// <param name="modelcode">Model Code</param>
         /// <param name="manufacturer">Manufacturer</param>
         /// <returns>List of Unit numbers</returns>
-        public DataSet GetUnitNumbersByModelCode(string modelcode, string manufacturer, List<string> companylist)
+        public DataSet GetUnitNumbersByModelCode(string modelcode, string manufacturer, List<string> companylist, string dataLanguageCode, bool showProdCat, string defProdCatList)
         {
             TraceUtils.TraceMethodEntry("GetUnitNumbersByModelCode_EquipmentData");
             TraceUtils.TraceInformation("Parameters - modelcode:" + modelcode + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -188,6 +191,8 @@ namespace MELNELIN.Equipment.Data
                 // only the model code.
                 string dataBaseQuery = ExtendDBProperties.GET_UNITS_BY_MODEL;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
+                parameters.Add(ExtendDBParameters.DEF_PRODUCT_CATEGORY, showProdCat ? defProdCatList : string.Empty);
                 parameters.Add(ExtendDBParameters.MODEL_CODE, modelcode);
                 parameters.Add(ExtendDBParameters.MANUFACTURER, manufacturer);
                 foreach (string company in companylist)
@@ -221,7 +226,7 @@ namespace MELNELIN.Equipment.Data
         /// </summary>
         /// <param name="companylist">Company List</param>
         /// <returns>List of Unit numbers</returns>
-        public DataSet GetAllUnitNumbers(List<string> companylist)
+        public DataSet GetAllUnitNumbers(List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetAllUnitNumbers_EquipmentData");
             TraceUtils.TraceInformation("Parameters - companylist:" + string.Join(",", companylist));
@@ -237,6 +242,8 @@ namespace MELNELIN.Equipment.Data
                 string dataBaseQuery = ExtendDBProperties.GET_ALL_UNITNUMBERS;
 
                 parameters = new Dictionary<string, object>();
+
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
 
                 foreach (string company in companylist)
                 {
@@ -266,7 +273,7 @@ namespace MELNELIN.Equipment.Data
         /// </summary>
         /// <param name="unitnumber">Unit number</param>
         /// <returns>Equipment details</returns>
-        public DataSet GetEquipmentDetails(string unitnumber, List<string> companylist)
+        public DataSet GetEquipmentDetails(string unitnumber, List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetEquipmentDetails_EquipmentData");
             TraceUtils.TraceInformation("Parameters - unitnumber:" + unitnumber + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -277,8 +284,9 @@ namespace MELNELIN.Equipment.Data
                 if (DataManager == null)
                     DataManager = new DataManager();
 
-                string dataBaseQuery = ExtendDBProperties.GET_EQUIPMENTS;
+                string dataBaseQuery = ExtendDBProperties.GET_EQUIPMENTS_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 parameters.Add(ExtendDBParameters.UNIT_NUMBER, unitnumber);
 
                 foreach (string company in companylist)
@@ -323,7 +331,7 @@ namespace MELNELIN.Equipment.Data
         public DataSet GetEquipmentDetails(List<string> companylist, int pageindex,int pagesize, string productcategorycode,
             string manufacturercodelist, string lineofbusinesslist, string modelcodelist, string fleetstatuslist, 
             string equipofficelist, string searchkey, string physicalstatuslist, string equipmentstatuslist,
-            string equipmenttypelist, string usedequipmentlist,string rentalcategorieslist)    
+            string equipmenttypelist, string usedequipmentlist,string rentalcategorieslist, string dataLanguageCode, string searchNokey)    
         {
             TraceUtils.TraceMethodEntry("GetEquipmentDetails_EquipmentData");
             TraceUtils.TraceInformation("Parameters - companylist:" + string.Join(",", companylist));
@@ -337,8 +345,10 @@ namespace MELNELIN.Equipment.Data
                    // The advanced search passes every filter as a single string parameter. Lists
                    // such as manufacturers or models are expected already joined in the form the
                    // query accepts.
-                   string dataBaseQuery = ExtendDBProperties.GET_EQUIPMENT_BY_ADVANCED_SEARCH;
+                   string dataBaseQuery = ExtendDBProperties.GET_EQUIPMENT_BY_ADVANCED_SEARCH_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
+                parameters.Add(ExtendDBParameters.SEARCH_NO_KEY, searchNokey);
                 parameters.Add(ExtendDBParameters.PAGE_NUMBER, pageindex);
                 // The parameters are added in a different order from GetUnitDetails. Lookup is by
                 // name, so the order does not affect the query.
@@ -398,7 +408,7 @@ namespace MELNELIN.Equipment.Data
         public DataSet GetUnitDetails(List<string> companylist, int pageindex, int pagesize, string orderby, string productcategorycode,
             string manufacturercodelist, string lineofbusinesslist, string modelcodelist, string fleetstatuslist,
             string equipofficelist, string searchkey, string physicalstatuslist, string equipmentstatuslist,
-            string equipmenttypelist, string usedequipmentlist, string rentalcategorieslist)      
+            string equipmenttypelist, string usedequipmentlist, string rentalcategorieslist, string dataLanguageCode, string searchNokey)      
         {
             TraceUtils.TraceMethodEntry("GetUnitDetails_EquipmentData");
             TraceUtils.TraceInformation("Parameters - companylist:" + string.Join(",", companylist));
@@ -409,8 +419,10 @@ namespace MELNELIN.Equipment.Data
                 if (DataManager == null)
                     DataManager = new DataManager();
 
-                string dataBaseQuery = ExtendDBProperties.GET_UNITS_BY_ADVANCED_SEARCH;
+                string dataBaseQuery = ExtendDBProperties.GET_UNITS_BY_ADVANCED_SEARCH_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
+                parameters.Add(ExtendDBParameters.SEARCH_NO_KEY, searchNokey);
                 parameters.Add(ExtendDBParameters.PAGE_NUMBER, pageindex);
                 parameters.Add(ExtendDBParameters.DISPLAY_IF_AVAIL, displayifzero);
                 parameters.Add(ExtendDBParameters.PAGE_SIZE, pagesize);
@@ -466,7 +478,7 @@ namespace MELNELIN.Equipment.Data
         /// </summary>
         /// <param name="configurationcode">Configuration code</param>
         /// <returns>Equipment configuration details</returns>
-        public DataSet GetEquipmentConfigurationDetails(string configurationcode, List<string> companylist)
+        public DataSet GetEquipmentConfigurationDetails(string configurationcode, List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetEquipmentConfigurationDetails_EquipmentData");
             TraceUtils.TraceInformation("Parameters - configurationcode:" + configurationcode + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -477,8 +489,9 @@ namespace MELNELIN.Equipment.Data
                 if (DataManager == null)
                     DataManager = new DataManager();
 
-                string dataBaseQuery = ExtendDBProperties.GET_EQUIPMENT_CONFIGURATION;
+                string dataBaseQuery = ExtendDBProperties.GET_EQUIPMENT_CONFIGURATION_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 // The configuration code is the only filter apart from the company, which changes
                 // on each pass.
                 parameters.Add(ExtendDBParameters.CONFIGURATION_CODE, configurationcode);
@@ -519,7 +532,7 @@ namespace MELNELIN.Equipment.Data
         /// </summary>
         /// <param name="unitnumber">Unit number</param>
         /// <returns>Equipment meter readings</returns>
-        public DataSet GetEquipmentMeterReadings(string unitnumber, List<string> companylist)
+        public DataSet GetEquipmentMeterReadings(string unitnumber, List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetEquipmentMeterReadings_EquipmentData");
             TraceUtils.TraceInformation("Parameters - unitnumber:" + unitnumber + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -533,6 +546,7 @@ namespace MELNELIN.Equipment.Data
                 // Meter readings are fetched per unit number for each company.
                 string dataBaseQuery = ExtendDBProperties.GET_METER_READINGS;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 parameters.Add(ExtendDBParameters.UNIT_NUMBER, unitnumber);
 
                 foreach (string company in companylist)
@@ -570,7 +584,7 @@ namespace MELNELIN.Equipment.Data
         /// </summary>
         /// <param name="unitnumber">Unit number</param>
         /// <returns>Equipment pricing</returns>
-        public DataSet GetEquipmentPricing(string unitnumber, List<string> companylist)
+        public DataSet GetEquipmentPricing(string unitnumber, List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetEquipmentPricing_EquipmentData");
             TraceUtils.TraceInformation("Parameters - unitnumber:" + unitnumber + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -583,6 +597,7 @@ namespace MELNELIN.Equipment.Data
 
                 string dataBaseQuery = ExtendDBProperties.GET_EQUIPMENT_PRICING;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 parameters.Add(ExtendDBParameters.UNIT_NUMBER, unitnumber);
 
                 foreach (string company in companylist)
@@ -619,7 +634,7 @@ namespace MELNELIN.Equipment.Data
         /// </summary>
         /// <param name="unitnumber">Unit number</param>
         /// <returns>Linked sales orders</returns>
-        public DataSet GetSalesOrderLinkedToUnit(string unitnumber, List<string> companylist)
+        public DataSet GetSalesOrderLinkedToUnit(string unitnumber, List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetSalesOrderLinkedToUnit_EquipmentData");
             TraceUtils.TraceInformation("Parameters - unitnumber:" + unitnumber + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -630,8 +645,9 @@ namespace MELNELIN.Equipment.Data
                 if (DataManager == null)
                     DataManager = new DataManager();
 
-                string dataBaseQuery = ExtendDBProperties.GET_LINKED_SALES_ORDER;
+                string dataBaseQuery = ExtendDBProperties.GET_LINKED_SALES_ORDER_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 parameters.Add(ExtendDBParameters.UNIT_NUMBER, unitnumber);
 
                 foreach (string company in companylist)
@@ -668,7 +684,7 @@ namespace MELNELIN.Equipment.Data
         /// </summary>
         /// <param name="searchkey">Searched key</param>
         /// <returns>Model headers</returns>
-        public DataSet SearchModelHeaders(string searchkey, List<string> companylist)
+        public DataSet SearchModelHeaders(string searchkey, List<string> companylist, string dataLanguageCode, bool showProdCat, string defProdCatList)
         {
             TraceUtils.TraceMethodEntry("SearchModelHeaders_EquipmentData");
             TraceUtils.TraceInformation("Parameters - searchkey:" + searchkey + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -679,8 +695,10 @@ namespace MELNELIN.Equipment.Data
                 if (DataManager == null)
                     DataManager = new DataManager();
 
-                string dataBaseQuery = ExtendDBProperties.GET_MODELCODE;
+                string dataBaseQuery = ExtendDBProperties.GET_MODELCODE_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
+                parameters.Add(ExtendDBParameters.DEF_PRODUCT_CATEGORY, showProdCat ? defProdCatList : string.Empty);
                 parameters.Add(ExtendDBParameters.MODEL_CODE, searchkey);
                 // This loop only sets the company parameter. The single query below runs after the
                 // loop, using whatever value the last pass left in place.
@@ -717,7 +735,7 @@ namespace MELNELIN.Equipment.Data
         /// </summary>
         /// <param name="unitnumber">Unit number</param>
         /// <returns>Equipment text</returns>
-        public DataSet GetEquipmentText(string unitnumber, List<string> companylist)
+        public DataSet GetEquipmentText(string unitnumber, List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetEquipmentText_EquipmentData");
             TraceUtils.TraceInformation("Parameters - unitnumber:" + unitnumber + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -730,6 +748,7 @@ namespace MELNELIN.Equipment.Data
 
                 string dataBaseQuery = ExtendDBProperties.GET_EQUIPMENT_TEXT;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 parameters.Add(ExtendDBParameters.UNIT_NUMBER, unitnumber);
                 // "@Text" is passed as the string "TRUE" here and "FALSE" in
                 // GetEquipmentOptionText. Both methods share this parameter to select which set of
@@ -766,7 +785,7 @@ namespace MELNELIN.Equipment.Data
             return equipmentlistgetResponse;
         }
 
-        public DataSet GetEquipmentOptionText(string unitnumber, List<string> companylist)
+        public DataSet GetEquipmentOptionText(string unitnumber, List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetEquipmentOptionText_EquipmentData");
             TraceUtils.TraceInformation("Parameters - unitnumber:" + unitnumber + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -779,6 +798,7 @@ namespace MELNELIN.Equipment.Data
 
                 string dataBaseQuery = ExtendDBProperties.GET_EQUIPMENT_OPTIONTEXT;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 parameters.Add(ExtendDBParameters.UNIT_NUMBER, unitnumber);
                 // Passed as the string "FALSE", not a boolean. This keeps the same type as the
                 // "TRUE" value sent by GetEquipmentText.
@@ -818,7 +838,7 @@ namespace MELNELIN.Equipment.Data
         /// </summary>
         /// <param name="unitnumber">Unit number</param>
         /// <returns>Equipment Rental details</returns>
-        public DataSet GetRentalDetails(string unitnumber, List<string> companylist)
+        public DataSet GetRentalDetails(string unitnumber, List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetRentalDetails_EquipmentData");
             TraceUtils.TraceInformation("Parameters - unitnumber:" + unitnumber + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -831,8 +851,9 @@ namespace MELNELIN.Equipment.Data
 
                 // Uses the GET_UNIT_DETAILS query. Whole DataSets are merged, so every returned
                 // table is combined across companies.
-                string dataBaseQuery = ExtendDBProperties.GET_UNIT_DETAILS;
+                string dataBaseQuery = ExtendDBProperties.GET_UNIT_DETAILS_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 parameters.Add(ExtendDBParameters.UNIT_NUMBER, unitnumber);
 
                 foreach (string company in companylist)
@@ -865,7 +886,7 @@ namespace MELNELIN.Equipment.Data
         /// Method call to fetch manufacturers from SQL.
         /// </summary>
         /// <returns>Manufacturers</returns>
-        public DataSet GetManufacturers(List<string> companylist)
+        public DataSet GetManufacturers(List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetManufacturers_EquipmentData");
             TraceUtils.TraceInformation("Parameters - companylist:" + string.Join(",", companylist));
@@ -878,8 +899,9 @@ namespace MELNELIN.Equipment.Data
 
                 // Manufacturers are returned per company. Merging rows that have no primary key
                 // appends them, so a manufacturer held by two companies can appear twice.
-                string dataBaseQuery = ExtendDBProperties.GET_MANUFACTURERS;
+                string dataBaseQuery = ExtendDBProperties.GET_MANUFACTURERS_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
               
                 foreach (string company in companylist)
                 {
@@ -912,7 +934,7 @@ namespace MELNELIN.Equipment.Data
         /// Method call to fetch line of business from SQL.
         /// </summary>
         /// <returns>Line of business</returns>
-        public DataSet GetLineOfBusiness(List<string> companylist)
+        public DataSet GetLineOfBusiness(List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetLineOfBusines_EquipmentData");
             TraceUtils.TraceInformation("Parameters - companylist:" + string.Join(",", companylist));
@@ -924,8 +946,9 @@ namespace MELNELIN.Equipment.Data
                     DataManager = new DataManager();
 
                 // Lines of business are returned per company and combined with DataSet.Merge.
-                string dataBaseQuery = ExtendDBProperties.GET_LINE_OF_BUSINESS;
+                string dataBaseQuery = ExtendDBProperties.GET_LINE_OF_BUSINESS_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 foreach (string company in companylist)
                 {
                     if (!parameters.ContainsKey("@CompanyName"))
@@ -955,7 +978,7 @@ namespace MELNELIN.Equipment.Data
         /// Method call to fetch equipment offices from SQL.
         /// </summary>
         /// <returns>Equipment offices</returns>
-        public DataSet GetEquipmentOffices(List<string> companylist)
+        public DataSet GetEquipmentOffices(List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetEquipmentOffice_EquipmentData");
             TraceUtils.TraceInformation("Parameters - companylist:" + string.Join(",", companylist));
@@ -969,6 +992,7 @@ namespace MELNELIN.Equipment.Data
                 // Equipment offices are returned per company and combined with DataSet.Merge.
                 string dataBaseQuery = ExtendDBProperties.GET_EQUIP_OFFICE;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
 
                 foreach (string company in companylist)
                 {
@@ -999,7 +1023,7 @@ namespace MELNELIN.Equipment.Data
         /// Method call to fetch equipment models from SQL.
         /// </summary>
         /// <returns>Equipment models</returns>
-        public DataSet GetModels(List<string> companylist)
+        public DataSet GetModels(List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetModels_EquipmentData");
             TraceUtils.TraceInformation("Parameters - companylist:" + string.Join(",", companylist));
@@ -1010,8 +1034,9 @@ namespace MELNELIN.Equipment.Data
                 if (DataManager == null)
                     DataManager = new DataManager();
 
-                string dataBaseQuery = ExtendDBProperties.GET_MODELS;
+                string dataBaseQuery = ExtendDBProperties.GET_MODELS_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 // GetModels passes DISPLAY_IF_AVAIL in the same way as the paged queries, using
                 // the value read in the constructor.
                 parameters.Add(ExtendDBParameters.DISPLAY_IF_AVAIL, displayifzero);
@@ -1046,7 +1071,7 @@ namespace MELNELIN.Equipment.Data
         /// Method call to fetch Rental Category from SQL.
         /// </summary>
         /// <returns>Equipment Rental Category</returns>
-        public DataSet GetRentalCategory(List<string> companylist)
+        public DataSet GetRentalCategory(List<string> companylist, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetRentalCategory_EquipmentData");
             TraceUtils.TraceInformation("Parameters - companylist:" + string.Join(",", companylist));
@@ -1058,8 +1083,9 @@ namespace MELNELIN.Equipment.Data
                     DataManager = new DataManager();
 
                 // Rental categories are returned per company and combined with DataSet.Merge.
-                string dataBaseQuery = ExtendDBProperties.GET_RENTALCATEGORY;
+                string dataBaseQuery = ExtendDBProperties.GET_RENTALCATEGORY_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
 
                 foreach (string company in companylist)
                 {
@@ -1094,7 +1120,7 @@ namespace MELNELIN.Equipment.Data
         /// <param name="companylist">Companies from App settings</param>
         /// <param name="userid">Login UserID</param>
         /// <returns>Column Order and Col width</returns>
-        public DataSet GetunitGridColumnOrder(List<string> companylist, int userid)
+        public DataSet GetunitGridColumnOrder(List<string> companylist, int userid, string dataLanguageCode)
         {
             TraceUtils.TraceMethodEntry("GetunitGridColumnOrder_EquipmentData");
             TraceUtils.TraceInformation("Parameters - userid:" + userid + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -1109,6 +1135,7 @@ namespace MELNELIN.Equipment.Data
                 // order and width are stored per user there.
                 string dataBaseQuery = ExtendDBProperties.UNIT_GRID_COLUMN_ORDER;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 // The user id is fixed for all passes, and only the company changes.
                 parameters.Add(ExtendDBParameters.USER_ID, userid);
 
@@ -1149,7 +1176,7 @@ namespace MELNELIN.Equipment.Data
         /// <param name="unitno">unitno</param>
         /// <param name="company">company</param>
         /// <returns>Return autosuggest matched Unit No</returns>
-        public DataSet GetAutoSuggestUnitNumbers(string unitno, List<string> company)
+        public DataSet GetAutoSuggestUnitNumbers(string unitno, List<string> company, string dataLanguageCode, bool showProdCat, string defProdCatList)
         {
             TraceUtils.TraceMethodEntry("GetAutoSuggestUnitNumbers_EquipmentData");
             TraceUtils.TraceInformation("Parameters - Unit No:" + unitno);
@@ -1165,6 +1192,8 @@ namespace MELNELIN.Equipment.Data
 
                 string dataBaseQuery = ExtendDBProperties.GET_AUTOSUGGEST_UNITNUMBERS;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
+                parameters.Add(ExtendDBParameters.DEF_PRODUCT_CATEGORY, showProdCat ? defProdCatList : string.Empty);
                 parameters.Add(ExtendDBParameters.UNIT_NUMBER, unitno);
                 // Unlike the per-company methods, autosuggest sends all companies in one parameter
                 // joined with commas. For example, ["A","B"] becomes "A,B", and the query runs
@@ -1187,7 +1216,7 @@ namespace MELNELIN.Equipment.Data
         /// <param name="manufacturer">manufacturer</param>
         /// <param name="company">company</param>
         /// <returns>Return autosuggest matched Manufacturer</returns>
-        public DataSet GetAutoSuggestManufacturer(string manufacturer, List<string> company)
+        public DataSet GetAutoSuggestManufacturer(string manufacturer, List<string> company, string dataLanguageCode, bool showProdCat, string defProdCatList)
         {
             TraceUtils.TraceMethodEntry("GetAutoSuggestManufacturer_EquipmentData");
             TraceUtils.TraceInformation("Parameters - Manufacturer:" + manufacturer);
@@ -1199,8 +1228,10 @@ namespace MELNELIN.Equipment.Data
                 if (DataManager == null)
                     DataManager = new DataManager();
 
-                string dataBaseQuery = ExtendDBProperties.GET_AUTOSUGGEST_MANNUFACTURER;
+                string dataBaseQuery = ExtendDBProperties.GET_AUTOSUGGEST_MANNUFACTURER_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
+                parameters.Add(ExtendDBParameters.DEF_PRODUCT_CATEGORY, showProdCat ? defProdCatList : string.Empty);
                 parameters.Add(ExtendDBParameters.MANUFACTURER, manufacturer);
                 // All companies are joined with commas into one parameter value, so the query runs
                 // once.
@@ -1222,7 +1253,7 @@ namespace MELNELIN.Equipment.Data
         /// <param name="productcategory">productcategory</param>
         /// <param name="company">company</param>
         /// <returns>Return autosuggest matched Product Category</returns>
-        public DataSet GetAutoSuggestProductCategory(string productcategory, List<string> company)
+        public DataSet GetAutoSuggestProductCategory(string productcategory, List<string> company, string dataLanguageCode, bool showProdCat, string defProdCatList)
         {
             TraceUtils.TraceMethodEntry("GetAutoSuggestProductCategory_EquipmentData");
             TraceUtils.TraceInformation("Parameters - Product Category:" + productcategory);
@@ -1234,8 +1265,10 @@ namespace MELNELIN.Equipment.Data
                 if (DataManager == null)
                     DataManager = new DataManager();
 
-                string dataBaseQuery = ExtendDBProperties.GET_AUTOSUGGEST_PRODUCTCATEGORY;
+                string dataBaseQuery = ExtendDBProperties.GET_AUTOSUGGEST_PRODUCTCATEGORY_ML;
                 parameters = new Dictionary<string, object>();
+                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
+                parameters.Add(ExtendDBParameters.DEF_PRODUCT_CATEGORY, showProdCat ? defProdCatList : string.Empty);
                 parameters.Add(ExtendDBParameters.PRODUCT_CATEGORY, productcategory);
                 // All companies are joined with commas into one parameter value, so the query runs
                 // once.

@@ -6,7 +6,7 @@ using MELNELIN.User.Data;
 
 namespace MELNELIN.User.Business
 {
-    public class RoleManager
+    public partial class RoleManager
     {
         UserRole role;
         MenuInfo menu;

@@ -20,7 +20,7 @@ using MELNELIN.ExceptionHandler.Business;
 
 namespace MELNELIN.User.Business
 {
-    public class UserProfileManager
+    public partial class UserProfileManager
     {
         private Data.User data;
         private Tenant.Data.TenantDataHelper tenantdata;

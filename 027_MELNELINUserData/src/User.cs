@@ -454,6 +454,22 @@ namespace MELNELIN.User.Data
             return result;
         }
 
+        /// <summary>
+        /// A new access token for the user, from the procedure's output.
+        /// </summary>
+        public String GenerateAccesstoken(int userid)
+        {
+            if (DataManager == null)
+            {
+                DataManager = new DataManager();
+            }
+            parameters = new Dictionary<string, object>();
+            parameters.Add(ExtendDBParameters.USER_ID, userid);
+            Dictionary<String, Object> output = new Dictionary<String, Object>();
+            output.Add(ExtendDBParameters.ACCESS_TOKEN, string.Empty);
+            return DataManager.SetData(ExtendDBProperties.GEN_ACCESSTOKEN, parameters, output, DataBaseType.SqlServer).ToString();
+        }
+
         public DataSet GetRoles(String pagenumber, String pagesize, String whereclause, String orderby)
         {
             DataSet ds = null;

@@ -124,6 +124,8 @@ namespace MELNELIN.eInspection.ZensaTra.OrderLines {
         public string rentalManufacturer { get; set; }
         [XmlElement(Form=XmlSchemaForm.Unqualified)]
         public string rentalPositionNumber { get; set; }
+        [XmlElement(Form=XmlSchemaForm.Unqualified)]
+        public string rentalSequenceNumber { get; set; }
     }
 
     /// <remarks/>

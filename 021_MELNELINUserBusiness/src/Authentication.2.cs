@@ -1,0 +1,80 @@
+extern alias eInspectionUserData;
+using MELNELIN.Application.Business;
+using MELNELIN.eInspection.Entities;
+using MELNELIN.eInspection.Utilities;
+using Newtonsoft.Json;
+using System;
+using System.Configuration;
+using System.Data;
+using System.DirectoryServices;
+using InspectionUserData = eInspectionUserData::MELNELIN.User.Data.User;
+
+namespace MELNELIN.User.Business
+{
+    using Exception = System.Exception;
+
+    /// <summary>
+    /// The eInspection side of authentication, over the eInspection User.Data (027) and entities.
+    /// </summary>
+    public partial class Authentication
+    {
+        /// <summary>
+        /// Signs a user in: the stored password (or, for an AD user not named in AppUsers, the directory the
+        /// dealer's configuration names) must match. On success the user carries a new access token; otherwise
+        /// ErrorMessage is set.
+        /// </summary>
+        public UserInfo ValidateUser(string username, string password)
+        {
+            InspectionUserData userdata = new InspectionUserData();
+            DataSet ds = userdata.ValidateUser(username, password, "false", "false");
+            if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0)
+            {
+                return new UserInfo { ErrorMessage = "User is inactive or user not found. Please Try Again !" };
+            }
+            UserInfo user = UserProfileManager.ToInspectionUser(ds.Tables[0].Rows[0]);
+            string appusers = ConfigurationManager.AppSettings["AppUsers"] ?? string.Empty;
+            bool authenticated;
+            if (user.IsADUser && !appusers.ToLower().Contains(username.ToLower()))
+            {
+                authenticated = ValidateDirectoryUser(username, password, user);
+            }
+            else
+            {
+                authenticated = user.UserName.ToLower() == username.ToLower() && Security.Decrypt(user.Password) == password;
+            }
+            user.Password = null;
+            if (!authenticated)
+            {
+                return new UserInfo { ErrorMessage = "Invalid Username Or Password. Please Try Again !" };
+            }
+            user.AccessToken = userdata.GenerateAccesstoken(user.UserId);
+            return user;
+        }
+
+        private static bool ValidateDirectoryUser(string username, string password, UserInfo user)
+        {
+            ApplicationConfig appconfig = new ApplicationConfiguration().GetApplicationConfiguration(user.UserId.ToString(), user.DealerCode);
+            try
+            {
+                using (DirectoryEntry de = new DirectoryEntry(appconfig.LDAPPath, username, password))
+                {
+                    object nativeObject = de.NativeObject;
+                    return true;
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// The ERP service centre rows of an employee in a company, as JSON.
+        /// </summary>
+        public string GetExtendUserDepartmentInfo(string empid, string company)
+        {
+            DataSet ds = new InspectionUserData().GetServiceCenterDetails(string.Empty, empid, company);
+            return ds != null && ds.Tables.Count > 0 ? JsonConvert.SerializeObject(ds.Tables[0]) : string.Empty;
+        }
+    }
+}
