@@ -1139,7 +1139,7 @@ namespace MELNELIN.eInspectionAdmin
                     entry.AuthenticationType = AuthenticationTypes.Secure;
 
                     DirectorySearcher dirSearch = new DirectorySearcher(entry);
-                    dirSearch.Filter = "(&(objectClass=user)(objectCategory=person)(!userAccountControl:1.2.840.113556.1.4.803:=2))";
+                    dirSearch.Filter = "(&(objectClass=user)(objectCategory=person)(!(userAccountControl:1.2.840.113556.1.4.803:=2)))";
                     SearchResult sr = dirSearch.FindOne();
                 }
                 catch (Exception)

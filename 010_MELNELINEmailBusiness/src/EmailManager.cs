@@ -21,6 +21,7 @@ using System.Linq;
 using System.Text;
 using System.Web;
 using FieldInfo = MELNELIN.eInspection.Entities.FieldInfo;
+using EmailTemplate = MELNELIN.Email.Data.EmailTemplate;
 
 namespace MELNELIN.Email.Business
 {

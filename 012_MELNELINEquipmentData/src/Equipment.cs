@@ -16,7 +16,7 @@ namespace MELNELIN.Equipment.Data
     /// company and merge the results into one DataSet. The DataManager is created lazily on first
     /// use and reused for the life of the instance.
     /// </summary>
-    public class Equipment
+    public partial class Equipment
     {
         private DataManager DataManager = null;
         /// <summary>
@@ -176,7 +176,7 @@ namespace MELNELIN.Equipment.Data
         /// <param name="modelcode">Model Code</param>
         /// <param name="manufacturer">Manufacturer</param>
         /// <returns>List of Unit numbers</returns>
-        public DataSet GetUnitNumbersByModelCode(string modelcode, string manufacturer, List<string> companylist, string dataLanguageCode, bool showProdCat, string defProdCatList)
+        public DataSet GetUnitNumbersByModelCode(string modelcode, string manufacturer, List<string> companylist)
         {
             TraceUtils.TraceMethodEntry("GetUnitNumbersByModelCode_EquipmentData");
             TraceUtils.TraceInformation("Parameters - modelcode:" + modelcode + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -191,8 +191,6 @@ namespace MELNELIN.Equipment.Data
                 // only the model code.
                 string dataBaseQuery = ExtendDBProperties.GET_UNITS_BY_MODEL;
                 parameters = new Dictionary<string, object>();
-                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
-                parameters.Add(ExtendDBParameters.DEF_PRODUCT_CATEGORY, showProdCat ? defProdCatList : string.Empty);
                 parameters.Add(ExtendDBParameters.MODEL_CODE, modelcode);
                 parameters.Add(ExtendDBParameters.MANUFACTURER, manufacturer);
                 foreach (string company in companylist)
@@ -226,7 +224,7 @@ namespace MELNELIN.Equipment.Data
         /// </summary>
         /// <param name="companylist">Company List</param>
         /// <returns>List of Unit numbers</returns>
-        public DataSet GetAllUnitNumbers(List<string> companylist, string dataLanguageCode)
+        public DataSet GetAllUnitNumbers(List<string> companylist)
         {
             TraceUtils.TraceMethodEntry("GetAllUnitNumbers_EquipmentData");
             TraceUtils.TraceInformation("Parameters - companylist:" + string.Join(",", companylist));
@@ -242,8 +240,6 @@ namespace MELNELIN.Equipment.Data
                 string dataBaseQuery = ExtendDBProperties.GET_ALL_UNITNUMBERS;
 
                 parameters = new Dictionary<string, object>();
-
-                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
 
                 foreach (string company in companylist)
                 {
@@ -532,7 +528,7 @@ namespace MELNELIN.Equipment.Data
         /// </summary>
         /// <param name="unitnumber">Unit number</param>
         /// <returns>Equipment meter readings</returns>
-        public DataSet GetEquipmentMeterReadings(string unitnumber, List<string> companylist, string dataLanguageCode)
+        public DataSet GetEquipmentMeterReadings(string unitnumber, List<string> companylist)
         {
             TraceUtils.TraceMethodEntry("GetEquipmentMeterReadings_EquipmentData");
             TraceUtils.TraceInformation("Parameters - unitnumber:" + unitnumber + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -546,7 +542,6 @@ namespace MELNELIN.Equipment.Data
                 // Meter readings are fetched per unit number for each company.
                 string dataBaseQuery = ExtendDBProperties.GET_METER_READINGS;
                 parameters = new Dictionary<string, object>();
-                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 parameters.Add(ExtendDBParameters.UNIT_NUMBER, unitnumber);
 
                 foreach (string company in companylist)
@@ -584,7 +579,7 @@ namespace MELNELIN.Equipment.Data
         /// </summary>
         /// <param name="unitnumber">Unit number</param>
         /// <returns>Equipment pricing</returns>
-        public DataSet GetEquipmentPricing(string unitnumber, List<string> companylist, string dataLanguageCode)
+        public DataSet GetEquipmentPricing(string unitnumber, List<string> companylist)
         {
             TraceUtils.TraceMethodEntry("GetEquipmentPricing_EquipmentData");
             TraceUtils.TraceInformation("Parameters - unitnumber:" + unitnumber + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -597,7 +592,6 @@ namespace MELNELIN.Equipment.Data
 
                 string dataBaseQuery = ExtendDBProperties.GET_EQUIPMENT_PRICING;
                 parameters = new Dictionary<string, object>();
-                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 parameters.Add(ExtendDBParameters.UNIT_NUMBER, unitnumber);
 
                 foreach (string company in companylist)
@@ -735,7 +729,7 @@ namespace MELNELIN.Equipment.Data
         /// </summary>
         /// <param name="unitnumber">Unit number</param>
         /// <returns>Equipment text</returns>
-        public DataSet GetEquipmentText(string unitnumber, List<string> companylist, string dataLanguageCode)
+        public DataSet GetEquipmentText(string unitnumber, List<string> companylist)
         {
             TraceUtils.TraceMethodEntry("GetEquipmentText_EquipmentData");
             TraceUtils.TraceInformation("Parameters - unitnumber:" + unitnumber + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -748,7 +742,6 @@ namespace MELNELIN.Equipment.Data
 
                 string dataBaseQuery = ExtendDBProperties.GET_EQUIPMENT_TEXT;
                 parameters = new Dictionary<string, object>();
-                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 parameters.Add(ExtendDBParameters.UNIT_NUMBER, unitnumber);
                 // "@Text" is passed as the string "TRUE" here and "FALSE" in
                 // GetEquipmentOptionText. Both methods share this parameter to select which set of
@@ -785,7 +778,7 @@ namespace MELNELIN.Equipment.Data
             return equipmentlistgetResponse;
         }
 
-        public DataSet GetEquipmentOptionText(string unitnumber, List<string> companylist, string dataLanguageCode)
+        public DataSet GetEquipmentOptionText(string unitnumber, List<string> companylist)
         {
             TraceUtils.TraceMethodEntry("GetEquipmentOptionText_EquipmentData");
             TraceUtils.TraceInformation("Parameters - unitnumber:" + unitnumber + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -798,7 +791,6 @@ namespace MELNELIN.Equipment.Data
 
                 string dataBaseQuery = ExtendDBProperties.GET_EQUIPMENT_OPTIONTEXT;
                 parameters = new Dictionary<string, object>();
-                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 parameters.Add(ExtendDBParameters.UNIT_NUMBER, unitnumber);
                 // Passed as the string "FALSE", not a boolean. This keeps the same type as the
                 // "TRUE" value sent by GetEquipmentText.
@@ -978,7 +970,7 @@ namespace MELNELIN.Equipment.Data
         /// Method call to fetch equipment offices from SQL.
         /// </summary>
         /// <returns>Equipment offices</returns>
-        public DataSet GetEquipmentOffices(List<string> companylist, string dataLanguageCode)
+        public DataSet GetEquipmentOffices(List<string> companylist)
         {
             TraceUtils.TraceMethodEntry("GetEquipmentOffice_EquipmentData");
             TraceUtils.TraceInformation("Parameters - companylist:" + string.Join(",", companylist));
@@ -992,7 +984,6 @@ namespace MELNELIN.Equipment.Data
                 // Equipment offices are returned per company and combined with DataSet.Merge.
                 string dataBaseQuery = ExtendDBProperties.GET_EQUIP_OFFICE;
                 parameters = new Dictionary<string, object>();
-                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
 
                 foreach (string company in companylist)
                 {
@@ -1120,7 +1111,7 @@ namespace MELNELIN.Equipment.Data
         /// <param name="companylist">Companies from App settings</param>
         /// <param name="userid">Login UserID</param>
         /// <returns>Column Order and Col width</returns>
-        public DataSet GetunitGridColumnOrder(List<string> companylist, int userid, string dataLanguageCode)
+        public DataSet GetunitGridColumnOrder(List<string> companylist, int userid)
         {
             TraceUtils.TraceMethodEntry("GetunitGridColumnOrder_EquipmentData");
             TraceUtils.TraceInformation("Parameters - userid:" + userid + Environment.NewLine + "companylist:" + string.Join(",", companylist));
@@ -1135,7 +1126,6 @@ namespace MELNELIN.Equipment.Data
                 // order and width are stored per user there.
                 string dataBaseQuery = ExtendDBProperties.UNIT_GRID_COLUMN_ORDER;
                 parameters = new Dictionary<string, object>();
-                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 // The user id is fixed for all passes, and only the company changes.
                 parameters.Add(ExtendDBParameters.USER_ID, userid);
 
@@ -1176,7 +1166,7 @@ namespace MELNELIN.Equipment.Data
         /// <param name="unitno">unitno</param>
         /// <param name="company">company</param>
         /// <returns>Return autosuggest matched Unit No</returns>
-        public DataSet GetAutoSuggestUnitNumbers(string unitno, List<string> company, string dataLanguageCode, bool showProdCat, string defProdCatList)
+        public DataSet GetAutoSuggestUnitNumbers(string unitno, List<string> company)
         {
             TraceUtils.TraceMethodEntry("GetAutoSuggestUnitNumbers_EquipmentData");
             TraceUtils.TraceInformation("Parameters - Unit No:" + unitno);
@@ -1192,8 +1182,6 @@ namespace MELNELIN.Equipment.Data
 
                 string dataBaseQuery = ExtendDBProperties.GET_AUTOSUGGEST_UNITNUMBERS;
                 parameters = new Dictionary<string, object>();
-                parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
-                parameters.Add(ExtendDBParameters.DEF_PRODUCT_CATEGORY, showProdCat ? defProdCatList : string.Empty);
                 parameters.Add(ExtendDBParameters.UNIT_NUMBER, unitno);
                 // Unlike the per-company methods, autosuggest sends all companies in one parameter
                 // joined with commas. For example, ["A","B"] becomes "A,B", and the query runs

@@ -212,11 +212,12 @@ namespace MELNELIN.eSales.ZensaTra
         /// Fetches one text by number. The loop never uses the company index, so it sends the same
         /// request once per company and keeps the last reply.
         /// </summary>
-        public getTextDetailsResponseType GetTextDetails(long textnumber, List<string> companylist)
+        public getTextDetailsResponseType GetTextDetails(long textnumber, List<string> companylist, string language)
         {
             TraceUtils.TraceMethodEntry("GetTextDetails_EquipmentZensaTra");
 
             TraceUtils.TraceInformation("Parameters - textnumber:" + textnumber
+                                        + Environment.NewLine + "language:" + language
                                         + Environment.NewLine + "companylist:" + string.Join(",", companylist));
             
             getTextDetailsResponseType rettextdetailsresponse = null;
@@ -254,8 +255,7 @@ namespace MELNELIN.eSales.ZensaTra
 
                         datatypetextdetails[0] = new getTextDetailsRequestTypeTextDetails();
                         datatypetextdetails[0].textNumber = textnumber;
-                        // Language is always sent as "2" here; callers cannot choose it.
-                        datatypetextdetails[0].language = "2";
+                        datatypetextdetails[0].language = language;
                         
 
                         datatype.ControlArea = controlarea;

@@ -2093,7 +2093,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from PartsInvoiceLines";
                     else
-                        return "[" + schema + "].[eSales_GetCustomerRentalFleet_" + SPSuffix + "]";
+                        return "[" + schema + "].[eSales_GetPartsInvoiceLines_" + SPSuffix + "]";
                 }
                 else
                     return "select * from [PartsInvoiceLines$]";

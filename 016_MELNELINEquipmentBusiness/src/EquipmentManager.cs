@@ -61,7 +61,7 @@ namespace MELNELIN.Equipment.Business
                     data = new MELNELIN.Equipment.Data.Equipment();
                 }
                 modelcode = modelcode.Replace("'", "''");
-                DataSet ds = data.GetUnitNumbersByModelCode(modelcode, manufacturer, companylist,dataLanguageCode, ShowProdCat, DefProdCatList);
+                DataSet ds = data.GetUnitNumbersByModelCode(modelcode, manufacturer, companylist);
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -288,7 +288,7 @@ namespace MELNELIN.Equipment.Business
                 {
                     data = new MELNELIN.Equipment.Data.Equipment();
                 }
-                ds = data.GetEquipmentMeterReadings(unitnumber, companylist, dataLanguageCode);
+                ds = data.GetEquipmentMeterReadings(unitnumber, companylist);
                 meters = new List<MeterInfo>();
 
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
@@ -432,7 +432,7 @@ namespace MELNELIN.Equipment.Business
                     {
                         data = new MELNELIN.Equipment.Data.Equipment();
                     }
-                    ds = data.GetEquipmentPricing(unitnumber, companylist, dataLanguageCode);
+                    ds = data.GetEquipmentPricing(unitnumber, companylist);
                     if (ds != null && ds.Tables.Count > 0)
                     {
                         if (ds.Tables[0].Rows.Count > 0)
@@ -556,7 +556,7 @@ namespace MELNELIN.Equipment.Business
                 {
                     data = new MELNELIN.Equipment.Data.Equipment();
                 }
-                ds = data.GetText(unitnumber, companylist, dataLanguageCode);
+                ds = data.GetEquipmentText(unitnumber, companylist);
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     TextNumber = type.ToLower().Contains("equipment") ? Convert.ToInt32(ds.Tables[0].Rows[0]["EquipNumber"].ToString()) : type.ToLower().Contains("option") ? Convert.ToInt32(ds.Tables[0].Rows[0]["OptionNumber"].ToString()) : Convert.ToInt32(ds.Tables[0].Rows[0]["SpecNumber"].ToString());
@@ -603,7 +603,7 @@ namespace MELNELIN.Equipment.Business
                 {
                     data = new MELNELIN.Equipment.Data.Equipment();
                 }
-                ds = data.GetEquipmentOptionText(unitnumber, companylist, dataLanguageCode);
+                ds = data.GetEquipmentOptionText(unitnumber, companylist);
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     TextNumber = Convert.ToInt32(ds.Tables[0].Rows[0]["TextNumber"].ToString());
@@ -708,7 +708,7 @@ namespace MELNELIN.Equipment.Business
                 }
                 UserData = new MELNELIN.User.Business.UserProfileManager();
                 string ERPLanguageCode = UserData.GetLanguage("0", "0", null, string.Empty, "data").Where(a => a.LanguageCode == dataLanguageCode).FirstOrDefault().ERPLanguageCode;
-                response = CYRANIAEqp.GetEquipmentServiceOrders(unitnumber, pagestart, rowcount, sortby, sortdirection, customercode,ordernumber, orderdate, status, companylist, ERPLanguageCode);
+                response = CYRANIAEqp.GetEquipmentServiceOrders(unitnumber, pagestart, rowcount, sortby, sortdirection, customercode,ordernumber, orderdate, status, companylist);
                 if (response != null && response.DataArea != null && response.DataArea.Length > 0 && response.DataArea[0].ServiceOrder !=null)
                 {
 
@@ -778,7 +778,7 @@ namespace MELNELIN.Equipment.Business
                 }
                 UserData = new MELNELIN.User.Business.UserProfileManager();
                 string ERPLanguageCode = UserData.GetLanguage("0", "0", null, string.Empty, "data").Where(a => a.LanguageCode == dataLanguageCode).FirstOrDefault().ERPLanguageCode;
-                responseequipment = CYRANIAEqp.GetEquipmentConfigurationDetails(unitnumber, companylist, ERPLanguageCode);
+                responseequipment = CYRANIAEqp.GetEquipmentConfigurationDetails(unitnumber, companylist);
                 string equipmenttype = string.Empty;
                 EquipmentConfiguration config = null;
                 bool baseModelExistence = false;
@@ -1320,7 +1320,7 @@ namespace MELNELIN.Equipment.Business
                     data = new MELNELIN.Equipment.Data.Equipment();
                 }
                 DataSet ds = null;
-                ds = data.GetunitGridColumnOrder(companylist, userid,dataLanguageCode);
+                ds = data.GetunitGridColumnOrder(companylist, userid);
 
                 if (ds != null && ds.Tables[0] != null && ds.Tables[0].Rows.Count > 0)
                 {

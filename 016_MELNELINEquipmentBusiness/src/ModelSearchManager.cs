@@ -372,7 +372,7 @@ namespace MELNELIN.Equipment.Business
                 {
                     EqpData = new Data.Equipment();
                 }
-                ds = EqpData.GetAllUnitNumbers(companylist, dataLanguageCode);
+                ds = EqpData.GetAllUnitNumbers(companylist);
                 // These methods read Tables[0] directly, so a DataSet with no tables throws
                 // IndexOutOfRangeException instead of returning an empty result.
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
@@ -471,7 +471,7 @@ namespace MELNELIN.Equipment.Business
                 {
                     EqpData = new Data.Equipment();
                 }
-                DataSet ds = EqpData.GetEquipmentOffices(companylist, dataLanguageCode);
+                DataSet ds = EqpData.GetEquipmentOffices(companylist);
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
@@ -570,7 +570,7 @@ namespace MELNELIN.Equipment.Business
                     EqpData = new Data.Equipment();
                 }
                 // Unlike SearchModelHeaders, the key is passed on without doubling quotes.
-                ds = EqpData.GetAutoSuggestUnitNumbers(unitnumber, companylist, dataLanguageCode, showProdCat, defProdCatList);
+                ds = EqpData.GetAutoSuggestUnitNumbers(unitnumber, companylist);
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     foreach (DataRow row in ds.Tables[0].Rows)

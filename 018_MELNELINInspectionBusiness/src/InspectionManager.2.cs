@@ -11,6 +11,7 @@ using MELNELIN.eInspection.ZensaTra;
 
 namespace MELNELIN.Inspection.Business
 {
+    using Exception = System.Exception;
     public partial class InspectionManager
     {
         #region "WorkFlow"

@@ -16,6 +16,7 @@ using MELNELIN.Picture.Business;
 
 namespace MELNELIN.Inspection.Business
 {
+    using Exception = System.Exception;
     public partial class InspectionManager
     {
         public void SendIDUploadErrorMail(string responselineid, string dealercode, string currentcompany, string uploadmethod, System.Exception ex, string userid)

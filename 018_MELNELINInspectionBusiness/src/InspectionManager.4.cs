@@ -19,6 +19,7 @@ using MELNELIN.Picture.Business;
 #endregion
 namespace MELNELIN.Inspection.Business
 {
+    using Exception = System.Exception;
     /// <summary>
     /// This class having methods related to managing the inspection module.
     /// </summary>

@@ -12,6 +12,7 @@ using System.Web;
 
 namespace MELNELIN.Inspection.Business
 {
+    using Exception = System.Exception;
     /// <summary>
     /// InspectionManager Class. Contains functions related to Inspection-Data access
     /// </summary>

@@ -14,6 +14,7 @@ using MELNELIN.Picture.Business;
 
 namespace MELNELIN.Inspection.Business
 {
+    using Exception = System.Exception;
     public partial class InspectionManager
     {
         /// <summary>

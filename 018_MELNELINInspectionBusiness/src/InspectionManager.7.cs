@@ -23,6 +23,7 @@ using System.Security.Cryptography;
 
 namespace MELNELIN.Inspection.Business
 {
+    using Exception = System.Exception;
     public partial class InspectionManager
     {
         #region Public Methods

@@ -20,6 +20,7 @@ using System.Web;
 
 namespace MELNELIN.Inspection.Business
 {
+    using Exception = System.Exception;
     /// <summary>
     /// This Class performs the Inspection Business logics that are neccessary for Send/Receive/Update Inspection functionalities.
     /// </summary>

@@ -14,6 +14,7 @@ using MELNELIN.Equipment.Business;
 
 namespace MELNELIN.Inspection.Business
 {
+    using Exception = System.Exception;
     /// <summary>
     /// Manages all the requests related to push notifications.
     /// </summary>

@@ -8,6 +8,7 @@ using System.Reflection;
 
 namespace MELNELIN.Inspection.Business
 {
+    using Exception = System.Exception;
     /// <summary>
     /// Loads the signature settings configured for an inspection form.
     /// </summary>

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
+using FieldInfo = MELNELIN.eInspection.Entities.FieldInfo;
 
 namespace MELNELIN.Template.Business
 {

@@ -7,6 +7,7 @@ using System.Data;
 using System.Linq;
 using System.Net;
 using System.Reflection;
+using FieldInfo = MELNELIN.eInspection.Entities.FieldInfo;
 using System.Text;
 using MELNELIN.Template.Data;
 
@@ -14,7 +15,6 @@ namespace MELNELIN.Template.Business
 {
    public partial class Template
     {
-        Data.Template TemplateData;
 
         /// <summary>
         /// Builds one outer div holding every section as HTML. Only sections named header, body or

@@ -7,13 +7,13 @@ using MELNELIN.eInspection.Entities;
 using MELNELIN.Template.Data;
 using MELNELIN.eInspection.Utilities;
 using System.Reflection;
+using FieldInfo = MELNELIN.eInspection.Entities.FieldInfo;
 using System.Configuration;
 
 namespace MELNELIN.Template.Business
 {
 		public partial class Template
 		{
-				Data.Template TemplateData;
 
 				public string GetEquipmentHourMeter(string accesstoken, string unitno, List<string> companylist, string userid)
 				{

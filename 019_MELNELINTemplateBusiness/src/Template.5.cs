@@ -13,8 +13,6 @@ namespace MELNELIN.Template.Business
 {
     public partial class Template
     {
-        EZData.Template TemplateData;
-        string Address;
         #region GetServiceRep
         /// <summary>
         /// Returns the trimmed service rep of the unit's first data row, or an empty string when no

@@ -14,8 +14,6 @@ namespace MELNELIN.Template.Business
         /// Created on first use by whichever method needs it, then reused for later calls on this
         /// instance.
         /// </summary>
-        Data.Template TemplateData = null;
-        private string Address;
 
         /// <summary>
         /// Returns the RentalOfficeCode of the first contract line matching the unit, activity,

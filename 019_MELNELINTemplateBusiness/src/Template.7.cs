@@ -11,7 +11,6 @@ namespace MELNELIN.Template.Business
 {
     public partial class Template
     {
-        private Data.Template TemplateData;
         private static string className = "Template";
 
         /// <summary>

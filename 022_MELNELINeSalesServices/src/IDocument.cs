@@ -35,7 +35,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "document/getimages")]
-        List<DocumentInfo> GetUploadedImages(Int32 userid, String accesstoken, String screen, String searchstring, List<String> companylist, Int32 pagestart, Int32 rowcount);
+        List<DocumentInfo> GetUploadedImages(Int32 userid, String accesstoken, String screen, String searchstring, List<String> companylist, Int32 pagestart, Int32 rowcount, String dataLanguageCode, String productCategoryCode, String modelCode, String manufactureCode);
 
         /// <summary>
         /// Upload Images
@@ -43,6 +43,6 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "document/uploadimages")]
-        DocumentInfo UploadImages(Int32 userid, String accesstoken, String screen, String searchstring, String picturename, String image, List<String> companylist);
+        DocumentInfo UploadImages(Int32 userid, String accesstoken, String screen, String searchstring, String picturename, String image, List<String> companylist, String dataLanguageCode, String productCategoryCode, String modelCode, String manufactureCode);
     }
 }

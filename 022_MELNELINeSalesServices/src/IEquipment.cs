@@ -21,7 +21,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/productcategories")]
-        List<ProductCategory> GetEquipmentProductCategories(int userid, string accesstoken, int pagestart, int rowcount,List<string> companylist);
+        List<ProductCategory> GetEquipmentProductCategories(int userid, string accesstoken, int pagestart, int rowcount,List<string> companylist, string dataLanguageCode, bool imagesRequired, bool showProdCat, string defProdCatList);
 
         /// <summary>
         /// Get models under product category
@@ -31,7 +31,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/modelsbyproductcategory")]
-        List<ModelInfo> GetModelsByProductCategory(int userid, string accesstoken, string productcategorycode, int pagestart, int rowcount, List<string> companylist);
+        List<ModelInfo> GetModelsByProductCategory(int userid, string accesstoken, string productcategorycode, int pagestart, int rowcount, List<string> companylist, string dataLanguageCode, bool imagesRequired);
 
         /// <summary>
         /// Get unit numbers under model
@@ -41,7 +41,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/unitnumbersbymodel")]
-        List<string> GetUnitNumbersByModel(int userid, string accesstoken, string modelcode, string manufacturer, List<string> companylist);
+        List<string> GetUnitNumbersByModel(int userid, string accesstoken, string modelcode, string manufacturer, List<string> companylist, string dataLanguageCode, bool showProdCat, string defProdCatList);
 
         /// <summary>
         /// Get equipment details
@@ -51,7 +51,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/equipmentdetails")]
-        EquipmentInfo GetEquipmentDetails(int userid, string accesstoken, string unitnumber, List<string> companylist);
+        EquipmentInfo GetEquipmentDetails(int userid, string accesstoken, string unitnumber, List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Equipment linked sales order
@@ -61,7 +61,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/equipmentlinkedsalesorders")]
-        List<EquipmentSalesOrderHeader> GetEquipmentLinkedSalesOrders(int userid, string accesstoken, string unitnumber, List<string> companylist);
+        List<EquipmentSalesOrderHeader> GetEquipmentLinkedSalesOrders(int userid, string accesstoken, string unitnumber, List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Equipment Meters
@@ -71,7 +71,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/equipmentmeters")]
-        List<MeterInfo> GetEquipmentMeters(int userid, string accesstoken, string unitnumber, List<string> companylist);
+        List<MeterInfo> GetEquipmentMeters(int userid, string accesstoken, string unitnumber, List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Equipment pricing
@@ -81,7 +81,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/equipmentpricing")]
-        EquipmentPricing GetEquipmentPricing(int userid, string accesstoken, string unitnumber, List<string> companylist);
+        EquipmentPricing GetEquipmentPricing(int userid, string accesstoken, string unitnumber, List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Equipment Text
@@ -89,7 +89,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/equipmenttext")]
-        string GetEquipmentText(int userid, string accesstoken, string unitnumber,List<string> companylist);
+        string GetEquipmentText(int userid, string accesstoken, string unitnumber,List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Equipment Option Text
@@ -97,7 +97,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/equipmentoptiontext")]
-        string GetEquipmentOptionText(int userid, string accesstoken, string unitnumber,List<string> companylist);
+        string GetEquipmentOptionText(int userid, string accesstoken, string unitnumber,List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Rental Details
@@ -105,7 +105,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/rentaldetails")]
-        RentalInfo GetRentalDetails(int userid, string accesstoken, string unitnumber, List<string> companylist);
+        RentalInfo GetRentalDetails(int userid, string accesstoken, string unitnumber, List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Equipment linked Service orders
@@ -115,7 +115,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/equipmentlinkedserviceorders")]
-        List<EquipmentServiceOrderHeader> GetEquipmentLinkedServiceOrders(int userid, string accesstoken, string unitnumber, long pagestart, long rowcount, string sortby, string sortdirection, string customercode, string ordernumber, string orderdate, string status, List<string> companylist);
+        List<EquipmentServiceOrderHeader> GetEquipmentLinkedServiceOrders(int userid, string accesstoken, string unitnumber, long pagestart, long rowcount, string sortby, string sortdirection, string customercode, string ordernumber, string orderdate, string status, List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Equipment Configuration
@@ -125,7 +125,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/equipmentconfigurations")]
-        List<EquipmentConfiguration> GetEquipmentConfigurations(int userid, string accesstoken, string unitnumber, List<string> companylist);
+        List<EquipmentConfiguration> GetEquipmentConfigurations(int userid, string accesstoken, string unitnumber, List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Equipment5CService Text
@@ -133,7 +133,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/equipment5cservicetext")]
-        List<ServiceOrderSegmentText> GetEquipment5CServiceText(string ordernumber, string segmentnumber,string language,List<string> companylist,int userid);
+        List<ServiceOrderSegmentText> GetEquipment5CServiceText(string ordernumber, string segmentnumber,string language,List<string> companylist,int userid, string dataLanguageCode);
 
         /// <summary>
         /// Getunit Grid Column Order
@@ -141,7 +141,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/getunitgridcolumnorder")]
-        List<CustomizeGridColumn> GetunitGridColumnOrder(int userid, string accesstoken, List<string> companylist);
+        List<CustomizeGridColumn> GetunitGridColumnOrder(int userid, string accesstoken, List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Suggestions For Model
@@ -149,7 +149,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/autosuggest")]
-        List<ModelInfo> GetSuggestionsForModel(int userid, string accesstoken, string searchkey, List<string> companylist);
+        List<ModelInfo> GetSuggestionsForModel(int userid, string accesstoken, string searchkey, List<string> companylist, string dataLanguageCode, bool showProdCat, string defProdCatList);
 
         /// <summary>
         /// Search Models
@@ -157,7 +157,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/searchmodels")]
-        List<ModelInfo> SearchModels(int userid, string accesstoken, int pagestart, int rowcount, List<string> productcategory, List<string> manufacturer, List<string> lineofbusiness, List<string> unitnumber, List<string> modelcode, List<string> fleetstatus, List<string> equipmentoffice, string searchkey, List<string> physicalstatus, List<string> equipmentstatus, List<string> equipmenttype, List<string> usedequipment, List<string> rentalcategories, List<string> companylist);
+        List<ModelInfo> SearchModels(int userid, string accesstoken, int pagestart, int rowcount, List<string> productcategory, List<string> manufacturer, List<string> lineofbusiness, List<string> unitnumber, List<string> modelcode, List<string> fleetstatus, List<string> equipmentoffice, string searchkey, List<string> physicalstatus, List<string> equipmentstatus, List<string> equipmenttype, List<string> usedequipment, List<string> rentalcategories, List<string> companylist, string dataLanguageCode, bool imagesRequired, string searchNokey);
 
         /// <summary>
         /// Search Units
@@ -165,7 +165,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/searchunits")]
-        List<UnitInfo> SearchUnits(int userid, string accesstoken, int pagestart, int rowcount, string sortby, string sortdirection, List<string> productcategory, List<string> manufacturer, List<string> lineofbusiness, List<string> unitnumber, List<string> modelcode, List<string> fleetstatus, List<string> equipmentoffice, string searchkey, List<string> physicalstatus, List<string> equipmentstatus, List<string> equipmenttype, List<string> usedequipment, List<string> rentalcategories, List<string> companylist);
+        List<UnitInfo> SearchUnits(int userid, string accesstoken, int pagestart, int rowcount, string sortby, string sortdirection, List<string> productcategory, List<string> manufacturer, List<string> lineofbusiness, List<string> unitnumber, List<string> modelcode, List<string> fleetstatus, List<string> equipmentoffice, string searchkey, List<string> physicalstatus, List<string> equipmentstatus, List<string> equipmenttype, List<string> usedequipment, List<string> rentalcategories, List<string> companylist, string dataLanguageCode, string searchNokey);
 
         /// <summary>
         /// Suggest All Units
@@ -173,7 +173,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/suggestallunits")]
-        List<string> SuggestAllUnits(int userid, string accesstoken, string unitnumber,List<string> companylist);
+        List<string> SuggestAllUnits(int userid, string accesstoken, string unitnumber,List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Manufacturers
@@ -181,7 +181,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/manufacturers")]
-        Dictionary<string, string> GetManufacturers(int userid, string accesstoken,List<string> companylist);
+        Dictionary<string, string> GetManufacturers(int userid, string accesstoken,List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Line Of Business
@@ -189,7 +189,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/lineofbusiness")]
-        Dictionary<string, string> GetLineOfBusiness(int userid, string accesstoken,List<string> companylist);
+        Dictionary<string, string> GetLineOfBusiness(int userid, string accesstoken,List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Equipment Offices
@@ -197,7 +197,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/equipmentoffices")]
-        List<string> GetEquipmentOffices(int userid, string accesstoken,List<string> companylist);
+        List<string> GetEquipmentOffices(int userid, string accesstoken,List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Models
@@ -205,7 +205,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/models")]
-        Dictionary<string, string> GetModels(int userid, string accesstoken,List<string> companylist);
+        Dictionary<string, string> GetModels(int userid, string accesstoken,List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Get Rental Category
@@ -213,7 +213,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/rentalcategory")]
-        Dictionary<string, string> GetRentalCategory(int userid, string accesstoken,List<string> companylist);
+        Dictionary<string, string> GetRentalCategory(int userid, string accesstoken,List<string> companylist, string dataLanguageCode);
 
         /// <summary>
         /// Auto Suggest Units
@@ -221,7 +221,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/autosuggestunits")]
-        List<string> AutoSuggestUnits(int userid, string accesstoken, string searchkey, List<string> companylist);
+        List<EquipmentInfo> AutoSuggestUnits(int userid, string accesstoken, string searchkey, List<string> companylist, string dataLanguageCode, bool showProdCat, string defProdCatList);
 
         /// <summary>
         /// Auto Suggest Manufacture
@@ -229,7 +229,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/autosuggestmanufacture")]
-        List<ManufactureInfo> AutoSuggestManufacture(int userid, string accesstoken,string searchkey, List<string> companylist);
+        List<ManufactureInfo> AutoSuggestManufacture(int userid, string accesstoken,string searchkey, List<string> companylist, string dataLanguageCode, bool showProdCat, string defProdCatList);
 
         /// <summary>
         /// Auto Suggest Product Category
@@ -237,6 +237,6 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "equipment/autosuggestproductcategory")]
-        List<ProductCategory> AutoSuggestProductCategory(int userid, string accesstoken,string searchkey, List<string> companylist);
+        List<ProductCategory> AutoSuggestProductCategory(int userid, string accesstoken,string searchkey, List<string> companylist, string dataLanguageCode, bool showProdCat, string defProdCatList);
     }
 }

@@ -26,7 +26,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "login")]
-        UserInfo ValidateUser(string username, string password, string menucode, string source);
+        UserInfo ValidateUser(string username, string password, string menucode, string source, bool isAzureLogin, string token);
 
         /// <summary>
         ///  To get user profile details.
@@ -72,7 +72,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "user/save")]
-        List<string> SaveUserDetails(string accesstoken, string firstname, string lastname, string username, string emailid, string roleid, string isactive, string modifiedby, string userid, string companylist, string usercompanylist, string userlanguage, string edition, string oldedition);
+        List<string> SaveUserDetails(string accesstoken, string firstname, string lastname, string username, string emailid, string roleid, string isactive, string modifiedby, string userid, string companylist, string usercompanylist, string userlanguage, string datalanguage, string edition, string oldedition);
 
         /// <summary>
         ///  To get User Details.
@@ -265,7 +265,7 @@ namespace MELNELIN.eSales.Services
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "Languages")]
-        List<UserLanguage> GetLanguages(int userid, string accesstoken, string pagenumber, string pagesize, WhereClauseList whereclause, string orderby);
+        List<UserLanguage> GetLanguages(int userid, string accesstoken, string pagenumber, string pagesize, WhereClauseList whereclause, string orderby, string callFrom);
 
         /// <summary>
         /// Get Edition

@@ -28,12 +28,12 @@ namespace MELNELIN.eSales.Services
         /// <param name="menucode">returns menu access information for a user</param>
         /// <param name="source">if login from mobile send as WP7,if from web send as WEB</param>
         /// <returns>UserInfo</returns>
-        public UserInfo ValidateUser(string username, string password, string menucode, string source)
+        public UserInfo ValidateUser(string username, string password, string menucode, string source, bool isAzureLogin, string token)
         {
             try
             {
                 Authentication loginAuthentication = new Authentication();
-                UserDetails = loginAuthentication.ValidateUser(username, password, menucode, source);
+                UserDetails = loginAuthentication.ValidateUser(username, password, menucode, source, isAzureLogin, token);
             }
             catch (Exception ex)
             {
@@ -114,14 +114,14 @@ namespace MELNELIN.eSales.Services
         public List<string> SaveUserDetails(string accesstoken, string firstname,
             string lastname, string username, string emailid, string roleid, string isactive,
             string modifiedby, string userid, string companylist, string usercompanylist,
-            string userlanguage, string edition, string oldedition)
+            string userlanguage, string datalanguage, string edition, string oldedition)
         {
             List<string> li = new List<string>();
             li.Add("false");
             try
             {
                 if (UserProfile == null) UserProfile = new MELNELIN.User.Business.UserProfileManager();
-                li = UserProfile.SaveUserDetails(firstname, lastname, username, emailid, roleid, isactive, modifiedby, userid, companylist, usercompanylist, userlanguage, edition, oldedition);
+                li = UserProfile.SaveUserDetails(firstname, lastname, username, emailid, roleid, isactive, modifiedby, userid, companylist, usercompanylist, userlanguage, datalanguage, edition, oldedition);
                 if (li[0] == "false")
                     throw new Exception(li[1]);
             }
@@ -639,7 +639,7 @@ namespace MELNELIN.eSales.Services
         }
 
         public List<UserLanguage> GetLanguages(int userid, string accesstoken, string pagenumber, string pagesize, WhereClauseList whereclause,
-           string orderby)
+           string orderby, string callFrom)
         {
             List<UserLanguage> UsLan = null;
             try
@@ -651,7 +651,7 @@ namespace MELNELIN.eSales.Services
 
                 if (UserProfile == null)
                     UserProfile = new UserProfileManager();
-                UsLan = UserProfile.GetLanguage(pagenumber, pagesize, whereclause, orderby);
+                UsLan = UserProfile.GetLanguage(pagenumber, pagesize, whereclause, orderby, callFrom);
             }
             catch (Exception ex)
             {

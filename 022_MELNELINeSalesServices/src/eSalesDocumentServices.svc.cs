@@ -7,7 +7,6 @@ using System.Net;
 using System.ServiceModel.Web;
 using System.IO;
 using MELNELIN.User.Business;
-using MELNELIN.eSales.Equipment;
 using MELNELIN.ExceptionHandler.Business;
 
 namespace MELNELIN.eSales.Services
@@ -59,7 +58,7 @@ namespace MELNELIN.eSales.Services
             return ret;
         }
 
-        public List<DocumentInfo> GetUploadedImages(Int32 userid, String accesstoken, String screen, String searchstring, List<String> companylist, Int32 pagestart, Int32 rowcount)
+        public List<DocumentInfo> GetUploadedImages(Int32 userid, String accesstoken, String screen, String searchstring, List<String> companylist, Int32 pagestart, Int32 rowcount, String dataLanguageCode, String productCategoryCode, String modelCode, String manufactureCode)
         {
             List<DocumentInfo> finallist = new List<DocumentInfo>();
             try
@@ -69,7 +68,7 @@ namespace MELNELIN.eSales.Services
                 { return null; }
 
                 if (DocManager == null) { DocManager = new DocumentManager(); }
-                finallist = DocManager.GetImages(pagestart, rowcount, companylist, screen, searchstring); 
+                finallist = DocManager.GetImages(pagestart, rowcount, companylist, screen, searchstring, dataLanguageCode, productCategoryCode, modelCode, manufactureCode);
             }
             catch (Exception ex)
             {
@@ -84,7 +83,7 @@ namespace MELNELIN.eSales.Services
 
         }
 
-        public DocumentInfo UploadImages(Int32 userid, String accesstoken, String screen, String searchstring, String picturename, String image, List<String> companylist)
+        public DocumentInfo UploadImages(Int32 userid, String accesstoken, String screen, String searchstring, String picturename, String image, List<String> companylist, String dataLanguageCode, String productCategoryCode, String modelCode, String manufactureCode)
         {
             DocumentInfo ret = new DocumentInfo();
             try
@@ -94,7 +93,7 @@ namespace MELNELIN.eSales.Services
                 { return null; }
 
                 if (DocManager == null) { DocManager = new DocumentManager(); }
-                ret = DocManager.UploadImagesToIdm(userid, screen, searchstring, image, picturename, companylist);
+                ret = DocManager.UploadImages(userid, screen, searchstring, image, picturename, companylist, dataLanguageCode, productCategoryCode, modelCode, manufactureCode);
             }
             catch (Exception ex)
             {

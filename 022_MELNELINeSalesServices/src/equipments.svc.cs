@@ -26,7 +26,7 @@ namespace MELNELIN.eSales.Services
         /// Equipment Services for user
         /// </summary>
         /// <returns>Returns List of equipment product category</returns>
-        public List<ProductCategory> GetEquipmentProductCategories(int userid, string accesstoken, int pagestart, int rowcount,List<string> companylist)
+        public List<ProductCategory> GetEquipmentProductCategories(int userid, string accesstoken, int pagestart, int rowcount,List<string> companylist, string dataLanguageCode, bool imagesRequired, bool showProdCat, string defProdCatList)
         {
             List<ProductCategory> productCategory = null;
 
@@ -36,7 +36,7 @@ namespace MELNELIN.eSales.Services
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (Model == null) Model = new Equipment.Business.ModelManager();
 
-                productCategory = Model.GetEquipmentProductCategories(pagestart, rowcount, companylist);
+                productCategory = Model.GetEquipmentProductCategories(pagestart, rowcount, companylist, dataLanguageCode, imagesRequired, showProdCat, defProdCatList);
             }
             catch (Exception rex)
             {
@@ -53,14 +53,14 @@ namespace MELNELIN.eSales.Services
         /// </summary>
         /// <param name="productcategorycode">Product Category Code</param>
         /// <returns>Model list</returns>
-        public List<ModelInfo> GetModelsByProductCategory(int userid, string accesstoken, string productcategorycode, int pagestart, int rowcount, List<string> companylist)
+        public List<ModelInfo> GetModelsByProductCategory(int userid, string accesstoken, string productcategorycode, int pagestart, int rowcount, List<string> companylist, string dataLanguageCode, bool imagesRequired)
         {
             try
             {
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (Model == null) Model = new Equipment.Business.ModelManager();
-                ModelInfo = Model.GetModelsByProductCategory(productcategorycode, pagestart, rowcount, companylist);
+                ModelInfo = Model.GetModelsByProductCategory(productcategorycode, pagestart, rowcount, companylist, dataLanguageCode, imagesRequired);
             }
             catch (Exception rex)
             {
@@ -77,7 +77,7 @@ namespace MELNELIN.eSales.Services
         /// </summary>
         /// <param name="modelcode">Model Code</param>
         /// <returns>Unit number list</returns>
-        public List<string> GetUnitNumbersByModel(int userid, string accesstoken, string modelcode, string manufacturer, List<string> companylist)
+        public List<string> GetUnitNumbersByModel(int userid, string accesstoken, string modelcode, string manufacturer, List<string> companylist, string dataLanguageCode, bool showProdCat, string defProdCatList)
         {
             List<string> unitNumber = null;
             try
@@ -85,7 +85,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
-                unitNumber = Equipment.GetUnitNumbersByModel(modelcode, manufacturer, companylist);
+                unitNumber = Equipment.GetUnitNumbersByModel(modelcode, manufacturer, companylist, dataLanguageCode, showProdCat, defProdCatList);
             }
             catch (Exception rex)
             {
@@ -102,7 +102,7 @@ namespace MELNELIN.eSales.Services
         /// </summary>
         /// <param name="unitnumber">Unit Number</param>
         /// <returns>Equipment Details</returns>
-        public EquipmentInfo GetEquipmentDetails(int userid, string accesstoken, string unitnumber, List<string> companylist)
+        public EquipmentInfo GetEquipmentDetails(int userid, string accesstoken, string unitnumber, List<string> companylist, string dataLanguageCode)
         {
             EquipmentInfo equipmentInfo = null;
             try
@@ -110,7 +110,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
-                equipmentInfo = Equipment.GetEquipmentDetails(unitnumber, companylist);
+                equipmentInfo = Equipment.GetEquipmentDetails(unitnumber, companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -127,7 +127,7 @@ namespace MELNELIN.eSales.Services
         /// </summary>
         /// <param name="unitnumber">Unit Number</param>
         /// <returns>Linked sales orders</returns>
-        public List<EquipmentSalesOrderHeader> GetEquipmentLinkedSalesOrders(int userid, string accesstoken, string unitnumber, List<string> companylist)
+        public List<EquipmentSalesOrderHeader> GetEquipmentLinkedSalesOrders(int userid, string accesstoken, string unitnumber, List<string> companylist, string dataLanguageCode)
         {
             List<EquipmentSalesOrderHeader> orderHeaders = null;
             try
@@ -135,7 +135,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
-                orderHeaders = Equipment.GetEquipmentLinkedSalesOrders(unitnumber,companylist);
+                orderHeaders = Equipment.GetEquipmentLinkedSalesOrders(unitnumber,companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -152,7 +152,7 @@ namespace MELNELIN.eSales.Services
         /// </summary>
         /// <param name="unitnumber">Unit Number</param>
         /// <returns>Equipment Meters</returns>
-        public List<MeterInfo> GetEquipmentMeters(int userid, string accesstoken, string unitnumber, List<string> companylist)
+        public List<MeterInfo> GetEquipmentMeters(int userid, string accesstoken, string unitnumber, List<string> companylist, string dataLanguageCode)
         {
             List<MeterInfo> meterInfo = null;
             try
@@ -160,7 +160,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
-                meterInfo = Equipment.GetEquipmentMeters(unitnumber,companylist);
+                meterInfo = Equipment.GetEquipmentMeters(unitnumber,companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -177,7 +177,7 @@ namespace MELNELIN.eSales.Services
         /// </summary>
         /// <param name="unitnumber">Unit Number</param>
         /// <returns>Equipment pricing</returns>
-        public EquipmentPricing GetEquipmentPricing(int userid, string accesstoken, string unitnumber, List<string> companylist)
+        public EquipmentPricing GetEquipmentPricing(int userid, string accesstoken, string unitnumber, List<string> companylist, string dataLanguageCode)
         {
             EquipmentPricing equipmentPricing = null;
             try
@@ -185,7 +185,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
-                equipmentPricing = Equipment.GetEquipmentPricing(unitnumber,companylist);
+                equipmentPricing = Equipment.GetEquipmentPricing(unitnumber,companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -196,7 +196,7 @@ namespace MELNELIN.eSales.Services
             }
             return equipmentPricing;
         }
-        public string GetEquipmentText(int userid, string accesstoken, string unitnumber,List<string> companylist)
+        public string GetEquipmentText(int userid, string accesstoken, string unitnumber,List<string> companylist, string dataLanguageCode)
         {
             String equipmenttextdata=String.Empty;
             try
@@ -204,7 +204,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
-                equipmenttextdata = Equipment.GetEquipmentText(unitnumber,companylist);
+                equipmenttextdata = Equipment.GetText(unitnumber,companylist, dataLanguageCode, "equipment");
             }
             catch (Exception rex)
             {
@@ -217,7 +217,7 @@ namespace MELNELIN.eSales.Services
             return equipmenttextdata;
         }
 
-        public string GetEquipmentOptionText(int userid, string accesstoken, string unitnumber,List<string> companylist)
+        public string GetEquipmentOptionText(int userid, string accesstoken, string unitnumber,List<string> companylist, string dataLanguageCode)
         {
             String equipmenttextdata = String.Empty;
             try
@@ -225,7 +225,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
-                equipmenttextdata = Equipment.GetOptionEquipmentText(unitnumber,companylist);
+                equipmenttextdata = Equipment.GetOptionEquipmentText(unitnumber,companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -238,7 +238,7 @@ namespace MELNELIN.eSales.Services
             return equipmenttextdata;
         }
 
-        public RentalInfo GetRentalDetails(int userid, string accesstoken, string unitnumber, List<string> companylist)
+        public RentalInfo GetRentalDetails(int userid, string accesstoken, string unitnumber, List<string> companylist, string dataLanguageCode)
         {
             RentalInfo rentalInfo = new RentalInfo();
             try
@@ -246,7 +246,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
-                rentalInfo = Equipment.GetRentalDetails(unitnumber,companylist);
+                rentalInfo = Equipment.GetRentalDetails(unitnumber,companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -263,7 +263,7 @@ namespace MELNELIN.eSales.Services
         /// </summary>
         /// <param name="unitnumber">Unit Number</param>
         /// <returns>Linked service orders</returns>
-        public List<EquipmentServiceOrderHeader> GetEquipmentLinkedServiceOrders(int userid, string accesstoken, string unitnumber, long pagestart, long rowcount, string sortby, string sortdirection, string customercode, string ordernumber, string orderdate, string status, List<string> companylist)
+        public List<EquipmentServiceOrderHeader> GetEquipmentLinkedServiceOrders(int userid, string accesstoken, string unitnumber, long pagestart, long rowcount, string sortby, string sortdirection, string customercode, string ordernumber, string orderdate, string status, List<string> companylist, string dataLanguageCode)
         {
             List<EquipmentServiceOrderHeader> orderHeaders = null;
 
@@ -273,7 +273,7 @@ namespace MELNELIN.eSales.Services
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
 
-                orderHeaders = Equipment.GetEquipmentServiceOrders(unitnumber, pagestart, rowcount, sortby, sortdirection, customercode, ordernumber, orderdate, status,companylist);
+                orderHeaders = Equipment.GetEquipmentServiceOrders(unitnumber, pagestart, rowcount, sortby, sortdirection, customercode, ordernumber, orderdate, status,companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -290,7 +290,7 @@ namespace MELNELIN.eSales.Services
         /// </summary>
         /// <param name="unitnumber">Unit Number</param>
         /// <returns>Equipment configuration</returns>
-        public List<EquipmentConfiguration> GetEquipmentConfigurations(int userid, string accesstoken, string unitnumber, List<string> companylist)
+        public List<EquipmentConfiguration> GetEquipmentConfigurations(int userid, string accesstoken, string unitnumber, List<string> companylist, string dataLanguageCode)
         {
             List<EquipmentConfiguration> listEquipmentConfiguration = null;
             try
@@ -298,7 +298,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
-                listEquipmentConfiguration = Equipment.GetEquipmentConfigurations(unitnumber,companylist);
+                listEquipmentConfiguration = Equipment.GetEquipmentConfigurations(unitnumber,companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -310,13 +310,13 @@ namespace MELNELIN.eSales.Services
             return listEquipmentConfiguration;
         }
 
-        public List<ServiceOrderSegmentText> GetEquipment5CServiceText(string ordernumber, string segmentnumber,string language,List<string> companylist,int userid)
+        public List<ServiceOrderSegmentText> GetEquipment5CServiceText(string ordernumber, string segmentnumber,string language,List<string> companylist,int userid, string dataLanguageCode)
         {
             List<ServiceOrderSegmentText> listsegmentTestInfo = null;
             try
             {
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
-                listsegmentTestInfo = Equipment.GetEquipment5CServiceText(ordernumber, segmentnumber, language, companylist);
+                listsegmentTestInfo = Equipment.GetEquipment5CServiceText(ordernumber, segmentnumber, language, companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -328,13 +328,13 @@ namespace MELNELIN.eSales.Services
             return listsegmentTestInfo;
         }
 
-        public List<CustomizeGridColumn> GetunitGridColumnOrder(int userid, string accesstoken, List<string> companylist)
+        public List<CustomizeGridColumn> GetunitGridColumnOrder(int userid, string accesstoken, List<string> companylist, string dataLanguageCode)
         {
             List<CustomizeGridColumn> listcustomizegridcolumn = new List<CustomizeGridColumn>();
             try
             {
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
-                listcustomizegridcolumn = Equipment.GetunitGridColumnOrder(companylist, userid);
+                listcustomizegridcolumn = Equipment.GetunitGridColumnOrder(companylist, userid, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -346,7 +346,7 @@ namespace MELNELIN.eSales.Services
             return listcustomizegridcolumn;
         }
 
-        public List<ModelInfo> GetSuggestionsForModel(int userid, string accesstoken, string searchkey, List<string> companylist)
+        public List<ModelInfo> GetSuggestionsForModel(int userid, string accesstoken, string searchkey, List<string> companylist, string dataLanguageCode, bool showProdCat, string defProdCatList)
         {
             List<ModelInfo> modeList = null;
             try
@@ -355,7 +355,7 @@ namespace MELNELIN.eSales.Services
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (ModelSearch == null)
                     ModelSearch = new MELNELIN.Equipment.Business.ModelSearchManager();
-                modeList = ModelSearch.SearchModelHeaders(searchkey, companylist);
+                modeList = ModelSearch.SearchModelHeaders(searchkey, companylist, dataLanguageCode, showProdCat, defProdCatList);
             }
             catch (Exception rex)
             {
@@ -382,7 +382,7 @@ namespace MELNELIN.eSales.Services
           List<string> equipmenttype,
           List<string> usedequipment,
           List<string> rentalcategories,
-          List<string> companylist)
+          List<string> companylist, string dataLanguageCode, bool imagesRequired, string searchNokey)
         {
             try
             {
@@ -390,7 +390,7 @@ namespace MELNELIN.eSales.Services
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (ModelSearch == null) ModelSearch = new Equipment.Business.ModelSearchManager();
 
-                ModelInfo = ModelSearch.SearchModels(pagestart, rowcount, productcategory, manufacturer, lineofbusiness, unitnumber, modelcode, fleetstatus, equipmentoffice, searchkey, physicalstatus, equipmentstatus, equipmenttype,usedequipment,rentalcategories, companylist);
+                ModelInfo = ModelSearch.SearchModels(pagestart, rowcount, productcategory, manufacturer, lineofbusiness, unitnumber, modelcode, fleetstatus, equipmentoffice, searchkey, physicalstatus, equipmentstatus, equipmenttype,usedequipment,rentalcategories, companylist, dataLanguageCode, imagesRequired, searchNokey);
             }
             catch (Exception rex)
             {
@@ -415,7 +415,7 @@ namespace MELNELIN.eSales.Services
           List<string> equipmenttype,
           List<string> usedequipment,
           List<string> rentalcategories,
-          List<string> companylist)
+          List<string> companylist, string dataLanguageCode, string searchNokey)
         {
             List<UnitInfo> unitInfo = null;
             try
@@ -425,7 +425,7 @@ namespace MELNELIN.eSales.Services
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
                 string sort = sortby + " " + sortdirection;
 
-                unitInfo = Equipment.SearchUnits(pagestart, rowcount, sort, productcategory, manufacturer, lineofbusiness, unitnumber, modelcode, fleetstatus, equipmentoffice, searchkey, physicalstatus, equipmentstatus, equipmenttype,usedequipment,rentalcategories, companylist);
+                unitInfo = Equipment.SearchUnits(userid, pagestart, rowcount, sort, productcategory, manufacturer, lineofbusiness, unitnumber, modelcode, fleetstatus, equipmentoffice, searchkey, physicalstatus, equipmentstatus, equipmenttype,usedequipment,rentalcategories, companylist, dataLanguageCode, searchNokey);
             }
             catch (Exception rex)
             {
@@ -437,7 +437,7 @@ namespace MELNELIN.eSales.Services
             return unitInfo;
         }
 
-        public List<string> SuggestAllUnits(int userid, string accesstoken, string unitnumber,List<string> companylist)
+        public List<string> SuggestAllUnits(int userid, string accesstoken, string unitnumber,List<string> companylist, string dataLanguageCode)
         {
 
             try
@@ -445,7 +445,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (ModelSearch == null) ModelSearch = new Equipment.Business.ModelSearchManager();
-                SuggestionList = ModelSearch.SuggestAllUnits(unitnumber, companylist);
+                SuggestionList = ModelSearch.SuggestAllUnits(unitnumber, companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -456,7 +456,7 @@ namespace MELNELIN.eSales.Services
             }
             return SuggestionList;
         }
-        public Dictionary<string, string> GetManufacturers(int userid, string accesstoken,List<string> companylist)
+        public Dictionary<string, string> GetManufacturers(int userid, string accesstoken,List<string> companylist, string dataLanguageCode)
         {
             Dictionary<string, string> manufacturer = new Dictionary<string, string>();
             try
@@ -464,7 +464,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (ModelSearch == null) ModelSearch = new Equipment.Business.ModelSearchManager();
-                manufacturer = ModelSearch.GetManufacturers(companylist);
+                manufacturer = ModelSearch.GetManufacturers(companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -475,7 +475,7 @@ namespace MELNELIN.eSales.Services
             }
             return manufacturer;
         }
-        public Dictionary<string, string> GetLineOfBusiness(int userid, string accesstoken,List<string> companylist)
+        public Dictionary<string, string> GetLineOfBusiness(int userid, string accesstoken,List<string> companylist, string dataLanguageCode)
         {
             Dictionary<string, string> lineOfBusiness = new Dictionary<string, string>();
             try
@@ -483,7 +483,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (ModelSearch == null) ModelSearch = new Equipment.Business.ModelSearchManager();
-                lineOfBusiness = ModelSearch.GetLineOfBusiness(companylist);
+                lineOfBusiness = ModelSearch.GetLineOfBusiness(companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -495,7 +495,7 @@ namespace MELNELIN.eSales.Services
             return lineOfBusiness;
         }
 
-        public List<string> GetEquipmentOffices(int userid, string accesstoken,List<string> companylist)
+        public List<string> GetEquipmentOffices(int userid, string accesstoken,List<string> companylist, string dataLanguageCode)
         {
             List<string> equipmentOffice = new List<string>();
             try
@@ -503,7 +503,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (ModelSearch == null) ModelSearch = new Equipment.Business.ModelSearchManager();
-                equipmentOffice = ModelSearch.GetEquipmentOffices(companylist);
+                equipmentOffice = ModelSearch.GetEquipmentOffices(companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -514,7 +514,7 @@ namespace MELNELIN.eSales.Services
             }
             return equipmentOffice;
         }
-        public Dictionary<string, string> GetModels(int userid, string accesstoken,List<string> companylist)
+        public Dictionary<string, string> GetModels(int userid, string accesstoken,List<string> companylist, string dataLanguageCode)
         {
             Dictionary<string, string> model = new Dictionary<string, string>();
             try
@@ -522,7 +522,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (ModelSearch == null) ModelSearch = new Equipment.Business.ModelSearchManager();
-                model = ModelSearch.GetModels(companylist);
+                model = ModelSearch.GetModels(companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -533,7 +533,7 @@ namespace MELNELIN.eSales.Services
             }
             return model;
         }
-        public Dictionary<string, string> GetRentalCategory(int userid, string accesstoken,List<string> companylist)
+        public Dictionary<string, string> GetRentalCategory(int userid, string accesstoken,List<string> companylist, string dataLanguageCode)
         {
             Dictionary<string, string> rentalCategory = new Dictionary<string, string>();
             try
@@ -541,7 +541,7 @@ namespace MELNELIN.eSales.Services
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (ModelSearch == null) ModelSearch = new Equipment.Business.ModelSearchManager();
-                rentalCategory = ModelSearch.GetRentalCategory(companylist);
+                rentalCategory = ModelSearch.GetRentalCategory(companylist, dataLanguageCode);
             }
             catch (Exception rex)
             {
@@ -553,14 +553,15 @@ namespace MELNELIN.eSales.Services
             return rentalCategory;
         }
 
-        public List<string> AutoSuggestUnits(int userid, string accesstoken, string searchkey, List<string> companylist)
+        public List<EquipmentInfo> AutoSuggestUnits(int userid, string accesstoken, string searchkey, List<string> companylist, string dataLanguageCode, bool showProdCat, string defProdCatList)
         {
+            List<EquipmentInfo> unitSuggestions = null;
             try
             {
                 if (authentication == null) authentication = new Authentication();
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (ModelSearch == null) ModelSearch = new Equipment.Business.ModelSearchManager();
-                SuggestionList = ModelSearch.AutoSuggestUnits(searchkey, companylist);
+                unitSuggestions = ModelSearch.AutoSuggestUnits(searchkey, companylist, dataLanguageCode, showProdCat, defProdCatList);
             }
             catch (Exception rex)
             {
@@ -569,11 +570,11 @@ namespace MELNELIN.eSales.Services
                 ExceptionManager em = new ExceptionManager();
                 em.SaveException(rex, serviceurl, faultysoapxmlpacket, userid);
             }
-            return SuggestionList;
+            return unitSuggestions;
         }
 
 
-        public List<ManufactureInfo> AutoSuggestManufacture(int userid, string accesstoken,string searchkey, List<string> companylist)
+        public List<ManufactureInfo> AutoSuggestManufacture(int userid, string accesstoken,string searchkey, List<string> companylist, string dataLanguageCode, bool showProdCat, string defProdCatList)
         {
             try
             {
@@ -581,7 +582,7 @@ namespace MELNELIN.eSales.Services
                 if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (ModelSearch == null) ModelSearch = new Equipment.Business.ModelSearchManager();
                 manufactures = new List<ManufactureInfo>();
-                manufactures = ModelSearch.AutoSuggestManufacture(searchkey, companylist);
+                manufactures = ModelSearch.AutoSuggestManufacture(searchkey, companylist, dataLanguageCode, showProdCat, defProdCatList);
             }
             catch (Exception rex)
             {
@@ -593,7 +594,7 @@ namespace MELNELIN.eSales.Services
             return manufactures;
         }
         
-        public List<ProductCategory> AutoSuggestProductCategory(int userid, string accesstoken,string searchkey, List<string> companylist)
+        public List<ProductCategory> AutoSuggestProductCategory(int userid, string accesstoken,string searchkey, List<string> companylist, string dataLanguageCode, bool showProdCat, string defProdCatList)
         {
             try
             {
@@ -602,7 +603,7 @@ namespace MELNELIN.eSales.Services
                 if (ModelSearch == null) ModelSearch = new Equipment.Business.ModelSearchManager();
 
                 productList = new List<ProductCategory>();
-                productList = ModelSearch.AutoSuggestProductCategory(searchkey, companylist);
+                productList = ModelSearch.AutoSuggestProductCategory(searchkey, companylist, dataLanguageCode, showProdCat, defProdCatList);
             }
             catch (Exception rex)
             {

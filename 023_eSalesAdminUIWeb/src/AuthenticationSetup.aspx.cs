@@ -340,7 +340,7 @@ namespace eSales.Admin.UI.Web
                         // This filter matches person user objects whose userAccountControl does
                         // not have the disabled-account bit set, so the search needs read access
                         // to ordinary enabled users.
-                        dsUsers.Filter = "(&(objectClass=user)(objectCategory=person)(!userAccountControl:1.2.840.113556.1.4.803:=2))";
+                        dsUsers.Filter = "(&(objectClass=user)(objectCategory=person)(!(userAccountControl:1.2.840.113556.1.4.803:=2)))";
                         var s = dsUsers.FindOne();
                     }
                     catch (Exception)

@@ -153,7 +153,7 @@ namespace eSales.Admin.UI.Web
                             // criteria, so all criteria are ANDed; the final clause drops accounts
                             // whose userAccountControl has bit 2 set (disabled), using the bitwise
                             // AND matching rule.
-                            search.Filter = "(&(objectClass=user)(objectCategory=person)" + adQuery + "(!userAccountControl:1.2.840.113556.1.4.803:=2))";
+                            search.Filter = "(&(objectClass=user)(objectCategory=person)" + adQuery + "(!(userAccountControl:1.2.840.113556.1.4.803:=2)))";
                             search.SearchScope = SearchScope.Subtree;
                             // Setting a page size makes the directory return results in pages, so
                             // searches larger than the server's single-response limit are still

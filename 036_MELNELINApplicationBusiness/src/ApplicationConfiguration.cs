@@ -841,7 +841,7 @@ namespace MELNELIN.Application.Business
         /// Returns null, not an empty list, when no notification rows exist. Callers must check for
         /// null.
         /// </summary>
-        public List<MELNELIN.eInspection.Entities.Notification> GetNotificationInfo(string dealercode,string company,string Activityid,string serviceofficecode,string userid)
+        public List<MELNELIN.eInspection.Entities.Notification> GetNotificationInfo(string dealercode,string company,string Activityid,string serviceofficecode,string userid = "")
         {
             MELNELIN.eInspection.Entities.Notification notificationInfo = null;
             List<MELNELIN.eInspection.Entities.Notification> nationinfo = null;

@@ -155,7 +155,7 @@ namespace MELNELIN.eInspectionAdmin
                         // rule. The search terms are placed directly inside the outer (&...), so
                         // they must not carry their own wrapper.
                         ds.Filter
-                            = "(&(objectClass=user)(objectCategory=person)" + filter + "(!userAccountControl:1.2.840.113556.1.4.803:=2))";
+                            = "(&(objectClass=user)(objectCategory=person)" + filter + "(!(userAccountControl:1.2.840.113556.1.4.803:=2)))";
                         // A nonzero PageSize makes the searcher use paged results. Without it, a
                         // server-side size limit could cut the result set short. It is unrelated
                         // to the grid page size.

@@ -206,7 +206,7 @@ namespace MELNELIN.eInspection.Services
                 }
                 string formname = string.Empty;
                 formname = "U.UserID=" + editeduserid.ToString();
-                UserDetails = UserProfile.GetUserDetails(formname);
+                UserDetails = UserProfile.GetInspectionUserDetails(formname);
 
                 if (isTraceLog)
                 {
@@ -357,7 +357,7 @@ namespace MELNELIN.eInspection.Services
                 {
                     UserProfile = new UserProfileManager();
                 }
-                reSult = UserProfile.IsUserExists(newUserName).ToString();
+                reSult = UserProfile.IsInspectionUserExists(newUserName).ToString();
 
                 if (isTraceLog)
                 {
@@ -460,7 +460,7 @@ namespace MELNELIN.eInspection.Services
                 {
                     rolemanager = new RoleManager();
                 }
-                resultList = rolemanager.GetAllMenus();
+                resultList = rolemanager.GetInspectionMenus();
 
                 if (isTraceLog)
                 {
@@ -511,7 +511,7 @@ namespace MELNELIN.eInspection.Services
                 {
                     rolemanager = new RoleManager();
                 }
-                resultList = rolemanager.GetRoleMenuById(roleid);
+                resultList = rolemanager.GetInspectionRoleMenuById(roleid);
 
                 if (isTraceLog)
                 {
@@ -671,7 +671,7 @@ namespace MELNELIN.eInspection.Services
                 {
                     UserProfile = new UserProfileManager();
                 }
-                reSult = UserProfile.IsRoleExists(newRoleName).ToString();
+                reSult = UserProfile.IsInspectionRoleExists(newRoleName).ToString();
 
                 if (isTraceLog)
                 {
@@ -940,7 +940,7 @@ namespace MELNELIN.eInspection.Services
                 }
                 string formname = string.Empty;
                 formname = "U.UserID=" + registereduserid.ToString();
-                User = UserProfile.GetUserDetails(formname);
+                User = UserProfile.GetInspectionUserDetails(formname);
                 result = Email.SendUserRegistrationMail(User);
 
                 if (isTraceLog)

@@ -8,14 +8,6 @@ using Xunit;
 namespace MELNELIN.Tests.Data
 {
     /// <summary>
-    /// Runs alone: under Mono, configuration read on several threads at once can lose sections.
-    /// </summary>
-    [CollectionDefinition("Database", DisableParallelization = true)]
-    public class DatabaseCollection
-    {
-    }
-
-    /// <summary>
     /// The exception log over the real DataManagers, stubs/EnterpriseLibrary and MariaDB (db/10_exceptions.sql).
     /// </summary>
     [Collection("Database")]

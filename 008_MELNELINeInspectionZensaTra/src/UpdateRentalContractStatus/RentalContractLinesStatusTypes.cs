@@ -61,6 +61,8 @@ namespace MELNELIN.eInspection.ZensaTra.UpdateRentalContractStatus {
         [XmlArray(Form=XmlSchemaForm.Unqualified)]
         [XmlArrayItem("RentalContractLinesStatus", Form=XmlSchemaForm.Unqualified, IsNullable=false)]
         public changeStatusOfRentalLinesResponseTypeRentalContractLinesStatus[] DataArea { get; set; }
+        [XmlElement("InformationArea", Form=XmlSchemaForm.Unqualified)]
+        public Message[] InformationArea { get; set; }
     }
 
     /// <remarks/>
@@ -123,6 +125,9 @@ namespace MELNELIN.eInspection.ZensaTra.UpdateRentalContractStatus {
     [GeneratedCode("System.Xml", "4.8.9037.0"), Serializable, DebuggerStepThrough, DesignerCategory("code")]
     [XmlType(Namespace="http://www.infor.com/businessinterface/RentalContractLinesStatus")]
     public partial class Message {
+
+        [XmlElement(Form=XmlSchemaForm.Unqualified)]
+        public string messageText { get; set; }
     }
 
     /// <remarks/>

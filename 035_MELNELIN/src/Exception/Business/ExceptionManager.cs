@@ -95,7 +95,7 @@ namespace MELNELIN.Exception.Business
         /// </summary>
         public ExceptionInfo AddErrorDetails(string ExceptionMessage,
                                       string ExceptionStackTrace, string ExceptionSource,
-                                      string ExceptionTargetSite, string userid, string ExceptionType, string ReferrerFormData, string StandardMessage, string applicationlayer, string DealerCode, string UserAgent, string Referrer, string QueryStringData)
+                                      string ExceptionTargetSite, string userid, string ExceptionType, string ReferrerFormData, string StandardMessage, string applicationlayer, string DealerCode, string UserAgent, string Referrer, string QueryStringData = "")
         {
             ExceptionInfo exceptioninfo = new ExceptionInfo();
             string refererData = string.Empty;
