@@ -14,6 +14,7 @@ using MELNELIN.Authorization.Business;
 
 namespace MELNELIN.eInspection.Services
 {
+    using Exception = System.Exception;
     public class eApplicationService : IApplication
     {
         Application.Business.ApplicationConfiguration appconfig;
