@@ -232,7 +232,7 @@ namespace MELNELIN.Document.Business
                             {
                                 string filename1 = pictureslist[counter].PhotoName;
 
-                                Image originalimage = Image.FromFile(ConfigurationManager.AppSettings["ImagesWithAnnotations"].ToString() + "\\" + filename1);
+                                Image originalimage = Image.FromFile((ConfigurationManager.AppSettings["ImagesWithAnnotations"].ToString() + "\\" + filename1).Replace('\\', Path.DirectorySeparatorChar));
                                 MemoryStream convertedstream = new MemoryStream();
                                 originalimage.Save(convertedstream, ImageFormat.Jpeg);
                                 byte[] convertedbyte = convertedstream.ToArray();
@@ -410,7 +410,7 @@ namespace MELNELIN.Document.Business
                             for (int counter = 0; counter < pictureslist.Count; counter++)
                             {
                                 string filename1 = pictureslist[counter].PhotoURL.Substring(pictureslist[counter].PhotoURL.IndexOf('=') + 1);
-                                Image originalimage = Image.FromFile(ConfigurationManager.AppSettings["ImagesWithAnnotations"].ToString() + "\\" + filename1);
+                                Image originalimage = Image.FromFile((ConfigurationManager.AppSettings["ImagesWithAnnotations"].ToString() + "\\" + filename1).Replace('\\', Path.DirectorySeparatorChar));
                                 MemoryStream convertedstream = new MemoryStream();
                                 originalimage.Save(convertedstream, ImageFormat.Jpeg);
                                 byte[] convertedbyte = convertedstream.ToArray();
@@ -886,7 +886,7 @@ namespace MELNELIN.Document.Business
                                 {
                                     if (idmserviceaccesstoken != null)
                                     {
-                                        Image originalimage = Image.FromFile(ConfigurationManager.AppSettings["ImagesWithAnnotations"].ToString() + "\\" + filename1);
+                                        Image originalimage = Image.FromFile((ConfigurationManager.AppSettings["ImagesWithAnnotations"].ToString() + "\\" + filename1).Replace('\\', Path.DirectorySeparatorChar));
                                         MemoryStream convertedstream = new MemoryStream();
                                         originalimage.Save(convertedstream, ImageFormat.Jpeg);
                                         byte[] convertedbyte = convertedstream.ToArray();
@@ -1852,7 +1852,7 @@ namespace MELNELIN.Document.Business
                         string url = string.Empty;
                         foreach (var path in returnobj)
                         {
-                            url = HttpContext.Current.Server.UrlEncode(path.Value);
+                            url = HttpUtility.UrlEncode(path.Value);
                         }
                         path1 = ConfigurationManager.AppSettings["InspectionReport"].ToString();
                         if (!System.IO.File.Exists(path1))
@@ -1861,7 +1861,7 @@ namespace MELNELIN.Document.Business
                             {
                                 ServicePointManager.Expect100Continue = true;
                                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                                getdata = client.DownloadData(HttpContext.Current.Server.UrlDecode(url));
+                                getdata = client.DownloadData(HttpUtility.UrlDecode(url));
                             }
                             SaveFile("", getdata, filename, path1, userid);
                         }
@@ -1874,7 +1874,7 @@ namespace MELNELIN.Document.Business
                         {
                             foreach (var path in returnobj)
                             {
-                                string url = HttpContext.Current.Server.UrlEncode(path.Value);
+                                string url = HttpUtility.UrlEncode(path.Value);
                                 string filename1 = path.Key;
                                 path1 = ConfigurationManager.AppSettings["ImagesWithAnnotations"].ToString();
                                 if (!System.IO.File.Exists(path1))
@@ -1883,7 +1883,7 @@ namespace MELNELIN.Document.Business
                                     {
                                         ServicePointManager.Expect100Continue = true;
                                         ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                                        getdata = client.DownloadData(HttpContext.Current.Server.UrlDecode(url));
+                                        getdata = client.DownloadData(HttpUtility.UrlDecode(url));
                                     }
                                     SaveFile("", getdata, filename1, path1, userid);
                                 }
@@ -1896,7 +1896,7 @@ namespace MELNELIN.Document.Business
                             string url="";
                             foreach (var path in returnobj)
                             {
-                                 url = HttpContext.Current.Server.UrlEncode(path.Value);
+                                 url = HttpUtility.UrlEncode(path.Value);
                             }
                             if (!System.IO.File.Exists(path1))
                             {
@@ -1904,7 +1904,7 @@ namespace MELNELIN.Document.Business
                                 {
                                     ServicePointManager.Expect100Continue = true;
                                     ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                                    getdata = client.DownloadData(HttpContext.Current.Server.UrlDecode(url));
+                                    getdata = client.DownloadData(HttpUtility.UrlDecode(url));
                                 }
                                 SaveFile("", getdata, filename, path1, userid);
                             }

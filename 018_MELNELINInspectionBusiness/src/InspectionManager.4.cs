@@ -153,7 +153,7 @@ namespace MELNELIN.Inspection.Business
                 {
                     //Document loading
                     HtmlAgilityPack.HtmlDocument document = new HtmlAgilityPack.HtmlDocument();
-                    document.Load(HostingEnvironment.MapPath("~/HTMLTemplates/" + htmltemplatename));
+                    document.Load(HostingEnvironment.MapPath("~/HTMLTemplates/" + htmltemplatename) ?? Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, "HTMLTemplates", htmltemplatename));
                     document.OptionWriteEmptyNodes = true;
                     string activityname = string.Empty;
 

@@ -512,7 +512,7 @@ namespace MELNELIN.Inspection.Business
                 string apiKey = ConfigurationManager.AppSettings["NotificationAPIKey"];
                 string senderId = ConfigurationManager.AppSettings["SenderID"];
                
-                WebRequest tRequest = WebRequest.Create("https://fcm.googleapis.com/fcm/send");
+                WebRequest tRequest = WebRequest.Create(ConfigurationManager.AppSettings["FCMService"] ?? "https://fcm.googleapis.com/fcm/send");
                 // Sets the HTTP method for the POST to the FCM legacy send endpoint, with auth in
                 // the "key=" header form.
                 tRequest.Method = "post";

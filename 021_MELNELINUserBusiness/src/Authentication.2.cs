@@ -69,12 +69,23 @@ namespace MELNELIN.User.Business
         }
 
         /// <summary>
-        /// The ERP service centre rows of an employee in a company, as JSON.
+        /// The department (service centre code) of an ERP employee in a company, as the admin site selects it in
+        /// its service office list; empty when the company has no such employee.
         /// </summary>
         public string GetExtendUserDepartmentInfo(string empid, string company)
         {
-            DataSet ds = new InspectionUserData().GetServiceCenterDetails(string.Empty, empid, company);
-            return ds != null && ds.Tables.Count > 0 ? JsonConvert.SerializeObject(ds.Tables[0]) : string.Empty;
+            DataSet ds = new InspectionUserData().GetExtendUsers(company, string.Empty);
+            if (ds != null && ds.Tables.Count > 0)
+            {
+                foreach (DataRow row in ds.Tables[0].Rows)
+                {
+                    if (string.Equals(Convert.ToString(row["EmployeeNo"]), empid, StringComparison.OrdinalIgnoreCase))
+                    {
+                        return Convert.ToString(row["ServiceCenterCode"]);
+                    }
+                }
+            }
+            return string.Empty;
         }
     }
 }

@@ -211,7 +211,7 @@ namespace MELNELIN.Picture.Business
                     {
                         File.Delete(filePath + name);
                     }
-                    image.Save(filePath + name);
+                    image.Save((filePath + name).Replace('\\', Path.DirectorySeparatorChar));
                     image.Dispose();
                 }
                 #endregion
@@ -577,7 +577,7 @@ namespace MELNELIN.Picture.Business
 
                 #region function body
                 System.Collections.Specialized.NameValueCollection appSettings = ConfigurationManager.AppSettings; //read web.congig file
-                string filePath = appSettings["InspectionSignature"] + "\\";
+                string filePath = appSettings["InspectionSignature"] + Path.DirectorySeparatorChar;
                 string activityNumber = string.Empty;
                 if (responselinesid != null)
                 {
@@ -805,14 +805,14 @@ namespace MELNELIN.Picture.Business
 
                 if (!File.Exists(imgfilepath + imgName))
                 {
-                    img.Save(imgfilepath + imgName, myImageCodecInfo, myEncoderParametersDefault);
+                    img.Save((imgfilepath + imgName).Replace('\\', Path.DirectorySeparatorChar), myImageCodecInfo, myEncoderParametersDefault);
                 }
                 if (Convert.ToBoolean(System.Configuration.ConfigurationManager.AppSettings["CompressImage"]) && !Directory.Exists(imgfilepath + "CompressedImage" + "\\"))
                     Directory.CreateDirectory(imgfilepath + "CompressedImage" + "\\");
 
                 if (Convert.ToBoolean(System.Configuration.ConfigurationManager.AppSettings["CompressImage"]) && !File.Exists(imgfilepath + "\\CompressedImage" + imgName))
                 {
-                    img.Save(imgfilepath + "CompressedImage\\" + imgName, myImageCodecInfo, myEncoderParametersCompressed);
+                    img.Save((imgfilepath + "CompressedImage\\" + imgName).Replace('\\', Path.DirectorySeparatorChar), myImageCodecInfo, myEncoderParametersCompressed);
                 }
 
                 result = new Dictionary<string, string>();
@@ -1393,7 +1393,7 @@ namespace MELNELIN.Picture.Business
                                     }
                                     if (!File.Exists(ConfigurationManager.AppSettings["ImagesWithAnnotations"].ToString() + "\\" + imagename))
                                     {
-                                        finalImg.Save(ConfigurationManager.AppSettings["ImagesWithAnnotations"].ToString() + "\\" + imagename);
+                                        finalImg.Save((ConfigurationManager.AppSettings["ImagesWithAnnotations"].ToString() + "\\" + imagename).Replace('\\', Path.DirectorySeparatorChar));
                                     }
                                     finalImg.Dispose();
                                     result = true;
@@ -1424,7 +1424,7 @@ namespace MELNELIN.Picture.Business
                             }
                             if (!File.Exists(ConfigurationManager.AppSettings["ImagesWithAnnotations"].ToString() + "\\" + imagename))
                             {
-                                sourceImage.Save(ConfigurationManager.AppSettings["ImagesWithAnnotations"].ToString() + "\\" + imagename);
+                                sourceImage.Save((ConfigurationManager.AppSettings["ImagesWithAnnotations"].ToString() + "\\" + imagename).Replace('\\', Path.DirectorySeparatorChar));
                             }
                             sourceImage.Dispose();
                             result = true;
@@ -2348,7 +2348,7 @@ namespace MELNELIN.Picture.Business
 
                 if (!File.Exists(imgfilepath + imgName))// save default image.
                 {
-                    img.Save(imgfilepath + imgName, myImageCodecInfo, myEncoderParametersDefault);
+                    img.Save((imgfilepath + imgName).Replace('\\', Path.DirectorySeparatorChar), myImageCodecInfo, myEncoderParametersDefault);
                 }
                 if (Convert.ToBoolean(System.Configuration.ConfigurationManager.AppSettings["CompressImage"]) && !Directory.Exists(imgfilepath + "CompressedImage" + "\\"))
                     Directory.CreateDirectory(imgfilepath + "CompressedImage" + "\\");
@@ -2462,7 +2462,7 @@ namespace MELNELIN.Picture.Business
                     }
                     else//if width == height or width < = minResolutionEdge
                     {
-                        img.Save(imgfilepath + "CompressedImage\\" + imgName, imageCodecInfo, encoderParameters);
+                        img.Save((imgfilepath + "CompressedImage\\" + imgName).Replace('\\', Path.DirectorySeparatorChar), imageCodecInfo, encoderParameters);
                         result = img;
                     }
                 }
@@ -2555,7 +2555,7 @@ namespace MELNELIN.Picture.Business
                     graphics.DrawImage(image, 0, 0, newWidth, newHeight);
                 }
 
-                newImage.Save(imgfilepath, imageCodecInfo, encoderParameters);
+                newImage.Save(imgfilepath.Replace('\\', Path.DirectorySeparatorChar), imageCodecInfo, encoderParameters);
 
                 #endregion
                 #region Finally

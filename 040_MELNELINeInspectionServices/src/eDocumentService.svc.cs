@@ -154,7 +154,10 @@ namespace MELNELIN.eInspection.Services
                     documentmessage = new Dictionary<string, string>();
                     foreach (string FileName in filename)
                     {
-                        documentmessage = document.IDMsearch(accesstoken, dealercode, responselinesid, inspectiondata, username, FileName, fileform, companylist,userid);
+                        foreach (KeyValuePair<string, string> link in document.IDMsearch(accesstoken, dealercode, responselinesid, inspectiondata, username, FileName, fileform, companylist,userid) ?? new Dictionary<string, string>())
+                        {
+                            documentmessage[link.Key] = link.Value;
+                        }
                     }
                 }
                 else
@@ -206,7 +209,10 @@ namespace MELNELIN.eInspection.Services
                     documentmessage = new Dictionary<string, string>();
                     foreach (string FileName in filename)
                     {
-                        documentmessage = document.IDMlinkTopath(accesstoken, dealercode, responselinesid, inspectiondata, username, FileName, fileform, companylist,userid);
+                        foreach (KeyValuePair<string, string> link in document.IDMlinkTopath(accesstoken, dealercode, responselinesid, inspectiondata, username, FileName, fileform, companylist,userid) ?? new Dictionary<string, string>())
+                        {
+                            documentmessage[link.Key] = link.Value;
+                        }
                     }
                 }
                 else
@@ -258,7 +264,10 @@ namespace MELNELIN.eInspection.Services
                     documentmessage = new Dictionary<string, string>();
                     foreach (string FileName in filename)
                     {
-                        documentmessage = document.BHLpathTolink(accesstoken, dealercode, responselinesid, inspectiondata, username, FileName, fileform, companylist, userid);
+                        foreach (KeyValuePair<string, string> link in document.BHLpathTolink(accesstoken, dealercode, responselinesid, inspectiondata, username, FileName, fileform, companylist, userid) ?? new Dictionary<string, string>())
+                        {
+                            documentmessage[link.Key] = link.Value;
+                        }
                     }
                 }
                 else
@@ -309,7 +318,10 @@ namespace MELNELIN.eInspection.Services
                     documentmessage = new Dictionary<string, string>();
                     foreach (string FileName in filename)
                     {
-                        documentmessage = document.BHLsearch(accesstoken, dealercode, responselinesid, inspectiondata, username, FileName, fileform, companylist,userid);
+                        foreach (KeyValuePair<string, string> link in document.BHLsearch(accesstoken, dealercode, responselinesid, inspectiondata, username, FileName, fileform, companylist,userid) ?? new Dictionary<string, string>())
+                        {
+                            documentmessage[link.Key] = link.Value;
+                        }
                     }
                 }
                 else
@@ -392,7 +404,7 @@ namespace MELNELIN.eInspection.Services
                 {
                     document = new Document.Business.DocumentHandler();
                 }
-                filedelete = document.Deletefiles(accessToken, responselinesid,filename, fileform, companylist,userid);
+                filedelete = document.Deletefiles(accessToken, responselinesid,filename, fileform, companylist, userid: userid);
                 if (tracelog)
                 {
                     LogUtility.AddLogDetails(userid, methodname, LoggingConstants.MSG_METHOD_END, "", "", "", "");

@@ -12,6 +12,7 @@ namespace MELNELIN.eInspection.Services
         {
             string methodName = className + System.Reflection.MethodBase.GetCurrentMethod().Name;
             string logContent = String.Empty, strMessages = String.Empty;
+            ExceptionInfo response = null;
 
             try
             {
@@ -35,9 +36,8 @@ namespace MELNELIN.eInspection.Services
                     MELNELIN.eInspection.Utilities.LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, logContent, "", "", "");
                 }
 
-                ExceptionInfo response = new ExceptionInfo();
                 var exceptionmanager = new MELNELIN.Exception.Business.ExceptionManager();
-                exceptionmanager.AddErrorDetails(exceptionmessage, exceptionstacktrace, exceptionsource, exceptiontargetsite,
+                response = exceptionmanager.AddErrorDetails(exceptionmessage, exceptionstacktrace, exceptionsource, exceptiontargetsite,
                     userid, exceptiontype, referrerrormData, null, applicationlayer, dealercode, useragent, referrer,
                     querystringdata);
 
@@ -73,7 +73,7 @@ namespace MELNELIN.eInspection.Services
                     "Service", dealercode, useragent, referrer, querystringdata);
                
             }
-            return null;
+            return response;
         }
 
       

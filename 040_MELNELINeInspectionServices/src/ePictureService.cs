@@ -350,7 +350,7 @@ namespace MELNELIN.eInspection.Services
         /// <param name="modifiedby">modified name</param>
         /// </summary>
         /// <returns></returns>
-        public int SaveAnnotations(string accesstoken, string userid, string pictureid, string imagename, List<AnnotationInfo> annotationinfo, string createdby, string modifiedby, string formmasterid, string responselinesid, List<string> companylist)
+        public int SaveAnnotations(string accesstoken, string userid, string pictureid, string imagename, List<AnnotationInfo> annotationinfo, string createdby, string modifiedby, string responselinesid, string formmasterid, List<string> companylist)
         {
             int result = 0;
             string className = ePictureService.className + MethodBase.GetCurrentMethod().Name;

@@ -1555,7 +1555,7 @@ namespace MELNELIN.eInspection.Services
                 #endregion
                 string Report_Type = path.Substring(path.LastIndexOf('.') + 1);
 
-                if (Report_Type == "jpg" || Report_Type == "jpg" || Report_Type == "png")
+                if (Report_Type == "jpg" || Report_Type == "jpeg" || Report_Type == "png")
                 {
                     ReportTypeResponse = "image/" + Report_Type;
                 }
@@ -2003,7 +2003,7 @@ namespace MELNELIN.eInspection.Services
         /// </summary>
         private static bool IsWithinFolder(string path, string folder)
         {
-            string root = Path.GetFullPath(string.IsNullOrEmpty(folder) ? "." : folder).TrimEnd('\\', '/') + "\\";
+            string root = Path.GetFullPath(string.IsNullOrEmpty(folder) ? "." : folder).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
             return Path.GetFullPath(path).StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
         #endregion "PRIVATE METHODS"

@@ -32,11 +32,24 @@ namespace MELNELIN.eInspection.Utilities
         /// <summary>
         /// Reads an object from JSON text. Empty or blank text gives default(T) (callers pass
         /// replies where "" means no data); malformed JSON throws SerializationException.
+        /// A service's wrapped reply, {"&lt;Operation&gt;Result": value}, gives its value: callers
+        /// read the replies of the services' Wrapped operations as the value itself.
         /// </summary>
         public static T JsonDeserialize<T>(string jsonString)
         {
             if (string.IsNullOrWhiteSpace(jsonString))
                 return default(T);
+            System.Text.RegularExpressions.Match wrapped = System.Text.RegularExpressions.Regex.Match(jsonString, "^\\s*\\{\\s*\"(\\w+Result)\"\\s*:");
+            if (wrapped.Success && typeof(T).GetProperty(wrapped.Groups[1].Value) == null)
+            {
+                DataContractJsonSerializer wrapper = new DataContractJsonSerializer(typeof(Dictionary<string, T>), new DataContractJsonSerializerSettings { UseSimpleDictionaryFormat = true });
+                using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(jsonString)))
+                {
+                    Dictionary<string, T> reply = (Dictionary<string, T>)wrapper.ReadObject(ms);
+                    if (reply.Count == 1)
+                        return reply.Values.First();
+                }
+            }
             DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(T));
             using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(jsonString)))
             {

@@ -6,16 +6,17 @@ namespace MELNELIN.eSales.Utilities
 {
     /// <summary>
     /// The ERP's department codes and the names the eSales layers use for them (the names the
-    /// local receivables path uses as keys: PARTS, SERVICE, EQUIPMENT, RENTAL).
+    /// local receivables path uses as keys), numbered in the order the code lists its departments
+    /// everywhere: equipment, parts, rental, service.
     /// </summary>
     public static class Department
     {
         private static readonly Dictionary<int, string> departments = new Dictionary<int, string>
         {
-            { 1, "PARTS" },
-            { 2, "SERVICE" },
-            { 3, "EQUIPMENT" },
-            { 4, "RENTAL" }
+            { 1, "EQUIPMENT" },
+            { 2, "PARTS" },
+            { 3, "RENTAL" },
+            { 4, "SERVICE" }
         };
 
         /// <summary>The department's name; an unknown code gives the code as text.</summary>

@@ -11,8 +11,16 @@ namespace MELNELIN.eInfra.DiagnosticsSetup
             return Security.Encrypt(plainText);
         }
 
+        /// <summary>
+        /// Decrypts a stored value. A connection string kept as it stands (text with ';', which an
+        /// encrypted value never holds) is handed back unchanged: the eInspection services keep
+        /// BaanDBConnectionString plain, because their own data layer reads it as it stands, and the
+        /// eSales layers they share read the same entry through TenantDataHelper.
+        /// </summary>
         public static string Decrypt(string cipherText)
         {
+            if (cipherText != null && cipherText.Contains(";"))
+                return cipherText;
             return Security.Decrypt(cipherText);
         }
     }

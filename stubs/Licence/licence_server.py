@@ -1,9 +1,9 @@
 # Stand-in for the licence manager (LMS) that 021 UserProfileManager calls on user create, edition
 # change and deactivation (DB configuration "lmsservice" + "ValidateLicense" / "RevertValidatedLicense",
 # a JSON body {EditionCode, RequestName, NewEditionCode?, CustomerCode, EnvironmentCode,
-# ApplicationCode, AppUser, RequestBy}). It grants nothing: every request is refused with an
-# LMSResponse {result: 0, validationType, errorMessage, errorCode}, so the caller keeps the user
-# unsaved and shows the refusal. Requests are kept in memory and in .run/licence/<n>.json.
+# ApplicationCode, AppUser, RequestBy}). It grants nothing: every request is refused with
+# 403 Forbidden and no licence in the body, so the caller keeps the user unsaved and shows its own
+# message. Requests are kept in .run/licence/<n>.json.
 import itertools
 import json
 import os
@@ -37,18 +37,14 @@ class Handler(BaseHTTPRequestHandler):
             request = json.loads(body.decode('utf-8-sig') or '{}')
         except ValueError:
             request = {'unreadable': body.decode('utf-8', 'replace')}
-        if operation.lower() == 'revertvalidatedlicense':
-            answer = {'errorCode': 'LMS-NOTHING-TO-REVERT', 'validationType': 'validate', 'result': 0,
-                      'errorMessage': 'No licence was granted to %s, so there is nothing to revert.' % request.get('AppUser', '')}
-        else:
-            answer = {'errorCode': 'LMS-REFUSED', 'validationType': 'validate', 'result': 0,
-                      'errorMessage': 'Licence refused: no %s licence is available for request %s of user %s.' % (
-                          request.get('NewEditionCode') or request.get('EditionCode', ''), request.get('RequestName', ''), request.get('AppUser', ''))}
+        answer = {'refused': True}
         with LOCK:
             n = next(IDS)
             with open(os.path.join(STORE, '%06d.json' % n), 'w', encoding='utf-8') as f:
                 json.dump({'operation': operation, 'request': request, 'answer': answer}, f, ensure_ascii=False, indent=1)
-        self.reply(200, answer)
+        self.send_response(403)
+        self.send_header('Content-Length', '0')
+        self.end_headers()
 
 
 def main():

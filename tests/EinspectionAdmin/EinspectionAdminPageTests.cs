@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Net;
+using MELNELIN.Tests.Support;
 using Xunit;
 
 namespace MELNELIN.Tests.EinspectionAdmin
@@ -14,9 +15,9 @@ namespace MELNELIN.Tests.EinspectionAdmin
         [Fact]
         public void LoginPageShowsTheSignInForm()
         {
-            EinspectionAdminSite site = new EinspectionAdminSite();
+            AdminSite site = new AdminSite(AdminSite.EinspectionAdmin);
 
-            EinspectionAdminSite.Reply reply = site.Get("Default.aspx");
+            AdminSite.Reply reply = site.Get("Default.aspx");
 
             Assert.Equal(HttpStatusCode.OK, reply.Status);
             Assert.Contains("name=\"txtUser\"", reply.Body);
@@ -28,13 +29,13 @@ namespace MELNELIN.Tests.EinspectionAdmin
         [Fact]
         public void PageBehindLoginRedirectsToLoginWhichSaysSessionExpired()
         {
-            EinspectionAdminSite site = new EinspectionAdminSite();
+            AdminSite site = new AdminSite(AdminSite.EinspectionAdmin);
 
-            EinspectionAdminSite.Reply reply = site.Get("UserManagement.aspx");
+            AdminSite.Reply reply = site.Get("UserManagement.aspx");
 
             Assert.Equal(HttpStatusCode.Found, reply.Status);
             Assert.EndsWith("/eInspectionAdmin/Default.aspx?SessionExpired=true", reply.Location);
-            EinspectionAdminSite.Reply login = site.Follow(reply);
+            AdminSite.Reply login = site.Follow(reply);
             Assert.Equal(HttpStatusCode.OK, login.Status);
             Assert.Contains("Session Expired. Please Re-login to Proceed.", login.Body);
         }
@@ -42,11 +43,11 @@ namespace MELNELIN.Tests.EinspectionAdmin
         [Fact]
         public void ForgotPasswordWithEmptyFieldsShowsItsOwnMessage()
         {
-            EinspectionAdminSite site = new EinspectionAdminSite();
-            EinspectionAdminSite.Reply form = site.Get("ForgotPassword.aspx");
+            AdminSite site = new AdminSite(AdminSite.EinspectionAdmin);
+            AdminSite.Reply form = site.Get("ForgotPassword.aspx");
             Assert.Equal(HttpStatusCode.OK, form.Status);
 
-            EinspectionAdminSite.Reply reply = site.PostBack("ForgotPassword.aspx", form, new Dictionary<string, string>
+            AdminSite.Reply reply = site.PostBack("ForgotPassword.aspx", form, new Dictionary<string, string>
             {
                 { "txtUserName", "" },
                 { "txtEmailId", "" },
@@ -61,11 +62,11 @@ namespace MELNELIN.Tests.EinspectionAdmin
         [Fact]
         public void ChangePasswordWithDifferentConfirmationShowsMismatchMessage()
         {
-            EinspectionAdminSite site = new EinspectionAdminSite();
-            EinspectionAdminSite.Reply form = site.Get("frmChangePassword.aspx");
+            AdminSite site = new AdminSite(AdminSite.EinspectionAdmin);
+            AdminSite.Reply form = site.Get("frmChangePassword.aspx");
             Assert.Equal(HttpStatusCode.OK, form.Status);
 
-            EinspectionAdminSite.Reply reply = site.PostBack("frmChangePassword.aspx", form, new Dictionary<string, string>
+            AdminSite.Reply reply = site.PostBack("frmChangePassword.aspx", form, new Dictionary<string, string>
             {
                 { "txtOldPwd", "old-secret" },
                 { "txtNewPwd", "new-secret" },
@@ -80,15 +81,15 @@ namespace MELNELIN.Tests.EinspectionAdmin
         [Fact]
         public void UnhandledErrorGoesToTheErrorPage()
         {
-            EinspectionAdminSite site = new EinspectionAdminSite();
+            AdminSite site = new AdminSite(AdminSite.EinspectionAdmin);
 
             // branchrestriction.aspx reads the signed-in user's dealer code unguarded; without a
             // session that throws, and customErrors sends the browser to Error.aspx.
-            EinspectionAdminSite.Reply reply = site.Get("branchrestriction.aspx");
+            AdminSite.Reply reply = site.Get("branchrestriction.aspx");
 
             Assert.Equal(HttpStatusCode.Found, reply.Status);
             Assert.Contains("/eInspectionAdmin/Error.aspx", reply.Location);
-            EinspectionAdminSite.Reply error = site.Follow(reply);
+            AdminSite.Reply error = site.Follow(reply);
             Assert.Equal(HttpStatusCode.OK, error.Status);
             Assert.Contains("Sorry, an error occurred.", error.Body);
         }

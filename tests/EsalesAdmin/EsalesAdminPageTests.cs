@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Net;
+using MELNELIN.Tests.Support;
 using Xunit;
 
 namespace MELNELIN.Tests.EsalesAdmin
@@ -14,9 +15,9 @@ namespace MELNELIN.Tests.EsalesAdmin
         [Fact]
         public void PageBehindLoginRedirectsToLoginWithSessionExpired()
         {
-            EsalesAdminSite site = new EsalesAdminSite();
+            AdminSite site = new AdminSite(AdminSite.EsalesAdmin);
 
-            EsalesAdminSite.Reply reply = site.Get("frmUserManagement.aspx");
+            AdminSite.Reply reply = site.Get("frmUserManagement.aspx");
 
             Assert.Equal(HttpStatusCode.Found, reply.Status);
             Assert.EndsWith("/eSalesAdmin/Default.aspx?SessionExpired=true", reply.Location);
@@ -25,11 +26,11 @@ namespace MELNELIN.Tests.EsalesAdmin
         [Fact]
         public void ChangePasswordWithEmptyConfirmationShowsMismatchMessage()
         {
-            EsalesAdminSite site = new EsalesAdminSite();
-            EsalesAdminSite.Reply form = site.Get("frmChangePassword.aspx");
+            AdminSite site = new AdminSite(AdminSite.EsalesAdmin);
+            AdminSite.Reply form = site.Get("frmChangePassword.aspx");
             Assert.Equal(HttpStatusCode.OK, form.Status);
 
-            EsalesAdminSite.Reply reply = site.PostBack("frmChangePassword.aspx", form, new Dictionary<string, string>
+            AdminSite.Reply reply = site.PostBack("frmChangePassword.aspx", form, new Dictionary<string, string>
             {
                 { "txtOldPwd", "old-secret" },
                 { "txtNewPwd", "new-secret" },

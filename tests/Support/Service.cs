@@ -22,7 +22,7 @@ namespace MELNELIN.Tests.Support
             /// <summary>The body parsed: dictionaries, object arrays, strings, numbers, booleans.</summary>
             public Dictionary<string, object> Json
             {
-                get { return new JavaScriptSerializer { MaxJsonLength = int.MaxValue }.Deserialize<Dictionary<string, object>>(Body); }
+                get { return (Dictionary<string, object>)new JavaScriptSerializer { MaxJsonLength = int.MaxValue }.DeserializeObject(Body); }
             }
         }
 

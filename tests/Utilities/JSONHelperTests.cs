@@ -51,6 +51,14 @@ namespace MELNELIN.Tests.Utilities
         }
 
         [Fact]
+        public void JsonDeserialize_WrappedServiceReplyGivesItsValue()
+        {
+            Assert.True(JSONHelper.JsonDeserialize<bool>("{\"SaveRoleDetailsResult\":true}"));
+            ApplicationConfig config = JSONHelper.JsonDeserialize<ApplicationConfig>("{\"GetApplicationConfigurationResult\":{\"ADAuthentication\":\"false\"}}");
+            Assert.Equal("false", config.ADAuthentication);
+        }
+
+        [Fact]
         public void ConvertJsonStringToSearchDataItem_ReadsArrayAlsoWhenSentAsJsonString()
         {
             string array = "[{\"key\":\"unitno\",\"value\":\"U1\",\"operator\":\"=\",\"LogicalType\":\"AND\"}]";

@@ -1,5 +1,7 @@
 // Stand-in for Enterprise Library Data's Database: commands, parameters and the four Execute calls, run over MySqlConnector on MariaDB.
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Text.RegularExpressions;
@@ -16,6 +18,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         private static readonly Regex bracketedName = new Regex(@"\[([^\]]*)\]");
         private readonly string connectionString;
         private readonly DbProviderFactory dbProviderFactory;
+        private static readonly ConcurrentDictionary<string, string[]> declaredParameters = new ConcurrentDictionary<string, string[]>();
         #endregion
 
         #region Constructor
@@ -23,7 +26,12 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         {
             if (string.IsNullOrEmpty(connectionString))
                 throw new ArgumentException("The connection string is empty.", "connectionString");
-            this.connectionString = connectionString;
+            // Under Mono's WCF a request thread can carry a leftover ambient transaction that is never
+            // committed; the program uses none, so its connections don't enlist (writes were lost otherwise).
+            DbConnectionStringBuilder builder = dbProviderFactory.CreateConnectionStringBuilder();
+            builder.ConnectionString = connectionString;
+            builder["AutoEnlist"] = false;
+            this.connectionString = builder.ConnectionString;
             this.dbProviderFactory = dbProviderFactory;
         }
         #endregion
@@ -133,7 +141,49 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             connection.ConnectionString = connectionString;
             connection.Open();
             command.Connection = connection;
+            if (command.CommandType == CommandType.StoredProcedure)
+                AddOmittedParameters(command);
             return connection;
+        }
+
+        /// <summary>
+        /// SQL Server procedures give their parameters defaults, so callers leave some out (e.g. an empty
+        /// search filter); MariaDB's have none: a declared parameter the caller did not add is sent as NULL.
+        /// </summary>
+        private void AddOmittedParameters(DbCommand command)
+        {
+            string[] parts = command.CommandText.Replace("`", "").Split('.');
+            string[] declared = declaredParameters.GetOrAdd(command.CommandText, key =>
+            {
+                using (DbCommand query = command.Connection.CreateCommand())
+                {
+                    query.CommandText = "SELECT PARAMETER_NAME FROM information_schema.PARAMETERS WHERE SPECIFIC_SCHEMA = "
+                        + (parts.Length > 1 ? "@schema" : "DATABASE()") + " AND SPECIFIC_NAME = @name AND PARAMETER_MODE = 'IN' ORDER BY ORDINAL_POSITION";
+                    AddQueryParameter(query, "@schema", parts[0]);
+                    AddQueryParameter(query, "@name", parts[parts.Length - 1]);
+                    List<string> names = new List<string>();
+                    using (IDataReader reader = query.ExecuteReader())
+                        while (reader.Read())
+                            names.Add(reader.GetString(0));
+                    return names.ToArray();
+                }
+            });
+            foreach (string name in declared)
+            {
+                bool given = false;
+                foreach (DbParameter parameter in command.Parameters)
+                    given |= string.Equals(parameter.ParameterName.TrimStart('@', '?'), name, StringComparison.OrdinalIgnoreCase);
+                if (!given)
+                    AddParameter(command, "@" + name, DbType.String, ParameterDirection.Input, string.Empty, DataRowVersion.Default, null);
+            }
+        }
+
+        private static void AddQueryParameter(DbCommand command, string name, string value)
+        {
+            DbParameter parameter = command.CreateParameter();
+            parameter.ParameterName = name;
+            parameter.Value = value;
+            command.Parameters.Add(parameter);
         }
         #endregion
     }

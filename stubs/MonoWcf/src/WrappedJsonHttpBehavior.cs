@@ -37,6 +37,18 @@ namespace MonoWcf
             base.AddServerErrorHandlers(endpoint, endpointDispatcher);
             endpointDispatcher.ChannelDispatcher.ErrorHandlers.Add(new WebFaultErrorHandler());
         }
+
+        /// <summary>
+        /// A webHttp endpoint has no session, so a PerSession service (the default) gets a new instance for each
+        /// request, as in .NET; Mono's session provider would keep one instance for every request of the channel.
+        /// </summary>
+        public override void ApplyDispatchBehavior(ServiceEndpoint endpoint, EndpointDispatcher endpointDispatcher)
+        {
+            base.ApplyDispatchBehavior(endpoint, endpointDispatcher);
+            ServiceBehaviorAttribute service = endpointDispatcher.ChannelDispatcher.Host.Description.Behaviors.Find<ServiceBehaviorAttribute>();
+            if (service == null || service.InstanceContextMode == InstanceContextMode.PerSession)
+                endpointDispatcher.DispatchRuntime.InstanceContextProvider = null;
+        }
     }
 
     /// <summary>

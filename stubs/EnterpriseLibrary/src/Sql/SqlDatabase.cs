@@ -10,8 +10,20 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data.Sql
     public class SqlDatabase : Database
     {
         public SqlDatabase(string connectionString)
-            : base(connectionString, MySqlConnectorFactory.Instance)
+            : base(WithoutAutoEnlist(connectionString), MySqlConnectorFactory.Instance)
         {
+        }
+
+        /// <summary>
+        /// The data layer takes no part in System.Transactions: a connection never joins an ambient transaction
+        /// (under Mono's WCF host one was seen on request threads, and the XA transaction it opened was never ended,
+        /// leaving its rows locked).
+        /// </summary>
+        private static string WithoutAutoEnlist(string connectionString)
+        {
+            if (string.IsNullOrEmpty(connectionString))
+                return connectionString;
+            return new MySqlConnectionStringBuilder(connectionString) { AutoEnlist = false }.ConnectionString;
         }
 
         /// <summary>

@@ -5,17 +5,25 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Web;
 
-namespace MELNELIN.Tests.EinspectionAdmin
+namespace MELNELIN.Tests.Support
 {
     /// <summary>
-    /// A browser stand-in for the eInspection admin site as ./start.sh serves it: keeps the session
+    /// A browser stand-in for an admin site as ./start.sh serves it: keeps the session
     /// cookie, posts a page's hidden fields (__VIEWSTATE, __EVENTVALIDATION …) back with the fields
     /// a user fills in, and does not follow redirects, so a test sees them.
     /// </summary>
-    public class EinspectionAdminSite
+    public class AdminSite
     {
-        public const string BaseUrl = "http://127.0.0.1:8080/eInspectionAdmin/";
+        public const string EinspectionAdmin = "eInspectionAdmin";
+        public const string EsalesAdmin = "eSalesAdmin";
+        public readonly string BaseUrl;
         private readonly CookieContainer cookies = new CookieContainer();
+
+        /// <param name="app">the site's path: EinspectionAdmin or EsalesAdmin</param>
+        public AdminSite(string app)
+        {
+            BaseUrl = "http://127.0.0.1:8080/" + app + "/";
+        }
 
         public class Reply
         {

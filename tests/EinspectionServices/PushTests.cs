@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Web.Script.Serialization;
+using MELNELIN.Tests.Support;
+using Xunit;
+
+namespace MELNELIN.Tests.EinspectionServices
+{
+    /// <summary>
+    /// RFID events and push notifications (eTransactionService.svc over 018 PushNotificationManager): an RFID
+    /// check-in at a branch is recorded, the branch's employees with a registered device are told through FCM
+    /// (stubs/Fcm, which keeps each message in .run/fcm/), and the branch's RFID events are listed for an
+    /// employee. Employees E100 and E200 of branch SC1 (company 100) and E200's device are reference rows of
+    /// db/24_einspection_inspections.sql.
+    /// </summary>
+    public class PushTests
+    {
+        private static object Event(string transactionno, string tag)
+        {
+            return new
+            {
+                equipmentdetails = new { UnitNo = InspectionTests.Unit, SerialNo = "SN-1100", Model = "DP25", Company = "100", RFIDTagNumber = tag },
+                rfidtype = 4, sequence = "2", branch = "SC1", transactionon = "2026-12-13 10:00:00", transactionno, userid = "1",
+            };
+        }
+
+        [Fact]
+        public void RfidCheckInIsPushedToTheBranchAndListed()
+        {
+            string transaction = "T-" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            Dictionary<string, object> sent = ((object[])InspectionTests.Result(Service.Post(InspectionTests.Transactions + "pushnotification",
+                Event(transaction, "TAG-1100")), "PushNotification")).Cast<Dictionary<string, object>>().Single();
+            Assert.Equal(true, sent["isnotified"]);
+            Assert.Equal("E200", sent["EmployeeNo"]);
+
+            JavaScriptSerializer json = new JavaScriptSerializer();
+            Assert.Contains(Directory.GetFiles(InspectionTests.RunFolder("fcm"), "*.json")
+                .Select(f => (Dictionary<string, object>)json.DeserializeObject(File.ReadAllText(f))), m =>
+                    (string)m["to"] == "device-token-e200-0001"
+                    && (string)((Dictionary<string, object>)((Dictionary<string, object>)m["message"])["notification"])["title"] == "RFID CHECK-IN"
+                    && ((string)((Dictionary<string, object>)((Dictionary<string, object>)m["message"])["notification"])["body"]).Contains("Unit# " + InspectionTests.Unit));
+
+            Dictionary<string, object> listed = ((object[])InspectionTests.Result(Service.Post(InspectionTests.Transactions + "getnotificationlist", new
+            {
+                accesstoken = "t", userid = "1", company = "100", employeeno = "E100", rfidtype = 4, startdate = "", enddate = "",
+            }), "GetNotificationList")).Cast<Dictionary<string, object>>().Single(n => (string)n["TransactionNO"] == transaction);
+            Assert.Equal(InspectionTests.Unit, listed["UnitNo"]);
+            Assert.Equal("SN-1100", listed["SerialNo"]);
+        }
+
+        [Fact]
+        public void EventWithoutTagIsNotPushed()
+        {
+            Dictionary<string, object> refused = ((object[])InspectionTests.Result(Service.Post(InspectionTests.Transactions + "pushnotification",
+                Event("T-none", "")), "PushNotification")).Cast<Dictionary<string, object>>().Single();
+            Assert.Equal(false, refused["isnotified"]);
+            Assert.Contains("RFIDTagNumber", (string)refused["Message"]);
+        }
+    }
+}

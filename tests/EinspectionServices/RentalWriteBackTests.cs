@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Web.Script.Serialization;
+using MELNELIN.Tests.Support;
+using Xunit;
+
+namespace MELNELIN.Tests.EinspectionServices
+{
+    /// <summary>
+    /// Rental contract write-backs (eTransactionService.svc over 018 InspectionManager): the answers of a rental
+    /// activity kept with it (usp_Get/SaveRentalQuestionAnswer) for the contract status change in the ERP (SOAP
+    /// stand-in, stubs/Erp), and the return office booked through the ERP's REST endpoint (stubs/ErpRest, XML),
+    /// which keeps it in .run/erprest/rentaloffices.json. Contract RC1001 of company 100 is in the stand-in's data.
+    /// </summary>
+    public class RentalWriteBackTests
+    {
+        private static Dictionary<string, object> Status(int id, string questioncode, string answer)
+        {
+            return (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "updatecontractstatusinextend", new
+            {
+                accesstoken = "t", employeeno = "E100", responselinesid = id.ToString(), customercode = "C1001", unitno = "U1001",
+                rentalcontractno = "RC1001", rentalpositionno = "10", question = "Returned complete?", answer, questioncode,
+                companylist = new[] { "100" }, dealercode = "DEALER",
+            }), "UpdateContractStatusInExtend");
+        }
+
+        [Fact]
+        public void AnswersAreStackedOnTheActivityAndTheStatusIsChangedInTheErp()
+        {
+            int id = InspectionTests.Submit("1", false, "chk-" + Guid.NewGuid().ToString("N"));
+
+            Dictionary<string, object> first = Status(id, "Q1", "Yes");
+            Assert.Equal(true, first["IsStatusUpdated"]);
+            Assert.Equal("Q1-Yes", first["QuestionAnswerStack"]);
+            Assert.StartsWith("INS", (string)((Dictionary<string, object>)first["RentalQuery"])["InspectionNo"]);
+
+            Dictionary<string, object> second = Status(id, "Q2", "No");
+            Assert.Equal("Q1-Yes|Q2-No", second["QuestionAnswerStack"]);
+        }
+
+        [Fact]
+        public void ReturnOfficeOfTheActivityIsBookedInTheErp()
+        {
+            string form = "{\"SectionInfo\":[{\"SectionName\":\"header\",\"SectionId\":1,\"FieldInfo\":[{\"FieldId\":\"7\",\"FieldName\":\"Return office\","
+                + "\"FieldType\":\"textbox\",\"DataSource\":\"rentalservicecenters\",\"SelectedOption\":[\"Dallas Rental - RO2\"]}]}]}";
+            int id = InspectionTests.Submit("1", false, "chk-" + Guid.NewGuid().ToString("N"), form);
+
+            object booked = InspectionTests.Result(Service.Post(InspectionTests.Transactions + "updaterentalcontractoffice", new
+            {
+                accesstoken = "t", userid = "1", unitno = "U1001", responselinesid = id.ToString(), username = "admin", dealercode = "DEALER",
+                companylist = new[] { "100" }, activitytype = "1", rentalcontractno = "RC1001", rentalpositionno = "10",
+            }), "UpdateRentalContractOffice");
+            Assert.Equal(true, booked);
+
+            Dictionary<string, object> offices = (Dictionary<string, object>)new JavaScriptSerializer().DeserializeObject(
+                File.ReadAllText(Path.Combine(InspectionTests.RunFolder("erprest"), "rentaloffices.json")));
+            Dictionary<string, object> line = (Dictionary<string, object>)offices["100|RC1001|10"];
+            Assert.Equal("RO2", line["returnOffice"]);
+            Assert.Equal("U1001", line["unit"]);
+        }
+    }
+}

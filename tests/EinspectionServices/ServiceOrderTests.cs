@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MELNELIN.Tests.Support;
+using Xunit;
+
+namespace MELNELIN.Tests.EinspectionServices
+{
+    /// <summary>
+    /// Service orders (eTransactionService.svc over 018 ServiceOrderManager): created in the ERP through its SOAP
+    /// stand-in (stubs/Erp CreateServiceOrder, 008 eXtendServiceOrder proxy), the order number kept on the
+    /// activity, and the unit's latest activity with a service order. Dealer DEALER's job codes for company 100
+    /// are configuration rows of db/24_einspection_inspections.sql; unit U1100 is known to the ERP stand-in.
+    /// </summary>
+    public class ServiceOrderTests
+    {
+        [Fact]
+        public void ServiceOrderIsCreatedInTheErpAndFoundOnTheUnit()
+        {
+            int id = InspectionTests.Submit("2", false, "chk-" + Guid.NewGuid().ToString("N"));
+
+            Dictionary<string, object> created = (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "generateserviceorder", new
+            {
+                responselinesid = id.ToString(), userid = "1", username = "admin", unitno = InspectionTests.Unit, serialno = "SN-1100",
+                servicecenter = "SC1", modelcode = "DP25", dealercode = "DEALER", company = "100",
+            }), "GenerateServiceOrder");
+            string order = (string)created["ServiceOrderNumber"];
+            Assert.True(order.Length == 9 && order.StartsWith("SO") && order.Substring(2).All(char.IsDigit), order);
+
+            Dictionary<string, object> found = (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "checkifserviceorderexists", new
+            {
+                unitno = InspectionTests.Unit, serialno = "SN-1100", servicecenter = "SC1", modelcode = "DP25", company = "100", userid = "1", dealercode = "DEALER",
+            }), "CheckIfServiceOrderExists");
+            Assert.Equal(order, found["ServiceOrderNumber"]);
+            Assert.Equal(id.ToString(), found["ResponseLinesID"]);
+
+            object none = InspectionTests.Result(Service.Post(InspectionTests.Transactions + "checkifserviceorderexists", new
+            {
+                unitno = "U-NONE", serialno = "", servicecenter = "SC1", modelcode = "", company = "100", userid = "1", dealercode = "DEALER",
+            }), "CheckIfServiceOrderExists");
+            Assert.Null(none);
+        }
+    }
+}

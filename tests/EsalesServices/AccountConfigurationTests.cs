@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+namespace MELNELIN.Tests.EsalesServices
+{
+    /// <summary>
+    /// Application configuration and links, Key Vault settings (/azurevault/*, over the Key Vault of stubs/Azure)
+    /// and the Azure AD user import (/azureadimport/*, over the Graph of stubs/Azure): eSalesUserServices.svc over
+    /// 021 ApplicationConfigManager / UserProfileManager / Authentication, 020 TenantDataHelper and 045 KeyVaultManager.
+    /// </summary>
+    public class AccountConfigurationTests
+    {
+        private const string Users = AccountTests.Users;
+
+        [Fact]
+        public void ConfigurationRowsLinksAndASavedValue()
+        {
+            Dictionary<string, object> config = (Dictionary<string, object>)AccountTests.Result(Users + "config/getappconfig", new { });
+            Dictionary<string, object> links = (Dictionary<string, object>)AccountTests.Result(Users + "config/getlinks", new { });
+            string key = "key-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            object saved = AccountTests.Result(Users + "config/saveconfig", AccountTests.AsAdmin(new { appConfig = new { GoogleAPIKey = key, ModifiedBy = "1" } }));
+            Dictionary<string, object> reread = (Dictionary<string, object>)AccountTests.Result(Users + "config/getconfig", AccountTests.AsAdmin(new { }));
+
+            Assert.Equal("100,200", config["CompanyList"]);
+            Assert.Equal("sAMAccountName", config["ValidationBy"]);
+            Assert.Equal("melnelin.onmicrosoft.com", config["AzureTenantName"]);
+            Assert.DoesNotContain("LDAP://", (string)config["LDAPPath"]);
+            Assert.Equal("http://127.0.0.1:8080/eSalesAdmin/ForgotPassword.aspx", links["ForgotPwdLink"]);
+            Assert.Equal("http://127.0.0.1:8080/eSalesAdmin/frmChangePassword.aspx", links["ChangePwdLink"]);
+            Assert.Equal("1", saved);
+            Assert.Equal(key, reread["GoogleAPIKey"]);
+            Assert.Null(AccountTests.Result(Users + "config/getconfig", new { userid = 1, accesstoken = Guid.NewGuid().ToString() }));
+        }
+
+        [Fact]
+        public void KeyVaultSettingsLoadTheVaultUntilTurnedOff()
+        {
+            string encrypted = (string)AccountTests.Result(Users + "azurevault/encryptdecrypt", AccountTests.AsAdmin(new { conversionType = "Encrypt", data = "vault-test" }));
+            Assert.Equal("vault-test", AccountTests.Result(Users + "azurevault/encryptdecrypt", AccountTests.AsAdmin(new { conversionType = "Decrypt", data = encrypted })));
+            try
+            {
+                Assert.Equal("True", Save(true));
+                Dictionary<string, object> vault = (Dictionary<string, object>)AccountTests.Result(Users + "azurevault/getconfigdetails", AccountTests.AsAdmin(new { }));
+                Dictionary<string, object> links = (Dictionary<string, object>)AccountTests.Result(Users + "config/getlinks", new { });
+                object[] keys = (object[])AccountTests.Result(Users + "azurevault/getallkeys", AccountTests.AsAdmin(new { }));
+
+                Assert.Equal(true, vault["EnableKeyVault"]);
+                Assert.Equal("http://127.0.0.1:9109/", vault["KeyVaultURL"]);
+                Assert.Equal("local-client", vault["ClientID"]);
+                Assert.Equal("http://127.0.0.1:8080/eSalesAdmin/ForgotPassword.aspx", links["ForgotPwdLink"]);
+                Assert.Equal(new[] { "BaanDBConnectionString", "ConnectionString", "ForgotPwdLink", "ChangePwdLink", "AppUsers" }, keys);
+            }
+            finally
+            {
+                Assert.Equal("True", Save(false));
+            }
+            Dictionary<string, object> off = (Dictionary<string, object>)AccountTests.Result(Users + "azurevault/getconfigdetails", AccountTests.AsAdmin(new { }));
+            Assert.Equal(false, off["EnableKeyVault"]);
+        }
+
+        [Fact]
+        public void AzureAdUsersAndGroupsAreReadFromTheDirectory()
+        {
+            object[] groups = (object[])AccountTests.Result(Users + "azureadimport/getazureadgroups", AccountTests.AsAdmin(new { searchgroup = "eSales" }));
+            object[] byName = (object[])AccountTests.Result(Users + "azureadimport/getazureadusers", AccountTests.AsAdmin(new { filterbytype = "user", filterbygroup = "", searchuser = "sam" }));
+            object[] byGroup = (object[])AccountTests.Result(Users + "azureadimport/getazureadusers", AccountTests.AsAdmin(new
+            {
+                filterbytype = "group", filterbygroup = "5a4b3c2d-1e0f-4a9b-8c7d-6e5f4a3b2c01", searchuser = ""
+            }));
+
+            Assert.Equal(new[] { "eSales Users", "eSales Admins" }, groups.Select(g => ((Dictionary<string, object>)g)["groupName"]));
+            Dictionary<string, object> sam = (Dictionary<string, object>)byName.Single();
+            Assert.Equal("sam.sales@melnelin.onmicrosoft.com", sam["userName"]);
+            Assert.Equal("sam.sales@melnelin.example", sam["emailId"]);
+            // The group's members, with the members of its nested group (eSales Admins).
+            Assert.Equal(new[] { "sam.sales@melnelin.onmicrosoft.com", "anna.admin@melnelin.onmicrosoft.com" },
+                byGroup.Select(u => ((Dictionary<string, object>)u)["userName"]));
+        }
+
+        private static object Save(bool enableKeyVault)
+        {
+            return AccountTests.Result(Users + "azurevault/saveconfigdetails", AccountTests.AsAdmin(new
+            {
+                enableKeyVault, keyValueUrl = "http://127.0.0.1:9109/", clientId = "local-client", clientSecret = "local-secret",
+                tenantId = "7d6a1c52-4b1e-4f3a-9a57-2f0c1e8b9d10", createdBy = "1"
+            }));
+        }
+    }
+}
