@@ -135,7 +135,7 @@ BEGIN
 END //
 
 -- The parts that replace a part, with their availability (a whole number).
-CREATE OR REPLACE PROCEDURE eSales_GetReplacedPartDetails_v2(IN ParentPartCode VARCHAR(30), IN CompanyName VARCHAR(20))
+CREATE OR REPLACE PROCEDURE usp_GetReplacedPart(IN ParentPartCode VARCHAR(30), IN CompanyName VARCHAR(20))
 BEGIN
   SELECT r.ParentPartCode, r.ReplacedPartCode, IFNULL(p.ManufacturerCode, '') AS ManufacturerCode,
          CAST(IFNULL(p.Availability, 0) AS SIGNED) AS Availability

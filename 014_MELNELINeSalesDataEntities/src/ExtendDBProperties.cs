@@ -2041,7 +2041,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from ReplacePartDetails";
                     else
-                        return "[" + schema + "].[eSales_GetReplacedPartDetails_" + SPSuffix + "]";
+                        return schema + ".usp_GetReplacedPart";
                 }
                 else
                     return "select * from [ReplacePartDetails$]";
