@@ -108,6 +108,15 @@ EOF
 spawn nginx nginx -c "$run/nginx/nginx.conf" -p "$run/nginx"
 wait_port 127.0.0.1 "$port" 30 || exit 1
 for i in $(seq 1 $n); do wait_port 127.0.0.1 $((9000 + i)) 60 || exit 1; done
+# Warm-up: the first request of a service compiles its application and opens its ServiceHost; under Mono
+# several first requests at once can stall one of them past the request timeout, so each .svc is asked once.
+for a in "${apps[@]}"; do
+  name=${a%%:*}; dir=${a#*:}
+  for f in "$dir"/*.svc; do
+    [ -f "$f" ] || continue
+    timeout 180 bash -c "exec 3<>/dev/tcp/127.0.0.1/$port; printf 'GET /$name/${f##*/} HTTP/1.0\r\n\r\n' >&3; cat <&3 > /dev/null" 2> /dev/null
+  done
+done
 
 echo "Started. The applications:"
 echo "  eInspection services: http://127.0.0.1:$port/eInspectionServices/"

@@ -181,7 +181,7 @@ INSERT IGNORE INTO eInspection_Units (UnitNo, CompanyName, CustomerCode, MANUFAC
 -- ---------------------------------------------------------------------------------------------------
 -- Dealer DEALER (23_einspection_config.sql's configuration table): reports kept in the InspectionReport folder,
 -- inspections booked in the ERP, service orders with their job codes for company 100, report mail recipients.
-INSERT IGNORE INTO eInspection_ApplicationConfigurations (DealerCode, ConfigurationKey, ConfigurationValue, CreatedBy, CreatedDate) VALUES
+INSERT INTO eInspection_ApplicationConfigurations (DealerCode, ConfigurationKey, ConfigurationValue, CreatedBy, CreatedDate) VALUES
   ('DEALER', 'EnableSaveReportOnLocal', 'true', 'setup', UTC_TIMESTAMP()),
   ('DEALER', 'SubmitInspectionInExtend', 'true', 'setup', UTC_TIMESTAMP()),
   ('DEALER', 'GenerateServiceOrder', 'true', 'setup', UTC_TIMESTAMP()),
@@ -190,7 +190,8 @@ INSERT IGNORE INTO eInspection_ApplicationConfigurations (DealerCode, Configurat
   ('DEALER', 'InspectionReportTo', 'reports@localhost', 'setup', UTC_TIMESTAMP()),
   ('DEALER', 'ImageResizeOnReport', 'false', 'setup', UTC_TIMESTAMP()),
   ('DEALER', 'IsShowLinkedId', 'false', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'EnableRentalContractUpdation', 'false', 'setup', UTC_TIMESTAMP());
+  ('DEALER', 'EnableRentalContractUpdation', 'false', 'setup', UTC_TIMESTAMP())
+  ON DUPLICATE KEY UPDATE ConfigurationValue = VALUES(ConfigurationValue);
 
 INSERT IGNORE INTO eInspection_ErpEmployees (EmployeeNo, CompanyName, EmployeeName, SERVICECENTER, EQUIPMENTOFFICE, RENTALOFFICE) VALUES
   ('E100', '100', 'Admin Employee', 'SC1', 'EO1', 'RO1'),
@@ -218,13 +219,13 @@ REPLACE INTO eInspection_ResponseLines (ResponseLinesID, CompanyName, ServiceCen
     0, 'admin', '2026-01-05 07:00:00', 'admin', '2026-01-05 07:30:00', 'RC-100', '1', 'chk-9001', '1', 'FORK', 1, 1,
     'SC1_Checkin_SN_1100_U1100_9001.pdf', 'SO-9001', '2026-01-05 07:30:00');
 
--- A submitted check-out of unit U1100 with a service order and a meter read (hour meter 1 from 1200 to 1250), whose
+-- A submitted inspection (in) of unit U1100 with a service order and a meter read (hour meter 1 from 1200 to 1250), whose
 -- reading the meter job books in the ERP.
 REPLACE INTO eInspection_ResponseLines (ResponseLinesID, CompanyName, ServiceCenter, FormMasterID, ModelCode, CustomerCode,
     SerialNo, UnitNo, BaseUnitNo, Type, ResponseText, IsActive, CreatedBy, CreatedDate, ModifiedBy, ModifiedOn,
     TransactionChecksum, WorkFlowID, ProductCategoryCode, EquipmentFound, UserId, ServiceOrderNo, CompletedOn)
   VALUES (9002, '100', 'SC1', 2, 'DP25', 'C100', 'SN-1100', 'U1100', 'U1100', 'Unit',
-    '{"TemplateName":"Check Out","SectionInfo":[{"SectionName":"header","SectionId":1,"FieldInfo":[{"FieldId":"1","FieldName":"Unit No","FieldType":"textbox","DataSource":"unitno","SelectedOption":["U1100"]},{"FieldId":"6","FieldName":"Meter","FieldType":"meterlist","DataSource":"meterreading","UDSelectedOption":"[{\\"MeterNo\\":1,\\"MeterType\\":\\"Hours\\",\\"SequenceNo\\":3,\\"PreviousReading\\":1200,\\"CurrentReading\\":1250,\\"IsMeterReplaced\\":false,\\"LastReading\\":0}]"}]}]}',
+    '{"TemplateName":"Inspection In","SectionInfo":[{"SectionName":"header","SectionId":1,"FieldInfo":[{"FieldId":"1","FieldName":"Unit No","FieldType":"textbox","DataSource":"unitno","SelectedOption":["U1100"]},{"FieldId":"6","FieldName":"Meter","FieldType":"meterlist","DataSource":"meterreading","UDSelectedOption":"[{\\"MeterNo\\":1,\\"MeterType\\":\\"Hours\\",\\"SequenceNo\\":3,\\"PreviousReading\\":1200,\\"CurrentReading\\":1250,\\"IsMeterReplaced\\":false,\\"LastReading\\":0}]"}]}]}',
     0, 'admin', '2026-01-07 07:00:00', 'admin', '2026-01-07 07:30:00', 'chk-9002', '4', 'FORK', 1, 1, 'SO-9001', '2026-01-07 07:30:00');
 
 -- ---------------------------------------------------------------------------------------------------

@@ -1,7 +1,8 @@
 -- eSales users and sign-in (022 eSalesUserServices -> 021 Authentication / UserProfileManager / RoleManager /
 -- ApplicationConfigManager -> 047 eSales User.Data, and 020 TenantDataHelper): users, roles, menus and their
--- mappings, access tokens, editions, languages, e-mail templates, the application configuration rows and the
--- tenant's Key Vault settings, with the procedures the callers name (014 ExtendDBProperties, SPSuffix v2;
+-- mappings, access tokens, editions, languages, e-mail templates, the application configuration rows, the
+-- tenant's Key Vault settings and the image library's picture rows (022 eSalesDocumentServices -> 007
+-- DocumentManager -> 046 DocumentControl), with the procedures the callers name (014 ExtendDBProperties, SPSuffix v2;
 -- the Key Vault ones carry no suffix). Passwords and secrets are stored as 044 Security.Encrypt makes them
 -- (EncryptionKey "melnelin-tests"). Reference rows: the administrator (admin / admin, role 1 with every menu),
 -- the menus, editions, languages, mail templates and configuration rows a sign-in reads.
@@ -128,6 +129,8 @@ CREATE TABLE IF NOT EXISTS eSales_ER_DataBaseInfo (
   ModifiedOn    DATETIME NULL,
   UNIQUE KEY (Product, Environment, Company, EnterpriseUnit)
 );
+-- Key Vault starts off at each start (a row is added through /azurevault/saveconfigdetails).
+DELETE FROM eSales_ER_DataBaseInfo;
 
 -- Reference rows -----------------------------------------------------------------------------------------------
 INSERT IGNORE INTO eSales_Roles (RoleId, RoleName, RoleDescription, IsActive, CreatedBy, CreatedOn)

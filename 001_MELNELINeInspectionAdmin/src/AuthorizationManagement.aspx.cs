@@ -174,7 +174,7 @@ namespace MELNELIN.eInspectionAdmin
                 // succeeds and the second fails, the workflow changes remain saved.
                 if (resultJson != "")
                 {
-                    result = JSONHelper.JsonDeserialize<Boolean>(resultJson);
+                    result = JSONHelper.JsonDeserialize<int>(resultJson) > 0; // the service answers the rows it updated
                 }
                 else
                 {

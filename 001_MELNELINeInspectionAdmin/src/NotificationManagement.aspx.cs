@@ -812,9 +812,9 @@ namespace MELNELIN.eInspectionAdmin
 
                     if (retJSON != "")
                     {
-                        // The reply is read as a plain "true" or "false". Any other text throws
+                        // The reply is read as true or false. Any other reply throws
                         // and is only logged, with no message shown.
-                        result = Convert.ToBoolean(retJSON);
+                        result = JSONHelper.JsonDeserialize<bool>(retJSON);
                     }
                     else
                     {

@@ -457,11 +457,11 @@ namespace MELNELIN.eInspectionAdmin
                         RestClient rcRole = new RestClient(Constants.USER_SVC_EP, HttpVerb.POST, inputJson, "/role/remove");
                         string resultJson = rcRole.MakeRequest();
                         // Any non-null reply counts as deleted, whatever boolean it holds.
-                        // Convert.ToBoolean throws on a reply that is not a boolean, and the catch
+                        // Reading the reply throws on one that is not a boolean, and the catch
                         // then skips that role.
                         if (resultJson != null)
                         {
-                            Boolean Deleted = Convert.ToBoolean(resultJson);
+                            Boolean Deleted = JSONHelper.JsonDeserialize<bool>(resultJson);
                             deletedList += roleName + ",";
                         }
                     }

@@ -762,7 +762,7 @@ namespace MELNELIN.eInspectionAdmin
                 string jsonResponse = restClient.MakeRequest();
 
                 if (jsonResponse != "")
-                    result = Convert.ToBoolean(jsonResponse);
+                    result = JSONHelper.JsonDeserialize<bool>(jsonResponse);
                 else
                     result = false;
 

@@ -1332,7 +1332,7 @@ namespace MELNELIN.eInspectionAdmin
                 String response = _restclient.MakeRequest();
                 if (response != "")
                 {
-                    result = JSONHelper.JsonDeserialize<bool>(response);
+                    result = Convert.ToBoolean(JSONHelper.JsonDeserialize<string>(response)); // the service answers "True" or "False"
                 }
                 else
                 {

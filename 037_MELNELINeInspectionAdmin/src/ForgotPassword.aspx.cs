@@ -40,7 +40,7 @@ namespace MELNELIN.eInspectionAdmin
                     if (strresponse != "")
                     {
                         // A non-numeric reply throws and its message is shown to the user.
-                        result = Convert.ToInt32(strresponse);
+                        result = JSONHelper.JsonDeserialize<int>(strresponse);
                     }
                     else
                     {

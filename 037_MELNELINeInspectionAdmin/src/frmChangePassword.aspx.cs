@@ -51,9 +51,9 @@ namespace MELNELIN.eInspectionAdmin
                     bool result = false;
                     if (strresponse != "")
                     {
-                        // The reply must be the text "true" or "false"; anything else throws a
+                        // The reply must hold true or false; anything else throws a
                         // FormatException and its message is shown.
-                        result = Convert.ToBoolean(strresponse);
+                        result = JSONHelper.JsonDeserialize<bool>(strresponse);
                     }
                     else
                     {

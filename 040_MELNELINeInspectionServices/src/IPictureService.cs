@@ -94,7 +94,7 @@ namespace MELNELIN.eInspection.Services
         /// </summary>
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
-        [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.WrappedRequest,
+        [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped,
         RequestFormat = WebMessageFormat.Json,
         ResponseFormat = WebMessageFormat.Json, UriTemplate = "pictures/update/picturedocumentid")]
         List<PictureInfo> UpdateDocumentPicture(string responselinesid, List<string> companylist, string type, string formmasterid, string modifiedby, List<DocumentDetails> documentlist, string userid = "");

@@ -42,13 +42,11 @@ namespace MELNELIN.eInspection.Utilities
             System.Text.RegularExpressions.Match wrapped = System.Text.RegularExpressions.Regex.Match(jsonString, "^\\s*\\{\\s*\"(\\w+Result)\"\\s*:");
             if (wrapped.Success && typeof(T).GetProperty(wrapped.Groups[1].Value) == null)
             {
-                DataContractJsonSerializer wrapper = new DataContractJsonSerializer(typeof(Dictionary<string, T>), new DataContractJsonSerializerSettings { UseSimpleDictionaryFormat = true });
-                using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(jsonString)))
-                {
-                    Dictionary<string, T> reply = (Dictionary<string, T>)wrapper.ReadObject(ms);
-                    if (reply.Count == 1)
-                        return reply.Values.First();
-                }
+                // The value is read as written (nested dictionaries keep their Key/Value form):
+                // the text between the member's colon and the wrapper's closing brace.
+                string value = jsonString.Substring(wrapped.Length).TrimEnd();
+                if (value.EndsWith("}"))
+                    jsonString = value.Substring(0, value.Length - 1);
             }
             DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(T));
             using (MemoryStream ms = new MemoryStream(Encoding.UTF8.GetBytes(jsonString)))

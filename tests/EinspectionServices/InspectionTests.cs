@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
+using System.Web.Script.Serialization;
 using MELNELIN.Tests.Support;
 using Xunit;
 
@@ -12,8 +14,8 @@ namespace MELNELIN.Tests.EinspectionServices
     /// Submitting an inspection and its pre-checks, and the unsubmitted activities (eTransactionService.svc over
     /// 018 InspectionManager and 026 Inspection.Data), kept in db/24_einspection_inspections.sql's tables. Unit
     /// U1100 of company 100 (dealer DEALER, user admin = 1) is a reference row of that file; its check-in 9001 is
-    /// completed; the dealer's workflow (db/23_einspection_config.sql) is check-in (1), inspection-in (3),
-    /// inspection-out (4), check-out (2).
+    /// completed; the dealer's workflow (db/23_einspection_config.sql) is check-in (1, completion mandatory),
+    /// inspection-in (2), inspection-out (3), check-out (4).
     /// </summary>
     public class InspectionTests
     {
@@ -24,7 +26,9 @@ namespace MELNELIN.Tests.EinspectionServices
         internal static object Result(Service.Reply reply, string operation)
         {
             Assert.True(reply.Status == HttpStatusCode.OK, reply.Body);
-            return reply.Json[operation + "Result"];
+            // Dates come as "\/Date(ms+zone)\/", which JavaScriptSerializer reads only without the zone.
+            string body = Regex.Replace(reply.Body, @"\\/Date\((-?[0-9]+)[+-][0-9]{4}\)\\/", @"\/Date($1)\/");
+            return ((Dictionary<string, object>)new JavaScriptSerializer { MaxJsonLength = int.MaxValue }.DeserializeObject(body))[operation + "Result"];
         }
 
         /// <summary>A filled form as the app sends it: unit number, hour meter and a remark.</summary>
@@ -76,13 +80,13 @@ namespace MELNELIN.Tests.EinspectionServices
             int id = Submit("3", true, "chk-" + Guid.NewGuid().ToString("N"));
             Assert.True(id > 9002);
 
-            Dictionary<string, object> inprogress = Check("IsActivityInProgress", "3", "2");
+            Dictionary<string, object> inprogress = Check("IsActivityInProgress", "3", "3");
             Assert.Equal("lbl_currently_inprogress_wish_to_continue", inprogress["Message"]);
             Assert.Equal(id, inprogress["ResponseLinesID"]);
             Assert.Equal(true, inprogress["IsPartiallyFilled"]);
 
-            // Workflow step 2 (form 3) holds the open activity: it may be continued.
-            Dictionary<string, object> workflow = Check("GetWorkFlowAuthorization", "3", "2");
+            // Workflow step 3 (form 3) holds the open activity: it may be continued.
+            Dictionary<string, object> workflow = Check("GetWorkFlowAuthorization", "3", "3");
             Assert.Equal(true, workflow["IsActivityAllowed"]);
             Assert.Equal(id, workflow["ResponseLinesID"]);
             Assert.Equal("lbl_currently_inprogress_wish_to_continue", workflow["Message"]);
@@ -96,7 +100,7 @@ namespace MELNELIN.Tests.EinspectionServices
             Assert.Equal("lbl_previously_done_wish_to_re-use", done["Message"]);
             Assert.Equal(true, done["IsCompleted"]);
 
-            Dictionary<string, object> activity = Check("ActivityWorkFlowAuthorization", "3", "2");
+            Dictionary<string, object> activity = Check("ActivityWorkFlowAuthorization", "3", "3");
             Assert.Equal(true, activity["IsActivityAllowed"]);
         }
 
@@ -110,7 +114,7 @@ namespace MELNELIN.Tests.EinspectionServices
             Dictionary<string, object> listed = ((object[])Result(Service.Post(Transactions + "getunsubmittedactivities", unsubmitted), "GetUnsubmittedActivities"))
                 .Cast<Dictionary<string, object>>().Single(a => (string)a["ResponseLinesID"] == id.ToString());
             Assert.Equal(Unit, listed["UnitNo"]);
-            Assert.Equal("InspectionOut Activity", listed["ActivityFullName"]);
+            Assert.Equal("Checkout Activity", listed["ActivityFullName"]);
             Assert.Equal(true, listed["IsMandatefieldsfilled"]);
 
             object delete = new { accesstoken = "t", userid = "1", username = "admin", responselinesid = id.ToString(), dealercode = "DEALER", transactionchecksum = "other" };

@@ -8,14 +8,14 @@ namespace MELNELIN.Tests.EinspectionServices
 {
     /// <summary>
     /// Meter readings and cycle counts to the ERP (eTransactionService.svc over 018 InspectionManager): the
-    /// readings of a check-out with a service order posted as JSON to the ERP's REST endpoint (stubs/ErpRest,
-    /// kept in .run/erprest/meters.json), and a cycle count booked in the ERP's tables. Check-out 9002 of unit
+    /// readings of an inspection with a service order posted as JSON to the ERP's REST endpoint (stubs/ErpRest,
+    /// kept in .run/erprest/meters.json), and a cycle count booked in the ERP's tables. Inspection 9002 of unit
     /// U1100 (hour meter 1 read 1250, service order SO-9001) is a reference row of db/24_einspection_inspections.sql.
     /// </summary>
     public class MeterTests
     {
         [Fact]
-        public void MeterReadingOfTheCheckOutIsBookedInTheErp()
+        public void MeterReadingOfTheInspectionIsBookedInTheErp()
         {
             Dictionary<string, object> result = (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "updatemeter", new
             {

@@ -35,7 +35,7 @@ namespace MELNELIN.Tests.EinspectionServices
 
             Dictionary<string, object> report = Report(id, false);
             string file = (string)report["Key"];
-            Assert.Equal("SC1_InspectionOut_SN_1100_U1100_" + id + ".pdf", file);
+            Assert.Equal("SC1_Checkout_SN_1100_U1100_" + id + ".pdf", file);
 
             Service.Reply pdf = Service.Get(Transactions + "inspectionreport?accesstoken=t&userid=1&reportpath=" + HttpUtility.UrlEncode(file));
             Assert.True(pdf.Status == HttpStatusCode.OK, pdf.Body);
@@ -65,7 +65,7 @@ namespace MELNELIN.Tests.EinspectionServices
             Dictionary<string, object> history = HistoryTests.History(InspectionTests.Unit).Single(h => (int)h["ResponseLinesID"] == id);
             Assert.Equal(false, history["IsActive"]);
             Assert.Equal(file, history["Filename"]);
-            Assert.Equal("InspectionOut Activity", history["ActivityName"]);
+            Assert.Equal("Checkout Activity", history["ActivityName"]);
         }
 
         [Fact]
@@ -74,7 +74,7 @@ namespace MELNELIN.Tests.EinspectionServices
             int id = InspectionTests.Submit("4", true, "chk-" + Guid.NewGuid().ToString("N"));
 
             string draft = (string)Report(id, true)["Key"];
-            Assert.StartsWith("InspectionOut_SN_1100_U1100_" + id + "_", draft);
+            Assert.StartsWith("Checkout_SN_1100_U1100_" + id + "_", draft);
 
             // A preview leaves the activity open and names no report.
             object[] names = (object[])InspectionTests.Result(Service.Post(Transactions + "getfilename",

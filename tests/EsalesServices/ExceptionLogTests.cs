@@ -19,7 +19,7 @@ namespace MELNELIN.Tests.EsalesServices
         public void SavedErrorIsListedNewestFirst()
         {
             string message = "Admin page failed " + Guid.NewGuid().ToString("N");
-            AccountTests.Result(Exceptions + "saveerror", new
+            Service.Reply saved = Service.Post(Exceptions + "saveerror", new
             {
                 accesstoken = "", userid = "1", errorid = "0", referrer = "frmUserManagement.aspx", referrerformdata = "", querystringdata = "id=4",
                 src = "eSales.Admin", msg = message, stacktrace = "at frmUserManagement.Page_Load()", targetsite = "Page_Load", msgtype = "Error",
@@ -28,6 +28,7 @@ namespace MELNELIN.Tests.EsalesServices
             object[] page = (object[])AccountTests.Result(Exceptions + "errorinfo", AccountTests.AsAdmin(new { pagenumber = "1", pagesize = "20", orderby = "ErrorID DESC" }));
             Dictionary<string, object> error = page.Cast<Dictionary<string, object>>().Single(e => (string)e["Message"] == message);
 
+            Assert.Equal(HttpStatusCode.OK, saved.Status);
             Assert.Equal("frmUserManagement.aspx", error["Referrer"]);
             Assert.Equal("System.InvalidOperationException", error["ExceptionType"]);
             Assert.Equal("2026-12-13 22:15:00", error["CreatedDate"]);

@@ -34,17 +34,26 @@ namespace MELNELIN.Tests.Support
 
         public Reply Get(string page)
         {
-            return Send(BaseUrl + page, null);
+            return Send(BaseUrl + page, null, null);
         }
 
         /// <summary>Follows a redirect the site sent (its Location header).</summary>
         public Reply Follow(Reply redirect)
         {
-            return Send(new System.Uri(new System.Uri(BaseUrl), redirect.Location).ToString(), null);
+            return Send(new System.Uri(new System.Uri(BaseUrl), redirect.Location).ToString(), null, null);
         }
 
         /// <summary>Posts the form's hidden fields back, with the given fields on top.</summary>
         public Reply PostBack(string page, Reply form, IDictionary<string, string> fields)
+        {
+            return PostBack(page, form, fields, null, null, null);
+        }
+
+        /// <summary>
+        /// Posts the form back as multipart/form-data when a file is given (an upload control's
+        /// name, the file's name and content), else as the urlencoded form above.
+        /// </summary>
+        public Reply PostBack(string page, Reply form, IDictionary<string, string> fields, string fileField, string fileName, byte[] file)
         {
             Dictionary<string, string> values = new Dictionary<string, string>();
             foreach (Match hidden in Regex.Matches(form.Body, "<input[^>]*type=\"hidden\"[^>]*>"))
@@ -61,23 +70,38 @@ namespace MELNELIN.Tests.Support
                 values[field.Key] = field.Value;
             }
             StringBuilder body = new StringBuilder();
+            if (fileField != null)
+            {
+                string boundary = "----AdminSite" + System.Guid.NewGuid().ToString("N");
+                foreach (KeyValuePair<string, string> value in values)
+                {
+                    body.Append("--").Append(boundary).Append("\r\nContent-Disposition: form-data; name=\"").Append(value.Key).Append("\"\r\n\r\n").Append(value.Value).Append("\r\n");
+                }
+                body.Append("--").Append(boundary).Append("\r\nContent-Disposition: form-data; name=\"").Append(fileField).Append("\"; filename=\"").Append(fileName).Append("\"\r\nContent-Type: application/octet-stream\r\n\r\n");
+                MemoryStream multipart = new MemoryStream();
+                byte[] head = Encoding.UTF8.GetBytes(body.ToString());
+                byte[] tail = Encoding.UTF8.GetBytes("\r\n--" + boundary + "--\r\n");
+                multipart.Write(head, 0, head.Length);
+                multipart.Write(file, 0, file.Length);
+                multipart.Write(tail, 0, tail.Length);
+                return Send(BaseUrl + page, multipart.ToArray(), "multipart/form-data; boundary=" + boundary);
+            }
             foreach (KeyValuePair<string, string> value in values)
             {
                 body.Append(body.Length > 0 ? "&" : "").Append(HttpUtility.UrlEncode(value.Key)).Append('=').Append(HttpUtility.UrlEncode(value.Value));
             }
-            return Send(BaseUrl + page, body.ToString());
+            return Send(BaseUrl + page, Encoding.UTF8.GetBytes(body.ToString()), "application/x-www-form-urlencoded");
         }
 
-        private Reply Send(string url, string form)
+        private Reply Send(string url, byte[] bytes, string contentType)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.CookieContainer = cookies;
             request.AllowAutoRedirect = false;
-            if (form != null)
+            if (bytes != null)
             {
-                byte[] bytes = Encoding.UTF8.GetBytes(form);
                 request.Method = "POST";
-                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentType = contentType;
                 request.ContentLength = bytes.Length;
                 using (Stream stream = request.GetRequestStream())
                 {

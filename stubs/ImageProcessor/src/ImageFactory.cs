@@ -36,7 +36,15 @@ namespace ImageProcessor
                 Bitmap copy = new Bitmap(loaded);
                 foreach (PropertyItem item in loaded.PropertyItems)
                 {
-                    copy.SetPropertyItem(item);
+                    // libgdiplus keeps only the tags its bitmaps can hold (EXIF ones such as the
+                    // orientation); others, e.g. a PNG's gamma, are dropped.
+                    try
+                    {
+                        copy.SetPropertyItem(item);
+                    }
+                    catch (System.NotSupportedException)
+                    {
+                    }
                 }
                 image = copy;
             }

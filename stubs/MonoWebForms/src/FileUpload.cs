@@ -1,4 +1,5 @@
-// Stands in for .NET 4.5's FileUpload.AllowMultiple and PostedFiles, which Mono's System.Web lacks (the eSales admin site's upload pages use them).
+// Stands in for .NET 4.5's FileUpload.AllowMultiple and PostedFiles, which Mono's System.Web lacks (the eSales admin site's upload pages use them),
+// and for .NET's FileBytes, which reads the file without moving its stream (Mono's leaves the stream at its end).
 using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
@@ -33,6 +34,29 @@ namespace eSales.Admin.UI.Web
                     }
                 }
                 return files;
+            }
+        }
+
+        /// <summary>
+        /// The posted file's bytes, read from the start of its stream; the stream's position is
+        /// put back, so that a later read of PostedFile.InputStream still gets the whole file.
+        /// </summary>
+        public new byte[] FileBytes
+        {
+            get
+            {
+                if (PostedFile == null)
+                    return new byte[0];
+                System.IO.Stream stream = PostedFile.InputStream;
+                long position = stream.Position;
+                try
+                {
+                    return base.FileBytes;
+                }
+                finally
+                {
+                    stream.Position = position;
+                }
             }
         }
 
