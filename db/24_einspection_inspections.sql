@@ -4,7 +4,7 @@
 -- question/answer write-backs, cycle counts and inspections booked in the ERP, RFID transactions, device
 -- tokens and push notifications sent; plus the ERP-side reads (service orders, employees, previous activity).
 -- It reads 23_einspection_config.sql's form master (adding the report layout columns), workflow and
--- application configuration tables.
+-- application configuration tables, and counts the pictures of an activity in 25_einspection_documents.sql's images.
 USE melnelin;
 
 -- ---------------------------------------------------------------------------------------------------
@@ -208,16 +208,24 @@ INSERT INTO eInspection_ErpActivities (UnitNo, CompanyName, Sequence, ActivityTy
 INSERT IGNORE INTO eInspection_ErpServiceOrders (ServiceOrderNo, CompanyName, UnitNo, ServiceOrderStatus, CreatedOn) VALUES
   ('SO-9001', '100', 'U1100', 'Open', '2026-01-05 08:00:00');
 
--- A submitted (completed) check-in of unit U1100, with a report name, a service order and a rental line
--- (reference rows: put back as they are on every load).
+-- Submitted (completed) check-ins with a report name, a service order and a rental line: 9001 of unit U100 (the mail
+-- jobs' example) and 9003 of unit U1100 (these jobs' unit). Reference rows: put back as they are on every load.
 REPLACE INTO eInspection_ResponseLines (ResponseLinesID, CompanyName, ServiceCenter, FormMasterID, ModelCode, CustomerCode,
     SerialNo, UnitNo, BaseUnitNo, Type, ResponseText, IsActive, CreatedBy, CreatedDate, ModifiedBy, ModifiedOn,
     RentalContractNo, RentalPositionNo, TransactionChecksum, WorkFlowID, ProductCategoryCode, EquipmentFound, UserId,
     ReportName, ServiceOrderNo, CompletedOn)
-  VALUES (9001, '100', 'SC1', 1, 'DP25', 'C100', 'SN-1100', 'U1100', 'U1100', 'Unit',
-    '{"TemplateName":"Check In","SectionInfo":[{"SectionName":"header","SectionId":1,"FieldInfo":[{"FieldId":"1","FieldName":"Unit No","FieldType":"textbox","DataSource":"unitno","SelectedOption":["U1100"]},{"FieldId":"3","FieldName":"Hour meter","FieldType":"textbox","DataSource":"hourmeter","SelectedOption":["1234"]}]}]}',
+  VALUES (9001, '100', 'SC1', 1, 'DP25', 'C100', 'SN-4711', 'U100', 'U100', 'Unit',
+    '{"TemplateName":"Check In","SectionInfo":[{"SectionName":"header","SectionId":1,"FieldInfo":[{"FieldId":"1","FieldName":"Unit No","FieldType":"textbox","DataSource":"unitno","SelectedOption":["U100"]},{"FieldId":"3","FieldName":"Hour meter","FieldType":"textbox","DataSource":"hourmeter","SelectedOption":["1234"]}]}]}',
     0, 'admin', '2026-01-05 07:00:00', 'admin', '2026-01-05 07:30:00', 'RC-100', '1', 'chk-9001', '1', 'FORK', 1, 1,
-    'SC1_Checkin_SN_1100_U1100_9001.pdf', 'SO-9001', '2026-01-05 07:30:00');
+    'SC1_Check In_SN-4711_U100_9001.pdf', 'SO-9001', '2026-01-05 07:30:00');
+REPLACE INTO eInspection_ResponseLines (ResponseLinesID, CompanyName, ServiceCenter, FormMasterID, ModelCode, CustomerCode,
+    SerialNo, UnitNo, BaseUnitNo, Type, ResponseText, IsActive, CreatedBy, CreatedDate, ModifiedBy, ModifiedOn,
+    RentalContractNo, RentalPositionNo, TransactionChecksum, WorkFlowID, ProductCategoryCode, EquipmentFound, UserId,
+    ReportName, ServiceOrderNo, CompletedOn)
+  VALUES (9003, '100', 'SC1', 1, 'DP25', 'C100', 'SN-1100', 'U1100', 'U1100', 'Unit',
+    '{"TemplateName":"Check In","SectionInfo":[{"SectionName":"header","SectionId":1,"FieldInfo":[{"FieldId":"1","FieldName":"Unit No","FieldType":"textbox","DataSource":"unitno","SelectedOption":["U1100"]},{"FieldId":"3","FieldName":"Hour meter","FieldType":"textbox","DataSource":"hourmeter","SelectedOption":["1234"]}]}]}',
+    0, 'admin', '2026-01-05 07:00:00', 'admin', '2026-01-05 07:30:00', 'RC-100', '1', 'chk-9003', '1', 'FORK', 1, 1,
+    'SC1_Checkin_SN_1100_U1100_9003.pdf', 'SO-9001', '2026-01-05 07:30:00');
 
 -- A submitted inspection (in) of unit U1100 with a service order and a meter read (hour meter 1 from 1200 to 1250), whose
 -- reading the meter job books in the ERP.
@@ -292,7 +300,8 @@ CREATE OR REPLACE PROCEDURE usp_GetLatestInspection_2(
   IN UnitNo VARCHAR(50), IN BaseUnitNo VARCHAR(50), IN ModelCode VARCHAR(100), IN Type VARCHAR(50),
   IN FormMasterID VARCHAR(20), IN UserId VARCHAR(50), IN CompanyName VARCHAR(20))
 BEGIN
-  SELECT R.ResponseLinesID, R.IsActive, R.ModifiedOn, 0 AS TOTALIMAGE
+  SELECT R.ResponseLinesID, R.IsActive, R.ModifiedOn,
+         (SELECT COUNT(*) FROM eInspection_Images I WHERE I.ResponseLinesID = R.ResponseLinesID AND I.FileType = 'image') AS TOTALIMAGE
     FROM eInspection_ResponseLines R
    WHERE R.UnitNo = UnitNo AND R.FormMasterID = FormMasterID AND R.CompanyName = CompanyName
    ORDER BY R.ResponseLinesID DESC LIMIT 1;
@@ -304,7 +313,8 @@ CREATE OR REPLACE PROCEDURE usp_GetWorkFlowAuthorization_2(
   IN FormMasterID VARCHAR(20), IN UserId VARCHAR(50), IN DealerCode VARCHAR(100), IN CompanyName VARCHAR(20))
 BEGIN
   SELECT W.Sequence, W.WorkFlowMasterID AS WorkFlowID, W.FormMasterID AS WorkFlowFormMasterID, W.IsCompletionMandatory,
-         R.ResponseLinesID, R.FormMasterID AS ResponseLineFormMasterID, R.IsActive, R.ModifiedOn, 0 AS TOTALIMAGE
+         R.ResponseLinesID, R.FormMasterID AS ResponseLineFormMasterID, R.IsActive, R.ModifiedOn,
+         (SELECT COUNT(*) FROM eInspection_Images I WHERE I.ResponseLinesID = R.ResponseLinesID AND I.FileType = 'image') AS TOTALIMAGE
     FROM eInspection_WorkFlow W
     LEFT JOIN eInspection_ResponseLines R ON R.ResponseLinesID = (
          SELECT MAX(L.ResponseLinesID) FROM eInspection_ResponseLines L
@@ -468,14 +478,14 @@ BEGIN
   SELECT 1;
 END //
 
--- J23 cycle count booked in the ERP.
+-- J23 cycle count booked in the ERP; answers the rows saved.
 CREATE OR REPLACE PROCEDURE eInspection_usp_SaveCycleCountDeatils_2(
   IN UnitNo VARCHAR(50), IN ErpOwnerOffice VARCHAR(50), IN ErpCurrentOffice VARCHAR(50), IN AppCurrentOffice VARCHAR(50),
   IN UserId VARCHAR(50), IN CompanyName VARCHAR(20))
 BEGIN
   INSERT INTO eInspection_ErpCycleCounts (UnitNo, ErpOwnerOffice, ErpCurrentOffice, AppCurrentOffice, UserId, CompanyName)
     VALUES (UnitNo, ErpOwnerOffice, ErpCurrentOffice, AppCurrentOffice, UserId, CompanyName);
-  SELECT LAST_INSERT_ID();
+  SELECT ROW_COUNT();  -- 018 SaveCycleCountData takes 1 as saved
 END //
 
 -- J24 RFID events and push notifications.

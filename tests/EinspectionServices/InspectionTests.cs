@@ -13,10 +13,12 @@ namespace MELNELIN.Tests.EinspectionServices
     /// <summary>
     /// Submitting an inspection and its pre-checks, and the unsubmitted activities (eTransactionService.svc over
     /// 018 InspectionManager and 026 Inspection.Data), kept in db/24_einspection_inspections.sql's tables. Unit
-    /// U1100 of company 100 (dealer DEALER, user admin = 1) is a reference row of that file; its check-in 9001 is
+    /// U1100 of company 100 (dealer DEALER, user admin = 1) is a reference row of that file; its check-in 9003 is
     /// completed; the dealer's workflow (db/23_einspection_config.sql) is check-in (1, completion mandatory),
     /// inspection-in (2), inspection-out (3), check-out (4).
     /// </summary>
+    // The activities of unit U1100 decide the pre-checks: the classes that add them run one at a time.
+    [Collection("Unit U1100")]
     public class InspectionTests
     {
         internal const string Transactions = "eInspectionServices/eTransactionService.svc/";
@@ -78,7 +80,7 @@ namespace MELNELIN.Tests.EinspectionServices
         public void SubmittedActivityIsSeenInProgressByThePreChecks()
         {
             int id = Submit("3", true, "chk-" + Guid.NewGuid().ToString("N"));
-            Assert.True(id > 9002);
+            Assert.True(id > 9003);
 
             Dictionary<string, object> inprogress = Check("IsActivityInProgress", "3", "3");
             Assert.Equal("lbl_currently_inprogress_wish_to_continue", inprogress["Message"]);
@@ -91,7 +93,7 @@ namespace MELNELIN.Tests.EinspectionServices
             Assert.Equal(id, workflow["ResponseLinesID"]);
             Assert.Equal("lbl_currently_inprogress_wish_to_continue", workflow["Message"]);
 
-            // The check-in (form 1) was completed before (9001) and its completion is mandatory: not again.
+            // The check-in (form 1) was completed before (9003) and its completion is mandatory: not again.
             Dictionary<string, object> checkin = Check("GetWorkFlowAuthorization", "1", "1");
             Assert.Equal(false, checkin["IsActivityAllowed"]);
             Assert.Equal("lbl_cannot_perform_again", checkin["Message"]);

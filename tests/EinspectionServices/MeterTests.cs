@@ -12,6 +12,7 @@ namespace MELNELIN.Tests.EinspectionServices
     /// kept in .run/erprest/meters.json), and a cycle count booked in the ERP's tables. Inspection 9002 of unit
     /// U1100 (hour meter 1 read 1250, service order SO-9001) is a reference row of db/24_einspection_inspections.sql.
     /// </summary>
+    [Collection("Unit U1100")]
     public class MeterTests
     {
         [Fact]

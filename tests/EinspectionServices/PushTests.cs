@@ -15,6 +15,7 @@ namespace MELNELIN.Tests.EinspectionServices
     /// employee. Employees E100 and E200 of branch SC1 (company 100) and E200's device are reference rows of
     /// db/24_einspection_inspections.sql.
     /// </summary>
+    [Collection("Unit U1100")]
     public class PushTests
     {
         private static object Event(string transactionno, string tag)

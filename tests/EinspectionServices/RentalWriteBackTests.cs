@@ -11,16 +11,18 @@ namespace MELNELIN.Tests.EinspectionServices
     /// Rental contract write-backs (eTransactionService.svc over 018 InspectionManager): the answers of a rental
     /// activity kept with it (usp_Get/SaveRentalQuestionAnswer) for the contract status change in the ERP (SOAP
     /// stand-in, stubs/Erp), and the return office booked through the ERP's REST endpoint (stubs/ErpRest, XML),
-    /// which keeps it in .run/erprest/rentaloffices.json. Contract RC1001 of company 100 is in the stand-in's data.
+    /// which keeps it in .run/erprest/rentaloffices.json. Contract RC1100 of company 100 (unit U1100, position 10,
+    /// ready for delivery) is in the ERP stand-in's data.
     /// </summary>
+    [Collection("Unit U1100")]
     public class RentalWriteBackTests
     {
         private static Dictionary<string, object> Status(int id, string questioncode, string answer)
         {
             return (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "updatecontractstatusinextend", new
             {
-                accesstoken = "t", employeeno = "E100", responselinesid = id.ToString(), customercode = "C1001", unitno = "U1001",
-                rentalcontractno = "RC1001", rentalpositionno = "10", question = "Returned complete?", answer, questioncode,
+                accesstoken = "t", employeeno = "E100", responselinesid = id.ToString(), customercode = "C1001", unitno = InspectionTests.Unit,
+                rentalcontractno = "RC1100", rentalpositionno = "10", question = "Returned complete?", answer, questioncode,
                 companylist = new[] { "100" }, dealercode = "DEALER",
             }), "UpdateContractStatusInExtend");
         }
@@ -30,6 +32,7 @@ namespace MELNELIN.Tests.EinspectionServices
         {
             int id = InspectionTests.Submit("1", false, "chk-" + Guid.NewGuid().ToString("N"));
 
+            // Each change moves the line on in the ERP (ready for delivery, delivered, returned, inspected).
             Dictionary<string, object> first = Status(id, "Q1", "Yes");
             Assert.Equal(true, first["IsStatusUpdated"]);
             Assert.Equal("Q1-Yes", first["QuestionAnswerStack"]);
@@ -48,16 +51,16 @@ namespace MELNELIN.Tests.EinspectionServices
 
             object booked = InspectionTests.Result(Service.Post(InspectionTests.Transactions + "updaterentalcontractoffice", new
             {
-                accesstoken = "t", userid = "1", unitno = "U1001", responselinesid = id.ToString(), username = "admin", dealercode = "DEALER",
-                companylist = new[] { "100" }, activitytype = "1", rentalcontractno = "RC1001", rentalpositionno = "10",
+                accesstoken = "t", userid = "1", unitno = InspectionTests.Unit, responselinesid = id.ToString(), username = "admin", dealercode = "DEALER",
+                companylist = new[] { "100" }, activitytype = "1", rentalcontractno = "RC1100", rentalpositionno = "10",
             }), "UpdateRentalContractOffice");
             Assert.Equal(true, booked);
 
             Dictionary<string, object> offices = (Dictionary<string, object>)new JavaScriptSerializer().DeserializeObject(
                 File.ReadAllText(Path.Combine(InspectionTests.RunFolder("erprest"), "rentaloffices.json")));
-            Dictionary<string, object> line = (Dictionary<string, object>)offices["100|RC1001|10"];
+            Dictionary<string, object> line = (Dictionary<string, object>)offices["100|RC1100|10"];
             Assert.Equal("RO2", line["returnOffice"]);
-            Assert.Equal("U1001", line["unit"]);
+            Assert.Equal(InspectionTests.Unit, line["unit"]);
         }
     }
 }

@@ -14,6 +14,7 @@ namespace MELNELIN.Tests.EinspectionServices
     /// kept in the InspectionReport folder and the dealer's BHL folder, or in DraftedInspectionReport for a
     /// preview) and what is read back from it: the file, its link, the print data and the file names.
     /// </summary>
+    [Collection("Unit U1100")]
     public class ReportTests
     {
         private const string Transactions = InspectionTests.Transactions;

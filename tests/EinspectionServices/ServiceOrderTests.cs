@@ -12,6 +12,7 @@ namespace MELNELIN.Tests.EinspectionServices
     /// activity, and the unit's latest activity with a service order. Dealer DEALER's job codes for company 100
     /// are configuration rows of db/24_einspection_inspections.sql; unit U1100 is known to the ERP stand-in.
     /// </summary>
+    [Collection("Unit U1100")]
     public class ServiceOrderTests
     {
         [Fact]

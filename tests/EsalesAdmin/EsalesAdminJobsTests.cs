@@ -192,12 +192,16 @@ namespace MELNELIN.Tests.EsalesAdmin
         {
             // An exception the site itself saves (App_Code ExceptionHandler → /exception/saveerror).
             string message = "admin jobs test " + Guid.NewGuid().ToString("N");
-            Service.Reply saved = Service.Post("eSalesServices/eSalesExceptionServices.svc/exception/saveerror", new
+            object error = new
             {
                 accesstoken = "x", userid = "0", errorid = "0", referrer = "", referrerformdata = "admin", querystringdata = "",
                 src = "EsalesAdminJobsTests", msg = message, stacktrace = "at Test()", targetsite = "Test", msgtype = "Exception",
                 exceptiontype = "System.Exception", applicationlayer = "Admin Module", createdby = "0", createdon = DateTime.Now.ToString()
-            });
+            };
+            // Mono's WCF host can fail the very first request that starts a service beside others; a second try reaches it.
+            Service.Reply saved = Service.Post("eSalesServices/eSalesExceptionServices.svc/exception/saveerror", error);
+            if (saved.Status == HttpStatusCode.InternalServerError)
+                saved = Service.Post("eSalesServices/eSalesExceptionServices.svc/exception/saveerror", error);
             Assert.Equal(HttpStatusCode.OK, saved.Status);
             AdminSite site = SignedIn();
 

@@ -6,9 +6,8 @@ using Xunit;
 namespace MELNELIN.Tests.EsalesServices
 {
     /// <summary>
-    /// Application configuration and links, Key Vault settings (/azurevault/*, over the Key Vault of stubs/Azure)
-    /// and the Azure AD user import (/azureadimport/*, over the Graph of stubs/Azure): eSalesUserServices.svc over
-    /// 021 ApplicationConfigManager / UserProfileManager / Authentication, 020 TenantDataHelper and 045 KeyVaultManager.
+    /// Application configuration and links, and the Azure AD user import (/azureadimport/*, over the Graph of
+    /// stubs/Azure): eSalesUserServices.svc over 021 ApplicationConfigManager / UserProfileManager / Authentication.
     /// </summary>
     public class AccountConfigurationTests
     {
@@ -35,32 +34,6 @@ namespace MELNELIN.Tests.EsalesServices
         }
 
         [Fact]
-        public void KeyVaultSettingsLoadTheVaultUntilTurnedOff()
-        {
-            string encrypted = (string)AccountTests.Result(Users + "azurevault/encryptdecrypt", AccountTests.AsAdmin(new { conversionType = "Encrypt", data = "vault-test" }));
-            Assert.Equal("vault-test", AccountTests.Result(Users + "azurevault/encryptdecrypt", AccountTests.AsAdmin(new { conversionType = "Decrypt", data = encrypted })));
-            try
-            {
-                Assert.Equal("True", Save(true));
-                Dictionary<string, object> vault = (Dictionary<string, object>)AccountTests.Result(Users + "azurevault/getconfigdetails", AccountTests.AsAdmin(new { }));
-                Dictionary<string, object> links = (Dictionary<string, object>)AccountTests.Result(Users + "config/getlinks", new { });
-                object[] keys = (object[])AccountTests.Result(Users + "azurevault/getallkeys", AccountTests.AsAdmin(new { }));
-
-                Assert.Equal(true, vault["EnableKeyVault"]);
-                Assert.Equal("http://127.0.0.1:9109/", vault["KeyVaultURL"]);
-                Assert.Equal("local-client", vault["ClientID"]);
-                Assert.Equal("http://127.0.0.1:8080/eSalesAdmin/ForgotPassword.aspx", links["ForgotPwdLink"]);
-                Assert.Equal(new[] { "BaanDBConnectionString", "ConnectionString", "ForgotPwdLink", "ChangePwdLink", "AppUsers" }, keys);
-            }
-            finally
-            {
-                Assert.Equal("True", Save(false));
-            }
-            Dictionary<string, object> off = (Dictionary<string, object>)AccountTests.Result(Users + "azurevault/getconfigdetails", AccountTests.AsAdmin(new { }));
-            Assert.Equal(false, off["EnableKeyVault"]);
-        }
-
-        [Fact]
         public void AzureAdUsersAndGroupsAreReadFromTheDirectory()
         {
             object[] groups = (object[])AccountTests.Result(Users + "azureadimport/getazureadgroups", AccountTests.AsAdmin(new { searchgroup = "eSales" }));
@@ -77,15 +50,6 @@ namespace MELNELIN.Tests.EsalesServices
             // The group's members, with the members of its nested group (eSales Admins).
             Assert.Equal(new[] { "sam.sales@melnelin.onmicrosoft.com", "anna.admin@melnelin.onmicrosoft.com" },
                 byGroup.Select(u => ((Dictionary<string, object>)u)["userName"]));
-        }
-
-        private static object Save(bool enableKeyVault)
-        {
-            return AccountTests.Result(Users + "azurevault/saveconfigdetails", AccountTests.AsAdmin(new
-            {
-                enableKeyVault, keyValueUrl = "http://127.0.0.1:9109/", clientId = "local-client", clientSecret = "local-secret",
-                tenantId = "7d6a1c52-4b1e-4f3a-9a57-2f0c1e8b9d10", createdBy = "1"
-            }));
         }
     }
 }

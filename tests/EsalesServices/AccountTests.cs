@@ -10,7 +10,7 @@ namespace MELNELIN.Tests.EsalesServices
     /// <summary>
     /// eSales sign-in and session (eSalesUserServices.svc over 021 Authentication, 047 eSales User.Data and
     /// db/40_esales_users.sql: admin / admin, a local user named in AppUsers; directory users through stubs/Ldap
-    /// while AuthenticationType is AD; Azure AD users through stubs/Azure while it is AzureAD).
+    /// while AuthenticationType is AD; the Azure AD sign-in is in AccountSetupTests).
     /// </summary>
     public class AccountTests
     {
@@ -73,7 +73,7 @@ namespace MELNELIN.Tests.EsalesServices
         }
 
         [Fact]
-        public void DirectoryUserSignsInWithTheDirectoryPasswordAndAzureUserWithTheSignInToken()
+        public void DirectoryUserSignsInWithTheDirectoryPassword()
         {
             Dictionary<string, object> directory = Login("jdoe", "Jdoe-Pass-1", "CUSTOMER");
             Dictionary<string, object> wrong = Login("jdoe", "wrong", "CUSTOMER");
@@ -81,36 +81,13 @@ namespace MELNELIN.Tests.EsalesServices
             Assert.Equal(36, ((string)directory["AccessToken"]).Length);
             Assert.Null(wrong["AccessToken"]);
             Assert.Equal(1000, wrong["ErrorCode"]);
-
-            // Azure AD: the configuration switches to AzureAD for this test (admin, named in AppUsers, stays local).
-            Assert.Equal("1", Result(Users + "config/saveconfig", AsAdmin(new { appConfig = new { AuthenticationType = "AzureAD", ModifiedBy = "1" } })));
-            try
-            {
-                string token = AzureSignIn("sam.sales@melnelin.onmicrosoft.com", "Sam#2026");
-                Dictionary<string, object> azure = (Dictionary<string, object>)Result(Users + "login", new
-                {
-                    username = "sam.sales@melnelin.onmicrosoft.com", password = "", menucode = "CUSTOMER", source = "WEB", isAzureLogin = true, token
-                });
-                object forged = Result(Users + "login", new
-                {
-                    username = "sam.sales@melnelin.onmicrosoft.com", password = "", menucode = "CUSTOMER", source = "WEB", isAzureLogin = true, token = token.Substring(0, token.Length - 4) + "AAAA"
-                });
-
-                Assert.Equal(5, azure["UserId"]);
-                Assert.Equal(36, ((string)azure["AccessToken"]).Length);
-                Assert.Null(forged);
-            }
-            finally
-            {
-                Result(Users + "config/saveconfig", AsAdmin(new { appConfig = new { AuthenticationType = "AD", ModifiedBy = "1" } }));
-            }
         }
 
         /// <summary>
         /// Signs in at the Azure AD stand-in (stubs/Azure) as the eSales admin app registration does in a browser;
         /// the access token it hands back for the app.
         /// </summary>
-        private static string AzureSignIn(string login, string password)
+        internal static string AzureSignIn(string login, string password)
         {
             const string tenant = "7d6a1c52-4b1e-4f3a-9a57-2f0c1e8b9d10";
             string form = "client_id=3f9c2a1e-8b7d-4c6e-a5f4-1d2e3c4b5a69&response_type=token&scope=openid"

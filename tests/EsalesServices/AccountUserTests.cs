@@ -26,15 +26,16 @@ namespace MELNELIN.Tests.EsalesServices
         {
             object[] page = (object[])AccountTests.Result(Users + "user/get", AccountTests.AsAdmin(new
             {
-                pagenumber = "1", pagesize = "2", orderby = "U.UserName",
-                whereclause = new { whereclauselist = new[] { new { Key = "U.IsActive", Value = "1" }, new { Key = "U.RoleId", Value = "2" } } }
+                pagenumber = "2", pagesize = "1", orderby = "U.UserName",
+                whereclause = new { whereclauselist = new[] { new { Key = "U.UserName", Value = "sales" }, new { Key = "U.RoleId", Value = "2" } } }
             }));
-            List<Dictionary<string, object>> users = page.Cast<Dictionary<string, object>>().ToList();
+            Dictionary<string, object> user = (Dictionary<string, object>)page.Single();
 
-            Assert.Equal(new[] { "asmith@melnelin.local", "jdoe" }, users.Select(u => (string)u["UserName"]));
-            Assert.All(users, u => Assert.Equal("Sales", u["RoleName"]));
-            Assert.True((int)users[0]["TotalRecords"] >= 5);
-            Assert.Equal("System Administrator", users[0]["CreatedByUser"]);
+            Assert.Equal("sam.sales@melnelin.onmicrosoft.com", user["UserName"]);
+            Assert.Equal(2, user["TotalRecords"]);
+            Assert.Equal("Sales", user["RoleName"]);
+            Assert.Equal("System Administrator", user["CreatedByUser"]);
+            Assert.Equal("Enterprise", user["EditionName"]);
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace MELNELIN.Tests.EsalesServices
                 src = "eSales.Admin", msg = message, stacktrace = "at frmUserManagement.Page_Load()", targetsite = "Page_Load", msgtype = "Error",
                 exceptiontype = "System.InvalidOperationException", applicationlayer = "UI", createdby = "1", createdon = "13-Dec-2026 10:15:00 PM"
             });
-            object[] page = (object[])AccountTests.Result(Exceptions + "errorinfo", AccountTests.AsAdmin(new { pagenumber = "1", pagesize = "20", orderby = "ErrorID DESC" }));
+            object[] page = (object[])AccountTests.Result(Exceptions + "errorinfo", AccountTests.AsAdmin(new { pagenumber = "1", pagesize = "100", orderby = "ErrorID DESC" }));
             Dictionary<string, object> error = page.Cast<Dictionary<string, object>>().Single(e => (string)e["Message"] == message);
 
             Assert.Equal(HttpStatusCode.OK, saved.Status);
