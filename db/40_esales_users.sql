@@ -140,8 +140,9 @@ INSERT IGNORE INTO eSales_Roles (RoleId, RoleName, RoleDescription, IsActive, Cr
 INSERT IGNORE INTO eSales_Editions (Code, Name)
   VALUES ('Web', 'Web'), ('WithERP', 'With ERP'), ('Mobile', 'Mobile'), ('Enterprise', 'Enterprise');
 
--- Interface languages (callFrom "") and data languages (callFrom "data").
-INSERT IGNORE INTO eSales_Languages (Code, LanguageDesc, ERPCultureID, IsInterfaceLanguage, IsDataLanguage)
+-- Interface languages (callFrom "") and data languages (callFrom "data"); each start puts back these rows.
+DELETE FROM eSales_Languages;
+INSERT INTO eSales_Languages (Code, LanguageDesc, ERPCultureID, IsInterfaceLanguage, IsDataLanguage)
   VALUES ('en', 'English', '2', 1, 1), ('de', 'Deutsch', '3', 1, 1), ('nl', 'Nederlands', '5', 0, 1);
 
 -- The menus; role 1 sees all of them, role 2 the mobile screens.

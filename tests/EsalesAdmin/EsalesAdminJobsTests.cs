@@ -196,12 +196,16 @@ namespace MELNELIN.Tests.EsalesAdmin
             {
                 accesstoken = "x", userid = "0", errorid = "0", referrer = "", referrerformdata = "admin", querystringdata = "",
                 src = "EsalesAdminJobsTests", msg = message, stacktrace = "at Test()", targetsite = "Test", msgtype = "Exception",
-                exceptiontype = "System.Exception", applicationlayer = "Admin Module", createdby = "0", createdon = DateTime.Now.ToString()
+                exceptiontype = "System.Exception", applicationlayer = "Admin Module", createdby = "0",
+                createdon = DateTime.Now.ToString("dd-MMM-yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture)
             };
-            // Mono's WCF host can fail the very first request that starts a service beside others; a second try reaches it.
+            // The first request to the exception service after a start can fail (500) under Mono; the next ones answer.
             Service.Reply saved = Service.Post("eSalesServices/eSalesExceptionServices.svc/exception/saveerror", error);
-            if (saved.Status == HttpStatusCode.InternalServerError)
+            for (int attempt = 0; attempt < 3 && saved.Status == HttpStatusCode.InternalServerError; attempt++)
+            {
+                System.Threading.Thread.Sleep(1000);
                 saved = Service.Post("eSalesServices/eSalesExceptionServices.svc/exception/saveerror", error);
+            }
             Assert.Equal(HttpStatusCode.OK, saved.Status);
             AdminSite site = SignedIn();
 
