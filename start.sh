@@ -46,6 +46,9 @@ if [ "${1:-}" = "stop" ]; then stop; exit 0; fi
 
 stop
 mkdir -p "$run/pids" "$run/logs" "$run/nginx"
+# Mono's ASP.NET takes an inotify instance for each folder it watches; an application restart
+# (a changed Web.config or bin/) needs more than the default 128 per user.
+[ "$(cat /proc/sys/fs/inotify/max_user_instances 2>/dev/null || echo 1024)" -ge 1024 ] || sysctl -q -w fs.inotify.max_user_instances=1024 || true
 
 if [ "${NOBUILD:-0}" != "1" ]; then
   dotnet build "$top/MELNELIN.sln" -nologo -v q || exit 1

@@ -58,7 +58,8 @@ namespace MELNELIN.User.Business
             {
                 using (DirectoryEntry de = new DirectoryEntry(appconfig.LDAPPath, username, password))
                 {
-                    object nativeObject = de.NativeObject;
+                    // A search binds as the user: a wrong password throws (Mono has no NativeObject).
+                    new DirectorySearcher(de).FindOne();
                     return true;
                 }
             }

@@ -148,8 +148,7 @@ namespace MELNELIN.Tests.EinspectionServices
             });
 
             Assert.True(reply.Status == HttpStatusCode.OK, reply.Body);
-            Assert.Equal(saved["ImageName"], ((Dictionary<string, object>)((object[])new System.Web.Script.Serialization.JavaScriptSerializer()
-                .DeserializeObject(reply.Body)).Single())["PhotoName"]);
+            Assert.Equal(saved["ImageName"], ((Dictionary<string, object>)((object[])reply.Json["UpdateDocumentPictureResult"]).Single())["PhotoName"]);
             Assert.Equal("4711", ((Dictionary<string, object>)Urls(transaction, "image").Single())["eToolsDocumentID"]);
         }
     }
