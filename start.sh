@@ -60,6 +60,8 @@ if ! (echo > /dev/tcp/127.0.0.1/3306) 2>/dev/null; then
   spawn mariadb /usr/sbin/mariadbd --user=mysql --bind-address=127.0.0.1 --port=3306
   wait_port 127.0.0.1 3306 30 || exit 1
 fi
+# FRESH_DB=1 (tests/run.sh) starts from an empty database
+[ "${FRESH_DB:-0}" != "1" ] || mariadb -uroot -e "DROP DATABASE IF EXISTS melnelin" || exit 1
 for f in "$top"/db/*.sql; do
   [ -f "$f" ] || continue
   mariadb -uroot < "$f" || { echo "start: loading $f failed" >&2; exit 1; }

@@ -8,7 +8,7 @@ cd "$top"
 exec 9>/tmp/melnelin-tests.lock; flock 9; export MELNELIN_TEST_RUN=1
 export MONO_IOMAP=all
 dotnet build MELNELIN.sln -nologo -v q -nodeReuse:false 9>&- || exit 1
-NOBUILD=1 ./start.sh 9>&- || { ./start.sh stop; exit 1; }
+FRESH_DB=1 NOBUILD=1 ./start.sh 9>&- || { ./start.sh stop; exit 1; }
 rm -f .run/tests.xml
 runner=$(find "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48" -name xunit.console.exe | head -n 1)
 mono "$runner" tests/bin/Debug/MELNELIN.Tests.dll -noshadow -xml .run/tests.xml "$@"

@@ -56,7 +56,7 @@ namespace MELNELIN.Tests.EinspectionServices
             object saved = Service.Post("eInspectionServices/eTransactionService.svc/submitinspections", new
             {
                 accesstoken = "", userid = "1", responselinesid = "0", formmasterid = "2", servicecenter = "SC01", model = "D6K",
-                customercode = "C1050", serialno = "SN-D6K-50", unitno = "U1050", baseunitno = "U1050", type = "Unit", responsetext = "{}",
+                customercode = "C1050", serialno = "SN-D6K-50", unitno = "U1050", baseunitno = "U1050", type = "Unit", responsetext = "{\"SectionInfo\":[]}",
                 isactive = true, createdby = user, modifiedby = user, companylist = Company, workflowid = "2", productcategory = "DOZ",
                 equipmentfound = true, offlinecreatedutcdate = "", offlinemodifiedutcdate = "", useclientdatetime = false,
                 isactivitysubmissionrestricted = false, rfidtransactionid = 0, rentalcontractno = "", rentalpositionno = "", oldunitno = "",

@@ -151,7 +151,7 @@ namespace MELNELIN.Tests.EsalesAdmin
         {
             AdminSite site = SignedIn();
             AdminSite.Reply list = site.Get("frmRoleManagement.aspx");
-            Assert.Contains("Sales representative", list.Body);
+            Assert.Contains("All rights", list.Body);
             AdminSite.Reply opened = site.PostBack("frmRoleManagement.aspx", list, new Dictionary<string, string> { { "__EVENTTARGET", Main + "lnkAddMe" } });
             Assert.Equal("/eSalesAdmin/frmRoleDetails.aspx", opened.Location);
             AdminSite.Reply details = site.Get("frmRoleDetails.aspx");
