@@ -40,6 +40,14 @@ spawn() {
   echo $! > "$run/pids/$name.pid"
 }
 
+# keep NAME command...: as spawn, and starts the command again when it ends by itself (Mono can crash while it
+# unloads an application that restarts for a changed Web.config; IIS would start the application pool again)
+keep() {
+  local name=$1; shift
+  bash -c 'trap "kill \$p 2>/dev/null; exit 0" TERM; while :; do "$@" & p=$!; wait $p; sleep 1; done' keep "$@" > "$run/logs/$name.log" 2>&1 &
+  echo $! > "$run/pids/$name.pid"
+}
+
 # wait while a test run (tests/run.sh) holds the program
 [ -n "${MELNELIN_TEST_RUN:-}" ] || flock -w 900 /tmp/melnelin-tests.lock true
 if [ "${1:-}" = "stop" ]; then stop; exit 0; fi
@@ -78,7 +86,7 @@ n=0
 locations=""
 for a in "${apps[@]}"; do
   name=${a%%:*}; dir=${a#*:}; n=$((n + 1)); fport=$((9000 + n))
-  spawn "fastcgi-$name" fastcgi-mono-server4 "/applications=/$name:$dir" "/socket=tcp:127.0.0.1:$fport" /printlog=False
+  keep "fastcgi-$name" fastcgi-mono-server4 "/applications=/$name:$dir" "/socket=tcp:127.0.0.1:$fport" /printlog=False
   locations+="
     location /$name/ {
       root $top;

@@ -382,10 +382,10 @@ BEGIN
     FROM eInspection_ResponseLines R
     LEFT JOIN eInspection_FormMaster F ON F.FormMasterID = R.FormMasterID
     LEFT JOIN eInspection_Users U ON U.UserID = R.UserId
-   WHERE R.ResponseLinesID = ResponseLinesID AND R.CompanyName = CompanyName;
+   WHERE R.ResponseLinesID = ResponseLinesID AND (IFNULL(CompanyName, '') = '' OR R.CompanyName = CompanyName); -- the upload callback sends no company
   SELECT F.HtmlTemplateName
     FROM eInspection_ResponseLines R JOIN eInspection_FormMaster F ON F.FormMasterID = R.FormMasterID
-   WHERE R.ResponseLinesID = ResponseLinesID AND R.CompanyName = CompanyName;
+   WHERE R.ResponseLinesID = ResponseLinesID AND (IFNULL(CompanyName, '') = '' OR R.CompanyName = CompanyName);
 END //
 
 CREATE OR REPLACE PROCEDURE usp_SaveReportFilename_2(IN ResponseLinesID VARCHAR(50), IN FileName VARCHAR(2000), IN IDMSession VARCHAR(200))

@@ -274,7 +274,9 @@ DELIMITER ;
 -- Activity 9201: a completed check-in of unit U9201 (company 100, dealer DEALER, user admin) whose documents
 -- the document jobs upload, find and link.
 INSERT IGNORE INTO eInspection_ResponseLines (ResponseLinesID, CompanyName, ServiceCenter, FormMasterID, ModelCode, CustomerCode,
-    SerialNo, UnitNo, BaseUnitNo, Type, IsActive, CreatedBy, CreatedDate, ModifiedBy, ModifiedOn, EquipmentFound, UserId,
+    SerialNo, UnitNo, BaseUnitNo, Type, ResponseText, IsActive, CreatedBy, CreatedDate, ModifiedBy, ModifiedOn, EquipmentFound, UserId,
     ReportName, CompletedOn)
-  VALUES (9201, '100', 'SC1', 1, 'DP25', 'C100', 'SN-9201', 'U9201', 'U9201', 'Unit', 0, 'admin', '2026-01-06 07:00:00',
+  VALUES (9201, '100', 'SC1', 1, 'DP25', 'C100', 'SN-9201', 'U9201', 'U9201', 'Unit',
+    '{"TemplateName":"Check In","SectionInfo":[{"SectionName":"header","SectionId":1,"FieldInfo":[{"FieldId":"1","FieldName":"Unit No","FieldType":"textbox","DataSource":"unitno","SelectedOption":["U9201"]}]}]}',
+    0, 'admin', '2026-01-06 07:00:00',
     'admin', '2026-01-06 07:30:00', 1, 1, 'Check_SN_9201_U9201_9201.pdf', '2026-01-06 07:30:00');

@@ -112,7 +112,11 @@ namespace MELNELIN.Tests.EinspectionServices
 
             string[] pushed = Pushes();
             Assert.Equal("true", Notify(name, true));
-            // All of the activity's files are in the store now: its user's device is told (stubs/Fcm).
+            // All of the activity's files are in the store now: its report goes to the dealer's check-in recipients
+            // (db/23_einspection_config.sql) and its user's device is told (stubs/Fcm).
+            Dictionary<string, object> mail = Mailbox.WaitFor("checkin-desk@localhost", subject: "U9201");
+            Assert.NotNull(mail);
+            Assert.Contains(name, (string)mail["html"]);
             Dictionary<string, object> push = Pushes().Except(pushed)
                 .Select(f => (Dictionary<string, object>)new JavaScriptSerializer().DeserializeObject(File.ReadAllText(f)))
                 .Single(m => (string)((Dictionary<string, object>)((Dictionary<string, object>)m["message"])["data"])["einspectiontransactionid"] == Activity);

@@ -72,7 +72,7 @@ namespace MELNELIN.Tests.EinspectionServices
             Assert.Equal(new object[] { "service-manager@localhost" }, info["MailCC"]);
             Assert.Equal("Receiving report U100", info["MailSubject"]);
             Assert.True(sent);
-            Dictionary<string, object> mail = Mailbox.WaitFor("checkin-desk@localhost");
+            Dictionary<string, object> mail = Mailbox.WaitFor("checkin-desk@localhost", subject: "U100");
             Assert.NotNull(mail);
             Assert.Equal("Receiving report SC1 - U100 DP25", ((string)mail["subject"]).Trim());
             Assert.Equal("einspection@localhost", mail["from"]);

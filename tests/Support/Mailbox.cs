@@ -26,15 +26,16 @@ namespace MELNELIN.Tests.Support
             }
         }
 
-        /// <summary>The newest mail to the recipient, waiting up to the given seconds (mail is sent
-        /// asynchronously); null when none arrived.</summary>
-        public static Dictionary<string, object> WaitFor(string recipient, int seconds = 30)
+        /// <summary>The newest mail to the recipient (whose subject holds the given text, if one is given), waiting
+        /// up to the given seconds (mail is sent asynchronously); null when none arrived.</summary>
+        public static Dictionary<string, object> WaitFor(string recipient, int seconds = 30, string subject = null)
         {
             for (int i = 0; i <= seconds * 4; i++)
             {
                 Dictionary<string, object> mail = Directory.Exists(Folder)
                     ? Directory.GetFiles(Folder, "*.json").OrderByDescending(f => f).Select(Read)
-                        .FirstOrDefault(m => m != null && ((object[])m["to"]).Any(t => string.Equals((string)t, recipient, StringComparison.OrdinalIgnoreCase)))
+                        .FirstOrDefault(m => m != null && ((object[])m["to"]).Any(t => string.Equals((string)t, recipient, StringComparison.OrdinalIgnoreCase))
+                            && (subject == null || ((string)m["subject"]).Contains(subject)))
                     : null;
                 if (mail != null)
                 {
