@@ -124,7 +124,8 @@ namespace MELNELIN.Tests.EinspectionServices
             delete = new { accesstoken = "t", userid = "1", username = "admin", responselinesid = id.ToString(), dealercode = "DEALER", transactionchecksum = checksum };
             Assert.Equal(true, Result(Service.Post(Transactions + "deleteactivity", delete), "DeleteActivity"));
 
-            Assert.DoesNotContain(((object[])Result(Service.Post(Transactions + "getunsubmittedactivities", unsubmitted), "GetUnsubmittedActivities"))
+            // with no unsubmitted activity left the list is null
+            Assert.DoesNotContain(((object[])Result(Service.Post(Transactions + "getunsubmittedactivities", unsubmitted), "GetUnsubmittedActivities") ?? new object[0])
                 .Cast<Dictionary<string, object>>(), a => (string)a["ResponseLinesID"] == id.ToString());
         }
 
