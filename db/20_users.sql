@@ -236,8 +236,6 @@ BEGIN
   SET @u_from = CONCAT(
     ' FROM eInspection_Users U JOIN eInspection_Roles R ON R.RoleId = U.RoleId',
     ' LEFT JOIN eInspection_Editions E ON E.Code = U.Edition',
-    ' LEFT JOIN eInspection_Users C ON C.UserName = U.CreatedBy',
-    ' LEFT JOIN eInspection_Users M ON M.UserName = U.ModifiedBy',
     ' WHERE U.IsDeleted = 0',
     IF(TRIM(IFNULL(strWhereClause, '')) = '', '', CONCAT(' AND (', strWhereClause, ')')));
   SET @u_size = CAST(IFNULL(NULLIF(TRIM(iPageSize), ''), '0') AS UNSIGNED);
@@ -247,8 +245,9 @@ BEGIN
     ' U.IsActive, U.IsADUser, U.CompanyList, U.CompanyList AS UserCompanyList, U.DealerCode, U.DealerName, U.EmployeeNo,',
     ' U.Language, U.UserLanguage, U.Language AS LanguageCode, U.UserLanguage AS DataLanguageCode, U.Edition, E.Name AS EditionName,',
     ' U.AuthorizedForReplaceMeter, U.ServiceCenter, U.ServiceCenterCode, U.ServiceCenterAddress,',
-    ' U.LastLoggedInTime, U.LastLoggedOutTime, U.CreatedBy, CONCAT_WS('' '', C.FirstName, C.LastName) AS CreatedByUser, U.CreatedOn,',
-    ' U.ModifiedBy, CONCAT_WS('' '', M.FirstName, M.LastName) AS ModifiedByUser, U.ModifiedOn, U.UserID <> 1 AS CanDelete',
+    ' U.LastLoggedInTime, U.LastLoggedOutTime, U.CreatedBy, U.CreatedOn, U.ModifiedBy, U.ModifiedOn, U.UserID <> 1 AS CanDelete,',
+    ' (SELECT CONCAT_WS('' '', C.FirstName, C.LastName) FROM eInspection_Users C WHERE C.UserName = U.CreatedBy LIMIT 1) AS CreatedByUser,',
+    ' (SELECT CONCAT_WS('' '', M.FirstName, M.LastName) FROM eInspection_Users M WHERE M.UserName = U.ModifiedBy LIMIT 1) AS ModifiedByUser',
     @u_from,
     ' ORDER BY ', IF(TRIM(IFNULL(strOrderBy, '')) = '', 'U.UserName', strOrderBy),
     IF(@u_size > 0, ' LIMIT ? OFFSET ?', ''));

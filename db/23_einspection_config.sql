@@ -230,7 +230,17 @@ INSERT IGNORE INTO eInspection_EmailTemplates (TemplateCode, DealerCode, BodyTyp
   ('Shipping_Report', '0', 'TEXT', 'Shipping report <%UnitNo%>', 'Unit <%UnitNo%> (serial <%SerialNo%>, model <%Model%>) checked out by <%ModifiedBy%>.'),
   ('Inspection_Report', '0', 'SMS', 'Inspection report', 'Unit <%UnitNo%> has been inspected. Report: <%ReportLink%>'),
   ('Receiving_Report', '0', 'SMS', 'Receiving report', 'Unit <%UnitNo%> has been checked in. Report: <%ReportLink%>'),
-  ('Shipping_Report', '0', 'SMS', 'Shipping report', 'Unit <%UnitNo%> has been checked out. Report: <%ReportLink%>');
+  ('Shipping_Report', '0', 'SMS', 'Shipping report', 'Unit <%UnitNo%> has been checked out. Report: <%ReportLink%>'),
+  -- Failure mail to the eInspectionEmailGroup setting (018): service order, rental contract write-back, IDM picture
+  -- upload (whose two columns 018 reads as the text and the HTML body).
+  ('SO_Error', '0', 'HTML', 'Service order not created: company <%Company%>, unit <%UnitNo%>, activity <%ActivityID%>',
+   '<p>The service order of activity <%ActivityID%> (unit <%UnitNo%>, company <%Company%>, user <%UserName%>) was not created in the ERP.</p><p><%ErrorMsg%></p>'),
+  ('RentalContract_Error', '0', 'HTML', 'Rental contract not updated: company <%Company%>, unit <%UnitNo%>, activity <%ActivityID%>',
+   '<p>Rental contract <%RentalContractNo%> of activity <%ActivityID%> (unit <%UnitNo%>, company <%Company%>) was not updated in the ERP.</p><p><%ErrorMsg%></p>'),
+  ('RentalReturnOffice_Error', '0', 'HTML', 'Rental return office not updated: company <%Company%>, unit <%UnitNo%>, activity <%ActivityID%>',
+   '<p>The return office of rental contract <%RentalContractNo%> (activity <%ActivityID%>, unit <%UnitNo%>, company <%Company%>) was not updated in the ERP.</p><p><%ErrorMsg%></p>'),
+  ('IDM_Image_Upload_Error', '0', 'HTML', 'IDM upload ({%uploadMethod%}) of activity {%responselinesid%} failed: {%errormessage%}\n{%stacktrace%}',
+   '<p>IDM upload ({%uploadMethod%}) of activity {%responselinesid%} failed: {%errormessage%}</p><pre>{%stacktrace%}</pre>');
 
 DELIMITER //
 

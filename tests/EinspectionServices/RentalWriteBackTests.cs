@@ -17,12 +17,12 @@ namespace MELNELIN.Tests.EinspectionServices
     [Collection("Unit U1100")]
     public class RentalWriteBackTests
     {
-        private static Dictionary<string, object> Status(int id, string questioncode, string answer)
+        private static Dictionary<string, object> Status(int id, string questioncode, string answer, string contract = "RC1100")
         {
             return (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "updatecontractstatusinextend", new
             {
                 accesstoken = "t", employeeno = "E100", responselinesid = id.ToString(), customercode = "C1001", unitno = InspectionTests.Unit,
-                rentalcontractno = "RC1100", rentalpositionno = "10", question = "Returned complete?", answer, questioncode,
+                rentalcontractno = contract, rentalpositionno = "10", question = "Returned complete?", answer, questioncode,
                 companylist = new[] { "100" }, dealercode = "DEALER",
             }), "UpdateContractStatusInExtend");
         }
@@ -40,6 +40,23 @@ namespace MELNELIN.Tests.EinspectionServices
 
             Dictionary<string, object> second = Status(id, "Q2", "No");
             Assert.Equal("Q1-Yes|Q2-No", second["QuestionAnswerStack"]);
+        }
+
+        /// <summary>The ERP refuses a contract the unit is not on: its message, and the RentalContract_Error mail
+        /// (db/23_einspection_config.sql) to the eInspectionEmailGroup setting.</summary>
+        [Fact]
+        public void RefusedStatusChangeIsMailedToTheSupportGroup()
+        {
+            int id = InspectionTests.Submit("1", false, "chk-" + Guid.NewGuid().ToString("N"));
+
+            Dictionary<string, object> refused = Status(id, "Q1", "Yes", "RC9999");
+
+            Assert.Equal(false, refused["IsStatusUpdated"]);
+            Assert.Equal("Unit " + InspectionTests.Unit + " is not on rental contract RC9999.", refused["Message"]);
+            Dictionary<string, object> mail = Mailbox.WaitFor("einspection-support@localhost", subject: "activity " + id);
+            Assert.NotNull(mail);
+            Assert.StartsWith("Rental contract not updated", (string)mail["subject"]);
+            Assert.Contains("Rental contract RC9999 of activity " + id, (string)mail["html"]);
         }
 
         [Fact]

@@ -41,5 +41,28 @@ namespace MELNELIN.Tests.EinspectionServices
             }), "CheckIfServiceOrderExists");
             Assert.Null(none);
         }
+
+        /// <summary>
+        /// Company 200 is one of dealer DEALER's companies without a non-chargeable job code: no order, the code's
+        /// message, and the SO_Error mail (db/23_einspection_config.sql) to the eInspectionEmailGroup setting.
+        /// </summary>
+        [Fact]
+        public void ServiceOrderWithoutJobCodeIsRefusedAndMailedToTheSupportGroup()
+        {
+            int id = InspectionTests.Submit("2", false, "chk-" + Guid.NewGuid().ToString("N"));
+
+            Dictionary<string, object> refused = (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "generateserviceorder", new
+            {
+                responselinesid = id.ToString(), userid = "1", username = "admin", unitno = InspectionTests.Unit, serialno = "SN-1100",
+                servicecenter = "SC1", modelcode = "DP25", dealercode = "DEALER", company = "200",
+            }), "GenerateServiceOrder");
+
+            Assert.Null(refused["ServiceOrderNumber"]);
+            Assert.Equal("Please Maintain non chargable code in Admin.", refused["ServiceorderMessage"]);
+            Dictionary<string, object> mail = Mailbox.WaitFor("einspection-support@localhost", subject: "activity " + id);
+            Assert.NotNull(mail);
+            Assert.Equal("Service order not created: company 200, unit " + InspectionTests.Unit + ", activity " + id, mail["subject"]);
+            Assert.Contains("Please Maintain non chargable code in Admin.", (string)mail["html"]);
+        }
     }
 }
