@@ -44,8 +44,7 @@ spawn() {
 # unloads an application that restarts for a changed Web.config; IIS would start the application pool again)
 keep() {
   local name=$1; shift
-  bash -c 'trap "kill \$p 2>/dev/null; exit 0" TERM; while :; do "$@" & p=$!; wait $p; sleep 1; done' keep "$@" > "$run/logs/$name.log" 2>&1 &
-  echo $! > "$run/pids/$name.pid"
+  spawn "$name" bash -c 'trap "kill \$p 2>/dev/null; exit 0" TERM; while :; do "$@" & p=$!; wait $p; sleep 1; done' keep "$@"
 }
 
 # wait while a test run (tests/run.sh) holds the program
