@@ -325,45 +325,42 @@ BEGIN
    WHERE p.CompanyName = CompanyName AND p.CustomerCode = CustomerCode;
 END //
 
--- GET_EQUIP_SALES_AGREEMENT: @CustomerCode @iPageIndex @iPageSize @strWhereClause (CustomerFleetManager's
--- fragment) @strOrderBy ("<column> <direction>", blank for none) @CompanyName; a page, then the count.
-CREATE OR REPLACE PROCEDURE eSales_GetCustomerSalesFleet_v2(IN CustomerCode VARCHAR(20), IN iPageIndex VARCHAR(10), IN iPageSize VARCHAR(10), IN strWhereClause TEXT, IN strOrderBy TEXT, IN CompanyName VARCHAR(20))
+-- The customer's units in a fleet table (CustomerFleetManager's pages): Columns from Source where the company and
+-- customer match and the caller's fragment holds, sorted by strOrderBy ("<column> <direction>", else DefaultOrder);
+-- a page (iPageSize 0 = every row), then the count.
+CREATE OR REPLACE PROCEDURE eSales_PageCustomerFleet(IN Columns TEXT, IN Source VARCHAR(64), IN DefaultOrder VARCHAR(200),
+  IN CustomerCode VARCHAR(20), IN iPageIndex VARCHAR(10), IN iPageSize VARCHAR(10), IN strWhereClause TEXT, IN strOrderBy TEXT,
+  IN CompanyName VARCHAR(20))
 BEGIN
   DECLARE cond TEXT DEFAULT IF(TRIM(IFNULL(strWhereClause, '')) = '', '', CONCAT(' AND (', strWhereClause, ')'));
   DECLARE pageSize INT DEFAULT CAST(IFNULL(iPageSize, '0') AS SIGNED);
   DECLARE skipRows INT DEFAULT (GREATEST(CAST(IFNULL(iPageIndex, '1') AS SIGNED), 1) - 1) * GREATEST(CAST(IFNULL(iPageSize, '0') AS SIGNED), 0);
   SET @h14_company = CompanyName, @h14_customer = CustomerCode;
-  SET @h14_sql = CONCAT('SELECT UnitNo, EquipmentType, PhysicalStatus, Model, Description, SerialNo, TotalMeterReading, TotalServiceOrder, MeterType, MeterSequence',
-                        ' FROM EquipmentSalesAgreement WHERE CompanyName = ? AND CustomerCode = ?', cond,
-                        ' ORDER BY ', IF(TRIM(IFNULL(strOrderBy, '')) = '', 'UnitNo', strOrderBy),
+  SET @h14_sql = CONCAT('SELECT ', Columns, ' FROM ', Source, ' WHERE CompanyName = ? AND CustomerCode = ?', cond,
+                        ' ORDER BY ', IF(TRIM(IFNULL(strOrderBy, '')) = '', DefaultOrder, strOrderBy),
                         IF(pageSize > 0, CONCAT(' LIMIT ', pageSize, ' OFFSET ', skipRows), ''));
   PREPARE stmt FROM @h14_sql;
   EXECUTE stmt USING @h14_company, @h14_customer;
   DEALLOCATE PREPARE stmt;
-  SET @h14_sql = CONCAT('SELECT COUNT(*) AS RecordCount FROM EquipmentSalesAgreement WHERE CompanyName = ? AND CustomerCode = ?', cond);
+  SET @h14_sql = CONCAT('SELECT COUNT(*) AS RecordCount FROM ', Source, ' WHERE CompanyName = ? AND CustomerCode = ?', cond);
   PREPARE stmt FROM @h14_sql;
   EXECUTE stmt USING @h14_company, @h14_customer;
   DEALLOCATE PREPARE stmt;
 END //
 
+-- GET_EQUIP_SALES_AGREEMENT: @CustomerCode @iPageIndex @iPageSize @strWhereClause (CustomerFleetManager's
+-- fragment) @strOrderBy ("<column> <direction>", blank for none) @CompanyName; a page, then the count.
+CREATE OR REPLACE PROCEDURE eSales_GetCustomerSalesFleet_v2(IN CustomerCode VARCHAR(20), IN iPageIndex VARCHAR(10), IN iPageSize VARCHAR(10), IN strWhereClause TEXT, IN strOrderBy TEXT, IN CompanyName VARCHAR(20))
+BEGIN
+  CALL eSales_PageCustomerFleet('UnitNo, EquipmentType, PhysicalStatus, Model, Description, SerialNo, TotalMeterReading, TotalServiceOrder, MeterType, MeterSequence',
+    'EquipmentSalesAgreement', 'UnitNo', CustomerCode, iPageIndex, iPageSize, strWhereClause, strOrderBy, CompanyName);
+END //
+
 -- GET_RENTAL_CONTRACTS: the same parameters as the sales fleet; the units on the customer's rental contracts.
 CREATE OR REPLACE PROCEDURE eSales_GetCustomerRentalFleet_v2(IN CustomerCode VARCHAR(20), IN iPageIndex VARCHAR(10), IN iPageSize VARCHAR(10), IN strWhereClause TEXT, IN strOrderBy TEXT, IN CompanyName VARCHAR(20))
 BEGIN
-  DECLARE cond TEXT DEFAULT IF(TRIM(IFNULL(strWhereClause, '')) = '', '', CONCAT(' AND (', strWhereClause, ')'));
-  DECLARE pageSize INT DEFAULT CAST(IFNULL(iPageSize, '0') AS SIGNED);
-  DECLARE skipRows INT DEFAULT (GREATEST(CAST(IFNULL(iPageIndex, '1') AS SIGNED), 1) - 1) * GREATEST(CAST(IFNULL(iPageSize, '0') AS SIGNED), 0);
-  SET @h14_company = CompanyName, @h14_customer = CustomerCode;
-  SET @h14_sql = CONCAT('SELECT UnitNo, Description, EquipmentType, Model, SerialNo, RentalOffice, RentalContract, StartTime, EndTime, RentalRate',
-                        ' FROM RentalContracts WHERE CompanyName = ? AND CustomerCode = ?', cond,
-                        ' ORDER BY ', IF(TRIM(IFNULL(strOrderBy, '')) = '', 'RentalContract, UnitNo', strOrderBy),
-                        IF(pageSize > 0, CONCAT(' LIMIT ', pageSize, ' OFFSET ', skipRows), ''));
-  PREPARE stmt FROM @h14_sql;
-  EXECUTE stmt USING @h14_company, @h14_customer;
-  DEALLOCATE PREPARE stmt;
-  SET @h14_sql = CONCAT('SELECT COUNT(*) AS RecordCount FROM RentalContracts WHERE CompanyName = ? AND CustomerCode = ?', cond);
-  PREPARE stmt FROM @h14_sql;
-  EXECUTE stmt USING @h14_company, @h14_customer;
-  DEALLOCATE PREPARE stmt;
+  CALL eSales_PageCustomerFleet('UnitNo, Description, EquipmentType, Model, SerialNo, RentalOffice, RentalContract, StartTime, EndTime, RentalRate',
+    'RentalContracts', 'RentalContract, UnitNo', CustomerCode, iPageIndex, iPageSize, strWhereClause, strOrderBy, CompanyName);
 END //
 
 -- GET_WARRANTY_INFO: @UnitNo @CompanyName.
