@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="eSales.Admin.UI.Web.frmAnalyticsSetup" MasterPageFile="~/Site.Master" %>
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="eSales.Admin.UI.Web.frmAnalyticsSetup" MasterPageFile="~/Site.Master" ValidateRequest="false" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="MainContent" runat="server">
     <h2><asp:Literal ID="ltrHeading" runat="server" Text="Analytics Setup" /></h2>
     <div id="divMessage" runat="server" visible="false">

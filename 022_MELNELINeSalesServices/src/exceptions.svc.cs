@@ -2,9 +2,7 @@ namespace MELNELIN.eSales.Services
 {
     using System;
     using System.Collections.Generic;
-    using System.Net;
     using System.ServiceModel;
-    using System.ServiceModel.Web;
     using MELNELIN.eSales.Entities;
     using MELNELIN.ExceptionHandler.Business;
     using MELNELIN.User.Business;
@@ -30,7 +28,7 @@ namespace MELNELIN.eSales.Services
             }
             catch (Exception rex)
             {
-                throw ToFault(rex, userid.ToString());
+                throw rex;
             }
             return AllErrorList;
         }
@@ -70,27 +68,9 @@ namespace MELNELIN.eSales.Services
             }
             catch (Exception rex)
             {
-                throw ToFault(rex, userid.ToString());
+                throw rex;
             }
             return savestatus;
-        }
-    
-
-        /// <summary>
-        /// The failure as the contract's fault: an ExceptionInfo, sent as JSON with status 500.
-        /// </summary>
-        private static WebFaultException<ExceptionInfo> ToFault(Exception ex, string userid)
-        {
-            ExceptionInfo info = new ExceptionInfo
-            {
-                ExceptionMessage = ex.Message,
-                ExceptionType = ex.GetType().ToString(),
-                ExceptionSource = ex.Source,
-                ExceptionStackTrace = ex.StackTrace,
-                ExceptionTargetSite = Convert.ToString(ex.TargetSite),
-                LoggedInUser = userid
-            };
-            return new WebFaultException<ExceptionInfo>(info, HttpStatusCode.InternalServerError);
         }
     }
 }

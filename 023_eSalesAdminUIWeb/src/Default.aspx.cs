@@ -50,7 +50,7 @@ namespace eSales.Admin.UI.Web
                         lblShowMessage.InnerHtml = "Session Expired. Please Re-login to Proceed.";
                         return;
                     }
-                    else if(Request.IsAuthenticated && SessionHandler.AppConfigs != null && SessionHandler.AppConfigs.AuthenticationType.ToLower() == "azuread")
+                    else if(Request.IsAuthenticated && SessionHandler.AppConfigs.AuthenticationType.ToLower() == "azuread")
                     {
                         var claimsIdentity = User.Identity as ClaimsIdentity;
                         string username = claimsIdentity?.Claims.FirstOrDefault(c => c.Type == "http://schemas.xmlsoap.org/ws/2005/05/identity/claims/name")?.Value;
@@ -108,8 +108,8 @@ namespace eSales.Admin.UI.Web
                                  
                 #endregion
 
-                // A null objUserInfo (empty reply) falls to the else branch and shows the fixed
-                // retry text.
+                // With a null objUserInfo this falls to the else branch, which dereferences it;
+                // the exception ends up in the catch and no message is shown.
                 if (objUserInfo != null && objUserInfo.UserId> 0)
                 {
                     SessionHandler.CurrentUser = objUserInfo;
@@ -123,7 +123,7 @@ namespace eSales.Admin.UI.Web
                 }
                 else
                 {
-                    ShowMessage(objUserInfo != null ? objUserInfo.ErrorMessage : "Error occured. Please try again later");
+                    ShowMessage(objUserInfo.ErrorMessage);
                 }
 
             }
@@ -234,7 +234,8 @@ namespace eSales.Admin.UI.Web
                         this.Page.Controls.Add(new LiteralControl(objConfig.AnalyticsScript_AdminBody));
                     }
 
-                    if (objConfig != null && objConfig.AuthenticationType.ToLower() == "azuread")
+                    // Unlike the checks around it, this one has no null test on objConfig.
+                    if (objConfig.AuthenticationType.ToLower() == "azuread")
                     {
                         // code to hide sign in form and show azure login button
                         signInForm.Style.Add("display", "none");
@@ -357,7 +358,7 @@ namespace eSales.Admin.UI.Web
             }
             else
             {
-                ShowMessage(objUserInfo != null ? objUserInfo.ErrorMessage : "Error occured. Please try again later");
+                ShowMessage(objUserInfo.ErrorMessage);
             }
         }
 

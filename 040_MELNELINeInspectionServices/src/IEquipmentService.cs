@@ -74,13 +74,13 @@ namespace MELNELIN.eInspection.Services
         /// </summary>
         /// <param name="accesstoken">accesstoken</param>
         /// <param name="userid">userid</param>
-        /// <param name="unitnumber">unitnumber</param>
+        /// <param name="username">username</param>
         /// <param name="company">company</param>
         /// <returns></returns>
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "rentready/get")]
-        string GetRentReady(string accesstoken, string userid, string unitnumber, List<string> company);
+        string GetRentReady(string accesstoken, string userid, string username, List<string> company);
 
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace MELNELIN.Tests.EinspectionServices
     {
         private static object RentReady(string unit)
         {
-            return Service.Post(Equipment + "rentready/get", new { accesstoken = "", userid = "1", unitnumber = unit, company = Company }).Json["GetRentReadyResult"];
+            return Service.Post(Equipment + "rentready/get", new { accesstoken = "", userid = "1", username = unit, company = Company }).Json["GetRentReadyResult"];
         }
 
         private static object SaveRentReady(string unit, string rentready)

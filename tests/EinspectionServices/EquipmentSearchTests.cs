@@ -69,7 +69,7 @@ namespace MELNELIN.Tests.EinspectionServices
         {
             Service.Reply found = Service.Post(Search + "equipment/unit", new { accesstoken = "", userid = "1", unitnumber = "U9999", companylist = Company });
             Service.Reply configuration = Service.Post(Equipment + "equipment/configuration", new { accesstoken = "", userid = "1", unitnumber = "U9999", companylist = Company });
-            Service.Reply rentReady = Service.Post(Equipment + "rentready/get", new { accesstoken = "", userid = "1", unitnumber = "U9999", company = Company });
+            Service.Reply rentReady = Service.Post(Equipment + "rentready/get", new { accesstoken = "", userid = "1", username = "U9999", company = Company });
 
             Assert.Equal(HttpStatusCode.OK, found.Status);
             Assert.Empty(List(found.Json["GetEquipmentByUnitNumberResult"]));

@@ -199,15 +199,10 @@ namespace MELNELIN.Tests.EsalesAdmin
                 exceptiontype = "System.Exception", applicationlayer = "Admin Module", createdby = "0",
                 createdon = DateTime.Now.ToString("dd-MMM-yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture)
             };
-            // The first request to the exception service after a start can fail (500) under Mono; the next ones answer.
-            Service.Reply saved = Service.Post("eSalesServices/eSalesExceptionServices.svc/exception/saveerror", error);
-            for (int attempt = 0; attempt < 3 && saved.Status == HttpStatusCode.InternalServerError; attempt++)
-            {
-                System.Threading.Thread.Sleep(1000);
-                saved = Service.Post("eSalesServices/eSalesExceptionServices.svc/exception/saveerror", error);
-            }
-            Assert.Equal(HttpStatusCode.OK, saved.Status);
+            // The sign-in gives the service application its connections before the site saves an error.
             AdminSite site = SignedIn();
+            Service.Reply saved = Service.Post("eSalesServices/eSalesExceptionServices.svc/exception/saveerror", error);
+            Assert.Equal(HttpStatusCode.OK, saved.Status);
 
             AdminSite.Reply list = site.Get("frmExceptions.aspx");
             Match link = Regex.Match(list.Body, "href=\"(frmExceptionDetails\\.aspx\\?callFor=edit&amp;id=\\d+)\"[^>]*>(?:(?!</tr>).)*?" + message, RegexOptions.Singleline);

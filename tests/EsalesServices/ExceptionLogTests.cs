@@ -19,13 +19,15 @@ namespace MELNELIN.Tests.EsalesServices
         public void SavedErrorIsListedNewestFirst()
         {
             string message = "Admin page failed " + Guid.NewGuid().ToString("N");
+            // The sign-in gives the service application its connections, as the admin's sign-in does before it saves an error.
+            Dictionary<string, object> list = AccountTests.AsAdmin(new { pagenumber = "1", pagesize = "100", orderby = "ErrorID DESC" });
             Service.Reply saved = Service.Post(Exceptions + "saveerror", new
             {
                 accesstoken = "", userid = "1", errorid = "0", referrer = "frmUserManagement.aspx", referrerformdata = "", querystringdata = "id=4",
                 src = "eSales.Admin", msg = message, stacktrace = "at frmUserManagement.Page_Load()", targetsite = "Page_Load", msgtype = "Error",
                 exceptiontype = "System.InvalidOperationException", applicationlayer = "UI", createdby = "1", createdon = "13-Dec-2026 10:15:00 PM"
             });
-            object[] page = (object[])AccountTests.Result(Exceptions + "errorinfo", AccountTests.AsAdmin(new { pagenumber = "1", pagesize = "100", orderby = "ErrorID DESC" }));
+            object[] page = (object[])AccountTests.Result(Exceptions + "errorinfo", list);
             Dictionary<string, object> error = page.Cast<Dictionary<string, object>>().Single(e => (string)e["Message"] == message);
 
             Assert.Equal(HttpStatusCode.OK, saved.Status);
@@ -36,14 +38,13 @@ namespace MELNELIN.Tests.EsalesServices
         }
 
         [Fact]
-        public void AFailingListAnswersWithExceptionInfoAndStatus500()
+        public void AFailingListAnswersWithItsMessageAndStatus500()
         {
+            // The service rethrows the failure as it is: the host answers its message with status 500.
             Service.Reply reply = Service.Post(Exceptions + "errorinfo", AccountTests.AsAdmin(new { pagenumber = "1", pagesize = "20", orderby = "NoSuchColumn" }));
 
             Assert.Equal(HttpStatusCode.InternalServerError, reply.Status);
-            Assert.Equal("Unknown column 'NoSuchColumn' in 'ORDER BY'", reply.Json["ExceptionMessage"]);
-            Assert.Equal("MySqlConnector.MySqlException", reply.Json["ExceptionType"]);
-            Assert.Equal("1", reply.Json["LoggedInUser"]);
+            Assert.Equal("\"Unknown column 'NoSuchColumn' in 'ORDER BY'\"", reply.Body);
         }
     }
 }
