@@ -1,6 +1,7 @@
 -- eInspection users, sign-in, passwords, roles and menus, devices, printers and employees (027 User.Data
--- through 021 and the eInspectionUserService): the users, roles, menus, editions, languages, device, notification
--- and printer tables with their procedures (<name>_<Version>), usp_sec_GenerateAccessToken (unversioned as 025
+-- through 021 and the eInspectionUserService): the users, roles, menus, editions, languages and printer tables
+-- with their procedures (<name>_<Version>), the device and notification-setting procedures over the user devices of
+-- 24_einspection_inspections.sql, usp_sec_GenerateAccessToken (unversioned as 025
 -- names it), and the ERP ("extend") service centres and employees read by eInspection_usp_GetUsers_<Version>,
 -- eInspection_usp_GetServiceCenters_<Version>, eInspection_usp_GetServiceCenterAddress_<Version> and
 -- eInspection_usp_GetNonServiceOfficeEmployees_<Version>.
@@ -94,24 +95,6 @@ CREATE TABLE IF NOT EXISTS eInspection_Languages (
   IsActive         TINYINT(1) NOT NULL DEFAULT 1
 );
 
-CREATE TABLE IF NOT EXISTS eInspection_DeviceRegistrations (
-  UserId      INT NOT NULL,
-  DeviceToken VARCHAR(500) NOT NULL,
-  EmployeeNo  VARCHAR(100),
-  CompanyName VARCHAR(20),
-  DeviceType  VARCHAR(50),
-  ModifiedOn  DATETIME NOT NULL,
-  PRIMARY KEY (UserId, DeviceToken)
-);
-
-CREATE TABLE IF NOT EXISTS eInspection_UserNotificationSettings (
-  UserId            INT NOT NULL,
-  FormMasterID      INT NOT NULL,
-  NotificationValue TINYINT(1) NOT NULL,
-  ModifiedOn        DATETIME NOT NULL,
-  PRIMARY KEY (UserId, FormMasterID)
-);
-
 CREATE TABLE IF NOT EXISTS eInspection_PrinterConfigurations (
   PrinterId   INT AUTO_INCREMENT PRIMARY KEY,
   DealerCode  VARCHAR(100) NOT NULL,
@@ -143,8 +126,9 @@ CREATE TABLE IF NOT EXISTS eInspection_Employees (
 INSERT IGNORE INTO eInspection_Roles (RoleId, RoleName, RoleDescription) VALUES
   (1, 'Administrator', 'All rights'),
   (2, 'Inspector', 'Inspections from the mobile app');
-INSERT IGNORE INTO eInspection_Users (UserID, UserName, Password, FirstName, LastName, EmailId, RoleId, CompanyList, DealerCode)
-  VALUES (1, 'admin', '6s8K+HovEOP3lKeshE13LZp6cYnW8aXY0r96jzCOa08=', 'System', 'Administrator', 'admin@localhost', 1, '100', 'DEALER');
+INSERT INTO eInspection_Users (UserID, UserName, Password, FirstName, LastName, EmailId, RoleId, CompanyList, DealerCode)
+  VALUES (1, 'admin', '6s8K+HovEOP3lKeshE13LZp6cYnW8aXY0r96jzCOa08=', 'System', 'Administrator', 'admin@localhost', 1, '100', '1001')
+  ON DUPLICATE KEY UPDATE DealerCode = VALUES(DealerCode);
 INSERT IGNORE INTO eInspection_Menus (MenuId, MenuCode, MenuName) VALUES
   (1, 'USERS', 'User Management'),
   (2, 'ROLES', 'Role Management'),
@@ -407,20 +391,22 @@ END //
 
 -- Devices, notification settings, printers ------------------------------------------------------------------
 
+-- A user's device per company and its RFID alerts live in eInspection_UserDevices (24_einspection_inspections.sql),
+-- which the push procedures read: the setting of the check-in activity is CInAlert, of the check-out one COutAlert.
 CREATE OR REPLACE PROCEDURE usp_SaveDeviceRegistration_2(
   IN DeviceToken VARCHAR(500), IN EmployeeNo VARCHAR(100), IN UserId INT, IN CompanyName VARCHAR(20), IN DeviceType VARCHAR(50))
 BEGIN
-  INSERT INTO eInspection_DeviceRegistrations (UserId, DeviceToken, EmployeeNo, CompanyName, DeviceType, ModifiedOn)
-    VALUES (UserId, DeviceToken, EmployeeNo, CompanyName, DeviceType, UTC_TIMESTAMP())
-    ON DUPLICATE KEY UPDATE EmployeeNo = VALUES(EmployeeNo), CompanyName = VALUES(CompanyName),
-      DeviceType = VALUES(DeviceType), ModifiedOn = VALUES(ModifiedOn);
+  INSERT INTO eInspection_UserDevices (UserID, CompanyName, EmployeeNo, DeviceToken, DeviceType)
+    VALUES (UserId, CompanyName, EmployeeNo, DeviceToken, DeviceType)
+    ON DUPLICATE KEY UPDATE EmployeeNo = VALUES(EmployeeNo), DeviceToken = VALUES(DeviceToken), DeviceType = VALUES(DeviceType);
 END //
 
 CREATE OR REPLACE PROCEDURE usp_SaveUserNotificationSetting_2(IN UserId INT, IN FormMasterID INT, IN NotificationValue VARCHAR(10))
 BEGIN
-  INSERT INTO eInspection_UserNotificationSettings (UserId, FormMasterID, NotificationValue, ModifiedOn)
-    VALUES (UserId, FormMasterID, LOWER(NotificationValue) IN ('1', 'true'), UTC_TIMESTAMP())
-    ON DUPLICATE KEY UPDATE NotificationValue = VALUES(NotificationValue), ModifiedOn = VALUES(ModifiedOn);
+  UPDATE eInspection_UserDevices D JOIN eInspection_FormMaster F ON F.FormMasterID = FormMasterID
+     SET D.CInAlert = IF(F.FormID = 'CHECKIN', LOWER(NotificationValue) IN ('1', 'true'), D.CInAlert),
+         D.COutAlert = IF(F.FormID = 'CHECKOUT', LOWER(NotificationValue) IN ('1', 'true'), D.COutAlert)
+   WHERE D.UserID = UserId AND F.FormID IN ('CHECKIN', 'CHECKOUT');
 END //
 
 -- A dealer's printers; a blank printer name lists them all.

@@ -4,7 +4,7 @@
 -- Then the ERP data-source lookups of the template fields (040 eTemplateService, J15): equipment offices,
 -- movement purposes and their ERP mapping, department descriptions, addresses, rental lines and offices, meters,
 -- the unit's received-from and location (service centres and employees are 20_users.sql's). Reference rows:
--- the "Return" template of dealer DEALER whose header fields are filled from those lookups, and the ERP rows
+-- the "Return" template of dealer 1001 whose header fields are filled from those lookups, and the ERP rows
 -- of unit U1050 (22_einspection_equipment.sql), company 100.
 USE melnelin;
 
@@ -72,32 +72,32 @@ CREATE TABLE IF NOT EXISTS eInspection_Units (
   PRIMARY KEY (UnitNo, CompanyName)
 );
 
--- A delivery inspection of dealer DEALER: a unit number filled from the unit (data source "unitno") and one
+-- A delivery inspection of dealer 1001: a unit number filled from the unit (data source "unitno") and one
 -- yes/no question.
 INSERT IGNORE INTO eInspection_TemplateFields (ID, TemplateType, DealerCode, FormId, FormName, FormShortName, FormFullName,
     SectionId, SectionName, FieldName, FieldType, DataSource, QuestionMasterID, QuestionText, QuestionCategoryName,
     AnswerMasterID, AnswerText, AnswerType, AnswerCategoryName, AnswerCategoryMasterID, IsMandatory, MapId, ResponseHandler)
   VALUES
-  (1, 'Delivery', 'DEALER', 10, 'Delivery Inspection', 'DI', 'Delivery Inspection Form', 1, 'header', 'Unit No', 'textbox', 'unitno',
+  (1, 'Delivery', '1001', 10, 'Delivery Inspection', 'DI', 'Delivery Inspection Form', 1, 'header', 'Unit No', 'textbox', 'unitno',
    NULL, NULL, NULL, 0, NULL, NULL, NULL, NULL, 1, '1', 'text'),
-  (2, 'Delivery', 'DEALER', 10, 'Delivery Inspection', 'DI', 'Delivery Inspection Form', 2, 'body', 'Question', 'question', NULL,
+  (2, 'Delivery', '1001', 10, 'Delivery Inspection', 'DI', 'Delivery Inspection Form', 2, 'body', 'Question', 'question', NULL,
    100, 'Tyres in good order?', 'Wheels', 1, 'Yes', 'radiobutton', 'YesNo', '5', 1, '2', 'answer'),
-  (2, 'Delivery', 'DEALER', 10, 'Delivery Inspection', 'DI', 'Delivery Inspection Form', 2, 'body', 'Question', 'question', NULL,
+  (2, 'Delivery', '1001', 10, 'Delivery Inspection', 'DI', 'Delivery Inspection Form', 2, 'body', 'Question', 'question', NULL,
    100, 'Tyres in good order?', 'Wheels', 2, 'No', 'radiobutton', 'YesNo', '5', 1, '2', 'answer');
 
 INSERT IGNORE INTO eInspection_Units (UnitNo, CompanyName, MANUFACTURERPREFIX, MANUFACTURER, MODELCODE, MODELYEAR, SERIALNO, UNITDESCRIPTION)
   VALUES ('U100', '100', 'CAT', 'Caterpillar', 'DP25', '2020', 'SN-4711', 'Forklift 2.5 t');
 
--- A return inspection of dealer DEALER: header fields filled from the field lookups.
+-- A return inspection of dealer 1001: header fields filled from the field lookups.
 INSERT IGNORE INTO eInspection_TemplateFields (ID, TemplateType, DealerCode, FormId, FormName, FormShortName, FormFullName,
     SectionId, SectionName, FieldName, FieldType, DataSource, AnswerMasterID, IsMandatory, ReadOnly, MapId, ResponseHandler)
   VALUES
-  (11, 'Return', 'DEALER', 20, 'Return Inspection', 'RI', 'Return Inspection Form', 1, 'header', 'Unit No', 'textbox', 'unitno', 0, 1, 1, '11', 'text'),
-  (12, 'Return', 'DEALER', 20, 'Return Inspection', 'RI', 'Return Inspection Form', 1, 'header', 'Model', 'textbox', 'model', 0, 0, 1, '12', 'text'),
-  (13, 'Return', 'DEALER', 20, 'Return Inspection', 'RI', 'Return Inspection Form', 1, 'header', 'Serial No', 'textbox', 'serialno', 0, 0, 1, '13', 'text'),
-  (14, 'Return', 'DEALER', 20, 'Return Inspection', 'RI', 'Return Inspection Form', 1, 'header', 'Customer', 'textbox', 'customername', 0, 0, 1, '14', 'text'),
-  (15, 'Return', 'DEALER', 20, 'Return Inspection', 'RI', 'Return Inspection Form', 1, 'header', 'Service Center', 'dropdown', 'servicecenter', 0, 1, 0, '15', 'option'),
-  (16, 'Return', 'DEALER', 20, 'Return Inspection', 'RI', 'Return Inspection Form', 1, 'header', 'Comments', 'textarea', NULL, 0, 0, 0, '16', 'text');
+  (11, 'Return', '1001', 20, 'Return Inspection', 'RI', 'Return Inspection Form', 1, 'header', 'Unit No', 'textbox', 'unitno', 0, 1, 1, '11', 'text'),
+  (12, 'Return', '1001', 20, 'Return Inspection', 'RI', 'Return Inspection Form', 1, 'header', 'Model', 'textbox', 'model', 0, 0, 1, '12', 'text'),
+  (13, 'Return', '1001', 20, 'Return Inspection', 'RI', 'Return Inspection Form', 1, 'header', 'Serial No', 'textbox', 'serialno', 0, 0, 1, '13', 'text'),
+  (14, 'Return', '1001', 20, 'Return Inspection', 'RI', 'Return Inspection Form', 1, 'header', 'Customer', 'textbox', 'customername', 0, 0, 1, '14', 'text'),
+  (15, 'Return', '1001', 20, 'Return Inspection', 'RI', 'Return Inspection Form', 1, 'header', 'Service Center', 'dropdown', 'servicecenter', 0, 1, 0, '15', 'option'),
+  (16, 'Return', '1001', 20, 'Return Inspection', 'RI', 'Return Inspection Form', 1, 'header', 'Comments', 'textarea', NULL, 0, 0, 0, '16', 'text');
 
 -- ERP data-source lookups ------------------------------------------------------------------------------------
 
@@ -183,9 +183,9 @@ CREATE TABLE IF NOT EXISTS eInspection_MeterReadings (
 INSERT IGNORE INTO eInspection_EquipmentOffices (CompanyName, ServiceCenterCode, EQOfficeCode, EQOfficeDesc) VALUES
   ('100', 'SC01', 'EO1', 'North Yard'), ('100', 'SC01', 'EO2', 'North Workshop'), ('100', 'SC02', 'EO3', 'South Yard');
 INSERT IGNORE INTO eInspection_MovementPurposes (DealerCode, PurposeID, Purpose) VALUES
-  ('DEALER', 1, 'Delivery to customer'), ('DEALER', 2, 'Return from customer'), ('DEALER', 3, 'Transfer between yards');
+  ('1001', 1, 'Delivery to customer'), ('1001', 2, 'Return from customer'), ('1001', 3, 'Transfer between yards');
 INSERT IGNORE INTO eInspection_PurposeMappings (DealerCode, eXtendPurpose, PurposeID) VALUES
-  ('DEALER', 'Rental Delivery', 1), ('DEALER', 'Rental Return', 2);
+  ('1001', 'Rental Delivery', 1), ('1001', 'Rental Return', 2);
 INSERT IGNORE INTO eInspection_Addresses (CompanyName, AddressCode, AddressName, ApartmentNo, City, State, ZipCode, Country) VALUES
   ('100', 'ADDR-YARD', 'North Yard', 'Gate 2', 'Springfield', 'IL', '62701', 'US'),
   ('100', 'ADDR-SITE', 'Lakeside site', 'Lot 9', 'Decatur', 'IL', '62521', 'US'),

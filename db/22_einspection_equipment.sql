@@ -6,7 +6,7 @@
 -- and the equipment of a user's unsubmitted inspections (the response lines of 24_einspection_inspections.sql).
 -- Reference rows: dozer U1050 with its ripper U1050-A1 (on rental contract RC1050 of customer C1050, also in
 -- stubs/Erp/erp_data.json, whose equipment transaction names C1050 over the master's earlier customer C0990) and
--- the expired dozer U1051, company 100; the configuration rows of dealer DEALER these jobs read.
+-- the expired dozer U1051, company 100; the configuration rows of dealer 1001 these jobs read.
 USE melnelin;
 
 ALTER TABLE eInspection_Units
@@ -75,7 +75,7 @@ INSERT IGNORE INTO eInspection_JobCodes (CompanyName, JobID, JobCode, JobCodeDes
   ('100', 3, 'J30', ''),
   ('200', 1, 'J99', 'Other company job');
 
--- The configuration rows of dealer DEALER these jobs read (ShowExpiredUnit, ShowConfigurationLookup, RentalContract:
+-- The configuration rows of dealer 1001 these jobs read (ShowExpiredUnit, ShowConfigurationLookup, RentalContract:
 -- off, so finding a unit does not look up its rental contract). The table is
 -- 23_einspection_config.sql's (usp_GetApplicationConfiguration_<Version> reads it); made here as that file makes
 -- it when this file loads first.
@@ -90,9 +90,9 @@ CREATE TABLE IF NOT EXISTS eInspection_ApplicationConfigurations (
   PRIMARY KEY (DealerCode, ConfigurationKey)
 );
 INSERT IGNORE INTO eInspection_ApplicationConfigurations (DealerCode, ConfigurationKey, ConfigurationValue, CreatedBy, CreatedDate) VALUES
-  ('DEALER', 'ShowExpiredUnit', 'false', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'ShowConfigurationLookup', 'true', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'RentalContract', 'false', 'setup', UTC_TIMESTAMP());
+  ('1001', 'ShowExpiredUnit', 'false', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'ShowConfigurationLookup', 'true', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'RentalContract', 'false', 'setup', UTC_TIMESTAMP());
 
 DELIMITER //
 

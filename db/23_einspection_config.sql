@@ -8,8 +8,8 @@
 -- Dates the code sends as culture-formatted text arrive in VARCHAR parameters; the rows keep the
 -- server's UTC time. Flags arrive as text ('True'/'False' or '1'/'0'); flags read back with
 -- Convert.ToBoolean(x.ToString()) are returned as 'True'/'False'.
--- Dealer code 'DEALER' is the administrator's (db/20_users.sql); the signature structure is keyed by a
--- numeric dealer code, as 026 Inspection.GetSignatureInfo converts it with Convert.ToInt32.
+-- Dealer code '1001' is the administrator's (db/20_users.sql); dealer codes are numeric, as 026
+-- Inspection.GetSignatureInfo converts them with Convert.ToInt32.
 USE melnelin;
 
 -- ---------------------------------------------------------------------------------------------------
@@ -159,59 +159,59 @@ INSERT IGNORE INTO eInspection_CountryDailingCodes (CountryName, DailingCode) VA
   ('United Kingdom', '44'), ('United States', '1');
 
 -- Dealer '0': the settings read before sign-in (the admin login page asks with dealer code "0").
--- Dealer 'DEALER': the administrator's dealer; mail through the SMTP stand-in on 127.0.0.1
+-- Dealer '1001': the administrator's dealer; mail through the SMTP stand-in on 127.0.0.1
 -- (port from Web.config system.net/mailSettings), SMTP password "Smtp-Pass-1" encrypted.
 INSERT IGNORE INTO eInspection_ApplicationConfigurations (DealerCode, ConfigurationKey, ConfigurationValue, CreatedBy, CreatedDate) VALUES
   ('0', 'ADAuthentication', 'false', 'setup', UTC_TIMESTAMP()),
   ('0', 'IsPrincipalName', 'false', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'CompanyList', '100,200', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'DealerName', 'Melnelin Equipment', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'SMTPServer', '127.0.0.1', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'SMTPPort', '2525', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'SMTPSSLEnabled', 'false', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'SMTPUsername', 'einspection', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'SMTPPassword', 'Z9gq9hwEQlTUCXPi3I3nt0QFSRsBHjvVnF1CtG0vRrM=', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'FromEmailAddress', 'einspection@localhost', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'AdminEmail', 'admin@localhost', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'CHECKIN', '1', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'INSPECTIONIN', '2', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'INSPECTIONOUT', '3', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'CHECKOUT', '4', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'ReportSendingOption', 'link', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'IsIDMEnabled', 'false', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'IsSMSSend', 'false', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'IsVideoEnabled', 'false', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'EnableIDMUploadByJob', 'false', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'IsReportSend', 'true', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'ADAuthentication', 'false', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'IsPrincipalName', 'false', 'setup', UTC_TIMESTAMP());
+  ('1001', 'CompanyList', '100,200', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'DealerName', 'Melnelin Equipment', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'SMTPServer', '127.0.0.1', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'SMTPPort', '2525', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'SMTPSSLEnabled', 'false', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'SMTPUsername', 'einspection', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'SMTPPassword', 'Z9gq9hwEQlTUCXPi3I3nt0QFSRsBHjvVnF1CtG0vRrM=', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'FromEmailAddress', 'einspection@localhost', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'AdminEmail', 'admin@localhost', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'CHECKIN', '1', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'INSPECTIONIN', '2', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'INSPECTIONOUT', '3', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'CHECKOUT', '4', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'ReportSendingOption', 'link', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'IsIDMEnabled', 'false', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'IsSMSSend', 'false', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'IsVideoEnabled', 'false', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'EnableIDMUploadByJob', 'false', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'IsReportSend', 'true', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'ADAuthentication', 'false', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'IsPrincipalName', 'false', 'setup', UTC_TIMESTAMP());
 
 INSERT IGNORE INTO eInspection_ApplicationInformation (DealerCode, CompanyName, CustomerMasterId, ApplicationVersion, Environment) VALUES
-  ('DEALER', '100', 'DEALER', '2.0.0', 'Local');
+  ('1001', '100', '1001', '2.0.0', 'Local');
 
 -- Who is told of each activity (company '0' and service centre '0': the dealer-wide default).
 INSERT IGNORE INTO eInspection_NotificationInfo (DealerCode, CompanyName, ServiceCenterCode, FormMasterID, EmailAddressTo, EmailAddressCC, SMSNumber, CountryCode, CreatedBy, CreatedDate) VALUES
-  ('DEALER', '0', '0', '1', 'checkin-desk@localhost', 'service-manager@localhost', '', '+1', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', '0', '0', '2', 'inspection-desk@localhost', 'service-manager@localhost', '', '+1', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', '0', '0', '3', 'inspection-desk@localhost', 'service-manager@localhost', '', '+1', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', '0', '0', '4', 'checkout-desk@localhost', 'service-manager@localhost', '', '+1', 'setup', UTC_TIMESTAMP());
+  ('1001', '0', '0', '1', 'checkin-desk@localhost', 'service-manager@localhost', '', '+1', 'setup', UTC_TIMESTAMP()),
+  ('1001', '0', '0', '2', 'inspection-desk@localhost', 'service-manager@localhost', '', '+1', 'setup', UTC_TIMESTAMP()),
+  ('1001', '0', '0', '3', 'inspection-desk@localhost', 'service-manager@localhost', '', '+1', 'setup', UTC_TIMESTAMP()),
+  ('1001', '0', '0', '4', 'checkout-desk@localhost', 'service-manager@localhost', '', '+1', 'setup', UTC_TIMESTAMP());
 
 INSERT IGNORE INTO eInspection_NotificationConsumers (DealerCode, FormMasterID, AuthorizedPerson, AllowToGetEmail, AllowToGetSMS, CreatedBy, CreatedDate) VALUES
-  ('DEALER', '2', 'Customer', 0, 0, 'setup', UTC_TIMESTAMP()),
-  ('DEALER', '2', 'User', 1, 0, 'setup', UTC_TIMESTAMP());
+  ('1001', '2', 'Customer', 0, 0, 'setup', UTC_TIMESTAMP()),
+  ('1001', '2', 'User', 1, 0, 'setup', UTC_TIMESTAMP());
 
 INSERT IGNORE INTO eInspection_WorkFlow (DealerCode, FormMasterID, Sequence, IsCompletionMandatory, IDMSession, CreatedDate, ModifiedBy, ModifiedDate) VALUES
-  ('DEALER', 1, 1, 1, 'false', UTC_TIMESTAMP(), 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 2, 2, 0, 'false', UTC_TIMESTAMP(), 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 3, 3, 0, 'false', UTC_TIMESTAMP(), 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 4, 4, 1, 'false', UTC_TIMESTAMP(), 'setup', UTC_TIMESTAMP());
+  ('1001', 1, 1, 1, 'false', UTC_TIMESTAMP(), 'setup', UTC_TIMESTAMP()),
+  ('1001', 2, 2, 0, 'false', UTC_TIMESTAMP(), 'setup', UTC_TIMESTAMP()),
+  ('1001', 3, 3, 0, 'false', UTC_TIMESTAMP(), 'setup', UTC_TIMESTAMP()),
+  ('1001', 4, 4, 1, 'false', UTC_TIMESTAMP(), 'setup', UTC_TIMESTAMP());
 
 INSERT IGNORE INTO eInspection_SignatureMaster (SignatureMasterID, SignatureName, DisplayName) VALUES
   (1, 'Customer', 'Customer Signature'),
   (2, 'Technician', 'Technician Signature'),
   (3, 'Driver', 'Driver Signature');
 
--- Signature structure of dealer 1001 (numeric, see above).
+-- Signature structure of dealer 1001, the administrator's.
 INSERT IGNORE INTO eInspection_SignatureStructure (DealerCode, SignatureMasterID, FormMasterID, IsMandatory, IsActive, DisplayType, CreatedBy, CreatedDate) VALUES
   ('1001', 1, 2, 1, 1, 'Signature', 'setup', UTC_TIMESTAMP()),
   ('1001', 2, 2, 0, 1, 'Signature', 'setup', UTC_TIMESTAMP()),

@@ -177,20 +177,20 @@ INSERT IGNORE INTO eInspection_Units (UnitNo, CompanyName, CustomerCode, MANUFAC
   VALUES ('U1100', '100', 'C100', 'CAT', 'Caterpillar', 'DP25', '2021', 'SN-1100', 'Forklift 2.5 t', 'Houston Yard');
 
 -- ---------------------------------------------------------------------------------------------------
--- Reference rows: company 100 / dealer DEALER (as 20_users.sql and 21_templates.sql)
+-- Reference rows: company 100 / dealer 1001 (as 20_users.sql and 21_templates.sql)
 -- ---------------------------------------------------------------------------------------------------
--- Dealer DEALER (23_einspection_config.sql's configuration table): reports kept in the InspectionReport folder,
+-- Dealer 1001 (23_einspection_config.sql's configuration table): reports kept in the InspectionReport folder,
 -- inspections booked in the ERP, service orders with their job codes for company 100, report mail recipients.
 INSERT INTO eInspection_ApplicationConfigurations (DealerCode, ConfigurationKey, ConfigurationValue, CreatedBy, CreatedDate) VALUES
-  ('DEALER', 'EnableSaveReportOnLocal', 'true', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'SubmitInspectionInExtend', 'true', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'GenerateServiceOrder', 'true', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'ChargeableJobCodeID_100', '11', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'NonChargeableJobCodeID_100', '12', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'InspectionReportTo', 'reports@localhost', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'ImageResizeOnReport', 'false', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'IsShowLinkedId', 'false', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'EnableRentalContractUpdation', 'false', 'setup', UTC_TIMESTAMP())
+  ('1001', 'EnableSaveReportOnLocal', 'true', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'SubmitInspectionInExtend', 'true', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'GenerateServiceOrder', 'true', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'ChargeableJobCodeID_100', '11', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'NonChargeableJobCodeID_100', '12', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'InspectionReportTo', 'reports@localhost', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'ImageResizeOnReport', 'false', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'IsShowLinkedId', 'false', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'EnableRentalContractUpdation', 'false', 'setup', UTC_TIMESTAMP())
   ON DUPLICATE KEY UPDATE ConfigurationValue = VALUES(ConfigurationValue);
 
 INSERT IGNORE INTO eInspection_ErpEmployees (EmployeeNo, CompanyName, EmployeeName, SERVICECENTER, EQUIPMENTOFFICE, RENTALOFFICE) VALUES

@@ -4,7 +4,7 @@
 -- upload status per file (usp_Save/GetUploadStatus_<Version>, usp_GetNotUploadedFiles_<Version>), the upload job's
 -- file list (eJob_SaveFile, unversioned as 025 names it) and the device of the user who made a transaction
 -- (usp_GetUserDeviceTokenBytransaction_<Version>, for the upload push; over 24_einspection_inspections.sql's tables).
--- At the end: dealer DEALER's configuration rows these jobs read (BHL folders, switches), the picture list's
+-- At the end: dealer 1001's configuration rows these jobs read (BHL folders, switches), the picture list's
 -- labels (translation procedure created only where no earlier db/ file made it) and activity 9201.
 USE melnelin;
 
@@ -236,17 +236,17 @@ DELIMITER ;
 
 -- ---- Read by these jobs ----
 
--- Configuration of dealer DEALER (23_einspection_config.sql's table): the BHL folders, per activity; the video
+-- Configuration of dealer 1001 (23_einspection_config.sql's table): the BHL folders, per activity; the video
 -- switch (videos stay in the Video folder) and the rental switch the uploads read.
 INSERT IGNORE INTO eInspection_ApplicationConfigurations (DealerCode, ConfigurationKey, ConfigurationValue, CreatedBy, CreatedDate) VALUES
-  ('DEALER', 'IsAttachVideoLink', 'false', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'RentalContract', 'false', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'CheckinReportPathinExtend', '/tmp/MELNELIN/BHL/{company}/checkin/{unitnumber}_{serialnumber}/report', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'CheckinImagesPathinExtend', '/tmp/MELNELIN/BHL/{company}/checkin/{unitnumber}_{serialnumber}/images', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'InspectionReportPathinExtend', '/tmp/MELNELIN/BHL/{company}/inspection/{unitnumber}_{serialnumber}/report', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'InspectionImagesPathinExtend', '/tmp/MELNELIN/BHL/{company}/inspection/{unitnumber}_{serialnumber}/images', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'CheckoutReportPathinExtend', '/tmp/MELNELIN/BHL/{company}/checkout/{unitnumber}_{serialnumber}/report', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'CheckoutImagesPathinExtend', '/tmp/MELNELIN/BHL/{company}/checkout/{unitnumber}_{serialnumber}/images', 'setup', UTC_TIMESTAMP());
+  ('1001', 'IsAttachVideoLink', 'false', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'RentalContract', 'false', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'CheckinReportPathinExtend', '/tmp/MELNELIN/BHL/{company}/checkin/{unitnumber}_{serialnumber}/report', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'CheckinImagesPathinExtend', '/tmp/MELNELIN/BHL/{company}/checkin/{unitnumber}_{serialnumber}/images', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'InspectionReportPathinExtend', '/tmp/MELNELIN/BHL/{company}/inspection/{unitnumber}_{serialnumber}/report', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'InspectionImagesPathinExtend', '/tmp/MELNELIN/BHL/{company}/inspection/{unitnumber}_{serialnumber}/images', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'CheckoutReportPathinExtend', '/tmp/MELNELIN/BHL/{company}/checkout/{unitnumber}_{serialnumber}/report', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'CheckoutImagesPathinExtend', '/tmp/MELNELIN/BHL/{company}/checkout/{unitnumber}_{serialnumber}/images', 'setup', UTC_TIMESTAMP());
 
 -- Labels of the picture list (034 GetPictureURL: Template.GetTranslation), created here unless an earlier
 -- db/ file made the translation procedure.
@@ -271,7 +271,7 @@ END //
 
 DELIMITER ;
 
--- Activity 9201: a completed check-in of unit U9201 (company 100, dealer DEALER, user admin) whose documents
+-- Activity 9201: a completed check-in of unit U9201 (company 100, dealer 1001, user admin) whose documents
 -- the document jobs upload, find and link.
 INSERT IGNORE INTO eInspection_ResponseLines (ResponseLinesID, CompanyName, ServiceCenter, FormMasterID, ModelCode, CustomerCode,
     SerialNo, UnitNo, BaseUnitNo, Type, ResponseText, IsActive, CreatedBy, CreatedDate, ModifiedBy, ModifiedOn, EquipmentFound, UserId,

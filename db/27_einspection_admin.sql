@@ -1,19 +1,20 @@
 -- eInspection admin site (001): the reference rows its jobs start from, in the tables of 20_users.sql and
--- 23_einspection_config.sql. The directory settings of dealer DEALER (the AD import and the LDAP test read them:
+-- 23_einspection_config.sql. The directory settings of dealer 1001 (the AD import and the LDAP test read them:
 -- path and bind user in plain text, the bind password encrypted with 044 Security, EncryptionKey "melnelin-tests"),
 -- pointing at the LDAP stand-in (stubs/Ldap); ADAuthentication stays as 23_einspection_config.sql sets it.
--- Users of dealer DEALER the user-management jobs work on: an inspector (password "Inspector-Pass-1", who may not
--- enter the admin site) and three more (adm.field has no service centre); a rerun brings removed ones back. The AD import job imports asmith from the
--- directory: each start begins without him. Two more administrators change their password ("Change-Pass-1") and
--- ask for a forgotten one; each start gives their passwords back. The administrator of dealer 1016 (password
+-- Users of dealer 1001 the user-management jobs work on: an inspector (password "Inspector-Pass-1", who may not
+-- enter the admin site) and three more ("Remove-Pass-1", "Resend-Pass-1", "Field-Pass-1"; adm.field has no service
+-- centre); a rerun brings removed ones back. The AD import job imports asmith from the directory: each start begins
+-- without him. Two more administrators change their password ("Change-Pass-1") and ask for a forgotten one
+-- ("Forgot-Pass-1"); each start gives their passwords back. The administrator of dealer 1016 (password
 -- "Dealer-Pass-1") edits that dealer's configuration, job codes, workflow and signatures (the signature data layer
 -- reads dealer codes as numbers); each start gives them back as seeded here.
 USE melnelin;
 
 INSERT INTO eInspection_ApplicationConfigurations (DealerCode, ConfigurationKey, ConfigurationValue, CreatedBy, CreatedDate) VALUES
-  ('DEALER', 'LDAPPath', 'LDAP://127.0.0.1:3890/ou=Users,dc=melnelin,dc=local', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'ADUserId', 'cn=svc-melnelin,ou=ServiceAccounts,dc=melnelin,dc=local', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'ADPassword', '4omm6BlvOOohXgFZhEa7FjIX9K4DjarmbbS/3HQMP+g=', 'setup', UTC_TIMESTAMP())
+  ('1001', 'LDAPPath', 'LDAP://127.0.0.1:3890/ou=Users,dc=melnelin,dc=local', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'ADUserId', 'cn=svc-melnelin,ou=ServiceAccounts,dc=melnelin,dc=local', 'setup', UTC_TIMESTAMP()),
+  ('1001', 'ADPassword', '4omm6BlvOOohXgFZhEa7FjIX9K4DjarmbbS/3HQMP+g=', 'setup', UTC_TIMESTAMP())
   ON DUPLICATE KEY UPDATE ConfigurationValue = VALUES(ConfigurationValue);
 INSERT INTO eInspection_ApplicationConfigurations (DealerCode, ConfigurationKey, ConfigurationValue, CreatedBy, CreatedDate) VALUES
   ('1016', 'CompanyList', '100,200', 'setup', UTC_TIMESTAMP()),
@@ -33,13 +34,13 @@ INSERT IGNORE INTO eInspection_NotificationConsumers (DealerCode, FormMasterID, 
   ('1016', '2', 'User', 1, 0, 'setup', UTC_TIMESTAMP());
 
 INSERT INTO eInspection_Users (UserName, Password, FirstName, LastName, EmailId, RoleId, IsActive, CompanyList, DealerCode) VALUES
-  ('adm.inspector', 'Gy9tphM3OaqJA1Odq4iFgg2MZQafsPYc21FJYIiYoQfr4e/hV7yCs7wDDNYOiC8K', 'Ivan', 'Inspector', 'adm.inspector@localhost', 2, 1, '100', 'DEALER'),
-  ('adm.remove', NULL, 'Rita', 'Removable', 'adm.remove@localhost', 2, 1, '100', 'DEALER'),
-  ('adm.resend', NULL, 'Rene', 'Resend', 'adm.resend@localhost', 2, 1, '100', 'DEALER'),
-  ('adm.field', NULL, 'Flora', 'Field', 'adm.field@localhost', 2, 1, '100', 'DEALER'),
+  ('adm.inspector', 'Gy9tphM3OaqJA1Odq4iFgg2MZQafsPYc21FJYIiYoQfr4e/hV7yCs7wDDNYOiC8K', 'Ivan', 'Inspector', 'adm.inspector@localhost', 2, 1, '100', '1001'),
+  ('adm.remove', 'd3SfXKNN1OVzUtJcdcY7unl/LfSUke2BqdmmZf1SNjA=', 'Rita', 'Removable', 'adm.remove@localhost', 2, 1, '100', '1001'),
+  ('adm.resend', 'l7+s1H3u6VZtz1Y//sLlizqzBX42eFnRRItccrhq/es=', 'Rene', 'Resend', 'adm.resend@localhost', 2, 1, '100', '1001'),
+  ('adm.field', 'GEEYpp4r6aTCWT7GCGaQz6F0jR/H18bISDSOLC8Dbz8=', 'Flora', 'Field', 'adm.field@localhost', 2, 1, '100', '1001'),
   ('adm.dealer1016', 'VjkdzYYZDFTnOV/p35vEQVQhwzgYcpHlzrF8llS0sGA=', 'Dana', 'Dealer', 'adm.dealer1016@localhost', 1, 1, '100', '1016'),
-  ('adm.chpwd', 'mhTTgMXopQTclMX0TkQ2tKnxpuCenLtg9zoZTLE7wS0=', 'Carla', 'Changer', 'adm.chpwd@melnelin.local', 1, 1, '100', 'DEALER'),
-  ('adm.forgot', NULL, 'Fred', 'Forgetful', 'adm.forgot@melnelin.local', 1, 1, '100', 'DEALER')
+  ('adm.chpwd', 'mhTTgMXopQTclMX0TkQ2tKnxpuCenLtg9zoZTLE7wS0=', 'Carla', 'Changer', 'adm.chpwd@melnelin.local', 1, 1, '100', '1001'),
+  ('adm.forgot', 'Ng3EDoyYwCaIRcylTB+Nm3hyONAWTNnuY3A+1Txl3pk=', 'Fred', 'Forgetful', 'adm.forgot@melnelin.local', 1, 1, '100', '1001')
   ON DUPLICATE KEY UPDATE IsDeleted = 0, IsActive = 1, RoleId = VALUES(RoleId), DealerCode = VALUES(DealerCode), Password = VALUES(Password),
     FirstName = VALUES(FirstName);
 DELETE FROM eInspection_Users WHERE UserName = 'asmith';
@@ -58,4 +59,4 @@ INSERT INTO eInspection_SignatureStructure (DealerCode, SignatureMasterID, FormM
 -- The workflow's IDM session is the name of the document store's rental view an activity's report files under
 -- (007 DocumentHandler); the authorization page offers those names. Activities seeded without one get theirs.
 UPDATE eInspection_WorkFlow SET IDMSession = CASE FormMasterID WHEN 1 THEN 'RentalReturn' WHEN 4 THEN 'RentalDelivery' ELSE 'RentalContractLines' END
- WHERE DealerCode = 'DEALER' AND IFNULL(IDMSession, '') NOT IN ('RentalReturn', 'RentalDelivery', 'RentalContractLines');
+ WHERE DealerCode = '1001' AND IFNULL(IDMSession, '') NOT IN ('RentalReturn', 'RentalDelivery', 'RentalContractLines');

@@ -155,16 +155,16 @@ INSERT IGNORE INTO eSales_RoleMenuMappings (RoleId, MenuId, IsView)
   SELECT 2, M.MenuId, M.MenuCode <> 'ADMIN' FROM eSales_Menus M;
 
 -- The administrator (admin / admin, a local user named in AppUsers) and the directory users the LDAP stand-in
--- holds (signed in through it while AuthenticationType is AD; no password stored here), a local sales user, and
--- an Azure AD user of stubs/Azure (signed in with its token while AuthenticationType is AzureAD), and a local user
--- whose password (Pwd-Change-1) the tests change. Each start puts these rows back as written here.
+-- holds (signed in through it while AuthenticationType is AD; no password stored here), a local sales user
+-- (Msales-Pass-1), an Azure AD user of stubs/Azure (signed in with its token while AuthenticationType is AzureAD),
+-- and a local user whose password (Pwd-Change-1) the tests change. Each start puts these rows back as written here.
 REPLACE INTO eSales_Users (UserID, UserName, Password, FirstName, LastName, EmailId, RoleId, IsActive, CompanyList,
     UserCompanyList, LanguageCode, DataLanguageCode, Edition, CreatedBy, CreatedOn)
   VALUES (1, 'admin', '6s8K+HovEOP3lKeshE13LZp6cYnW8aXY0r96jzCOa08=', 'System', 'Administrator', 'admin@localhost', 1, 1,
           '100,200', '100,200', 'en', 'en', 'Enterprise', 1, UTC_TIMESTAMP()),
          (2, 'jdoe', NULL, 'John', 'Doe', 'jdoe@melnelin.local', 2, 1, '100', '100', 'en', 'en', 'Enterprise', 1, UTC_TIMESTAMP()),
          (3, 'asmith@melnelin.local', NULL, 'Anna', 'Smith', 'asmith@melnelin.local', 2, 1, '100', '100', 'en', 'en', 'Enterprise', 1, UTC_TIMESTAMP()),
-         (4, 'msales', NULL, 'Mia', 'Sales', 'msales@localhost', 2, 1, '100', '100', 'en', 'en', 'Web', 1, UTC_TIMESTAMP()),
+         (4, 'msales', 'e0ugwpHMfMtSRkyK2yeW7jf/NJiH1naueInSZY4ptvc=', 'Mia', 'Sales', 'msales@localhost', 2, 1, '100', '100', 'en', 'en', 'Web', 1, UTC_TIMESTAMP()),
          (5, 'sam.sales@melnelin.onmicrosoft.com', NULL, 'Sam', 'Sales', 'sam.sales@melnelin.example', 2, 1, '100', '100', 'en', 'en', 'Enterprise', 1, UTC_TIMESTAMP()),
          (6, 'pchange', 'rcYKtTM33F/f3v8yciU5Hjp0gdp3bu6tI6GbBcvqdjo=', 'Pat', 'Change', 'pchange@localhost', 2, 1, '100', '100', 'en', 'en', 'Web', 1, UTC_TIMESTAMP());
 

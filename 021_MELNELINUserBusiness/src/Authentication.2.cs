@@ -21,7 +21,7 @@ namespace MELNELIN.User.Business
         /// <summary>
         /// Signs a user in: the stored password (or, for an AD user not named in AppUsers, the directory the
         /// dealer's configuration names) must match. On success the user carries a new access token; otherwise
-        /// ErrorMessage is set.
+        /// there is no user (null), which the admin site's sign-in reads as bad credentials.
         /// </summary>
         public UserInfo ValidateUser(string username, string password)
         {
@@ -29,7 +29,7 @@ namespace MELNELIN.User.Business
             DataSet ds = userdata.ValidateUser(username, password, "false", "false");
             if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0)
             {
-                return new UserInfo { ErrorMessage = "User is inactive or user not found. Please Try Again !" };
+                return null;
             }
             UserInfo user = UserProfileManager.ToInspectionUser(ds.Tables[0].Rows[0]);
             string appusers = ConfigurationManager.AppSettings["AppUsers"] ?? string.Empty;
@@ -45,7 +45,7 @@ namespace MELNELIN.User.Business
             user.Password = null;
             if (!authenticated)
             {
-                return new UserInfo { ErrorMessage = "Invalid Username Or Password. Please Try Again !" };
+                return null;
             }
             user.AccessToken = userdata.GenerateAccesstoken(user.UserId);
             return user;

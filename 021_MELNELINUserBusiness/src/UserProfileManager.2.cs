@@ -352,7 +352,8 @@ namespace MELNELIN.User.Business
 
         /// <summary>
         /// The SQL condition for the eInspection filters: id and flag keys take integer lists, name keys are
-        /// matched as quoted text.
+        /// matched as quoted text; of the raw "aditional" conditions only the one the admin pages send (no
+        /// service centre) is taken.
         /// </summary>
         private static string GetInspectionQueryString(WhereClauseList whereClause)
         {
@@ -377,6 +378,10 @@ namespace MELNELIN.User.Business
                     else if (key == "u.name")
                     {
                         condition.Append("( LOWER(U.FirstName) Like LOWER('%" + EscapeQuotes(wc.Value) + "%') OR LOWER(U.LastName) Like LOWER('%" + EscapeQuotes(wc.Value) + "%')) AND ");
+                    }
+                    else if (key == "aditional" && (wc.Value ?? string.Empty).Trim().ToLower() == "u.servicecentercode is null")
+                    {
+                        condition.Append(" U.ServiceCenterCode IS NULL AND ");
                     }
                 }
             }

@@ -49,8 +49,8 @@ namespace MELNELIN.eInspectionAdmin
             whereclause.Add(wclause);
 
             wclause = new WhereClause();
-            // The "aditional" key carries a raw condition, which the service presumably appends as
-            // written; keep the spelling as the service expects it.
+            // The "aditional" key carries a raw condition; the service takes this one. Keep the
+            // spelling as the service expects it.
             wclause.Key = "aditional";
             wclause.Value = " U.ServiceCenterCode is NULL ";
             whereclause.Add(wclause);

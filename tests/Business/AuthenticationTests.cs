@@ -16,8 +16,7 @@ namespace MELNELIN.Tests.Business
             UserInfo rejected = new Authentication().ValidateUser("admin", "not-the-password");
             UserInfo accepted = new Authentication().ValidateUser("admin", "admin");
 
-            Assert.Equal("Invalid Username Or Password. Please Try Again !", rejected.ErrorMessage);
-            Assert.Null(rejected.AccessToken);
+            Assert.Null(rejected);
             Assert.Null(accepted.ErrorMessage);
             Assert.Equal(1, accepted.UserId);
             Assert.Equal(36, accepted.AccessToken.Length);

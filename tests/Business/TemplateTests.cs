@@ -36,7 +36,7 @@ namespace MELNELIN.Tests.Business
                 });
                 service.Start();
 
-                TemplateObject template = new MELNELIN.Template.Business.Template().GetTemplate("token", "7", "0", "Delivery", "DEALER", "U100",
+                TemplateObject template = new MELNELIN.Template.Business.Template().GetTemplate("token", "7", "0", "Delivery", "1001", "U100",
                     "Forklift", new List<string> { "100" }, "admin", "0", "false", "", "", false, "", "");
 
                 service.Join(10000);

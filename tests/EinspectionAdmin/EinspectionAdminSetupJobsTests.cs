@@ -177,6 +177,7 @@ namespace MELNELIN.Tests.EinspectionAdmin
             });
             Dictionary<string, object> config = (Dictionary<string, object>)Service.Post("eInspectionServices/eApplicationService.svc/applicationconfiguration",
                 new { userid = "1", accesstoken = "t", dealercode = "1016" }).Json["GetApplicationConfigurationResult"];
+            string withCentre = EinspectionServices.AccountSignInTests.CreateUser("2");
             AdminSite.Reply branch = EinspectionAdminUserJobsTests.SignedIn().Get("branchrestriction.aspx");
 
             Assert.Contains("J10 - Pre-delivery inspection", codes.Body);
@@ -187,6 +188,7 @@ namespace MELNELIN.Tests.EinspectionAdmin
             Assert.Equal(HttpStatusCode.OK, branch.Status);
             Assert.Contains("adm.field@localhost", branch.Body);
             Assert.DoesNotContain("admin@localhost", branch.Body);
+            Assert.DoesNotContain(withCentre, branch.Body);
         }
 
         [Fact]

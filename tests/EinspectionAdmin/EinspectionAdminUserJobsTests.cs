@@ -49,6 +49,7 @@ namespace MELNELIN.Tests.EinspectionAdmin
 
             AdminSite.Reply admin = SignIn(site, "admin", "admin");
             AdminSite.Reply inspector = SignIn(new AdminSite(AdminSite.EinspectionAdmin), "adm.inspector", "Inspector-Pass-1");
+            AdminSite.Reply wrong = SignIn(new AdminSite(AdminSite.EinspectionAdmin), "admin", "not-admin");
 
             Assert.Equal(HttpStatusCode.Found, admin.Status);
             Assert.EndsWith("/eInspectionAdmin/UserManagement.aspx", admin.Location);
@@ -57,6 +58,7 @@ namespace MELNELIN.Tests.EinspectionAdmin
             Assert.Contains("admin@localhost", users.Body);
             Assert.Equal(HttpStatusCode.OK, inspector.Status);
             Assert.Contains("You are not authorized to access the admin portal.", inspector.Body);
+            Assert.Contains("Please enter the valid username and password.", wrong.Body);
         }
 
         [Fact]

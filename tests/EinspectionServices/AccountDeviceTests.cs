@@ -8,21 +8,15 @@ using static MELNELIN.Tests.EinspectionServices.AccountSignInTests;
 namespace MELNELIN.Tests.EinspectionServices
 {
     /// <summary>
-    /// Mobile device and user settings over HTTP: device registration, notification setting, languages, and the
-    /// dealer's printers as the admin site's configuration page saves and reads them.
+    /// Mobile settings over HTTP: languages, and the dealer's printers as the admin site's configuration page saves
+    /// and reads them (device registration and notification setting: PushTests).
     /// </summary>
     public class AccountDeviceTests
     {
         [Fact]
-        public void DeviceSettingsAreSavedAndPrintersReadBack()
+        public void LanguagesAreListedAndPrintersReadBack()
         {
             string dealer = "PRN" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            object device = Service.Post(Users + "device/save", new
-            {
-                accesstoken = "", devicetoken = "token-" + dealer, employeeid = "E1001", userid = 1, company = "100", devicetype = "Android"
-            }).Json["SaveDeviceDetailsResult"];
-            object setting = Service.Post(Users + "notificationsetting/save", new { accesstoken = "", userid = "1", formmasterid = 3, notificationvalue = true })
-                .Json["SaveUserNotificationSettingResult"];
             object[] languages = (object[])Service.Post(Users + "languages", new { accesstoken = "", userid = "1" }).Json["GetLanguagesResult"];
             object saved = Service.Post(Users + "printerconfig/save", new
             {
@@ -32,8 +26,6 @@ namespace MELNELIN.Tests.EinspectionServices
             Dictionary<string, object>[] printers = ((object[])Service.Post(Users + "printerconfig/get", new { userid = "1", accesstoken = "", dealercode = dealer, printername = " " })
                 .Json["GetPrinterConfigurationResult"]).Cast<Dictionary<string, object>>().ToArray();
 
-            Assert.Equal(true, device);
-            Assert.Equal(true, setting);
             Assert.Contains(languages.Cast<Dictionary<string, object>>(), l => (string)l["LanguageCode"] == "en-US" && (string)l["ShowLanguageName"] == "English (United States)");
             Assert.Equal("True", saved);
             Assert.Equal(new[] { "Zebra Android", "Zebra IOS", "Zebra Windows" }, printers.Select(p => (string)p["PrinterName"]).ToArray());

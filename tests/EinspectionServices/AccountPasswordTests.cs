@@ -44,7 +44,7 @@ namespace MELNELIN.Tests.EinspectionServices
 
             Assert.Equal(true, changed);
             Assert.Equal(false, refused);
-            Assert.False(Login(name, password).ContainsKey("AccessToken"));
+            Assert.Null(Login(name, password));
             Assert.True(Login(name, "Changed-Pass-1").ContainsKey("AccessToken"));
         }
     }

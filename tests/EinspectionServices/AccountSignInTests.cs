@@ -32,7 +32,7 @@ namespace MELNELIN.Tests.EinspectionServices
                 { "firstname", "Test" }, { "lastname", name }, { "username", name }, { "principalname", name + "@localhost" },
                 { "emailid", name + "@localhost" }, { "roleid", roleid }, { "isactive", "true" }, { "modifiedby", "admin" },
                 { "companylist", "100" }, { "servicecentercode", "SC01" }, { "language", "en-US" }, { "createdby", "admin" },
-                { "dealercode", "DEALER" }, { "dealername", "Melnelin Equipment" }, { "employeeno", employeeno },
+                { "dealercode", "1001" }, { "dealername", "Melnelin Equipment" }, { "employeeno", employeeno },
                 { "isaduser", "false" }, { "userlanguage", "English" }, { "edition", "STD" }, { "authorizereplacemeter", "False" }
             });
             Assert.Equal(new object[] { "true", "", "" }, (object[])reply.Json["SaveUserDetailsResult"]);
@@ -57,11 +57,10 @@ namespace MELNELIN.Tests.EinspectionServices
 
             Assert.Equal(1, user["UserId"]);
             Assert.Equal("Administrator", user["RoleName"]);
-            Assert.Equal("DEALER", user["DealerCode"]);
+            Assert.Equal("1001", user["DealerCode"]);
             Assert.Equal(36, ((string)user["AccessToken"]).Length);
             Assert.False(user.ContainsKey("Password"));
-            Assert.Equal("Invalid Username Or Password. Please Try Again !", wrong["ErrorMessage"]);
-            Assert.False(wrong.ContainsKey("AccessToken"));
+            Assert.Null(wrong);
         }
     }
 }

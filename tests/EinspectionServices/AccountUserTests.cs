@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using MELNELIN.Tests.Support;
@@ -9,7 +10,7 @@ namespace MELNELIN.Tests.EinspectionServices
 {
     /// <summary>
     /// User administration over HTTP, with the paths and body keys of the eInspection admin site: save, exists,
-    /// list, details (with the ERP service centre), remove, editions, registration and test mail.
+    /// list, details (with the ERP service centre), remove (a failed one audited), editions, registration and test mail.
     /// </summary>
     public class AccountUserTests
     {
@@ -37,11 +38,25 @@ namespace MELNELIN.Tests.EinspectionServices
 
             object[] removed = (object[])Service.Post(Users + "user/remove", new
             {
-                accesstoken = "", userid = "1", selecteduserid = listed["UserId"].ToString(), dealercode = "DEALER", modifiedby = "admin"
+                accesstoken = "", userid = "1", selecteduserid = listed["UserId"].ToString(), dealercode = "1001", modifiedby = "admin"
             }).Json["RemoveUserResult"];
             Assert.Equal("true", removed[0]);
             Assert.Empty(FindUsers(name));
-            Assert.False(Login(name, "anything").ContainsKey("AccessToken"));
+            Assert.Null(Login(name, "anything"));
+        }
+
+        [Fact]
+        public void FailedRemoveAnswersItsReasonAndIsAudited()
+        {
+            object[] failed = (object[])Service.Post(Users + "user/remove", new
+            {
+                accesstoken = "", userid = "1", selecteduserid = "999999", dealercode = "1001", modifiedby = "admin"
+            }).Json["RemoveUserResult"];
+
+            Assert.Equal("false", failed[0]);
+            Assert.NotEqual("", failed[1]);
+            string audit = Path.Combine(Path.GetDirectoryName(Mailbox.Folder), "audit");
+            Assert.Contains(Directory.GetFiles(audit, "*.json").Select(File.ReadAllText), e => e.Contains("eInspectionUserService.RemoveUser"));
         }
 
         [Fact]
@@ -52,7 +67,7 @@ namespace MELNELIN.Tests.EinspectionServices
 
             object sent = Service.Post(Users + "user/sendregemail", new { userid = "1", accesstoken = "", registereduserid = userid }).Json["SendRegistrationMailResult"];
             Dictionary<string, object> mail = Mailbox.WaitFor(name + "@localhost");
-            object tested = Service.Post(Users + "user/sendtestemail", new { userid = "1", dealercode = "DEALER", testemail = "test-" + name + "@localhost" }).Json["SendTestMailResult"];
+            object tested = Service.Post(Users + "user/sendtestemail", new { userid = "1", dealercode = "1001", testemail = "test-" + name + "@localhost" }).Json["SendTestMailResult"];
             Dictionary<string, object> testmail = Mailbox.WaitFor("test-" + name + "@localhost");
             object[] editions = (object[])Service.Post(Users + "Edition", new { accesstoken = "", userid = "1" }).Json["GetEditionResult"];
 

@@ -24,7 +24,7 @@ namespace MELNELIN.Tests.EinspectionServices
                 accesstoken = "t", exceptionmessage = message, exceptionstacktrace = "at Inspection.Submit()",
                 exceptionsource = "eInspection app", exceptiontargetsite = "Submit", userid = "7",
                 exceptiontype = "System.InvalidOperationException", referrerrormData = "<form><unit>4711</unit></form>",
-                applicationlayer = "UI", dealercode = "DEALER", useragent = "tests", referrer = "inspection", querystringdata = "",
+                applicationlayer = "UI", dealercode = "1001", useragent = "tests", referrer = "inspection", querystringdata = "",
             });
 
             Assert.Equal(HttpStatusCode.OK, reply.Status);

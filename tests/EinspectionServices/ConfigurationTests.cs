@@ -43,14 +43,14 @@ namespace MELNELIN.Tests.EinspectionServices
         [Fact]
         public void ConfigurationAndCompanyListComeFromTheDealersRowsWithTheSmtpPasswordDecrypted()
         {
-            Dictionary<string, object> config = GetConfiguration("DEALER");
+            Dictionary<string, object> config = GetConfiguration("1001");
             object[] companies = (object[])Result(Service.Post(Application + "companylist",
-                new { accesstoken = "t", userid = "1", dealercode = "DEALER" }), "GetCompanyList");
+                new { accesstoken = "t", userid = "1", dealercode = "1001" }), "GetCompanyList");
 
             Assert.Equal("127.0.0.1", config["SMTPServer"]);
             Assert.Equal("Smtp-Pass-1", config["SMTPPassword"]);
             Assert.Equal("einspection@localhost", config["FromEmailAddress"]);
-            Assert.Equal("DEALER", config["DealerCode"]);
+            Assert.Equal("1001", config["DealerCode"]);
             Assert.Equal("2", Pairs(config["Activity"])["INSPECTIONIN"]);
             Assert.Equal(new object[] { "100", "200" }, companies);
         }
@@ -99,12 +99,12 @@ namespace MELNELIN.Tests.EinspectionServices
         public void AppInformationAndCountryCodesComeFromTheDatabase()
         {
             Dictionary<string, object> info = (Dictionary<string, object>)Result(Service.Post(Application + "app/getinformation",
-                new { dealercode = "DEALER", company = "100" }), "GetAppInformation");
+                new { dealercode = "1001", company = "100" }), "GetAppInformation");
             object unknown = Result(Service.Post(Application + "app/getinformation",
                 new { dealercode = NewDealer(), company = "100" }), "GetAppInformation");
             object[] countries = (object[])Result(Service.Post(Application + "get/countrycode", new { }), "GetAllCountryCode");
 
-            Assert.Equal("DEALER", info["DealerCode"]);
+            Assert.Equal("1001", info["DealerCode"]);
             Assert.Equal("2.0.0", info["Version"]);
             Assert.Equal("Local", info["Environment"]);
             Assert.Equal("false", info["ADAuthentication"]);

@@ -15,7 +15,7 @@ namespace MELNELIN.Tests.EinspectionServices
     /// Documents of an inspection (eDocumentService.svc over 007 DocumentHandler; upload status through
     /// eTransactionService.svc): uploaded to the BHL folders or to the IDM document store (stubs/Idm,
     /// stubs/IdmHelper), found and linked there, deleted, and the upload job's callback. Activity 9201
-    /// (a check-in of unit U9201, company 100, dealer DEALER) is a reference row of db/25_einspection_documents.sql.
+    /// (a check-in of unit U9201, company 100, dealer 1001) is a reference row of db/25_einspection_documents.sql.
     /// </summary>
     [Collection("eInspection pictures and documents")]
     public class DocumentTests
@@ -42,7 +42,7 @@ namespace MELNELIN.Tests.EinspectionServices
         {
             return new
             {
-                accesstoken = "", dealercode = "DEALER", responselinesid = Activity, username = "admin",
+                accesstoken = "", dealercode = "1001", responselinesid = Activity, username = "admin",
                 filename = new[] { filename }, fileform = "filename", companylist = new[] { "100" }, userid = "1"
             };
         }
@@ -51,7 +51,7 @@ namespace MELNELIN.Tests.EinspectionServices
         {
             Service.Reply reply = Service.Post(Documents + "uploadjob/notify", new
             {
-                documentID = 0, fileName = filename, transactionNo = Activity, isUploaded = uploaded, tenantCode = "DEALER",
+                documentID = 0, fileName = filename, transactionNo = Activity, isUploaded = uploaded, tenantCode = "1001",
                 userName = "admin", userId = "1", applicationName = "einspection"
             });
             Assert.True(reply.Status == HttpStatusCode.OK, reply.Body);
@@ -75,7 +75,7 @@ namespace MELNELIN.Tests.EinspectionServices
 
             Dictionary<string, string> uploaded = Post("upload", new
             {
-                accesstoken = "", dealercode = "DEALER", responselinesid = Activity, username = "admin", filename = name,
+                accesstoken = "", dealercode = "1001", responselinesid = Activity, username = "admin", filename = name,
                 filedata = Convert.ToBase64String(report), uploadbytype = "report", company = "100", userid = "1"
             });
             string path = HttpUtility.ParseQueryString(new Uri(uploaded[name]).Query)["path"];
@@ -98,7 +98,7 @@ namespace MELNELIN.Tests.EinspectionServices
 
             Dictionary<string, string> uploaded = Post("idmupload", new
             {
-                accesstoken = "", dealercode = "DEALER", responselinesid = Activity, username = "admin", filename = name,
+                accesstoken = "", dealercode = "1001", responselinesid = Activity, username = "admin", filename = name,
                 filedata = Convert.ToBase64String(report), uploadbytype = "report", company = "100", userid = "1"
             });
             Assert.StartsWith("http://127.0.0.1:9103/resources/", uploaded[name]);
@@ -132,7 +132,7 @@ namespace MELNELIN.Tests.EinspectionServices
         [Fact]
         public void IdmTokenOpensTheDocumentStore()
         {
-            Service.Reply reply = Service.Post(Documents + "idmtoken", new { accesstoken = "", dealercode = "DEALER", userid = "1", companylist = new[] { "100" } });
+            Service.Reply reply = Service.Post(Documents + "idmtoken", new { accesstoken = "", dealercode = "1001", userid = "1", companylist = new[] { "100" } });
             string token = (string)reply.Json["GetIDMServiceAccessTokenResult"];
 
             WebClient store = new WebClient();
@@ -166,7 +166,7 @@ namespace MELNELIN.Tests.EinspectionServices
             string picture = PictureTests.Save(transaction, PictureTests.Jpeg(20, 20))["ImageName"];
             Func<string[]> notuploaded = () =>
             {
-                object[] files = (object[])Service.Post(Transactions + "getnotuploadedfiles", new { dealercode = "DEALER", startday = 1, priorday = 0 })
+                object[] files = (object[])Service.Post(Transactions + "getnotuploadedfiles", new { dealercode = "1001", startday = 1, priorday = 0 })
                     .Json["GetNotUploadedFilesResult"];
                 return files.Cast<Dictionary<string, object>>().Where(f => (string)f["Key"] == "images")
                     .SelectMany(f => ((object[])f["Value"]).Cast<string>()).ToArray();
@@ -175,7 +175,7 @@ namespace MELNELIN.Tests.EinspectionServices
             Assert.Contains(picture, notuploaded());
             Service.Reply reply = Service.Post(Documents + "uploadjob/notify", new
             {
-                documentID = 0, fileName = picture, transactionNo = transaction, isUploaded = true, tenantCode = "DEALER", userName = "admin", userId = "1"
+                documentID = 0, fileName = picture, transactionNo = transaction, isUploaded = true, tenantCode = "1001", userName = "admin", userId = "1"
             });
             Assert.True(reply.Status == HttpStatusCode.OK, reply.Body);
             Assert.DoesNotContain(picture, notuploaded());

@@ -43,7 +43,7 @@ namespace MELNELIN.Tests.EinspectionServices
         {
             var details = Service.Post(Equipment + "rentalcontractno/get", new { accesstoken = "", userid = "1", unitnumber = "U1050", companylist = Company })
                 .Json["GetRentalDetailsResult"] as Dictionary<string, object>;
-            string reply = Service.Post(Equipment + "rentalcontractinfo", new { accesstoken = "", userid = "1", dealercode = "DEALER", unitnumber = "U1050", companylist = Company }).Body;
+            string reply = Service.Post(Equipment + "rentalcontractinfo", new { accesstoken = "", userid = "1", dealercode = "1001", unitnumber = "U1050", companylist = Company }).Body;
             // (dates come as "\/Date(ms+zone)\/", which JavaScriptSerializer does not read)
             var contract = (Dictionary<string, object>)((Dictionary<string, object>)new JavaScriptSerializer()
                 .DeserializeObject(Regex.Replace(reply, @"\\/Date\([^)]*\)\\/", "")))["GetRentalContractInfoResult"];

@@ -9,7 +9,7 @@ namespace MELNELIN.Tests.EinspectionServices
 {
     /// <summary>
     /// Finding equipment (J11, eEquipmentSearchService) over HTTP: the ERP equipment master of db/22_einspection_equipment.sql
-    /// (dozer U1050 with ripper U1050-A1, expired dozer U1051, company 100; dealer DEALER hides expired units).
+    /// (dozer U1050 with ripper U1050-A1, expired dozer U1051, company 100; dealer 1001 hides expired units).
     /// </summary>
     [Collection(EquipmentSearchTests.SerialCollection)]
     public class EquipmentSearchTests

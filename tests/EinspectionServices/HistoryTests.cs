@@ -19,7 +19,7 @@ namespace MELNELIN.Tests.EinspectionServices
             return ((object[])InspectionTests.Result(Service.Post(InspectionTests.Transactions + "getequipmenthistory", new
             {
                 accesstoken = "t", userid = "1", username = "admin", baseunitno = unit, oldparentunit = "", unitno = unit,
-                companylist = new[] { "100" }, clienttimezoneoffset = "0", dealercode = "DEALER",
+                companylist = new[] { "100" }, clienttimezoneoffset = "0", dealercode = "1001",
             }), "GetEquipmentHistory")).Cast<Dictionary<string, object>>().ToArray();
         }
 
@@ -47,7 +47,7 @@ namespace MELNELIN.Tests.EinspectionServices
             Dictionary<string, object>[] history = ((object[])InspectionTests.Result(Service.Post(InspectionTests.Transactions + "getrentalequipmenthistory", new
             {
                 accesstoken = "t", userid = "1", username = "admin", baseunitno = "", unitno = "",
-                rentallines = new[] { InspectionTests.Unit, "U-NONE" }, companylist = new[] { "100" }, clienttimezoneoffset = "0", dealercode = "DEALER",
+                rentallines = new[] { InspectionTests.Unit, "U-NONE" }, companylist = new[] { "100" }, clienttimezoneoffset = "0", dealercode = "1001",
             }), "GetRentalEquipmentHistory")).Cast<Dictionary<string, object>>().ToArray();
 
             Assert.Contains(history, h => (int)h["ResponseLinesID"] == 9003 && (string)h["RentalContractNo"] == "RC-100");

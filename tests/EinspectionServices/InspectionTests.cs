@@ -13,7 +13,7 @@ namespace MELNELIN.Tests.EinspectionServices
     /// <summary>
     /// Submitting an inspection and its pre-checks, and the unsubmitted activities (eTransactionService.svc over
     /// 018 InspectionManager and 026 Inspection.Data), kept in db/24_einspection_inspections.sql's tables. Unit
-    /// U1100 of company 100 (dealer DEALER, user admin = 1) is a reference row of that file; its check-in 9003 is
+    /// U1100 of company 100 (dealer 1001, user admin = 1) is a reference row of that file; its check-in 9003 is
     /// completed; the dealer's workflow (db/23_einspection_config.sql) is check-in (1, completion mandatory),
     /// inspection-in (2), inspection-out (3), check-out (4).
     /// </summary>
@@ -72,7 +72,7 @@ namespace MELNELIN.Tests.EinspectionServices
             return (Dictionary<string, object>)Result(Service.Post(Transactions + operation.ToLowerInvariant(), new
             {
                 accesstoken = "t", userid = "1", formmasterid, model = "DP25", unitno = Unit, baseunitno = Unit, type = "Unit",
-                companylist = new[] { "100" }, username = "admin", dealercode = "DEALER", formmastersequence, oldunitno = "",
+                companylist = new[] { "100" }, username = "admin", dealercode = "1001", formmastersequence, oldunitno = "",
             }), operation);
         }
 
@@ -111,7 +111,7 @@ namespace MELNELIN.Tests.EinspectionServices
         {
             string checksum = "chk-" + Guid.NewGuid().ToString("N");
             int id = Submit("4", true, checksum);
-            object unsubmitted = new { accesstoken = "t", userid = "1", username = "admin", dealercode = "DEALER", company = "100", clienttimezoneoffset = "0" };
+            object unsubmitted = new { accesstoken = "t", userid = "1", username = "admin", dealercode = "1001", company = "100", clienttimezoneoffset = "0" };
 
             Dictionary<string, object> listed = ((object[])Result(Service.Post(Transactions + "getunsubmittedactivities", unsubmitted), "GetUnsubmittedActivities"))
                 .Cast<Dictionary<string, object>>().Single(a => (string)a["ResponseLinesID"] == id.ToString());
@@ -119,9 +119,9 @@ namespace MELNELIN.Tests.EinspectionServices
             Assert.Equal("Checkout Activity", listed["ActivityFullName"]);
             Assert.Equal(true, listed["IsMandatefieldsfilled"]);
 
-            object delete = new { accesstoken = "t", userid = "1", username = "admin", responselinesid = id.ToString(), dealercode = "DEALER", transactionchecksum = "other" };
+            object delete = new { accesstoken = "t", userid = "1", username = "admin", responselinesid = id.ToString(), dealercode = "1001", transactionchecksum = "other" };
             Assert.Equal(false, Result(Service.Post(Transactions + "deleteactivity", delete), "DeleteActivity"));
-            delete = new { accesstoken = "t", userid = "1", username = "admin", responselinesid = id.ToString(), dealercode = "DEALER", transactionchecksum = checksum };
+            delete = new { accesstoken = "t", userid = "1", username = "admin", responselinesid = id.ToString(), dealercode = "1001", transactionchecksum = checksum };
             Assert.Equal(true, Result(Service.Post(Transactions + "deleteactivity", delete), "DeleteActivity"));
 
             // with no unsubmitted activity left the list is null
@@ -134,7 +134,7 @@ namespace MELNELIN.Tests.EinspectionServices
         {
             Func<string, object> entry = utc => new
             {
-                accesstoken = "t", userid = "1", dealercode = "DEALER",
+                accesstoken = "t", userid = "1", dealercode = "1001",
                 AuditTrailList = new[]
                 {
                     new { LocalAuditTrailID = "1", LocalResponseLinesID = "11", ResponseLinesID = "9001", Mode = "online", Event = "opened",

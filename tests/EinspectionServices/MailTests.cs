@@ -57,13 +57,13 @@ namespace MELNELIN.Tests.EinspectionServices
 
         /// <summary>
         /// The report of check-in 9001 (unit U100, db/24_einspection_inspections.sql) goes to the check-in
-        /// recipients of dealer DEALER in db/23_einspection_config.sql (no recipients for its company and
+        /// recipients of dealer 1001 in db/23_einspection_config.sql (no recipients for its company and
         /// service centre, so the dealer-wide ones), with the dealer's Receiving_Report template.
         /// </summary>
         [Fact]
         public void ReportMailGoesToTheActivitysRecipientsFromTheDatabase()
         {
-            var request = new { accesstoken = "t", dealercode = "DEALER", responselinesid = "9001", username = "admin", filename = new[] { "Check_SN_4711_U100_9001.pdf" }, companylist = new[] { "100" } };
+            var request = new { accesstoken = "t", dealercode = "1001", responselinesid = "9001", username = "admin", filename = new[] { "Check_SN_4711_U100_9001.pdf" }, companylist = new[] { "100" } };
             Dictionary<string, object> info = (Dictionary<string, object>)ConfigurationTests.Result(
                 Service.Post(ConfigurationNotificationTests.Mailer + "get/mail", request), "GetMailinformation");
             bool sent = (bool)ConfigurationTests.Result(Service.Post(ConfigurationNotificationTests.Mailer + "report/sendmail", request), "SendReportMail");

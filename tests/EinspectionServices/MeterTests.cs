@@ -21,7 +21,7 @@ namespace MELNELIN.Tests.EinspectionServices
             Dictionary<string, object> result = (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "updatemeter", new
             {
                 responselinesid = "9002", userid = "1", username = "admin", unitno = InspectionTests.Unit, serialno = "SN-1100",
-                employeeno = "E100", servicecenter = "SC1", modelcode = "DP25", dealercode = "DEALER", company = "100",
+                employeeno = "E100", servicecenter = "SC1", modelcode = "DP25", dealercode = "1001", company = "100",
             }), "UpdateMeter");
             Assert.Equal(true, result["IsSaved"]);
             Assert.Null(result["Message"]);

@@ -23,7 +23,7 @@ namespace MELNELIN.Tests.EinspectionServices
             {
                 accesstoken = "t", employeeno = "E100", responselinesid = id.ToString(), customercode = "C1001", unitno = InspectionTests.Unit,
                 rentalcontractno = contract, rentalpositionno = "10", question = "Returned complete?", answer, questioncode,
-                companylist = new[] { "100" }, dealercode = "DEALER",
+                companylist = new[] { "100" }, dealercode = "1001",
             }), "UpdateContractStatusInExtend");
         }
 
@@ -68,7 +68,7 @@ namespace MELNELIN.Tests.EinspectionServices
 
             object booked = InspectionTests.Result(Service.Post(InspectionTests.Transactions + "updaterentalcontractoffice", new
             {
-                accesstoken = "t", userid = "1", unitno = InspectionTests.Unit, responselinesid = id.ToString(), username = "admin", dealercode = "DEALER",
+                accesstoken = "t", userid = "1", unitno = InspectionTests.Unit, responselinesid = id.ToString(), username = "admin", dealercode = "1001",
                 companylist = new[] { "100" }, activitytype = "1", rentalcontractno = "RC1100", rentalpositionno = "10",
             }), "UpdateRentalContractOffice");
             Assert.Equal(true, booked);

@@ -24,7 +24,7 @@ namespace MELNELIN.Tests.EinspectionServices
             return ((object[])InspectionTests.Result(Service.Post(Transactions + "inspectionreport", new
             {
                 accesstoken = "t", userid = "1", responselinesid = id.ToString(), productcategoryname = "", companylist = new[] { "100" },
-                username = "admin", dealercode = "DEALER", isequipmentfound = true, clienttimezoneoffset = "0",
+                username = "admin", dealercode = "1001", isequipmentfound = true, clienttimezoneoffset = "0",
                 isofflinesubmitted = false, offlinesubmittedtime = "", ispreview, isupdate = false,
             }), "InspectionReport")).Cast<Dictionary<string, object>>().Single();
         }
@@ -49,12 +49,12 @@ namespace MELNELIN.Tests.EinspectionServices
             Assert.StartsWith("%PDF-", linked.Body);
 
             object[] names = (object[])InspectionTests.Result(Service.Post(Transactions + "getfilename",
-                new { responselinesid = id.ToString(), companylist = new[] { "100" }, username = "admin", dealercode = "DEALER" }), "GetFileName");
+                new { responselinesid = id.ToString(), companylist = new[] { "100" }, username = "admin", dealercode = "1001" }), "GetFileName");
             Assert.Equal(new object[] { file }, names);
 
             Dictionary<string, object> print = (Dictionary<string, object>)InspectionTests.Result(Service.Post(Transactions + "getprintdata", new
             {
-                accesstoken = "t", userid = "1", dealercode = "DEALER", username = "admin", responselinesid = id.ToString(),
+                accesstoken = "t", userid = "1", dealercode = "1001", username = "admin", responselinesid = id.ToString(),
                 clienttimezoneoffset = "0", companylist = new[] { "100" },
             }), "GetPrintData");
             Assert.Equal(InspectionTests.Unit, print["UnitNo"]);
@@ -79,7 +79,7 @@ namespace MELNELIN.Tests.EinspectionServices
 
             // A preview leaves the activity open and names no report.
             object[] names = (object[])InspectionTests.Result(Service.Post(Transactions + "getfilename",
-                new { responselinesid = id.ToString(), companylist = new[] { "100" }, username = "admin", dealercode = "DEALER" }), "GetFileName");
+                new { responselinesid = id.ToString(), companylist = new[] { "100" }, username = "admin", dealercode = "1001" }), "GetFileName");
             Assert.Empty(names);
 
             // The report download reads the InspectionReport folder only.

@@ -9,7 +9,7 @@ namespace MELNELIN.Tests.EinspectionServices
     /// <summary>
     /// Service orders (eTransactionService.svc over 018 ServiceOrderManager): created in the ERP through its SOAP
     /// stand-in (stubs/Erp CreateServiceOrder, 008 eXtendServiceOrder proxy), the order number kept on the
-    /// activity, and the unit's latest activity with a service order. Dealer DEALER's job codes for company 100
+    /// activity, and the unit's latest activity with a service order. Dealer 1001's job codes for company 100
     /// are configuration rows of db/24_einspection_inspections.sql; unit U1100 is known to the ERP stand-in.
     /// </summary>
     [Collection("Unit U1100")]
@@ -23,27 +23,27 @@ namespace MELNELIN.Tests.EinspectionServices
             Dictionary<string, object> created = (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "generateserviceorder", new
             {
                 responselinesid = id.ToString(), userid = "1", username = "admin", unitno = InspectionTests.Unit, serialno = "SN-1100",
-                servicecenter = "SC1", modelcode = "DP25", dealercode = "DEALER", company = "100",
+                servicecenter = "SC1", modelcode = "DP25", dealercode = "1001", company = "100",
             }), "GenerateServiceOrder");
             string order = (string)created["ServiceOrderNumber"];
             Assert.True(order.Length == 9 && order.StartsWith("SO") && order.Substring(2).All(char.IsDigit), order);
 
             Dictionary<string, object> found = (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "checkifserviceorderexists", new
             {
-                unitno = InspectionTests.Unit, serialno = "SN-1100", servicecenter = "SC1", modelcode = "DP25", company = "100", userid = "1", dealercode = "DEALER",
+                unitno = InspectionTests.Unit, serialno = "SN-1100", servicecenter = "SC1", modelcode = "DP25", company = "100", userid = "1", dealercode = "1001",
             }), "CheckIfServiceOrderExists");
             Assert.Equal(order, found["ServiceOrderNumber"]);
             Assert.Equal(id.ToString(), found["ResponseLinesID"]);
 
             object none = InspectionTests.Result(Service.Post(InspectionTests.Transactions + "checkifserviceorderexists", new
             {
-                unitno = "U-NONE", serialno = "", servicecenter = "SC1", modelcode = "", company = "100", userid = "1", dealercode = "DEALER",
+                unitno = "U-NONE", serialno = "", servicecenter = "SC1", modelcode = "", company = "100", userid = "1", dealercode = "1001",
             }), "CheckIfServiceOrderExists");
             Assert.Null(none);
         }
 
         /// <summary>
-        /// Company 200 is one of dealer DEALER's companies without a non-chargeable job code: no order, the code's
+        /// Company 200 is one of dealer 1001's companies without a non-chargeable job code: no order, the code's
         /// message, and the SO_Error mail (db/23_einspection_config.sql) to the eInspectionEmailGroup setting.
         /// </summary>
         [Fact]
@@ -54,7 +54,7 @@ namespace MELNELIN.Tests.EinspectionServices
             Dictionary<string, object> refused = (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "generateserviceorder", new
             {
                 responselinesid = id.ToString(), userid = "1", username = "admin", unitno = InspectionTests.Unit, serialno = "SN-1100",
-                servicecenter = "SC1", modelcode = "DP25", dealercode = "DEALER", company = "200",
+                servicecenter = "SC1", modelcode = "DP25", dealercode = "1001", company = "200",
             }), "GenerateServiceOrder");
 
             Assert.Null(refused["ServiceOrderNumber"]);

@@ -7,7 +7,7 @@ using static MELNELIN.Tests.EinspectionServices.EquipmentSearchTests;
 namespace MELNELIN.Tests.EinspectionServices
 {
     /// <summary>
-    /// Getting an inspection template for a unit (J14, eTemplateService "template"): the form of dealer DEALER's "Return"
+    /// Getting an inspection template for a unit (J14, eTemplateService "template"): the form of dealer 1001's "Return"
     /// template (db/21_templates.sql), whose fields with a data source the service fills by calling its own lookups
     /// (the TemplateService setting of 040/Web.config: the same service through eTemplateLookupService.svc) for unit U1050.
     /// </summary>
@@ -19,7 +19,7 @@ namespace MELNELIN.Tests.EinspectionServices
         {
             var template = Service.Post("eInspectionServices/eTemplateService.svc/template", new
             {
-                accesstoken = "", userid = "1", responselineid = "0", templatetype = "Return", dealercode = "DEALER", unitno = "U1050",
+                accesstoken = "", userid = "1", responselineid = "0", templatetype = "Return", dealercode = "1001", unitno = "U1050",
                 clienttimezoneoffset = "0", productcategoryname = "DOZ", companylist = Company, username = "admin", refreshconfiguration = "false",
                 extendemployeeid = "", customercode = "", isrentalcontract = false, rentalcontractno = "", rentalpositionno = ""
             }).Json["GetTemplateResult"] as Dictionary<string, object>;

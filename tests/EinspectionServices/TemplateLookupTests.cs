@@ -79,7 +79,7 @@ namespace MELNELIN.Tests.EinspectionServices
         {
             // The ERP's transaction of U1050 is a rental return: its purpose comes first.
             Assert.Equal(new[] { "2:Return from customer", "1:Delivery to customer", "3:Transfer between yards" },
-                Pairs(Lookup("purpose", new { accesstoken = "", userid = "1", unitno = "U1050", dealercode = "DEALER", companylist = Company })));
+                Pairs(Lookup("purpose", new { accesstoken = "", userid = "1", unitno = "U1050", dealercode = "1001", companylist = Company })));
             // Activity 4 ships to the transaction's ship-to address, activity 1 from its ship-from address.
             var shipTo = new { accesstoken = "", userid = "1", unitno = "U1050", companylist = Company, activitytype = "4" };
             var shipFrom = new { accesstoken = "", userid = "1", unitno = "U1050", companylist = Company, activitytype = "1" };
@@ -129,7 +129,7 @@ namespace MELNELIN.Tests.EinspectionServices
                 isactivitysubmissionrestricted = false, rfidtransactionid = 0, rentalcontractno = "", rentalpositionno = "", oldunitno = "",
                 transactionchecksum = unit
             });
-            var body = new { accesstoken = "", userid = "1", unitno = unit, dealercode = "DEALER", companylist = Company, model = "D6K", oldunitno = "" };
+            var body = new { accesstoken = "", userid = "1", unitno = unit, dealercode = "1001", companylist = Company, model = "D6K", oldunitno = "" };
 
             Assert.Equal("42", Lookup("fielddata/7/2", body));
             Assert.Equal("", Lookup("fielddata/7/1", body));

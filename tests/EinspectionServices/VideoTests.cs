@@ -32,7 +32,7 @@ namespace MELNELIN.Tests.EinspectionServices
                     accesstoken = "", userid = "1", responselinesid = transaction, unitnumber = "U100", serialno = "SN-4711",
                     companylist = new[] { "100" }, picturedata = Convert.ToBase64String(chunks[n]), formmasterid = "1",
                     createdby = "admin", modifiedby = "admin", photoid = "0", photoname = "", photocaption = "Walk around",
-                    fieldid = "", dealercode = "DEALER", islastchunk = n == chunks.Length - 1, isfirstchunk = n == 0, chunknum = n, photoindex = "1"
+                    fieldid = "", dealercode = "1001", islastchunk = n == chunks.Length - 1, isfirstchunk = n == 0, chunknum = n, photoindex = "1"
                 });
                 Assert.True(reply.Status == HttpStatusCode.OK, reply.Body);
                 last = PictureTests.Map(reply.Json["SaveVideosResult"]);

@@ -32,7 +32,7 @@ namespace MELNELIN.Tests.EinspectionServices
         [Fact]
         public void WorkflowIsReadInSequenceAndUpdatedPerActivity()
         {
-            Dictionary<string, object>[] seeded = GetWorkflow("DEALER");
+            Dictionary<string, object>[] seeded = GetWorkflow("1001");
             Assert.Equal(new object[] { 1, 2, 3, 4 }, seeded.Select(w => w["FormMasterID"]).ToArray());
             Assert.Equal("Checkin Activity", seeded[0]["ActivityName"]);
             Assert.Equal(true, seeded[0]["IsCompletionMandatory"]);

@@ -1,6 +1,7 @@
 // Stand-in for the parts of WCF's WebHttpBehavior that Mono 6.8 gets wrong for the REST services
 // (shared/DESIGN.md, "Mono's WCF"): wrapped JSON requests with several parameters, the request
-// message read twice (catch blocks log RequestMessage.ToString()), and WebFaultException<T> replies.
+// message read twice (catch blocks log RequestMessage.ToString()), WebFaultException<T> replies, and the
+// request's HttpContext under ASP.NET compatibility.
 // Replies keep Mono's own formatter. Registered in Web.config under <behaviorExtensions>; its
 // companion EmptyPostBodyModule under <httpModules>.
 using System;
@@ -16,6 +17,7 @@ using System.ServiceModel.Configuration;
 using System.ServiceModel.Description;
 using System.ServiceModel.Dispatcher;
 using System.ServiceModel.Web;
+using System.Web;
 using System.Xml;
 
 namespace MonoWcf
@@ -48,6 +50,33 @@ namespace MonoWcf
             ServiceBehaviorAttribute service = endpointDispatcher.ChannelDispatcher.Host.Description.Behaviors.Find<ServiceBehaviorAttribute>();
             if (service == null || service.InstanceContextMode == InstanceContextMode.PerSession)
                 endpointDispatcher.DispatchRuntime.InstanceContextProvider = null;
+            ServiceHostingEnvironmentSection hosting = ConfigurationManager.GetSection("system.serviceModel/serviceHostingEnvironment") as ServiceHostingEnvironmentSection;
+            if (hosting != null && hosting.AspNetCompatibilityEnabled)
+                foreach (DispatchOperation operation in endpointDispatcher.DispatchRuntime.Operations)
+                    operation.CallContextInitializers.Add(new AspNetContextInitializer());
+        }
+    }
+
+    /// <summary>
+    /// ASP.NET compatibility (serviceHostingEnvironment aspNetCompatibilityEnabled): the operation runs with its
+    /// request's HttpContext.Current, as .NET gives it. Mono reads the setting nowhere and invokes the operation on
+    /// another thread, where HttpContext.Current is null; its request context (an HttpRequestContext) holds the
+    /// request's HttpContext as Context.Source.
+    /// </summary>
+    internal class AspNetContextInitializer : ICallContextInitializer
+    {
+        public object BeforeInvoke(InstanceContext instanceContext, IClientChannel channel, Message message)
+        {
+            HttpContext previous = HttpContext.Current;
+            RequestContext request = OperationContext.Current != null ? OperationContext.Current.RequestContext : null;
+            object info = request != null ? request.GetType().GetProperty("Context")?.GetValue(request, null) : null;
+            HttpContext.Current = info != null ? info.GetType().GetProperty("Source")?.GetValue(info, null) as HttpContext : null;
+            return previous;
+        }
+
+        public void AfterInvoke(object correlationState)
+        {
+            HttpContext.Current = (HttpContext)correlationState;
         }
     }
 
