@@ -115,7 +115,8 @@ BEGIN
          U.PRODUCTCATEGORYDESC, U.PHYSICALSTATUS, U.STATUS, U.PARENTUNIT, U.EQUIPMENTTYPE, U.ISTRADEUNIT, U.OLDUNITNO,
          U.BARCODENO, U.OWNEROFFICE, U.CURRENTOFFICE
     FROM eInspection_Units U
-   WHERE U.CompanyName = CompanyName AND IFNULL(SerialNo, '') <> '' AND U.SERIALNO = SerialNo
+   WHERE U.CompanyName = CompanyName AND (IF(IFNULL(SerialNo, '') <> '', U.SERIALNO = SerialNo, U.UnitNo IN
+         (SELECT C.UnitNo FROM eInspection_ErpCycleCounts C WHERE C.CompanyName = CompanyName AND C.CycleCountNo = CycleCountNo)))
    ORDER BY U.UnitNo;
 END //
 

@@ -153,6 +153,7 @@ CREATE TABLE IF NOT EXISTS eInspection_ErpInspections (
 
 CREATE TABLE IF NOT EXISTS eInspection_ErpCycleCounts (
   CycleCountID     INT AUTO_INCREMENT PRIMARY KEY,
+  CycleCountNo     VARCHAR(50),
   UnitNo           VARCHAR(50),
   ErpOwnerOffice   VARCHAR(50),
   ErpCurrentOffice VARCHAR(50),
@@ -171,10 +172,13 @@ UPDATE eInspection_FormMaster SET HtmlTemplateName = 'InspectionReport.html' WHE
 
 -- The report step shows the unit's equipment office (21_templates.sql's unit data).
 ALTER TABLE eInspection_Units ADD COLUMN IF NOT EXISTS EquipmentOfficeDesc VARCHAR(200) NULL;
--- Unit U1100 of company 100: the unit these jobs' reference rows and tests inspect.
+-- Unit U1100 of company 100: the unit these jobs' reference rows and tests inspect, in stock with its hour meter;
+-- U100 (21_templates.sql) in stock too (the search leaves out units without a physical status).
 INSERT IGNORE INTO eInspection_Units (UnitNo, CompanyName, CustomerCode, MANUFACTURERPREFIX, MANUFACTURER, MODELCODE, MODELYEAR,
-    SERIALNO, UNITDESCRIPTION, EquipmentOfficeDesc)
-  VALUES ('U1100', '100', 'C100', 'CAT', 'Caterpillar', 'DP25', '2021', 'SN-1100', 'Forklift 2.5 t', 'Houston Yard');
+    SERIALNO, UNITDESCRIPTION, EquipmentOfficeDesc, EQUIPMENTTYPE, PHYSICALSTATUS)
+  VALUES ('U1100', '100', 'C100', 'CAT', 'Caterpillar', 'DP25', '2021', 'SN-1100', 'Forklift 2.5 t', 'Houston Yard', 'Model', 'In Stock');
+INSERT IGNORE INTO eInspection_Meters (CompanyName, UnitNo, MeterNo, MeterTypeNo, MeterType) VALUES ('100', 'U1100', 1, 1, 'Hours');
+UPDATE eInspection_Units SET PHYSICALSTATUS = 'In Stock' WHERE UnitNo = 'U100' AND CompanyName = '100' AND PHYSICALSTATUS IS NULL;
 
 -- ---------------------------------------------------------------------------------------------------
 -- Reference rows: company 100 / dealer DEALER (as 20_users.sql and 21_templates.sql)
@@ -185,8 +189,8 @@ INSERT INTO eInspection_ApplicationConfigurations (DealerCode, ConfigurationKey,
   ('DEALER', 'EnableSaveReportOnLocal', 'true', 'setup', UTC_TIMESTAMP()),
   ('DEALER', 'SubmitInspectionInExtend', 'true', 'setup', UTC_TIMESTAMP()),
   ('DEALER', 'GenerateServiceOrder', 'true', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'ChargeableJobCodeID_100', '11', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'NonChargeableJobCodeID_100', '12', 'setup', UTC_TIMESTAMP()),
+  ('DEALER', 'ChargeableJobCodeID_100', '1', 'setup', UTC_TIMESTAMP()),
+  ('DEALER', 'NonChargeableJobCodeID_100', '3', 'setup', UTC_TIMESTAMP()),
   ('DEALER', 'InspectionReportTo', 'reports@localhost', 'setup', UTC_TIMESTAMP()),
   ('DEALER', 'ImageResizeOnReport', 'false', 'setup', UTC_TIMESTAMP()),
   ('DEALER', 'IsShowLinkedId', 'false', 'setup', UTC_TIMESTAMP()),
@@ -207,6 +211,9 @@ INSERT INTO eInspection_ErpActivities (UnitNo, CompanyName, Sequence, ActivityTy
 
 INSERT IGNORE INTO eInspection_ErpServiceOrders (ServiceOrderNo, CompanyName, UnitNo, ServiceOrderStatus, CreatedOn) VALUES
   ('SO-9001', '100', 'U1100', 'Open', '2026-01-05 08:00:00');
+-- Cycle count CC-1100 in the ERP and the unit it holds (22_einspection_equipment.sql's serial search finds it by number).
+INSERT IGNORE INTO eInspection_ErpCycleCounts (CycleCountID, CycleCountNo, UnitNo, ErpOwnerOffice, ErpCurrentOffice, CompanyName) VALUES
+  (9001, 'CC-1100', 'U1100', 'EO1', 'EO1', '100');
 
 -- Submitted (completed) check-ins with a report name, a service order and a rental line: 9001 of unit U100 (the mail
 -- jobs' example) and 9003 of unit U1100 (these jobs' unit). Reference rows: put back as they are on every load.
@@ -357,10 +364,12 @@ BEGIN
      AND COALESCE(eInspection_ResponseLines.TransactionChecksum, '') = COALESCE(TransactionChecksum, '');
 END //
 
+-- SET NOCOUNT ON as in SQL Server (018 counts -1 as saved): the Enterprise Library stand-in answers -1 for it.
 CREATE OR REPLACE PROCEDURE usp_SaveAuditTrail_2(
   IN LocalAuditTrailID VARCHAR(50), IN LocalResponseLinesID VARCHAR(50), IN ResponseLinesID VARCHAR(50),
   IN Mode TINYINT(1), IN Event TEXT, IN CreatedDate DATETIME, IN CreatedDateUTC DATETIME, IN ModifiedOn DATETIME,
   IN ModifiedOnUTC DATETIME, IN UserId VARCHAR(50))
+COMMENT 'NOCOUNT'
 BEGIN
   INSERT INTO eInspection_AuditTrail (LocalAuditTrailID, LocalResponseLinesID, ResponseLinesID, Mode, Event, CreatedDate,
       CreatedDateUTC, ModifiedOn, ModifiedOnUTC, UserId)
@@ -378,7 +387,8 @@ BEGIN
          R.RentalPositionNo, R.ResponseText, R.ServiceOrderNo, R.ServiceCenter, R.IsActive, R.ReportName,
          R.ProductCategoryCode AS ProductCategory, R.CompanyName, R.CreatedBy, R.CreatedDate, R.ModifiedOn,
          R.TransactionChecksum, R.WorkFlowID, R.IDMSession,
-         R.CompanyName AS CustomerMasterID, R.ModifiedBy, R.CustomerCode AS Customer, R.EquipmentFound -- read by 010 SendReportMail / GetMailinformation, 007 BHLsearch
+         R.CompanyName AS CustomerMasterID, R.ModifiedBy, R.CustomerCode AS Customer, R.EquipmentFound, -- read by 010 SendReportMail / GetMailinformation, 007 BHLsearch
+         R.IsActivitySubmissionRestricted -- read by 019 Template.GetTemplate on re-opening a saved activity
     FROM eInspection_ResponseLines R
     LEFT JOIN eInspection_FormMaster F ON F.FormMasterID = R.FormMasterID
     LEFT JOIN eInspection_Users U ON U.UserID = R.UserId
@@ -536,14 +546,15 @@ BEGIN
   END IF;
 END //
 
+-- The range as the app sends it: mm/dd/yyyy (which SQL Server reads as a date) or ISO.
 CREATE OR REPLACE PROCEDURE usp_GetRFIDNotifications_2(
   IN Branch VARCHAR(500), IN RFIDType INT, IN StartDate VARCHAR(50), IN EndDate VARCHAR(50))
 BEGIN
   SELECT T.RFIDTrnID, T.UnitNo, T.SerialNo, T.TransactionOn, T.TransactionNo AS TransactionNO
     FROM eInspection_RFIDTransactions T
    WHERE FIND_IN_SET(T.Branch, Branch) > 0 AND T.RFIDType = RFIDType
-     AND (COALESCE(StartDate, '') = '' OR DATE(T.CreatedOn) >= DATE(StartDate))
-     AND (COALESCE(EndDate, '') = '' OR DATE(T.CreatedOn) <= DATE(EndDate))
+     AND (COALESCE(StartDate, '') = '' OR DATE(T.CreatedOn) >= COALESCE(DATE(STR_TO_DATE(StartDate, '%m/%d/%Y')), DATE(StartDate)))
+     AND (COALESCE(EndDate, '') = '' OR DATE(T.CreatedOn) <= COALESCE(DATE(STR_TO_DATE(EndDate, '%m/%d/%Y')), DATE(EndDate)))
    ORDER BY T.RFIDTrnID DESC;
 END //
 

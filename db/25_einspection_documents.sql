@@ -236,20 +236,20 @@ DELIMITER ;
 
 -- ---- Read by these jobs ----
 
--- Configuration of dealer DEALER (23_einspection_config.sql's table): the BHL folders, per activity; the video
--- switch (videos stay in the Video folder) and the rental switch the uploads read.
+-- Configuration of dealer DEALER (23_einspection_config.sql's table): the BHL folders, per activity (lower-case, as
+-- 007 DocumentHandler makes them); the video switch (videos stay in the Video folder) and the rental switch the uploads read.
 INSERT IGNORE INTO eInspection_ApplicationConfigurations (DealerCode, ConfigurationKey, ConfigurationValue, CreatedBy, CreatedDate) VALUES
   ('DEALER', 'IsAttachVideoLink', 'false', 'setup', UTC_TIMESTAMP()),
   ('DEALER', 'RentalContract', 'false', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'CheckinReportPathinExtend', '/tmp/MELNELIN/BHL/{company}/checkin/{unitnumber}_{serialnumber}/report', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'CheckinImagesPathinExtend', '/tmp/MELNELIN/BHL/{company}/checkin/{unitnumber}_{serialnumber}/images', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'InspectionReportPathinExtend', '/tmp/MELNELIN/BHL/{company}/inspection/{unitnumber}_{serialnumber}/report', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'InspectionImagesPathinExtend', '/tmp/MELNELIN/BHL/{company}/inspection/{unitnumber}_{serialnumber}/images', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'CheckoutReportPathinExtend', '/tmp/MELNELIN/BHL/{company}/checkout/{unitnumber}_{serialnumber}/report', 'setup', UTC_TIMESTAMP()),
-  ('DEALER', 'CheckoutImagesPathinExtend', '/tmp/MELNELIN/BHL/{company}/checkout/{unitnumber}_{serialnumber}/images', 'setup', UTC_TIMESTAMP());
+  ('DEALER', 'CheckinReportPathinExtend', '/tmp/melnelin/bhl/{company}/checkin/{unitnumber}_{serialnumber}/report', 'setup', UTC_TIMESTAMP()),
+  ('DEALER', 'CheckinImagesPathinExtend', '/tmp/melnelin/bhl/{company}/checkin/{unitnumber}_{serialnumber}/images', 'setup', UTC_TIMESTAMP()),
+  ('DEALER', 'InspectionReportPathinExtend', '/tmp/melnelin/bhl/{company}/inspection/{unitnumber}_{serialnumber}/report', 'setup', UTC_TIMESTAMP()),
+  ('DEALER', 'InspectionImagesPathinExtend', '/tmp/melnelin/bhl/{company}/inspection/{unitnumber}_{serialnumber}/images', 'setup', UTC_TIMESTAMP()),
+  ('DEALER', 'CheckoutReportPathinExtend', '/tmp/melnelin/bhl/{company}/checkout/{unitnumber}_{serialnumber}/report', 'setup', UTC_TIMESTAMP()),
+  ('DEALER', 'CheckoutImagesPathinExtend', '/tmp/melnelin/bhl/{company}/checkout/{unitnumber}_{serialnumber}/images', 'setup', UTC_TIMESTAMP());
 
--- Labels of the picture list (034 GetPictureURL: Template.GetTranslation), created here unless an earlier
--- db/ file made the translation procedure.
+-- The messages and labels the code reads through Template.GetTranslation (picture list, report, mails, meter and
+-- rental answers), created here unless an earlier db/ file made the translation procedure.
 CREATE TABLE IF NOT EXISTS eInspection_LanguageMessages (
   Language        VARCHAR(20) NOT NULL,
   MessageKey      VARCHAR(200) NOT NULL,
@@ -258,7 +258,25 @@ CREATE TABLE IF NOT EXISTS eInspection_LanguageMessages (
 );
 INSERT IGNORE INTO eInspection_LanguageMessages (Language, MessageKey, LanguageMessage) VALUES
   ('', 'lbl_Photo', 'Photo'), ('', 'lbl_General_Photo', 'General Photo'),
-  ('', 'lbl_Video', 'Video'), ('', 'lbl_General_Video', 'General Video');
+  ('', 'lbl_Video', 'Video'), ('', 'lbl_General_Video', 'General Video'),
+  ('', 'lbl_yes', 'Yes'), ('', 'lbl_no', 'No'), ('', 'lbl_Report', 'Report'), ('', 'lbl_Draft_Report', 'Draft Report'),
+  ('', 'lbl_Signed_By', 'Signed By'), ('', 'lbl_Name', 'Name'), ('', 'lbl_date_time', 'Date & Time'), ('', 'lbl_Pictures', 'Pictures'),
+  ('', 'lbl_Videos', 'Videos'), ('', 'lbl_Signature', 'Signature'), ('', 'lbl_Caption', 'Caption'), ('', 'lbl_ID', 'ID'),
+  ('', 'lbl_Unit_No', 'Unit No'), ('', 'lbl_Annotation_Text', 'Annotation Text'), ('', 'lbl_Serial_No', 'Serial No'),
+  ('', 'lbl_Description', 'Description'), ('', 'lbl_RFID_Tag_Number', 'RFID Tag Number'), ('', 'lbl_Is_Missing', 'Is Missing'),
+  ('', 'lbl_Comment', 'Comment'), ('', 'lbl_Sequence', 'Sequence'), ('', 'lbl_Meter', 'Meter'), ('', 'lbl_Meter_Type', 'Meter Type'),
+  ('', 'lbl_Current_Reading', 'Current Reading'), ('', 'lbl_Meter_Replaced', 'Meter Replaced'),
+  ('', 'lbl_Last_Reading', 'Last Meter Reading'), ('', 'lbl_Total_Reading', 'Total Meter Reading'),
+  ('', 'lbl_Service_Order_Number', 'Service Order Number'), ('', 'lbl_report_link', 'Report Link'),
+  ('', 'lbl_Images_URLs_are_following', 'Images URLs are following:'), ('', 'lbl_Videos_URLs_are_following', 'Videos URLs are following:'),
+  ('', 'lbl_Check_in', 'Check-in'), ('', 'lbl_Check_out', 'Check-out'),
+  ('', 'lbl_CYRANIA_response_is_null', 'The ERP gave no answer.'),
+  ('', 'lbl_Rental_Status_is_updated_in_previous', 'The rental status of unit <%UnitNo%> was updated in the previous <%ActivityName%>.'),
+  ('', 'lbl_Unit_not_in_Rental_Contract', 'Unit <%UnitNo%> is not in the rental contract.'),
+  ('', 'lbl_Rental_line_status_has_not_been_changed_already_return', 'The rental line status has not been changed: unit <%UnitNo%> is already returned (<%UnitStatus%>).'),
+  ('', 'lbl_Rental_line_status_has_not_been_changed_already_state', 'The rental line status has not been changed: unit <%UnitNo%> is already <%UnitStatus%>.'),
+  ('', 'lbl_System_was_unable_to_update_Rental_Contract_status_due_to_reasons', 'The system was unable to update the rental contract status for these reasons'),
+  ('', 'lbl_Units_are_not_located_at_the_Delivery_Office', 'Units are not located at the delivery office.');
 
 DELIMITER //
 

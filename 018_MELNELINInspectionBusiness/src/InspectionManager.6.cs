@@ -708,7 +708,7 @@ namespace MELNELIN.Inspection.Business
                         }
                         if (System.IO.File.Exists(System.Configuration.ConfigurationManager.AppSettings["InspectionSignature"] + "\\" + filename))
                         {
-                            signatureurl = System.Configuration.ConfigurationManager.AppSettings["InspectionSignature"] + "\\" + filename;
+                            signatureurl = (System.Configuration.ConfigurationManager.AppSettings["InspectionSignature"] + "\\" + filename).Replace('\\', Path.DirectorySeparatorChar);
                             using (System.Drawing.Image image = System.Drawing.Image.FromFile(signatureurl))
                             {
                                 using (MemoryStream m = new MemoryStream())

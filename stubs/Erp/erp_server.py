@@ -1,18 +1,25 @@
 # Stand-in for the ERP's SOAP business interfaces (Infor BOD style, RPC/literal) that the
 # MELNELIN.eSales.ZensaTra and MELNELIN.eInspection.ZensaTra proxies call. Answers every operation
 # from its own small data (erp_data.json), selected by the request's keys; keeps rental-line status
-# changes and created service orders in memory while it runs.
+# changes in memory while it runs, and books created service orders in the ERP's table that the program
+# reads them back from (eInspection_ErpServiceOrders in MariaDB, db/24_einspection_inspections.sql).
 import json
+import os
 import sys
 import threading
 import xml.etree.ElementTree as ET
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from xml.sax.saxutils import escape
 
+import pymysql
+
 SOAP_NS = 'http://schemas.xmlsoap.org/soap/envelope/'
 DATA = json.load(open('erp_data.json'))
 LOCK = threading.Lock()
-COUNTERS = {'serviceOrder': DATA['nextServiceOrder'], 'inspection': DATA['nextInspection']}
+COUNTERS = {'inspection': DATA['nextInspection']}
+# The ERP's database: the MariaDB database of the program's BaanDBConnectionString.
+DB = dict(host=os.environ.get('ERP_DB_HOST', '127.0.0.1'), port=int(os.environ.get('ERP_DB_PORT', '3306')),
+          user='melnelin', password='melnelin', database='melnelin', autocommit=True)
 
 
 def local(tag):
@@ -121,9 +128,12 @@ def answer_create_service_order(req, company):
     if not known:
         msg = 'Unit %s does not exist in company %s.' % (unit, company)
         return {'OrderNumber': '', 'OrderCreationErrors': msg}, [{'messageType': 'Error', 'messageText': msg}]
-    with LOCK:
-        COUNTERS['serviceOrder'] += 1
-        number = 'SO%07d' % COUNTERS['serviceOrder']
+    with LOCK, pymysql.connect(**DB) as db, db.cursor() as cur:
+        cur.execute("SELECT MAX(ServiceOrderNo) FROM eInspection_ErpServiceOrders WHERE ServiceOrderNo REGEXP '^SO[0-9]{7}$'")
+        last = cur.fetchone()[0]
+        number = 'SO%07d' % (max(int(last[2:]) if last else 0, DATA['nextServiceOrder']) + 1)
+        cur.execute("INSERT INTO eInspection_ErpServiceOrders (ServiceOrderNo, CompanyName, UnitNo, ServiceOrderStatus, CreatedOn)"
+                    " VALUES (%s, %s, %s, 'Open', UTC_TIMESTAMP())", (number, company, unit))
     return {'OrderNumber': number}, [{'messageType': 'Information', 'messageText': 'Service order %s created at %s.' % (number, req.get('ServiceCenter', ''))}]
 
 

@@ -7,9 +7,9 @@
 #     ReturnOfficeUpdateRequest as 042 JSONHelper.ToXML writes it: DataContractSerializer)
 #     -> the ReturnOfficeUpdateResponse XML JSONHelper.XMLToObject reads, with
 #        RentalContractDetails.Status "Success" or "Failed" + ErrorMessage.
-# It keeps what it books: the last reading of each (company, unit, meter) and the return office of
-# each (company, rental contract, position), in memory and in .run/erprest/ (meters.json,
-# rentaloffices.json, requests.log).
+# It keeps what it books: each reading in the ERP's meter readings (eInspection_MeterReadings in MariaDB,
+# db/21_templates.sql, which the meter lookup reads) and the return office of each (company, rental
+# contract, position) in memory and in .run/erprest/ (rentaloffices.json, requests.log).
 import json
 import os
 import sys
@@ -20,9 +20,13 @@ from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import urlparse, parse_qs
 from xml.sax.saxutils import escape
 
+import pymysql
+
 STORE = os.path.normpath(os.path.join(os.path.dirname(os.path.abspath(__file__)), '..', '..', '.run', 'erprest'))
 LOCK = threading.Lock()
-METERS = {}        # "company|unit|meter" -> {reading, replaced, inspectionActivity, rentalContract, booked}
+# The ERP's database: the MariaDB database of the program's BaanDBConnectionString.
+DB = dict(host=os.environ.get('ERP_DB_HOST', '127.0.0.1'), port=int(os.environ.get('ERP_DB_PORT', '3306')),
+          user='melnelin', password='melnelin', database='melnelin', autocommit=True)
 OFFICES = {}       # "company|contract|position" -> {unit, set, returnOffice, booked}
 MAX_READING = 9999999.0
 I_NS = 'http://www.w3.org/2001/XMLSchema-instance'
@@ -56,20 +60,22 @@ def book_meter(company, queue):
         return 0, 'Unit is required'
     if meter <= 0:
         return 0, 'Meter number %s is not valid for unit %s' % (queue.get('meterNumber'), unit)
-    key = '%s|%s|%d' % (company, unit, meter)
+    key = (company, unit, meter)
     reading = as_number(queue.get('meterReading'))
     replaced = int(as_number(queue.get('meterReplaced'), 2)) == 1
-    known = METERS.get(key)
-    floor = 0.0 if replaced else (known['reading'] if known else as_number(queue.get('lastReading')))
+    with pymysql.connect(**DB) as db, db.cursor() as cur:
+        cur.execute('SELECT MeterReading FROM eInspection_MeterReadings WHERE CompanyName = %s AND UnitNo = %s AND MeterNo = %s'
+                    ' ORDER BY SequenceNo DESC LIMIT 1', key)
+        known = cur.fetchone()
+    floor = 0.0 if replaced else (float(known[0]) if known else as_number(queue.get('lastReading')))
     if reading < 0 or reading > MAX_READING:
         return 0, 'Meter reading must be between %s and %s' % (fmt(floor), fmt(MAX_READING))
     if reading < floor:
         return 0, 'Meter reading must be equal to or greater than %s' % fmt(floor)
-    METERS[key] = {'reading': reading, 'replaced': replaced, 'inspectionActivity': queue.get('inspectionActivity'),
-                   'rentalContract': queue.get('rentalContract') or '', 'serviceOrder': queue.get('serviceOrder') or '',
-                   'userId': queue.get('userId') or '', 'empCode': queue.get('empCode') or '',
-                   'booked': datetime.now(timezone.utc).isoformat()}
-    save('meters.json', METERS)
+    with pymysql.connect(**DB) as db, db.cursor() as cur:
+        cur.execute('INSERT INTO eInspection_MeterReadings (CompanyName, UnitNo, MeterNo, SequenceNo, MeterReading)'
+                    ' SELECT %s, %s, %s, COALESCE(MAX(SequenceNo), 0) + 1, %s FROM eInspection_MeterReadings'
+                    ' WHERE CompanyName = %s AND UnitNo = %s AND MeterNo = %s', key + (reading,) + key)
     return 1, ''
 
 

@@ -189,6 +189,18 @@ namespace MELNELIN.Tests.EinspectionAdmin
             Assert.DoesNotContain("admin@localhost", branch.Body);
         }
 
+        /// <summary>Dealer DEALER's stored job codes of company 100 (db/24_einspection_inspections.sql) are the ones chosen.</summary>
+        [Fact]
+        public void JobCodePopupShowsTheStoredCodes()
+        {
+            string body = EinspectionAdminUserJobsTests.SignedIn().Get("serviceorder.aspx").Body;
+            Func<string, string> selected = select => Regex.Match(Regex.Match(body, "<select name=\"" + Regex.Escape(select) + "\".*?</select>",
+                RegexOptions.Singleline).Value, "<option selected=\"selected\" value=\"([^\"]*)\"").Groups[1].Value;
+
+            Assert.Equal("1", selected("grvcompanylist$ctl02$ddlchargable"));
+            Assert.Equal("3", selected("grvcompanylist$ctl02$ddlnonchargable"));
+        }
+
         [Fact]
         public void PasswordIsChangedAndAForgottenOneMailed()
         {

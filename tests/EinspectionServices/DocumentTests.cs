@@ -159,6 +159,44 @@ namespace MELNELIN.Tests.EinspectionServices
             Assert.Equal(false, Service.Post(Documents + "delete", body).Json["DeletefilesResult"]);
         }
 
+        /// <summary>A saved picture as the annotation step leaves it in ImagesWithAnnotations, where uploads and deletes read it.</summary>
+        private static string Picture(string transaction)
+        {
+            string picture = PictureTests.Save(transaction, PictureTests.Jpeg(20, 20))["ImageName"];
+            Directory.CreateDirectory(PictureTests.Folders + "ImagesWithAnnotations");
+            File.Copy(PictureTests.Folders + "InspectionImages/" + picture, PictureTests.Folders + "ImagesWithAnnotations/" + picture, true);
+            return picture;
+        }
+
+        [Fact]
+        public void PicturesOfTheActivityAreUploadedToTheStore()
+        {
+            string picture = Picture(Activity);
+
+            Dictionary<string, string> uploaded = Post("idmupload", new
+            {
+                accesstoken = "", dealercode = "DEALER", responselinesid = Activity, username = "admin", filename = "",
+                filedata = "", uploadbytype = "images", company = "100", userid = "1"
+            });
+
+            Assert.StartsWith("http://127.0.0.1:9103/resources/", uploaded[picture]);
+            Assert.NotEmpty(new WebClient().DownloadData(uploaded[picture]));
+        }
+
+        [Fact]
+        public void PicturesOfTheActivityAreDeleted()
+        {
+            string transaction = PictureTests.NewTransaction();
+            string picture = Picture(transaction);
+            object body = new
+            {
+                accessToken = "", responselinesid = transaction, filename = new[] { "" }, fileform = "images", companylist = new[] { "100" }, userid = "1"
+            };
+
+            Assert.Equal(true, Service.Post(Documents + "delete", body).Json["DeletefilesResult"]);
+            Assert.False(File.Exists(PictureTests.Folders + "ImagesWithAnnotations/" + picture));
+        }
+
         [Fact]
         public void PictureNotInTheStoreIsListedUntilTheJobReportsIt()
         {
@@ -167,7 +205,7 @@ namespace MELNELIN.Tests.EinspectionServices
             Func<string[]> notuploaded = () =>
             {
                 object[] files = (object[])Service.Post(Transactions + "getnotuploadedfiles", new { dealercode = "DEALER", startday = 1, priorday = 0 })
-                    .Json["GetNotUploadedFilesResult"];
+                    .Json["GetNotUploadedFilesResult"] ?? new object[0]; // null once nothing is left
                 return files.Cast<Dictionary<string, object>>().Where(f => (string)f["Key"] == "images")
                     .SelectMany(f => ((object[])f["Value"]).Cast<string>()).ToArray();
             };

@@ -9,7 +9,8 @@ namespace MELNELIN.Tests.EinspectionServices
 {
     /// <summary>
     /// Finding equipment (J11, eEquipmentSearchService) over HTTP: the ERP equipment master of db/22_einspection_equipment.sql
-    /// (dozer U1050 with ripper U1050-A1, expired dozer U1051, company 100; dealer DEALER hides expired units).
+    /// (dozer U1050 with ripper U1050-A1, expired dozer U1051, company 100; dealer DEALER hides expired units) and the
+    /// inspected units U100 and U1100, the latter in the ERP's cycle count CC-1100 (db/24_einspection_inspections.sql).
     /// </summary>
     [Collection(EquipmentSearchTests.SerialCollection)]
     public class EquipmentSearchTests
@@ -50,6 +51,18 @@ namespace MELNELIN.Tests.EinspectionServices
             Assert.Equal("U1050-A1", bySerial.Single()["UnitNo"]);
             Assert.Equal("U1050", bySerial[0]["ParentUnit"]);
             Assert.Equal("Attachment", bySerial[0]["EquipmentType"]);
+        }
+
+        [Fact]
+        public void InspectedUnitsAreFoundByNumberAndTheUnitsOfACycleCountByItsNumber()
+        {
+            var byUnit = Rows(Service.Post(Search + "equipment/unit", new { accesstoken = "", userid = "1", unitnumber = "U100", companylist = Company })
+                .Json["GetEquipmentByUnitNumberResult"]);
+            var byCount = Rows(Service.Post(Search + "equipment/serialno", new { accesstoken = "", userid = "1", serialno = "", cyclecountno = "CC-1100", companylist = Company })
+                .Json["GetEquipmentBySerialNoResult"]);
+
+            Assert.Equal("U100", byUnit.Single()["UnitNo"]);
+            Assert.Equal("U1100", byCount.Single()["UnitNo"]);
         }
 
         [Fact]

@@ -143,7 +143,7 @@ namespace MELNELIN.Tests.EinspectionServices
             };
 
             Service.Reply saved = Service.Post(Transactions + "saveaudittrail", entry("12/13/2026 09:00:00"));
-            Assert.True(saved.Status == HttpStatusCode.OK, saved.Body);
+            Assert.Equal(true, Result(saved, "SaveAuditTrail"));
 
             Service.Reply refused = Service.Post(Transactions + "saveaudittrail", entry("2026-12-13T09:00:00Z"));
             Assert.Equal(HttpStatusCode.InternalServerError, refused.Status);

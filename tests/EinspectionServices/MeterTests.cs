@@ -1,6 +1,6 @@
+using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Web.Script.Serialization;
+using System.Linq;
 using MELNELIN.Tests.Support;
 using Xunit;
 
@@ -9,27 +9,29 @@ namespace MELNELIN.Tests.EinspectionServices
     /// <summary>
     /// Meter readings and cycle counts to the ERP (eTransactionService.svc over 018 InspectionManager): the
     /// readings of an inspection with a service order posted as JSON to the ERP's REST endpoint (stubs/ErpRest,
-    /// kept in .run/erprest/meters.json), and a cycle count booked in the ERP's tables. Inspection 9002 of unit
-    /// U1100 (hour meter 1 read 1250, service order SO-9001) is a reference row of db/24_einspection_inspections.sql.
+    /// which books them in the ERP's meter readings; TemplateLookupTests reads one back), and a cycle count booked
+    /// in the ERP's tables.
     /// </summary>
     [Collection("Unit U1100")]
     public class MeterTests
     {
         [Fact]
-        public void MeterReadingOfTheInspectionIsBookedInTheErp()
+        public void ReadingBelowTheErpsLastIsRefusedWithTheMetersName()
         {
-            Dictionary<string, object> result = (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "updatemeter", new
+            string form = "{\"SectionInfo\":[{\"SectionName\":\"header\",\"SectionId\":1,\"FieldInfo\":[{\"FieldId\":\"6\",\"FieldName\":\"Meter\","
+                + "\"FieldType\":\"meterlist\",\"DataSource\":\"meterreading\",\"UDSelectedOption\":\"[{\\\"MeterNo\\\":1,\\\"PreviousReading\\\":1000,"
+                + "\\\"CurrentReading\\\":1100,\\\"IsMeterReplaced\\\":false,\\\"LastReading\\\":1200}]\"}]}]}";
+            int id = InspectionTests.Submit("2", false, "chk-" + Guid.NewGuid().ToString("N"), form);
+            object unit = new
             {
-                responselinesid = "9002", userid = "1", username = "admin", unitno = InspectionTests.Unit, serialno = "SN-1100",
+                responselinesid = id.ToString(), userid = "1", username = "admin", unitno = InspectionTests.Unit, serialno = "SN-1100",
                 employeeno = "E100", servicecenter = "SC1", modelcode = "DP25", dealercode = "DEALER", company = "100",
-            }), "UpdateMeter");
-            Assert.Equal(true, result["IsSaved"]);
-            Assert.Null(result["Message"]);
+            };
+            InspectionTests.Result(Service.Post(InspectionTests.Transactions + "generateserviceorder", unit), "GenerateServiceOrder");
 
-            Dictionary<string, object> meters = (Dictionary<string, object>)new JavaScriptSerializer().DeserializeObject(
-                File.ReadAllText(Path.Combine(InspectionTests.RunFolder("erprest"), "meters.json")));
-            Dictionary<string, object> meter = (Dictionary<string, object>)meters["100|" + InspectionTests.Unit + "|1"];
-            Assert.Equal(1250m, System.Convert.ToDecimal(meter["reading"]));
+            Dictionary<string, object> result = (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "updatemeter", unit), "UpdateMeter");
+            Assert.Equal(false, result["IsSaved"]);
+            Assert.StartsWith("Meter_1: Meter reading must be equal to or greater than 12", (string)((object[])result["Message"]).Single());
         }
 
         [Fact]

@@ -96,7 +96,7 @@ namespace MELNELIN.Tests.EinspectionServices
                 new[] { listed["Width"], listed["Height"], listed["FileType"], listed["PhotoQuestion"] });
 
             // GetPictures streams the stored picture in its delivery form (034 PictureManager.Compress).
-            byte[] fetched = new WebClient().DownloadData(Service.Root + Pictures + "pictures/get?image=" + saved["ImageName"] + "&userid=1");
+            byte[] fetched = new WebClient().DownloadData((string)listed["PhotoURL"]);
             byte[] expected;
             using (Image image = Image.FromFile(stored))
             using (MemoryStream delivered = (MemoryStream)new PictureManager().Compress(image))

@@ -45,7 +45,8 @@ namespace MELNELIN.Tests.EinspectionServices
 
             Dictionary<string, object> listed = ((object[])InspectionTests.Result(Service.Post(InspectionTests.Transactions + "getnotificationlist", new
             {
-                accesstoken = "t", userid = "1", company = "100", employeeno = "E100", rfidtype = 4, startdate = "", enddate = "",
+                accesstoken = "t", userid = "1", company = "100", employeeno = "E100", rfidtype = 4,
+                startdate = DateTime.Now.AddDays(-1).ToString("MM'/'dd'/'yyyy"), enddate = DateTime.Now.AddDays(1).ToString("MM'/'dd'/'yyyy"),
             }), "GetNotificationList")).Cast<Dictionary<string, object>>().Single(n => (string)n["TransactionNO"] == transaction);
             Assert.Equal(InspectionTests.Unit, listed["UnitNo"]);
             Assert.Equal("SN-1100", listed["SerialNo"]);

@@ -27,6 +27,9 @@ namespace MELNELIN.Tests.EinspectionServices
             }), "GenerateServiceOrder");
             string order = (string)created["ServiceOrderNumber"];
             Assert.True(order.Length == 9 && order.StartsWith("SO") && order.Substring(2).All(char.IsDigit), order);
+            // The order is what the ERP's table (eInspection_ErpServiceOrders) then holds: its status and creation date.
+            Assert.Equal("Open", created["ServiceOrderStatus"]);
+            Assert.NotNull(created["SOCreatedOn"]);
 
             Dictionary<string, object> found = (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "checkifserviceorderexists", new
             {

@@ -13,12 +13,12 @@ namespace MELNELIN.Tests.EinspectionServices
 {
     /// <summary>
     /// Signatures captured on an inspection (eSignatureService.svc over 034 PictureManager and 024
-    /// Picture.Data): the image written to the InspectionSignature folder of 040's Web.config, its URL
-    /// kept in MariaDB (db/23_einspection_config.sql), the image streamed back.
+    /// Picture.Data): the image written to the InspectionSignature folder of 040's Web.config (the pictures' folder,
+    /// which its link reads), its URL kept in MariaDB (db/23_einspection_config.sql), the image streamed back and printed.
     /// </summary>
     public class SignatureTests
     {
-        private const string Folder = "/tmp/MELNELIN/eInspectionServices/InspectionSignature";
+        private const string Folder = "/tmp/MELNELIN/eInspectionServices/InspectionImages";
         private static readonly Random random = new Random();
 
         private static string Signature(int width, int height)
@@ -34,16 +34,22 @@ namespace MELNELIN.Tests.EinspectionServices
             }
         }
 
-        [Fact]
-        public void SignatureIsWrittenToTheFolderListedWithItsUrlAndStreamedBack()
+        private static string Save(string signer)
         {
             string transaction;
             lock (random) transaction = random.Next(100000, 999999999).ToString();
-            bool saved = (bool)ConfigurationTests.Result(Service.Post(WorkflowTests.Signature + "signature/save", new
+            Assert.Equal(true, ConfigurationTests.Result(Service.Post(WorkflowTests.Signature + "signature/save", new
             {
                 accesstoken = "t", userid = "1", responselinesid = transaction, createdby = "admin", companylist = new[] { "100" },
-                signaturedetails = new[] { new { SignerName = "Jane Roe", SignatureData = Signature(160, 60), SignatureType = "Customer", SignatureDate = "12/13/2026 21:30:00" } },
-            }), "SaveSignatures");
+                signaturedetails = new[] { new { SignerName = signer, SignatureData = Signature(160, 60), SignatureType = "Customer", SignatureDate = "12/13/2026 21:30:00" } },
+            }), "SaveSignatures"));
+            return transaction;
+        }
+
+        [Fact]
+        public void SignatureIsWrittenToTheFolderListedWithItsUrlAndStreamedBack()
+        {
+            string transaction = Save("Jane Roe");
 
             object[] urls = (object[])ConfigurationTests.Result(Service.Post(WorkflowTests.Signature + "signature/geturls", new
             {
@@ -51,7 +57,6 @@ namespace MELNELIN.Tests.EinspectionServices
             }), "GetSignatureURL");
 
             string file = transaction + "_Jane Roe_1.jpg";
-            Assert.True(saved);
             Assert.True(File.Exists(Path.Combine(Folder, file)), "no " + file + " in " + Folder);
             Dictionary<string, object> info = (Dictionary<string, object>)urls.Single();
             Assert.EndsWith("image=" + file, (string)info["SignatureURL"]);
@@ -67,6 +72,24 @@ namespace MELNELIN.Tests.EinspectionServices
                 Assert.Equal(160, fetched.Width);
                 Assert.Equal(60, fetched.Height);
             }
+            using (Image linked = Image.FromStream(new MemoryStream(new WebClient().DownloadData((string)info["SignatureURL"]))))
+                Assert.Equal(160, linked.Width);
+        }
+
+        [Fact]
+        public void PrintDataCarriesTheSignatureImage()
+        {
+            string transaction = Save("John Doe");
+
+            Dictionary<string, object> print = (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "getprintdata", new
+            {
+                accesstoken = "t", userid = "1", dealercode = "DEALER", username = "admin", responselinesid = transaction,
+                clienttimezoneoffset = "0", companylist = new[] { "100" },
+            }), "GetPrintData");
+
+            string signature = (string)((Dictionary<string, object>)((object[])print["SignatureInfo"]).Single())["SignatureBase64"];
+            using (Image printed = Image.FromStream(new MemoryStream(Convert.FromBase64String(signature))))
+                Assert.Equal(160, printed.Width);
         }
     }
 }

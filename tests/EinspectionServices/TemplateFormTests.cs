@@ -39,5 +39,20 @@ namespace MELNELIN.Tests.EinspectionServices
             Assert.Equal("Comments", fields.Last()["FieldName"]);
             Assert.Null(fields.Last()["SelectedOption"]);
         }
+
+        /// <summary>Re-opening saved activity 9002 of unit U1100 (db/24_einspection_inspections.sql) gives its stored form.</summary>
+        [Fact]
+        public void SavedActivityIsReopenedWithItsForm()
+        {
+            var template = Service.Post("eInspectionServices/eTemplateService.svc/template", new
+            {
+                accesstoken = "", userid = "1", responselineid = "9002", templatetype = "", dealercode = "DEALER", unitno = "U1100",
+                clienttimezoneoffset = "0", productcategoryname = "", companylist = Company, username = "admin", refreshconfiguration = "false",
+                extendemployeeid = "", customercode = "", isrentalcontract = false, rentalcontractno = "", rentalpositionno = ""
+            }).Json["GetTemplateResult"] as Dictionary<string, object>;
+
+            Assert.Equal("Inspection In", ((Dictionary<string, object>)template["TemplateInfo"])["TemplateName"]);
+            Assert.Equal(false, template["IsActivitySubmissionRestricted"]);
+        }
     }
 }

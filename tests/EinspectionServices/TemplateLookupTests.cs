@@ -60,6 +60,22 @@ namespace MELNELIN.Tests.EinspectionServices
                 meters.Select(m => m["MeterNo"] + ":" + m["MeterType"] + ":" + m["CurrentReading"] + ":" + m["TotalReading"]));
         }
 
+        /// <summary>The reading of inspection 9002 of unit U1100 (hour meter 1 read 1250, db/24_einspection_inspections.sql)
+        /// booked through the ERP's REST endpoint is the unit's current reading in the meter lookup.</summary>
+        [Fact]
+        public void BookedMeterReadingIsTheCurrentOneInTheLookup()
+        {
+            Dictionary<string, object> booked = (Dictionary<string, object>)InspectionTests.Result(Service.Post(InspectionTests.Transactions + "updatemeter", new
+            {
+                responselinesid = "9002", userid = "1", username = "admin", unitno = "U1100", serialno = "SN-1100",
+                employeeno = "E100", servicecenter = "SC1", modelcode = "DP25", dealercode = "DEALER", company = "100",
+            }), "UpdateMeter");
+            var meters = Rows(Lookup("meterreading", new { accesstoken = "", userid = "1", unitno = "U1100", companylist = Company }));
+
+            Assert.Equal(true, booked["IsSaved"]);
+            Assert.Equal("1:Hours:1250", meters.Single()["MeterNo"] + ":" + meters[0]["MeterType"] + ":" + meters[0]["CurrentReading"]);
+        }
+
         [Fact]
         public void ServiceCentersOfficesDepartmentAndEmployees()
         {

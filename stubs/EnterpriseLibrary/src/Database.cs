@@ -19,6 +19,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         private readonly string connectionString;
         private readonly DbProviderFactory dbProviderFactory;
         private static readonly ConcurrentDictionary<string, string[]> declaredParameters = new ConcurrentDictionary<string, string[]>();
+        private static readonly ConcurrentDictionary<string, bool> noCountProcedures = new ConcurrentDictionary<string, bool>();
         #endregion
 
         #region Constructor
@@ -118,6 +119,8 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             using (DbConnection connection = OpenConnection(command))
             {
                 int rows = command.ExecuteNonQuery();
+                if (command.CommandType == CommandType.StoredProcedure && SetsNoCount(command))
+                    rows = -1;
                 command.Connection = null;
                 return rows;
             }
@@ -176,6 +179,26 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
                 if (!given)
                     AddParameter(command, "@" + name, DbType.String, ParameterDirection.Input, string.Empty, DataRowVersion.Default, null);
             }
+        }
+
+        /// <summary>
+        /// SQL Server answers -1 for a procedure that runs with SET NOCOUNT ON, where MariaDB reports the rows it
+        /// changed: a MariaDB procedure written from such a one says so with COMMENT 'NOCOUNT'.
+        /// </summary>
+        private static bool SetsNoCount(DbCommand command)
+        {
+            string[] parts = command.CommandText.Replace("`", "").Split('.');
+            return noCountProcedures.GetOrAdd(command.CommandText, key =>
+            {
+                using (DbCommand query = command.Connection.CreateCommand())
+                {
+                    query.CommandText = "SELECT COUNT(*) FROM information_schema.ROUTINES WHERE ROUTINE_SCHEMA = "
+                        + (parts.Length > 1 ? "@schema" : "DATABASE()") + " AND ROUTINE_NAME = @name AND ROUTINE_COMMENT = 'NOCOUNT'";
+                    AddQueryParameter(query, "@schema", parts[0]);
+                    AddQueryParameter(query, "@name", parts[parts.Length - 1]);
+                    return Convert.ToInt32(query.ExecuteScalar()) > 0;
+                }
+            });
         }
 
         private static void AddQueryParameter(DbCommand command, string name, string value)
