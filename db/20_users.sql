@@ -1,7 +1,7 @@
 -- eInspection users, sign-in, passwords, roles and menus, devices, printers and employees (027 User.Data
 -- through 021 and the eInspectionUserService): the users, roles, menus, editions, languages, device, notification
--- and printer tables with their procedures (<name>_<Version>), usp_sec_GenerateAccessToken (unversioned as 025
--- names it), and the ERP ("extend") service centres and employees read by eInspection_usp_GetUsers_<Version>,
+-- and printer tables with their procedures (<name>_<Version>), usp_sec_GenerateAccessToken and usp_sec_DeleteAccessToken
+-- (unversioned as 025 names them), and the ERP ("extend") service centres and employees read by eInspection_usp_GetUsers_<Version>,
 -- eInspection_usp_GetServiceCenters_<Version>, eInspection_usp_GetServiceCenterAddress_<Version> and
 -- eInspection_usp_GetNonServiceOfficeEmployees_<Version>.
 -- usp_ValidateUser returns the user's row by user name, or by principal name when IsPrincipleName is 'true'; the
@@ -191,6 +191,13 @@ BEGIN
   SET AccessToken = UUID();
   INSERT INTO eInspection_AccessTokens (UserId, AccessToken, CreatedOn) VALUES (UserId, AccessToken, UTC_TIMESTAMP());
   UPDATE eInspection_Users U SET U.LastLoggedInTime = UTC_TIMESTAMP() WHERE U.UserID = UserId;
+END //
+
+-- 027 DeleteAccesstoken (sign-out, 025 DEL_ACCESSTOKEN, unversioned): ends the token, stamps the user's last log-out.
+CREATE OR REPLACE PROCEDURE usp_sec_DeleteAccessToken(IN UserId INT, IN AccessToken VARCHAR(36))
+BEGIN
+  DELETE T FROM eInspection_AccessTokens T WHERE T.UserId = UserId AND T.AccessToken = AccessToken;
+  UPDATE eInspection_Users U SET U.LastLoggedOutTime = UTC_TIMESTAMP() WHERE U.UserID = UserId;
 END //
 
 -- Passwords: 1 reset, 0 not an administrator (a reset from the admin site), -1 no such user and mail, 2 AD user.

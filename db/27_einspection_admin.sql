@@ -59,3 +59,12 @@ INSERT INTO eInspection_SignatureStructure (DealerCode, SignatureMasterID, FormM
 -- (007 DocumentHandler); the authorization page offers those names. Activities seeded without one get theirs.
 UPDATE eInspection_WorkFlow SET IDMSession = CASE FormMasterID WHEN 1 THEN 'RentalReturn' WHEN 4 THEN 'RentalDelivery' ELSE 'RentalContractLines' END
  WHERE DealerCode = 'DEALER' AND IFNULL(IDMSession, '') NOT IN ('RentalReturn', 'RentalDelivery', 'RentalContractLines');
+
+-- Dealer 1016 counts its users with the licence manager (IsLMSEnabled; stubs/Licence refuses every request), so
+-- its users are neither added nor removed; adm.licensed (password "Inspector-Pass-1") is the one a removal tries.
+INSERT INTO eInspection_ApplicationConfigurations (DealerCode, ConfigurationKey, ConfigurationValue, CreatedBy, CreatedDate) VALUES
+  ('1016', 'IsLMSEnabled', 'true', 'setup', UTC_TIMESTAMP())
+  ON DUPLICATE KEY UPDATE ConfigurationValue = VALUES(ConfigurationValue);
+INSERT INTO eInspection_Users (UserName, Password, FirstName, LastName, EmailId, RoleId, IsActive, CompanyList, DealerCode, Edition) VALUES
+  ('adm.licensed', 'Gy9tphM3OaqJA1Odq4iFgg2MZQafsPYc21FJYIiYoQfr4e/hV7yCs7wDDNYOiC8K', 'Lena', 'Licensed', 'adm.licensed@localhost', 2, 1, '100', '1016', 'STD')
+  ON DUPLICATE KEY UPDATE IsDeleted = 0, IsActive = 1, DealerCode = VALUES(DealerCode);

@@ -88,5 +88,13 @@ namespace MELNELIN.User.Business
             }
             return string.Empty;
         }
+
+        /// <summary>
+        /// Signs a user out: its access token is deleted. Returns the rows the procedure changed.
+        /// </summary>
+        public string DeleteInspectionAccessToken(string accesstoken, string userid)
+        {
+            return new InspectionUserData().DeleteAccesstoken(Convert.ToInt32(userid), accesstoken).ToString();
+        }
     }
 }

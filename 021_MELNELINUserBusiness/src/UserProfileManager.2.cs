@@ -1,4 +1,5 @@
 extern alias eInspectionUserData;
+using MELNELIN.Application.Business;
 using MELNELIN.eInspection.Entities;
 using MELNELIN.eInspection.Utilities;
 using System;
@@ -58,8 +59,10 @@ namespace MELNELIN.User.Business
         }
 
         /// <summary>
-        /// Saves a user (selecteduserid "0" adds one, with a generated password) and returns
-        /// ["true"/"false", message, error code] as the admin site reads it.
+        /// Saves a user (selecteduserid "0" adds one, with a generated password, and sends it the registration mail)
+        /// and returns ["true"/"false", message, error code] as the admin site reads it. When the dealer's
+        /// configuration enables the licence manager, a new user or a changed edition is validated there first, as
+        /// the eSales save does.
         /// </summary>
         public List<string> SaveUserDetails(string firstname, string lastname, string username, string emailid, string roleid, string isactive,
             string modifiedby, string selecteduserid, string companylist, string language, string createdby, string createddate, string modifieddate,
@@ -71,16 +74,51 @@ namespace MELNELIN.User.Business
             {
                 UserInfo u = new UserInfo
                 {
-                    FirstName = firstname, LastName = lastname, UserName = username, EmailAddress = emailid, RoleId = Convert.ToInt32(roleid),
-                    IsActive = Convert.ToBoolean(isactive), ModifiedBy = modifiedby, UserId = Convert.ToInt32(selecteduserid), CompanyList = companylist,
-                    Language = language, CreatedBy = createdby, CreatedDate = string.IsNullOrEmpty(createddate) ? DateTime.UtcNow.ToString() : createddate,
-                    ModifiedOn = string.IsNullOrEmpty(modifieddate) ? DateTime.UtcNow.ToString() : modifieddate, DealerCode = dealercode, DealerName = dealername,
-                    EmployeeNo = employeeno, IsADUser = Convert.ToBoolean(string.IsNullOrEmpty(isaduser) ? "false" : isaduser), UserLanguage = userlanguage,
+                    FirstName = firstname,
+                    LastName = lastname,
+                    UserName = username,
+                    EmailAddress = emailid,
+                    RoleId = Convert.ToInt32(roleid),
+                    IsActive = Convert.ToBoolean(isactive),
+                    ModifiedBy = modifiedby,
+                    UserId = Convert.ToInt32(selecteduserid),
+                    CompanyList = companylist,
+                    Language = language,
+                    CreatedBy = createdby,
+                    CreatedDate = string.IsNullOrEmpty(createddate) ? DateTime.UtcNow.ToString() : createddate,
+                    ModifiedOn = string.IsNullOrEmpty(modifieddate) ? DateTime.UtcNow.ToString() : modifieddate,
+                    DealerCode = dealercode,
+                    DealerName = dealername,
+                    EmployeeNo = employeeno,
+                    IsADUser = Convert.ToBoolean(string.IsNullOrEmpty(isaduser) ? "false" : isaduser),
+                    UserLanguage = userlanguage,
                     AuthorizedForReplaceMeter = Convert.ToBoolean(string.IsNullOrEmpty(authorizereplacemeter) ? "false" : authorizereplacemeter),
-                    Edition = edition, ServiceCenterCode = servicecentercode, ServiceCenter = servicecenter, ServiceCenterAddress = servicecenteraddress,
-                    PrincipalName = principalname, Password = Security.Encrypt(GeneratePassword(8, 1))
+                    Edition = edition,
+                    ServiceCenterCode = servicecentercode,
+                    ServiceCenter = servicecenter,
+                    ServiceCenterAddress = servicecenteraddress,
+                    PrincipalName = principalname,
+                    Password = Security.Encrypt(GeneratePassword(8, 1)),
+                    UserFullName = firstname + " " + lastname
                 };
-                u.UserId = Convert.ToInt32(InspectionData.SaveUserDetails(u));
+                bool isnewuser = u.UserId == 0;
+                Action save = () =>
+                {
+                    u.UserId = Convert.ToInt32(InspectionData.SaveUserDetails(u));
+                    if (isnewuser)
+                    {
+                        new Func<UserInfo, bool>(SendInspectionRegistrationMail).BeginInvoke(u, null, null);
+                    }
+                };
+                if (IsInspectionLMSEnabled(modifiedby, dealercode) && edition != oldedition)
+                {
+                    Dictionary<string, string> request = isnewuser
+                        ? new Dictionary<string, string> { { "EditionCode", edition }, { "RequestName", "Adduser" } }
+                        : new Dictionary<string, string> { { "EditionCode", oldedition }, { "RequestName", "changelicensetype" }, { "NewEditionCode", edition } };
+                    request.Add("AppUser", username);
+                    return ValidateInspectionLicense(request, modifiedby, save, LicenceWarning);
+                }
+                save();
                 result[0] = "true";
             }
             catch (Exception ex)
@@ -152,13 +190,24 @@ namespace MELNELIN.User.Business
         }
 
         /// <summary>
-        /// Removes (deactivates) a user; returns ["true"/"false", message].
+        /// Removes (deactivates) a user; returns ["true"/"false", message, error code]. When the dealer's configuration
+        /// enables the licence manager, the removal is validated there first (Inactivateuser), as the eSales remove does.
         /// </summary>
         public List<string> RemoveUser(UserInfo user, string dealercode, string modifiedby)
         {
-            List<string> result = new List<string> { "false", "" };
+            List<string> result = new List<string> { "false", "", "" };
             try
             {
+                if (IsInspectionLMSEnabled(modifiedby, dealercode))
+                {
+                    Dictionary<string, string> request = new Dictionary<string, string>
+                    {
+                        { "EditionCode", user.Edition },
+                        { "RequestName", "Inactivateuser" },
+                        { "AppUser", user.UserName }
+                    };
+                    return ValidateInspectionLicense(request, modifiedby, () => InspectionData.RemoveUser(user.UserId, modifiedby), string.Empty);
+                }
                 InspectionData.RemoveUser(user.UserId, modifiedby);
                 result[0] = "true";
             }
@@ -175,13 +224,17 @@ namespace MELNELIN.User.Business
         public List<UserInfo> VerifyEmployeesDept(WhereClauseList whereclause, string dealercode)
         {
             List<UserInfo> users = GetUsers("0", "0", whereclause);
-            DataSet ds = InspectionData.NonServiceOfficeEmployees(string.Join(",", users.Select(u => u.EmployeeNo)), dealercode);
             HashSet<string> employees = new HashSet<string>();
-            if (ds != null && ds.Tables.Count > 0)
+            // The ERP is asked company by company, for the companies of the dealer's configuration.
+            foreach (string company in (new ApplicationConfiguration().GetApplicationConfiguration(string.Empty, dealercode).CompanyList ?? string.Empty).Split(','))
             {
-                foreach (DataRow row in ds.Tables[0].Rows)
+                DataSet ds = InspectionData.NonServiceOfficeEmployees(string.Join(",", users.Select(u => u.EmployeeNo)), company.Trim());
+                if (ds != null && ds.Tables.Count > 0)
                 {
-                    employees.Add(Column(row, "EmployeeNo"));
+                    foreach (DataRow row in ds.Tables[0].Rows)
+                    {
+                        employees.Add(Column(row, "EmployeeNo"));
+                    }
                 }
             }
             return users.Where(u => employees.Contains(u.EmployeeNo)).ToList();
@@ -198,10 +251,93 @@ namespace MELNELIN.User.Business
             {
                 foreach (DataRow row in ds.Tables[0].Rows)
                 {
-                    employees.Add(new ExtendEmployee { EmployeeNo = Column(row, "EmployeeNo"), EmployeeName = Column(row, "EmployeeName") });
+                    employees.Add(new ExtendEmployee
+                    {
+                        EmployeeNo = Column(row, "EmployeeNo"),
+                        EmployeeName = Column(row, "EmployeeName")
+                    });
                 }
             }
             return employees;
+        }
+        #endregion
+
+        #region Licence, registration mail
+        private const string LicenceUnavailable = "e-Fenrerix License Manage services are currently unavailable. Please try again later.";
+        private const string LicenceWarning = "User was created successfully, but you have exceeded the Contract (Bought) license count!<br>&nbsp&nbsp&nbsp Please contact your account manager to avoid issues with billing.";
+
+        /// <summary>
+        /// True when the dealer's configuration (IsLMSEnabled) enables the licence manager.
+        /// </summary>
+        private static bool IsInspectionLMSEnabled(string userid, string dealercode)
+        {
+            return string.Equals(new ApplicationConfiguration().GetApplicationConfiguration(userid, dealercode).IsLMSEnabled, "true", StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Asks the licence manager (ValidateLicense) for a user change, as the eSales save and remove do, and makes the
+        /// change when it lets it ("do not validate", "warn" or no validation type; a "warn" answers the warning); a
+        /// change that fails gives the licence back (RevertValidatedLicense). The manager's address and codes are the
+        /// licence settings of the application configuration (ApplicationConfigManager). Returns ["true"/"false",
+        /// message, error code]: a refusal carries the manager's message and code, a manager that answers nothing or
+        /// cannot be reached the "unavailable" message.
+        /// </summary>
+        private List<string> ValidateInspectionLicense(Dictionary<string, string> request, string modifiedby, Action change, string warning)
+        {
+            List<string> result = new List<string> { "false", "", "" };
+            try
+            {
+                MELNELIN.eSales.Entities.ApplicationConfig appConfig = new ApplicationConfigManager().GetApplicationConfig();
+                request.Add("CustomerCode", appConfig.LMSCustomerCode);
+                request.Add("EnvironmentCode", appConfig.LMSEnvironmentCode);
+                request.Add("ApplicationCode", appConfig.LMSApplicationCode);
+                request.Add("RequestBy", modifiedby);
+                string jsonstringdata = JSONHelper.DictionaryToJson(request);
+                string jsonresult = new RestClient(appConfig.LMSservice, HttpVerb.POST, jsonstringdata, "ValidateLicense").MakeRequest();
+                LMSResponse response = jsonresult != "" ? JSONHelper.JsonDeserialize<LMSResponse>(jsonresult) : null;
+                string validationtype = response == null ? null : (response.validationType ?? string.Empty).ToLower();
+                if (response == null)
+                {
+                    result[1] = LicenceUnavailable;
+                }
+                else if (response.result == 1 && (validationtype == "do not validate" || validationtype == "warn" || validationtype == ""))
+                {
+                    try
+                    {
+                        change();
+                        result[0] = "true";
+                        result[1] = validationtype == "warn" ? warning : "";
+                    }
+                    catch (Exception ex)
+                    {
+                        result[1] = ex.Message;
+                        new RestClient(appConfig.LMSservice, HttpVerb.POST, jsonstringdata, "RevertValidatedLicense").MakeRequest();
+                    }
+                }
+                else
+                {
+                    result[1] = response.errorMessage;
+                    result[2] = response.errorCode;
+                }
+            }
+            catch (Exception)
+            {
+                if (result[1] == "")
+                {
+                    result[1] = LicenceUnavailable;
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Sends a new user the registration mail (user name and password), as the eSales save does in the background.
+        /// MELNELIN.Email.Business sends it; it references this assembly, so it is reached late-bound, as in ForgotPassword.
+        /// </summary>
+        private static bool SendInspectionRegistrationMail(UserInfo user)
+        {
+            Type mailer = Type.GetType("MELNELIN.Email.Business.EmailManager, MELNELIN.Email.Business", true);
+            return (bool)mailer.GetMethod("SendUserRegistrationMail").Invoke(Activator.CreateInstance(mailer), new object[] { user });
         }
         #endregion
 
@@ -217,10 +353,17 @@ namespace MELNELIN.User.Business
                 {
                     roles.Add(new UserRole
                     {
-                        RoleId = Convert.ToInt32(row["RoleId"]), RoleName = Column(row, "RoleName"), RoleDescription = Column(row, "RoleDescription"),
-                        IsActive = Convert.ToBoolean(row["IsActive"]), CreatedBy = Column(row, "CreatedBy"), CreatedByUser = Column(row, "CreatedByUser"),
-                        ModifiedBy = Column(row, "ModifiedBy"), ModifiedByUser = Column(row, "ModifiedByUser"), CreatedOn = Column(row, "CreatedOn"),
-                        ModifiedOn = Column(row, "ModifiedOn"), TotalRecords = total
+                        RoleId = Convert.ToInt32(row["RoleId"]),
+                        RoleName = Column(row, "RoleName"),
+                        RoleDescription = Column(row, "RoleDescription"),
+                        IsActive = Convert.ToBoolean(row["IsActive"]),
+                        CreatedBy = Column(row, "CreatedBy"),
+                        CreatedByUser = Column(row, "CreatedByUser"),
+                        ModifiedBy = Column(row, "ModifiedBy"),
+                        ModifiedByUser = Column(row, "ModifiedByUser"),
+                        CreatedOn = Column(row, "CreatedOn"),
+                        ModifiedOn = Column(row, "ModifiedOn"),
+                        TotalRecords = total
                     });
                 }
             }
@@ -263,8 +406,11 @@ namespace MELNELIN.User.Business
                 {
                     printers.Add(new PrinterConfig
                     {
-                        PrinterName = Column(row, "PrinterName"), PrinterId = Column(row, "PrinterId"), Platform = Column(row, "Platform"),
-                        IsActive = Convert.ToBoolean(row["IsActive"]), DealerCode = Column(row, "DealerCode")
+                        PrinterName = Column(row, "PrinterName"),
+                        PrinterId = Column(row, "PrinterId"),
+                        Platform = Column(row, "Platform"),
+                        IsActive = Convert.ToBoolean(row["IsActive"]),
+                        DealerCode = Column(row, "DealerCode")
                     });
                 }
             }
@@ -288,8 +434,10 @@ namespace MELNELIN.User.Business
                 {
                     languages.Add(new Language
                     {
-                        LanguageId = Column(row, "LanguageId"), LanguageName = Column(row, "LanguageName"),
-                        ShowLanguageName = Column(row, "ShowLanguageName"), LanguageCode = Column(row, "LanguageCode")
+                        LanguageId = Column(row, "LanguageId"),
+                        LanguageName = Column(row, "LanguageName"),
+                        ShowLanguageName = Column(row, "ShowLanguageName"),
+                        LanguageCode = Column(row, "LanguageCode")
                     });
                 }
             }
@@ -333,17 +481,39 @@ namespace MELNELIN.User.Business
         {
             UserInfo u = new UserInfo
             {
-                UserId = Convert.ToInt32(row["UserID"]), UserName = Column(row, "UserName"), Password = Column(row, "Password"),
-                FirstName = Column(row, "FirstName"), LastName = Column(row, "LastName"), EmailAddress = Column(row, "EmailId"),
-                RoleId = Convert.ToInt32(row["RoleId"]), RoleName = Column(row, "RoleName"), IsActive = Flag(row, "IsActive"),
-                CompanyList = Column(row, "CompanyList"), UserCompanyList = Column(row, "UserCompanyList"), DealerCode = Column(row, "DealerCode"),
-                DealerName = Column(row, "DealerName"), PrincipalName = Column(row, "PrincipalName"), EmployeeNo = Column(row, "EmployeeNo"),
-                IsADUser = Flag(row, "IsADUser"), Language = Column(row, "Language"), UserLanguage = Column(row, "UserLanguage"),
-                Edition = Column(row, "Edition"), AuthorizedForReplaceMeter = Flag(row, "AuthorizedForReplaceMeter"), CanDelete = Flag(row, "CanDelete"),
-                ServiceCenter = Column(row, "ServiceCenter"), ServiceCenterCode = Column(row, "ServiceCenterCode"),
-                ServiceCenterAddress = Column(row, "ServiceCenterAddress"), LastLoggedIn = Column(row, "LastLoggedInTime"),
-                LastLoggedOut = Column(row, "LastLoggedOutTime"), CreatedBy = Column(row, "CreatedBy"), CreatedByUser = Column(row, "CreatedByUser"),
-                CreatedDate = Column(row, "CreatedOn"), ModifiedBy = Column(row, "ModifiedBy"), ModifiedByUser = Column(row, "ModifiedByUser"),
+                UserId = Convert.ToInt32(row["UserID"]),
+                UserName = Column(row, "UserName"),
+                Password = Column(row, "Password"),
+                FirstName = Column(row, "FirstName"),
+                LastName = Column(row, "LastName"),
+                EmailAddress = Column(row, "EmailId"),
+                RoleId = Convert.ToInt32(row["RoleId"]),
+                RoleName = Column(row, "RoleName"),
+                IsActive = Flag(row, "IsActive"),
+                CompanyList = Column(row, "CompanyList"),
+                UserCompanyList = Column(row, "UserCompanyList"),
+                DealerCode = Column(row, "DealerCode"),
+                DealerName = Column(row, "DealerName"),
+                PrincipalName = Column(row, "PrincipalName"),
+                EmployeeNo = Column(row, "EmployeeNo"),
+                IsADUser = Flag(row, "IsADUser"),
+                Language = Column(row, "Language"),
+                UserLanguage = Column(row, "UserLanguage"),
+                Edition = Column(row, "Edition"),
+                AuthorizedForReplaceMeter = Flag(row, "AuthorizedForReplaceMeter"),
+                CanDelete = Flag(row, "CanDelete"),
+                ServiceCenter = Column(row, "ServiceCenter"),
+                ServiceCenterCode = Column(row, "ServiceCenterCode"),
+                // the service office the admin site's user profile selects
+                DepartmentCode = Column(row, "ServiceCenterCode"),
+                ServiceCenterAddress = Column(row, "ServiceCenterAddress"),
+                LastLoggedIn = Column(row, "LastLoggedInTime"),
+                LastLoggedOut = Column(row, "LastLoggedOutTime"),
+                CreatedBy = Column(row, "CreatedBy"),
+                CreatedByUser = Column(row, "CreatedByUser"),
+                CreatedDate = Column(row, "CreatedOn"),
+                ModifiedBy = Column(row, "ModifiedBy"),
+                ModifiedByUser = Column(row, "ModifiedByUser"),
                 ModifiedOn = Column(row, "ModifiedOn")
             };
             u.UserFullName = u.FirstName + " " + u.LastName;

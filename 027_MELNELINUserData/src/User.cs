@@ -470,6 +470,21 @@ namespace MELNELIN.User.Data
             return DataManager.SetData(ExtendDBProperties.GEN_ACCESSTOKEN, parameters, output, DataBaseType.SqlServer).ToString();
         }
 
+        /// <summary>
+        /// Deletes the user's access token (sign-out); the rows the procedure changed.
+        /// </summary>
+        public int DeleteAccesstoken(int userid, String accesstoken)
+        {
+            if (DataManager == null)
+            {
+                DataManager = new DataManager();
+            }
+            parameters = new Dictionary<string, object>();
+            parameters.Add(ExtendDBParameters.USER_ID, userid);
+            parameters.Add(ExtendDBParameters.ACCESS_TOKEN, accesstoken);
+            return DataManager.SetData(ExtendDBProperties.DEL_ACCESSTOKEN, parameters, DataBaseType.SqlServer);
+        }
+
         public DataSet GetRoles(String pagenumber, String pagesize, String whereclause, String orderby)
         {
             DataSet ds = null;

@@ -25,6 +25,17 @@ namespace MELNELIN.eInspection.Services
         UserInfo ValidateUser(string username, string password);
 
         /// <summary>
+        /// Signs the user out: its access token is deleted.
+        /// </summary>
+        /// <param name="userid">The userid.</param>
+        /// <param name="accesstoken">The accesstoken.</param>
+        /// <returns></returns>
+        [OperationContract]
+        [FaultContract(typeof(ExceptionInfo))]
+        [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "logout")]
+        string DeleteAccessToken(string userid, string accesstoken);
+
+        /// <summary>
         /// Gets the users.
         /// </summary>
         /// <param name="userid">The userid.</param>

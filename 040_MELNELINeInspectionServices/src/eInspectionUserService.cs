@@ -71,6 +71,54 @@ namespace MELNELIN.eInspection.Services
         }
 
         /// <summary>
+        /// Signs the user out: its access token is deleted.
+        /// </summary>
+        /// <param name="userid">The userid.</param>
+        /// <param name="accesstoken">The accesstoken.</param>
+        /// <returns></returns>
+        public string DeleteAccessToken(string userid, string accesstoken)
+        {
+            string result = string.Empty;
+
+            string methodName = className + MethodBase.GetCurrentMethod().Name;
+            string parameters = string.Empty;
+
+            try
+            {
+                bool isTraceLog = (LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid));
+                if (isTraceLog)
+                {
+                    parameters = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine;
+                    LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, parameters, "", "", "");
+                }
+
+                if (authentication == null)
+                {
+                    authentication = new Authentication();
+                }
+                result = authentication.DeleteInspectionAccessToken(accesstoken, userid);
+
+                if (isTraceLog)
+                {
+                    LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_END, "", "", "", "");
+                }
+            }
+            catch (System.Exception ex)
+            {
+                if (parameters == string.Empty)
+                {
+                    parameters = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine;
+                }
+
+                LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, parameters, "", ex.Message, ex.StackTrace);
+
+                throw new WebFaultException<ExceptionInfo>(new ExceptionManager().AddErrorDetails(ex.Message, ex.StackTrace, ex.Source, ex.TargetSite.ToString(), userid, ex.GetType().ToString(), Convert.ToString((System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage)), null, "Service"
+                    , null, Convert.ToString(WebOperationContext.Current.IncomingRequest.Headers["User-Agent"]), string.Empty), HttpStatusCode.InternalServerError);
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Gets the users.
         /// </summary>
         /// <param name="userid">The userid.</param>

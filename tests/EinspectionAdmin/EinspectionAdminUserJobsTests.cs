@@ -1,15 +1,18 @@
 using System.Collections.Generic;
+using System.Configuration;
 using System.Net;
 using System.Text.RegularExpressions;
+using MELNELIN.Tests.EinspectionServices;
 using MELNELIN.Tests.Support;
+using MySqlConnector;
 using Xunit;
 
 namespace MELNELIN.Tests.EinspectionAdmin
 {
     /// <summary>
     /// The eInspection admin site's user jobs from the started program, through the eInspection user
-    /// service and MariaDB (db/20_users.sql, db/27_einspection_admin.sql) and the LDAP stand-in: sign-in,
-    /// the user list with search, resend mail and delete, AD import, and a user's details edited.
+    /// service and MariaDB (db/20_users.sql, db/27_einspection_admin.sql) and the LDAP stand-in: sign-in and
+    /// sign-out, the user list with search, resend mail and delete, AD import, and a user's details edited.
     /// </summary>
     public class EinspectionAdminUserJobsTests
     {
@@ -119,14 +122,15 @@ namespace MELNELIN.Tests.EinspectionAdmin
         }
 
         [Fact]
-        public void UserDetailsAreOpenedFromTheListAndSaved()
+        public void UserDetailsAreOpenedFromTheListAndSavedKeepingTheOffice()
         {
+            string name = AccountSignInTests.CreateUser("2"); // office SC01
             AdminSite site = SignedIn();
-            AdminSite.Reply found = Search(site, "adm.inspector");
+            AdminSite.Reply found = Search(site, name);
 
             AdminSite.Reply edit = site.PostBack("UserManagement.aspx", found, new Dictionary<string, string>
             {
-                { Main + "txtboxSrchbyUsername", "adm.inspector" }, { "__EVENTTARGET", Main + "grvUserList$ctl02$lnkEditUser" }
+                { Main + "txtboxSrchbyUsername", name }, { "__EVENTTARGET", Main + "grvUserList$ctl02$lnkEditUser" }
             });
             AdminSite.Reply details = site.Follow(edit);
             AdminSite.Reply saved = site.PostBack("UserDetails.aspx", details, new Dictionary<string, string>
@@ -135,12 +139,44 @@ namespace MELNELIN.Tests.EinspectionAdmin
             });
 
             Assert.EndsWith("/eInspectionAdmin/UserDetails.aspx", edit.Location);
-            Assert.Contains("value=\"Ivan\"", details.Body);
-            Assert.Contains("value=\"adm.inspector@localhost\"", details.Body);
+            Assert.Contains("value=\"Test\"", details.Body);
+            Assert.Contains("value=\"" + name + "@localhost\"", details.Body);
             Assert.True(Regex.IsMatch(details.Body, "<option selected=\"selected\" value=\"2\">"));
+            Assert.True(Regex.IsMatch(details.Body, "<option selected=\"selected\" value=\"SC01\">"));
             Assert.Equal(HttpStatusCode.Found, saved.Status);
             Assert.Contains("User details saved successfully", site.Follow(saved).Body);
-            Assert.True(Regex.IsMatch(Search(site, "adm.inspector").Body, "Ivo\\s+Inspector"));
+            Assert.True(Regex.IsMatch(Search(site, name).Body, "Ivo\\s+" + name));
+            Assert.Equal("SC01", ((Dictionary<string, object>)AccountSignInTests.FindUsers(name)[0])["ServiceCenterCode"]);
+        }
+
+        [Fact]
+        public void SignOutDeletesTheTokenAndAsksForSignInAgain()
+        {
+            string name = AccountSignInTests.CreateUser("1");
+            string password = Regex.Match((string)Mailbox.WaitFor(name + "@localhost")["body"], "Password: (.*?)</p>").Groups[1].Value;
+            AdminSite site = SignedIn(name, password);
+            AdminSite.Reply users = site.Get("UserManagement.aspx");
+            long before = Tokens(name);
+
+            AdminSite.Reply signedOut = site.PostBack("UserManagement.aspx", users, new Dictionary<string, string> { { "__EVENTTARGET", "ctl00$lnkSignOut" } });
+
+            Assert.Equal(1, before);
+            Assert.Equal(HttpStatusCode.Found, signedOut.Status);
+            Assert.EndsWith("/eInspectionAdmin/Default.aspx", signedOut.Location);
+            Assert.Equal(0, Tokens(name));
+            Assert.Equal(HttpStatusCode.Found, site.Get("UserManagement.aspx").Status);
+        }
+
+        /// <summary>The access token rows of a user, read from MariaDB.</summary>
+        private static long Tokens(string username)
+        {
+            using (MySqlConnection db = new MySqlConnection(ConfigurationManager.ConnectionStrings["BaanDBConnectionString"].ConnectionString))
+            using (MySqlCommand count = new MySqlCommand("SELECT COUNT(*) FROM eInspection_AccessTokens T JOIN eInspection_Users U ON U.UserID = T.UserId WHERE U.UserName = @name", db))
+            {
+                db.Open();
+                count.Parameters.AddWithValue("@name", username);
+                return (long)count.ExecuteScalar();
+            }
         }
     }
 }

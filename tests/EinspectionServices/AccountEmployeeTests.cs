@@ -7,7 +7,8 @@ using static MELNELIN.Tests.EinspectionServices.AccountSignInTests;
 namespace MELNELIN.Tests.EinspectionServices
 {
     /// <summary>
-    /// ERP employee lookups over HTTP, as the admin site's user profile page sends them (db/20_users.sql ERP rows).
+    /// ERP employee lookups over HTTP, as the admin site's user profile page sends them (db/20_users.sql ERP rows), and
+    /// the users whose employees work outside a service office.
     /// </summary>
     public class AccountEmployeeTests
     {
@@ -23,6 +24,19 @@ namespace MELNELIN.Tests.EinspectionServices
                 employees.Cast<Dictionary<string, object>>().Select(e => e["EmployeeNo"] + ":" + e["EmployeeName"]).ToArray());
             Assert.Equal("SC02", department);
             Assert.Equal("", unknown);
+        }
+
+        [Fact]
+        public void UserOutsideAServiceOfficeIsFoundInTheDealersCompanies()
+        {
+            string name = CreateUser("2", "E1004"); // department ADMIN of company 100, no service centre
+
+            object[] found = (object[])Service.Post(Users + "employeesdept/verify", new
+            {
+                accesstoken = "", dealercode = "DEALER", whereclause = new { whereclauselist = new[] { new { Key = "U.UserName", Value = name } } }
+            }).Json["VerifyEmployeesDeptResult"];
+
+            Assert.Equal("E1004", ((Dictionary<string, object>)found.Single())["EmployeeNo"]);
         }
     }
 }

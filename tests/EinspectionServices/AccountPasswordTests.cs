@@ -26,7 +26,7 @@ namespace MELNELIN.Tests.EinspectionServices
             Assert.Equal(0, ForgotPassword(name, mailaddress, "false")); // an inspector, not from the admin site
             Assert.Equal(1, ForgotPassword(name, mailaddress, "true"));
 
-            Dictionary<string, object> mail = Mailbox.WaitFor(mailaddress);
+            Dictionary<string, object> mail = Mailbox.WaitFor(mailaddress, subject: "new password");
             Assert.NotNull(mail);
             Assert.Equal("eInspection: your new password", mail["subject"]);
             string password = Regex.Match((string)mail["body"], "New password: (.*?)</p>").Groups[1].Value;

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using MELNELIN.Tests.Support;
@@ -9,7 +11,8 @@ namespace MELNELIN.Tests.EinspectionServices
 {
     /// <summary>
     /// User administration over HTTP, with the paths and body keys of the eInspection admin site: save, exists,
-    /// list, details (with the ERP service centre), remove, editions, registration and test mail.
+    /// list, details (with the ERP service centre), remove, editions, registration and test mail. Dealer 1016 counts
+    /// its users with the licence manager (stubs/Licence, which refuses every request; db/27_einspection_admin.sql).
     /// </summary>
     public class AccountUserTests
     {
@@ -42,6 +45,38 @@ namespace MELNELIN.Tests.EinspectionServices
             Assert.Equal("true", removed[0]);
             Assert.Empty(FindUsers(name));
             Assert.False(Login(name, "anything").ContainsKey("AccessToken"));
+        }
+
+        [Fact]
+        public void NewUserIsMailedAPasswordThatSignsIn()
+        {
+            string name = CreateUser("2");
+
+            Dictionary<string, object> mail = Mailbox.WaitFor(name + "@localhost");
+
+            Assert.Equal("eInspection: your account", mail["subject"]);
+            Assert.True(Login(name, Regex.Match((string)mail["body"], "Password: (.*?)</p>").Groups[1].Value).ContainsKey("AccessToken"));
+        }
+
+        [Fact]
+        public void UserOfALicensedDealerIsNeitherAddedNorRemoved()
+        {
+            string name = "lic" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            string licensed = ((Dictionary<string, object>)FindUsers("adm.licensed").Single())["UserId"].ToString();
+
+            Service.Post(Users + "user/save", new
+            {
+                accesstoken = "", userid = "1", selecteduserid = "0", firstname = "Lic", lastname = "User", username = name, emailid = name + "@localhost",
+                roleid = "2", isactive = "true", modifiedby = "admin", companylist = "100", servicecentercode = "SC01", dealercode = "1016",
+                employeeno = "E1001", edition = "STD", oldedition = ""
+            });
+            Service.Post(Users + "user/remove", new { accesstoken = "", userid = "1", selecteduserid = licensed, dealercode = "1016", modifiedby = "admin" });
+            string[] asked = Directory.GetFiles(Path.Combine(Path.GetDirectoryName(Mailbox.Folder), "licence")).Select(File.ReadAllText).ToArray();
+
+            Assert.Empty(FindUsers(name));
+            Assert.Single(FindUsers("adm.licensed"));
+            Assert.Contains(asked, r => r.Contains("\"" + name + "\"") && r.Contains("\"Adduser\""));
+            Assert.Contains(asked, r => r.Contains("\"adm.licensed\"") && r.Contains("\"Inactivateuser\""));
         }
 
         [Fact]
