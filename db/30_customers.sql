@@ -4,9 +4,9 @@
 -- its results merged, and the tables they read, named as the same properties' query-mode SQL
 -- names them (Customers, CustomerInfo, ContactPerson, ...). Where a fleet or search procedure
 -- takes a WHERE / ORDER BY fragment the business layer builds, it runs it with PREPARE / EXECUTE
--- around its own parameterised SQL. Properties that give no procedure name in stored-procedure
--- mode (quotes, order history and lines, sales invoices, yearly sales, nearby customers, ...) have
--- no procedure here. GET_PARTS_INVOICE_LINES = eSales_GetPartsInvoiceLines_v2.
+-- around its own parameterised SQL. GET_PARTS_INVOICE_LINES = eSales_GetPartsInvoiceLines_v2;
+-- GET_NEARBY_CUSTOMERS = usp_GetCustomers, the name 025 gives it (the customer's invoices, quotes
+-- and orders are in 32_customer_transactions.sql).
 USE melnelin;
 
 CREATE TABLE IF NOT EXISTS Customers (
@@ -25,6 +25,8 @@ CREATE TABLE IF NOT EXISTS Customers (
   Email         VARCHAR(100) NOT NULL DEFAULT '',
   FirstName     VARCHAR(60)  NOT NULL DEFAULT '',
   LastName      VARCHAR(60)  NOT NULL DEFAULT '',
+  Latitude      DOUBLE       NULL,
+  Longitude     DOUBLE       NULL,
   PRIMARY KEY (CompanyName, CustomerCode)
 );
 
@@ -169,10 +171,10 @@ CREATE TABLE IF NOT EXISTS PartsInvoiceLines (
 );
 
 -- Reference rows: customer C1001 of company 100 and C2001 of company 200 (the same keys as stubs/Erp).
-INSERT IGNORE INTO Customers (CompanyName, CustomerCode, CustomerName, Address, City, ZipCode, SearchKey, Status, CustomerSince, Telephone, Fax, Website, Email, FirstName, LastName) VALUES
-  ('100', 'C1001', 'Gulf Coast Earthworks', '4471 Ship Channel Rd, Houston', 'Houston', '77015', 'GULFCOAST', 'Active', 2009, '+1 713 555 0140', '+1 713 555 0141', 'www.gulfcoast-earthworks.example', 'office@gulfcoast-earthworks.example', 'Dana', 'Reyes'),
-  ('100', 'C1002', 'Bayou Paving Co', '12 Levee St, Baytown', 'Baytown', '77520', 'BAYOUPAVE', 'Active', 2015, '+1 281 555 0190', '', '', 'info@bayoupaving.example', 'Luis', 'Ortega'),
-  ('200', 'C2001', 'Noord Grondwerken BV', 'Havenweg 8, Amsterdam', 'Amsterdam', '1013', 'NOORDGROND', 'Active', 2012, '+31 20 555 0815', '', 'www.noordgrond.example', 'info@noordgrond.example', 'Pieter', 'de Vries');
+INSERT IGNORE INTO Customers (CompanyName, CustomerCode, CustomerName, Address, City, ZipCode, SearchKey, Status, CustomerSince, Telephone, Fax, Website, Email, FirstName, LastName, Latitude, Longitude) VALUES
+  ('100', 'C1001', 'Gulf Coast Earthworks', '4471 Ship Channel Rd, Houston', 'Houston', '77015', 'GULFCOAST', 'Active', 2009, '+1 713 555 0140', '+1 713 555 0141', 'www.gulfcoast-earthworks.example', 'office@gulfcoast-earthworks.example', 'Dana', 'Reyes', 29.7355, -95.2011),
+  ('100', 'C1002', 'Bayou Paving Co', '12 Levee St, Baytown', 'Baytown', '77520', 'BAYOUPAVE', 'Active', 2015, '+1 281 555 0190', '', '', 'info@bayoupaving.example', 'Luis', 'Ortega', 29.7355, -94.9774),
+  ('200', 'C2001', 'Noord Grondwerken BV', 'Havenweg 8, Amsterdam', 'Amsterdam', '1013', 'NOORDGROND', 'Active', 2012, '+31 20 555 0815', '', 'www.noordgrond.example', 'info@noordgrond.example', 'Pieter', 'de Vries', 52.3844, 4.8975);
 
 INSERT IGNORE INTO ContactPerson (CompanyName, CustomerCode, Name, Department, Telephone, Email) VALUES
   ('100', 'C1001', 'Dana Reyes', 'Purchasing, ', '+1 713 555 0142', 'dana.reyes@gulfcoast-earthworks.example'),
@@ -263,6 +265,19 @@ BEGIN
   PREPARE stmt FROM @h14_sql;
   EXECUTE stmt USING @h14_company;
   DEALLOCATE PREPARE stmt;
+END //
+
+-- GET_NEARBY_CUSTOMERS (usp_GetCustomers): @Latitude @Longitude @CompanyName; the company's customers with a
+-- location, nearest first (006 sends no radius), then their count.
+CREATE OR REPLACE PROCEDURE usp_GetCustomers(IN Latitude VARCHAR(20), IN Longitude VARCHAR(20), IN CompanyName VARCHAR(20))
+BEGIN
+  SELECT c.CustomerCode, c.CustomerName, c.Address, c.Status, c.CustomerSince, c.Telephone, c.Fax, c.Website, c.Email, c.FirstName, c.LastName
+    FROM Customers c
+   WHERE c.CompanyName = CompanyName AND c.Latitude IS NOT NULL AND c.Longitude IS NOT NULL
+   ORDER BY ST_Distance_Sphere(POINT(c.Longitude, c.Latitude), POINT(CAST(Longitude AS DOUBLE), CAST(Latitude AS DOUBLE)));
+  SELECT COUNT(*) AS RecordCount
+    FROM Customers c
+   WHERE c.CompanyName = CompanyName AND c.Latitude IS NOT NULL AND c.Longitude IS NOT NULL;
 END //
 
 -- GET_CUSTOMER_INFO: @CustomerCode @CompanyName.

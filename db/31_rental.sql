@@ -1,26 +1,12 @@
--- Rental units (eSales, 033 Rental over the eSales DataManager): the unit numbers the rental
--- autosuggest filters by equipment type (GET_ALL_UNITNUMBERS = eSales_GetUnitNumbers_<SPSuffix>,
+-- Rental units (eSales, 033 Rental over the eSales DataManager): the company's unit numbers the
+-- rental autosuggest filters by equipment type (GET_ALL_UNITNUMBERS = eSales_GetUnitNumbers_<SPSuffix>,
 -- also read by 012 Equipment.GetAllUnitNumbers); rental availability by unit, model, rental
--- category and configuration, unit rental rates, and the rental auto-suggests. The units
+-- category and configuration, unit rental rates (also GET_RENTAL_PRICING = usp_GetRentalProperty,
+-- the name 025 gives it), and the rental auto-suggests. The units
 -- themselves, their rental contracts and rental categories are in 42_esales_equipment.sql
 -- (EquipmentDetails, eSales_RentalUnavailability, eSales_RentalCategory, the paging functions):
 -- the procedures below resolve them when called, after every db/ file has loaded.
 USE melnelin;
-
-CREATE TABLE IF NOT EXISTS RentalAvailableUnits (
-  CompanyName   VARCHAR(20) NOT NULL,
-  UnitNo        VARCHAR(50) NOT NULL,
-  EquipmentType VARCHAR(50) NOT NULL,
-  PRIMARY KEY (CompanyName, UnitNo)
-);
-
-INSERT IGNORE INTO RentalAvailableUnits (CompanyName, UnitNo, EquipmentType) VALUES
-  ('100', 'U1001',    'Unit'),
-  ('100', 'U1003',    'Unit'),
-  ('100', 'U1004-A1', 'Attachment'),
-  ('100', 'U1004-C1', 'Component'),
-  ('200', 'U2001',    'Unit'),
-  ('200', 'U2001-A1', 'Attachment');
 
 -- Rental rates of a unit by rate basis, with their validity.
 CREATE TABLE IF NOT EXISTS eSales_UnitRentalRates (
@@ -59,7 +45,7 @@ DELIMITER //
 CREATE OR REPLACE PROCEDURE eSales_GetUnitNumbers_v2(IN CompanyName VARCHAR(20))
 BEGIN
   SELECT u.UnitNo, u.EquipmentType
-    FROM RentalAvailableUnits u
+    FROM EquipmentDetails u
    WHERE u.CompanyName = CompanyName
    ORDER BY u.UnitNo;
 END //
@@ -134,6 +120,15 @@ BEGIN
     FROM eSales_UnitRentalRates r
    WHERE r.CompanyName = CompanyName AND r.UnitNo = UnitNo
      AND r.ValidFrom <= DATE(EndDate) AND r.ValidTo >= DATE(StartDate)
+   ORDER BY r.SortOrder;
+END //
+
+-- GET_RENTAL_PRICING (usp_GetRentalProperty): @UnitNo @CompanyName; a unit's rental rates with their validity.
+CREATE OR REPLACE PROCEDURE usp_GetRentalProperty(IN UnitNo VARCHAR(50), IN CompanyName VARCHAR(20))
+BEGIN
+  SELECT r.UnitNo, r.RateBasis, r.RentalRate, r.ValidFrom, r.ValidTo
+    FROM eSales_UnitRentalRates r
+   WHERE r.CompanyName = CompanyName AND r.UnitNo = UnitNo
    ORDER BY r.SortOrder;
 END //
 

@@ -168,13 +168,14 @@ REPLACE INTO eSales_Users (UserID, UserName, Password, FirstName, LastName, Emai
          (5, 'sam.sales@melnelin.onmicrosoft.com', NULL, 'Sam', 'Sales', 'sam.sales@melnelin.example', 2, 1, '100', '100', 'en', 'en', 'Enterprise', 1, UTC_TIMESTAMP()),
          (6, 'pchange', 'rcYKtTM33F/f3v8yciU5Hjp0gdp3bu6tI6GbBcvqdjo=', 'Pat', 'Change', 'pchange@localhost', 2, 1, '100', '100', 'en', 'en', 'Web', 1, UTC_TIMESTAMP());
 
--- The application configuration a sign-in and the admin site read. AuthenticationType AD: users named in the
--- AppUsers setting (admin) sign in with their stored password, the others against the directory (LDAPPath).
+-- The application configuration a sign-in and the admin site read. AuthenticationType ad (AuthenticationSetup
+-- writes local, ad or azuread): users named in the AppUsers setting (admin) sign in with their stored password,
+-- the others against the directory (LDAPPath).
 -- The licence manager (LMSService, stubs/Licence) is asked on user saves that set an edition and on removals.
 -- The Azure AD tenant and app registration of stubs/Azure (instance URL, tenant, client id and secret: encrypted).
 -- Each start puts these rows back as written here.
 REPLACE INTO eSales_ApplicationConfigurations (ConfigurationKey, ConfigurationValue, IsKeyVault) VALUES
-  ('AuthenticationType', 'AD', 0),
+  ('AuthenticationType', 'ad', 0),
   ('ValidationBy', 'sAMAccountName', 0),
   ('LDAPPath', 'LDAP://127.0.0.1:3890/ou=Users,dc=melnelin,dc=local', 0),
   ('ADUserId', 'cn=svc-melnelin,ou=ServiceAccounts,dc=melnelin,dc=local', 0),

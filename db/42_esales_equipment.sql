@@ -4,7 +4,8 @@
 -- grid's column order. Procedure names as 014 ExtendDBProperties gives them (SPSuffix v2,
 -- the _ML forms where 012 calls them); each takes the parameters 012 sends. Tables named in
 -- 014's query-mode SQL keep that name. The ERP-side data (pricing, configuration, texts,
--- service orders) is in stubs/Erp/erp_data.json.
+-- service orders) is in stubs/Erp/erp_data.json; the prices the database path reads
+-- (GET_EQUIPMENT_PRICING = usp_GetEquipmentProperty, the name 025 gives it) are in EquipmentPricing.
 USE melnelin;
 
 CREATE TABLE IF NOT EXISTS ProductCategory (
@@ -130,6 +131,22 @@ CREATE TABLE IF NOT EXISTS eSales_RentalUnavailability (
   PRIMARY KEY (CompanyName, UnitNo, ContractNo)
 );
 
+-- A unit's sales price, book value, LCC and formula cost, of the unit and of its configuration.
+CREATE TABLE IF NOT EXISTS EquipmentPricing (
+  CompanyName              VARCHAR(20)   NOT NULL,
+  UnitNo                   VARCHAR(50)   NOT NULL,
+  ModelCode                VARCHAR(30)   NOT NULL,
+  SalesPrice               DECIMAL(14,2) NOT NULL DEFAULT 0,
+  BookValue                DECIMAL(14,2) NOT NULL DEFAULT 0,
+  ConfigurationSalesPrice  DECIMAL(14,2) NOT NULL DEFAULT 0,
+  ConfigurationBookValue   DECIMAL(14,2) NOT NULL DEFAULT 0,
+  LCC                      DECIMAL(14,2) NOT NULL DEFAULT 0,
+  ConfigurationLCC         DECIMAL(14,2) NOT NULL DEFAULT 0,
+  FormulaCost              DECIMAL(14,2) NOT NULL DEFAULT 0,
+  ConfigurationFormulaCost DECIMAL(14,2) NOT NULL DEFAULT 0,
+  PRIMARY KEY (CompanyName, UnitNo)
+);
+
 -- Column order and visibility of the unit grid, per user and company; UserId 0 is the default set.
 CREATE TABLE IF NOT EXISTS mstColumnCustomizeGrid (
   UserId      INT         NOT NULL,
@@ -212,6 +229,11 @@ INSERT IGNORE INTO LinkedSalesOrder (CompanyName, OrderNo, UnitNo, SoldToBusines
 INSERT IGNORE INTO eSales_RentalUnavailability (CompanyName, UnitNo, ContractNo, CustomerCode, Customer, UnavailableStartDate, UnavailableEndDate, RentalContractLineReturnStatus) VALUES
   ('100', 'U1001', 'RC1001', 'C1001', 'Gulf Coast Earthworks', '2026-12-01', '2026-12-31', 'Ready for Delivery'),
   ('100', 'U1003', 'RC1003', 'C1002', 'Lone Star Paving',      '2027-01-10', '2027-01-20', 'Ready for Delivery');
+
+INSERT IGNORE INTO EquipmentPricing (CompanyName, UnitNo, ModelCode, SalesPrice, BookValue, ConfigurationSalesPrice,
+    ConfigurationBookValue, LCC, ConfigurationLCC, FormulaCost, ConfigurationFormulaCost) VALUES
+  ('100', 'U1002', '320', 142000.00, 118000.00, 0.00, 0.00, 900.00, 0.00, 115000.00, 0.00),
+  ('100', 'U1004', 'D5',  98000.00,  81000.00,  6500.00, 5200.00, 750.00, 80.00, 79500.00, 5100.00);
 
 INSERT IGNORE INTO mstColumnCustomizeGrid (UserId, Company, ColumnName, ColumnValue, ColumnOrder, Visibility) VALUES
   (0, '100', 'Unit Number',          'unitnumber',             1, TRUE),
@@ -344,6 +366,15 @@ BEGIN
     FROM LinkedSalesOrder o
    WHERE o.CompanyName = CompanyName AND o.UnitNo = UnitNo
    ORDER BY o.OrderDate DESC;
+END //
+
+-- GET_EQUIPMENT_PRICING (usp_GetEquipmentProperty): @UnitNo @CompanyName.
+CREATE OR REPLACE PROCEDURE usp_GetEquipmentProperty(IN UnitNo VARCHAR(50), IN CompanyName VARCHAR(20))
+BEGIN
+  SELECT p.UnitNo, p.ModelCode, p.SalesPrice, p.BookValue, p.ConfigurationSalesPrice, p.ConfigurationBookValue, p.LCC,
+         p.ConfigurationLCC, p.FormulaCost, p.ConfigurationFormulaCost
+    FROM EquipmentPricing p
+   WHERE p.CompanyName = CompanyName AND p.UnitNo = UnitNo;
 END //
 
 -- The ERP text numbers of a unit: Text TRUE gives the equipment/option/spec numbers, FALSE the option text number.

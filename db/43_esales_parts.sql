@@ -2,7 +2,8 @@
 -- parts catalogue, stock by warehouse, replacement and alternate parts, with the search and
 -- auto-suggest procedures. Names as 014 ExtendDBProperties gives them (SPSuffix v2); tables named
 -- in 014's query-mode SQL keep that name. Part prices come from the ERP (ESAPartsPricing in
--- stubs/Erp/erp_data.json) while CYRANIAIntegration is on.
+-- stubs/Erp/erp_data.json) while CYRANIAIntegration is on, else from PartsPrice (GET_PARTS_PRICE =
+-- usp_GetPartsPrice, the name 025 gives it), the same prices.
 USE melnelin;
 
 CREATE TABLE IF NOT EXISTS PartDetails (
@@ -53,6 +54,21 @@ CREATE TABLE IF NOT EXISTS AlternatePartDetails (
   PRIMARY KEY (CompanyName, ParentPartCode, AlternatePartCode)
 );
 
+-- A part's list price, core charge and discounts, the gross amount and the final amount the customer pays.
+CREATE TABLE IF NOT EXISTS PartsPrice (
+  CompanyName         VARCHAR(20)   NOT NULL,
+  PartCode            VARCHAR(30)   NOT NULL,
+  ListPrice           DECIMAL(12,2) NOT NULL,
+  CoreCharge          DECIMAL(12,2) NOT NULL DEFAULT 0,
+  OrderDiscount       DECIMAL(5,2)  NOT NULL DEFAULT 0,
+  OrderDiscountAmount DECIMAL(12,2) NOT NULL DEFAULT 0,
+  PartDiscount        DECIMAL(5,2)  NOT NULL DEFAULT 0,
+  PartDiscountAmount  DECIMAL(12,2) NOT NULL DEFAULT 0,
+  TotalGrossAmount    DECIMAL(12,2) NOT NULL,
+  FinalAmount         DECIMAL(12,2) NOT NULL,
+  PRIMARY KEY (CompanyName, PartCode)
+);
+
 INSERT IGNORE INTO PartDetails (CompanyName, PartCode, PartDescription, ABCClass, StockStatus, Replaced, ReplacedPartCode,
     ManufacturerCode, ManufacturerDescription, InventoryUnit, UnitDescription, Availability, Weight, WeightUnit, PartGroup, Currency) VALUES
   ('100', '1R-0750',  'Fuel Filter',                  'A', 'In Stock',     'No',  '',         'CAT', 'Caterpillar', 'EA', 'Each', 44, 0.6, 'kg', 'Filters',  'USD'),
@@ -60,6 +76,14 @@ INSERT IGNORE INTO PartDetails (CompanyName, PartCode, PartDescription, ABCClass
   ('100', '326-1643', 'Fuel Injector',                'A', 'In Stock',     'No',  '',         'CAT', 'Caterpillar', 'EA', 'Each', 5,  1.9, 'kg', 'Fuel',     'USD'),
   ('100', '10R-7224', 'Fuel Injector (superseded)',   'C', 'Out of Stock', 'Yes', '326-1643', 'CAT', 'Caterpillar', 'EA', 'Each', 0,  1.9, 'kg', 'Fuel',     'USD'),
   ('200', '1R-0750',  'Fuel Filter',                  'A', 'In Stock',     'No',  '',         'CAT', 'Caterpillar', 'EA', 'Each', 12, 0.6, 'kg', 'Filters',  'USD');
+
+INSERT IGNORE INTO PartsPrice (CompanyName, PartCode, ListPrice, CoreCharge, OrderDiscount, OrderDiscountAmount, PartDiscount,
+    PartDiscountAmount, TotalGrossAmount, FinalAmount) VALUES
+  ('100', '1R-0750',  26.00,  0.00,  5, 1.30,  3, 0.78, 23.92,  23.92),
+  ('100', '326-1643', 450.00, 35.00, 5, 22.50, 0, 0.00, 462.50, 462.50),
+  ('100', '1R-0751',  31.00,  0.00,  0, 0.00,  0, 0.00, 31.00,  31.00),
+  ('100', '10R-7224', 410.00, 35.00, 0, 0.00,  0, 0.00, 445.00, 445.00),
+  ('200', '1R-0750',  24.50,  0.00,  0, 0.00,  2, 0.49, 24.01,  24.01);
 
 INSERT IGNORE INTO WarehouseDetails (CompanyName, PartCode, Warehouse, WarehouseType, OnHand, OnOrder, Allocated) VALUES
   ('100', '1R-0750',  'HOU-MAIN', 'Main',   40, 10, 6),
@@ -143,6 +167,15 @@ BEGIN
     LEFT JOIN PartDetails p ON p.CompanyName = r.CompanyName AND p.PartCode = r.ReplacedPartCode
    WHERE r.CompanyName = CompanyName AND r.ParentPartCode = ParentPartCode
    ORDER BY r.ReplacedPartCode;
+END //
+
+-- GET_PARTS_PRICE (usp_GetPartsPrice): @PartCode @CompanyName.
+CREATE OR REPLACE PROCEDURE usp_GetPartsPrice(IN PartCode VARCHAR(30), IN CompanyName VARCHAR(20))
+BEGIN
+  SELECT p.PartCode, p.ListPrice, p.CoreCharge, p.OrderDiscount, p.OrderDiscountAmount, p.PartDiscount, p.PartDiscountAmount,
+         p.TotalGrossAmount, p.FinalAmount
+    FROM PartsPrice p
+   WHERE p.CompanyName = CompanyName AND p.PartCode = PartCode;
 END //
 
 -- The alternates of a part.

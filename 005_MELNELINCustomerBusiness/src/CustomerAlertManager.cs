@@ -285,7 +285,7 @@ namespace MELNELIN.Customer.Business
                 try
                 {
                     CustomerTransactionManager custTransManager = new CustomerTransactionManager();
-                    List<eSales.Entities.RTSContracts> contracts = custTransManager.GetRTSContracts(accesstoken, companylist);
+                    List<eSales.Entities.RTSContracts> contracts = custTransManager.GetRTSContracts(companylist);
                     if (contracts != null && contracts.Count > 0)
                     {
                         expiringcontracts = new List<eSales.Entities.RTSContracts>();

@@ -293,7 +293,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from EquipmentPricing";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetEquipmentProperty";
                 }
                 else
                     return "select * from [EquipmentPricing$]";
@@ -483,7 +483,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from EquipmentInvoiceLines";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetIvoiceLines";
                 }
                 else
                     return "select * from [EquipmentInvoiceLines$]";
@@ -799,7 +799,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from Customers";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetCustomers";
                 }
                 else
                     return "select * from [Customers$]";
@@ -905,7 +905,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from SalesInvoices";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetSalesInvoices";
                 }
                 else
                     return "select * from [SalesInvoices$]";
@@ -922,7 +922,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from SalesInvoiceLines";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetSalesInvoicesLines";
                 }
                 else
                     return "select * from [SalesInvoiceLines$]";
@@ -1049,7 +1049,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from YearlySales";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetYearlySalesDetails";
                 }
                 else
                     return "select * from [YearlySales$]";
@@ -1296,7 +1296,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from EquipmentQuotes";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetUnitQuotes";
                 }
                 else
                     return "select * from [EquipmentQuotes$]";
@@ -1313,7 +1313,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from EquipmentQuoteLines";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetUnitQuotesLines";
                 }
                 else
                     return "select * from [EquipmentQuoteLines$]";
@@ -1330,7 +1330,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from PartQuotes";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetPartQuotes";
                 }
                 else
                     return "select * from [PartQuotes$]";
@@ -1347,7 +1347,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from PartQuoteLines";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetPartQuoteLines";
                 }
                 else
                     return "select * from [PartQuoteLines$]";
@@ -1364,7 +1364,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from RentalQuotes";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetRentalQuotes";
                 }
                 else
                     return "select * from [RentalQuotes$]";
@@ -1381,7 +1381,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from RentalQuoteLines";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetRentalQuotesLines";
                 }
                 else
                     return "select * from [RentalQuoteLines$]";
@@ -1398,7 +1398,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from ServiceQuotes";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetServiceQuotes";
                 }
                 else
                     return "select * from [ServiceQuotes$]";
@@ -1415,7 +1415,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from ServiceQuoteLines";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetServiceQuotesLines";
                 }
                 else
                     return "select * from [ServiceQuoteLines$]";
@@ -1432,7 +1432,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from EquipmentOrderHistory";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetEquipmentOrderHistory";
                 }
                 else
                     return "select * from [EquipmentOrderHistory$]";
@@ -1449,7 +1449,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from PartsOrderHistory";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetPartOrderHistory";
                 }
                 else
                     return "select * from [PartsOrderHistory$]";
@@ -1466,7 +1466,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from RentalOrderHistory";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetRentalOrderHistory";
                 }
                 else
                     return "select * from [RentalOrderHistory$]";
@@ -1483,7 +1483,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from ServiceOrderHistory";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetServiceOrderHistory";
                 }
                 else
                     return "select * from [ServiceOrderHistory$]";
@@ -1500,7 +1500,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from EquipmentOrderHistoryLines";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetEquipmentOrderHistoryLines";
                 }
                 else
                     return "select * from [EquipmentOrderHistoryLines$]";
@@ -1517,7 +1517,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from PartsOrderHistoryLines";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetPartOrderHistoryLines";
                 }
                 else
                     return "select * from [PartsOrderHistoryLines$]";
@@ -1534,7 +1534,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from RentalOrderHistoryLines";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetRentalOrderHistoryLines";
                 }
                 else
                     return "select * from [RentalOrderHistoryLines$]";
@@ -1551,7 +1551,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from ServiceOrderHistoryLines";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetServiceOrderHistoryLines";
                 }
                 else
                     return "select * from [ServiceOrderHistoryLines$]";
@@ -1568,7 +1568,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from RentalContractHeaders";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetRentalContractHeaders";
                 }
                 else
                     return "select * from [RentalContractHeaders$]";
@@ -1719,7 +1719,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from RentalPricing";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetRentalProperty";
                 }
                 else
                     return "select * from [RentalPricing$]";
@@ -1736,7 +1736,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from RentalInvoiceLines";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetRentalIvoiceLines";
                 }
                 else
                     return "select * from [RentalInvoiceLines$]";
@@ -1985,7 +1985,7 @@ namespace MELNELIN.eSales.Data.Entities
                     if (IsQuery)
                         return "select * from PartsPrice";
                     else
-                        return schema + ".";
+                        return schema + ".usp_GetPartsPrice";
                 }
                 else
                     return "select * from [PartsPrice$]";

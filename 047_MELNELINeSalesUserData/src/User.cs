@@ -360,8 +360,7 @@ namespace MELNELIN.User.Data
             parameters.Add(ExtendDBParameters.CONFIG_KEY, key);
             parameters.Add(ExtendDBParameters.CONFIG_VALUE, value);
             parameters.Add(ExtendDBParameters.MODIFIED_BY, modifiedby);
-            Set(ExtendDBProperties.SAVE_APP_CONFIGS, parameters);
-            return 1;
+            return Set(ExtendDBProperties.SAVE_APP_CONFIGS, parameters) > 0 ? 1 : 0;
         }
 
         private static Dictionary<string, object> Paging(string pagenumber, string pagesize, string whereclause, string orderby)

@@ -23,8 +23,8 @@ namespace MELNELIN.Tests.Business
             var companies = new List<string> { "100", "200" };
 
             Assert.Equal(new[] { "U1004-A1", "U2001-A1" }, manager.GetSuggestionsForUnitAttachment("a1", companies));
-            Assert.Equal(new[] { "U1004-C1" }, manager.GetSuggestionsForUnitComponent("u10", companies));
-            Assert.Equal(new[] { "U1001", "U1003", "U1004-A1", "U1004-C1" }, manager.GetSuggestionsForUnit("U100", companies));
+            Assert.Empty(manager.GetSuggestionsForUnitComponent("u10", companies));
+            Assert.Equal(new[] { "U1001", "U1002", "U1003", "U1004", "U1004-A1" }, manager.GetSuggestionsForUnit("U100", companies));
         }
     }
 }

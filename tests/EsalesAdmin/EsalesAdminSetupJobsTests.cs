@@ -100,6 +100,7 @@ namespace MELNELIN.Tests.EsalesAdmin
             AdminSite site = SignedIn();
             AdminSite.Reply form = site.Get("AuthenticationSetup.aspx");
             Dictionary<string, string> fields = Fields(form);
+            Assert.Equal("rbAD", fields[Main + "AuthType"]);
             Assert.Equal("LDAP://127.0.0.1:3890/ou=Users,dc=melnelin,dc=local", fields[Main + "txtLDAPPath"]);
             Assert.Equal("cn=svc-melnelin,ou=ServiceAccounts,dc=melnelin,dc=local", fields[Main + "txtADUsername"]);
 

@@ -46,7 +46,7 @@ namespace MELNELIN.Tests.EsalesServices
             }
             finally
             {
-                AccountTests.Result(Users + "config/saveconfig", AccountTests.AsAdmin(new { appConfig = new { AuthenticationType = "AD", ModifiedBy = "1" } }));
+                AccountTests.Result(Users + "config/saveconfig", AccountTests.AsAdmin(new { appConfig = new { AuthenticationType = "ad", ModifiedBy = "1" } }));
             }
         }
 

@@ -5,10 +5,8 @@ using Xunit;
 namespace MELNELIN.Tests.EsalesServices
 {
     /// <summary>
-    /// The switching customer jobs with CYRANIAIntegration false in 022/Web.config: they leave the ERP
-    /// stand-in and call the stored procedures 014 ExtendDBProperties names. Only the parts invoice
-    /// lines have a procedure name in stored-procedure mode; the others name none (a gap the README
-    /// lists), so their call fails in the data layer and the service answers null.
+    /// The switching customer, part and equipment jobs with CYRANIAIntegration false in 022/Web.config:
+    /// they leave the ERP stand-in and call the stored procedures 014 ExtendDBProperties names (db/).
     /// </summary>
     [Collection("eSales Web.config")]
     public class CustomerDatabasePathTests : IClassFixture<CyraniaIntegrationSwitchedOff>
@@ -25,7 +23,7 @@ namespace MELNELIN.Tests.EsalesServices
         }
 
         [Fact]
-        public void TheOtherSwitchingJobsNoLongerAnswerFromTheErp()
+        public void TheOtherSwitchingJobsAnswerFromTheDatabase()
         {
             var customer = new { customercode = "C1001" };
             var paging = new { customercode = "C1001", pagestart = 1, rowcount = 10 };
@@ -34,17 +32,44 @@ namespace MELNELIN.Tests.EsalesServices
                 { "yearlysales", customer }, { "araginganalysis", customer }, { "receivables", customer },
                 { "equipmentopenquotes", paging }, { "partsopenquotes", paging }, { "rentalopenquotes", paging }, { "serviceopenquotes", paging },
                 { "equipmentopenquotelines", new { quoteno = "EQ1001" } }, { "serviceopenquotelines", new { quoteno = "SQ1001" } },
-                { "equipmentorderhistory", paging }, { "rentalrecentsales", paging }, { "servicependingsales", paging },
+                { "equipmentorderhistory", paging }, { "rentalorderhistory", paging }, { "servicependingsales", paging },
                 { "partsorderhistorylines", new { salesorderno = "PSO1001" } }, { "rentalrecentsaleslines", new { salesorderno = "RC1001" } },
-                { "equipmentinvoicelines", new { invoicenumber = "INV1001" } }, { "serviceinvoicelines", new { invoicenumber = "INV1004" } },
-                { "agedinvoices", new { customercode = "C1001", minvalue = 0, maxvalue = 120, pagestart = 1, rowcount = 10 } },
+                { "equipmentinvoicelines", new { invoicenumber = "INV1001" } }, { "rentalinvoicelines", new { invoicenumber = "INV1003" } },
+                { "agedinvoices", new { customercode = "C1001", minvalue = 0, maxvalue = 100000, pagestart = 1, rowcount = 10 } },
                 { "receivableinvoicesbydept", new { customercode = "C1001", department = "Equipment", pagestart = 1, rowcount = 10 } },
             };
 
             foreach (var call in calls)
             {
-                Assert.True(session.Call(call.Key, call.Value) == null, call.Key + " still answers");
+                Assert.True(session.Rows(call.Key, call.Value).Count > 0, call.Key + " answers no rows");
             }
+            // the year's invoices in MariaDB, not the ERP's sales figure
+            Assert.Equal(144076m, System.Convert.ToDecimal(session.Map("yearlysales", customer)["2026"]));
+        }
+
+        [Fact]
+        public void PartSearchDetailAndPriceComeFromTheDatabase()
+        {
+            const string Parts = "eSalesServices/eSalesPartServices.svc/part/";
+            var found = EquipmentTests.Rows(EquipmentTests.Call(Parts + "searchparts", new { pagestart = 0, rowcount = 10, sortby = "PartCode",
+                sortdirection = "ASC", businesspartnerid = "C1001", partcode = "1R-07", partdescription = "", partmanufacturercode = new string[0],
+                instockstatus = false, userculture = "en" }));
+            var part = (Dictionary<string, object>)EquipmentTests.Call(Parts + "partdetails", new { partcode = "326-1643", businesspartnerid = "C1001" });
+            var price = (Dictionary<string, object>)EquipmentTests.Call(Parts + "partprice", new { partcode = "1R-0750", businesspartnerid = "C1001" });
+
+            Assert.Equal(26, ((Dictionary<string, object>)found[0]["Price"])["ListPrice"]);
+            Assert.Equal(450, ((Dictionary<string, object>)part["Price"])["ListPrice"]);
+            // the database path gives the final amount as the gross discount
+            Assert.Equal(23.92m, price["TotalGrossDiscount"]);
+        }
+
+        [Fact]
+        public void EquipmentPricingComesFromTheDatabase()
+        {
+            var pricing = (Dictionary<string, object>)EquipmentTests.Call("eSalesServices/eSalesEquipmentServices.svc/equipment/equipmentpricing", new { unitnumber = "U1002" });
+
+            Assert.Equal("320", pricing["ModelCode"]);
+            Assert.Equal(118000, pricing["BookValue"]);
         }
     }
 }

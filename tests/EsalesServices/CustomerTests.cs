@@ -7,7 +7,7 @@ namespace MELNELIN.Tests.EsalesServices
     /// <summary>
     /// The eSalesCustomerServices jobs over HTTP as 022/Web.config ships them (CYRANIAIntegration
     /// true): the switching jobs answer from the ERP stand-in (stubs/Erp), the database-only jobs from
-    /// MariaDB (db/30_customers.sql); customer C1001 of company 100.
+    /// MariaDB (db/30_customers.sql, db/32_customer_transactions.sql); customer C1001 of company 100.
     /// </summary>
     public class CustomerTests
     {
@@ -30,6 +30,15 @@ namespace MELNELIN.Tests.EsalesServices
             Assert.Equal("C1001", Assert.Single(byFields)["Code"]);
             Assert.Equal("1", byFields[0]["TotalRecords"]);
             Assert.Equal(new[] { "C1001" }, Column(byKey, "Code"));
+        }
+
+        [Fact]
+        public void NearbyCustomersAreTheCompanysNearestFirst()
+        {
+            var nearby = session.Rows("findnearbycustomers", new { latitude = "29.74", longitude = "-94.98" });
+
+            Assert.Equal(new[] { "C1002", "C1001" }, Column(nearby, "Code"));
+            Assert.Equal("2", nearby[0]["TotalRecords"]);
         }
 
         [Fact]
@@ -187,6 +196,17 @@ namespace MELNELIN.Tests.EsalesServices
         }
 
         [Fact]
+        public void InvoicesOfEachDepartmentComeFromTheDatabase()
+        {
+            var customer = new { customercode = "C1001" };
+
+            Assert.Equal("INV1001", Assert.Single(session.Rows("equipmentinvoices", customer))["InvoiceNo"]);
+            Assert.Equal("PSO1001", Assert.Single(session.Rows("partsinvoices", customer))["OrderNo"]);
+            Assert.Equal("INV1003", Assert.Single(session.Rows("rentalinvoices", customer))["InvoiceNo"]);
+            Assert.Equal(842.4m, System.Convert.ToDecimal(Assert.Single(session.Rows("serviceinvoices", customer))["Total"]));
+        }
+
+        [Fact]
         public void AgingBracketsComeFromTheDatabaseAndReceivableInvoicesFromTheErp()
         {
             var brackets = session.Rows("agingbrackets", new { });
@@ -207,8 +227,17 @@ namespace MELNELIN.Tests.EsalesServices
         {
             Assert.Empty(session.Rows("expiringsalesquotes", new { }));
             Assert.Equal(0, session.Call("customertotalexpiringsalesquotes", new { customercode = "C1001" }));
-            Assert.Equal(0, session.Call("totalrtscontractsexpiring", new { }));
             Assert.Empty(session.Rows("typeofcustomer", new { customercode = "C1001" }));
+        }
+
+        [Fact]
+        public void CompanyWideRentToSellAlertsComeFromTheDatabase()
+        {
+            var expiring = Assert.Single(session.Rows("rtscontractsexpiring", new { }));
+
+            Assert.Equal("RC1007", expiring["ContractNo"]);
+            Assert.Equal("Bayou Paving Co", expiring["CustomerName"]);
+            Assert.Equal(1, session.Call("totalrtscontractsexpiring", new { }));
         }
 
         [Fact]

@@ -152,7 +152,7 @@ namespace MELNELIN.Tests.EsalesServices
             var units = Rows(Call(Equipment + "autosuggestunits", new { searchkey = "-A1", showProdCat = false, defProdCatList = "" }, "100", "200"));
             var manufacturers = Rows(Call(Equipment + "autosuggestmanufacture", new { searchkey = "pill", showProdCat = false, defProdCatList = "" }));
             var categories = Rows(Call(Equipment + "autosuggestproductcategory", new { searchkey = "exc", showProdCat = false, defProdCatList = "" }));
-            object allUnits = Call(Equipment + "suggestallunits", new { unitnumber = "U200" }, "200");
+            object allUnits = Call(Equipment + "suggestallunits", new { unitnumber = "U100" });
 
             Assert.Equal("D6T", models.Single()["Code"]);
             Assert.Equal("DOZ", models.Single()["ProductCategoryCode"]);
@@ -160,7 +160,7 @@ namespace MELNELIN.Tests.EsalesServices
             Assert.Equal("MSR", units[0]["ModelCode"]);
             Assert.Equal("CAT", manufacturers.Single()["ManufacturerCode"]);
             Assert.Equal("Excavators", categories.Single()["Description"]);
-            Assert.Equal(new object[] { "U2001", "U2001-A1" }, Items(allUnits));
+            Assert.Equal(new object[] { "U1001", "U1002", "U1003", "U1004", "U1004-A1" }, Items(allUnits));
         }
 
         [Fact]

@@ -79,7 +79,7 @@ namespace MELNELIN.Tests.EsalesServices
         public void AutoSuggestsForUnitsCategoriesModelsAndDepartments()
         {
             Assert.Equal(new object[] { "U1004-A1", "U2001-A1" }, EquipmentTests.Items(Call("suggestionsforunitattachment", new { searchkey = "a1" }, "100", "200")));
-            Assert.Equal(new object[] { "U1004-C1" }, EquipmentTests.Items(Call("suggestionsforunitcomponent", new { searchkey = "u10" })));
+            Assert.Empty(EquipmentTests.Items(Call("suggestionsforunitcomponent", new { searchkey = "u10" })));
             Assert.Equal(new object[] { "U1003" }, EquipmentTests.Items(Call("suggestionsforunit", new { searchkey = "u1003" })));
             Assert.Equal("Rental Dozers", EquipmentTests.Rows(Call("suggestionsforrentalcategory", new { searchkey = "doz" })).Single()["RentalCategoryDescription"]);
             Assert.Equal("D6T", EquipmentTests.Rows(Call("suggestionsforrentalmodel", new { searchkey = "tractor" })).Single()["Code"]);
