@@ -299,7 +299,7 @@ namespace MELNELIN.eInspectionAdmin
         }
         /// <summary>
         /// The footer is switched on before rebinding so the new row's input controls are created.
-        /// Note that BindSignatureFlowDetails then sets the footer row's Visible to false after
+        /// Note that BindSignatureFlowDetails then sets the footer row's Visible from ShowFooter after
         /// binding.
         /// </summary>
         protected void lnkAddNewSignature_ServerClick(object sender, EventArgs e)
@@ -441,7 +441,7 @@ namespace MELNELIN.eInspectionAdmin
                     grvSignature.DataBind();
                     // The footer exists only when ShowFooter is true. Without it, FooterRow is
                     // null and this throws, and the catch shows that error.
-                    grvSignature.FooterRow.Visible = false;
+                    grvSignature.FooterRow.Visible = grvSignature.ShowFooter;
                 }
             }
             catch (Exception ex)
