@@ -254,10 +254,19 @@ namespace MELNELIN.eInspectionAdmin
 
 
 
-                // Fields are cleared only when no list comes back. If a list lacks one of the
-                // activities, that activity's fields keep the text of the previous selection.
+                // Fields are cleared before a returned list is applied, so an activity missing
+                // from the list shows empty fields.
                 if (noti != null)
                 {
+                    txtcheckinemailto.Text = string.Empty;
+                    txtcheckinemailcc.Text = string.Empty;
+                    txtcheckinsms.Text = string.Empty;
+                    txtinspectionemailto.Text = string.Empty;
+                    txtinspectionemailcc.Text = string.Empty;
+                    txtinspectionsms.Text = string.Empty;
+                    txtcheckoutemailto.Text = string.Empty;
+                    txtcheckoutemailcc.Text = string.Empty;
+                    txtcheckoutsms.Text = string.Empty;
                     foreach (Notification not in noti)
                     {
                         if (not.Activity == "1")
