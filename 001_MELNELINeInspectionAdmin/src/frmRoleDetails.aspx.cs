@@ -97,8 +97,7 @@ namespace MELNELIN.eInspectionAdmin
 
 
                 // SaveRole returns its argument unchanged when the service replies with an empty
-                // string or throws. In edit mode the result is therefore the nonzero EditedID,
-                // even without a reply.
+                // string or throws a non-service exception, and zero when the service call fails.
                 roleid = SaveRole(roleid);
 
                 // Zero means the service reported no saved role, or a new-role save never got an
@@ -211,8 +210,9 @@ namespace MELNELIN.eInspectionAdmin
             catch (WebException ex)
             {
                 // The exception info is fetched but not shown, so the caller sees only the
-                // returned id.
+                // returned id, which is zero here.
                 ExceptionInfo exception = ExceptionHandler.GetExceptionInfo(ex);
+                roleid = 0;
             }
             catch (Exception ex)
             {
