@@ -109,7 +109,7 @@ namespace MELNELIN.Customer.Business
 
 
 
-                for (int index = 0; index < salesquotes.Count; index++)
+                for (int index = salesquotes.Count - 1; index >= 0; index--)
                 {
                     if (salesquotes[index].ExpiryDate.Subtract(DateTime.Now).Days> 7)
                     {
@@ -141,7 +141,7 @@ namespace MELNELIN.Customer.Business
                         MELNELIN.eSales.Entities.SalesQuotes quotes = new MELNELIN.eSales.Entities.SalesQuotes();
                         quotes.QuoteNo = eqquotes[index].QuoteNo;
                         quotes.CustomerCode = customercode;
-                        quotes.QuoteNo = eqquotes[index].CustomerName;
+                        quotes.CustomerName = eqquotes[index].CustomerName;
                         quotes.Department = "Equipment";
                         quotes.ExpiryDate = Convert.ToDateTime(eqquotes[index].QuotationExpiryDate);
                         salesquotes.Add(quotes);
@@ -156,7 +156,7 @@ namespace MELNELIN.Customer.Business
                         MELNELIN.eSales.Entities.SalesQuotes quotes = new MELNELIN.eSales.Entities.SalesQuotes();
                         quotes.QuoteNo = partsquotes[index].QuoteNo;
                         quotes.CustomerCode = customercode;
-                        quotes.QuoteNo = partsquotes[index].CustomerName;
+                        quotes.CustomerName = partsquotes[index].CustomerName;
                         quotes.Department = "Parts";
                         quotes.ExpiryDate = Convert.ToDateTime(partsquotes[index].QuotationExpiryDate);
                         salesquotes.Add(quotes);
@@ -171,7 +171,7 @@ namespace MELNELIN.Customer.Business
                         MELNELIN.eSales.Entities.SalesQuotes quotes = new MELNELIN.eSales.Entities.SalesQuotes();
                         quotes.QuoteNo = rentalquotes[index].QuoteNo;
                         quotes.CustomerCode = customercode;
-                        quotes.QuoteNo = rentalquotes[index].CustomerName;
+                        quotes.CustomerName = rentalquotes[index].CustomerName;
                         quotes.Department = "Rental";
                         salesquotes.Add(quotes);
 
@@ -186,7 +186,7 @@ namespace MELNELIN.Customer.Business
                         MELNELIN.eSales.Entities.SalesQuotes quotes = new MELNELIN.eSales.Entities.SalesQuotes();
                         quotes.QuoteNo = servicequotes[index].QuoteNo;
                         quotes.CustomerCode = customercode;
-                        quotes.QuoteNo = servicequotes[index].CustomerName;
+                        quotes.CustomerName = servicequotes[index].CustomerName;
                         quotes.Department = "Rental";
                         quotes.ExpiryDate = Convert.ToDateTime(servicequotes[index].QuotationExpiryDate);
                         salesquotes.Add(quotes);
@@ -195,9 +195,9 @@ namespace MELNELIN.Customer.Business
 
 
 
-                for (int index = 0; index < salesquotes.Count; index++)
+                for (int index = salesquotes.Count - 1; index >= 0; index--)
                 {
-                    if (salesquotes[index].ExpiryDate.Subtract(DateTime.Now).Days > 7 && salesquotes[index].CustomerCode.Trim().ToLower() != customercode.Trim().ToLower())
+                    if (salesquotes[index].ExpiryDate.Subtract(DateTime.Now).Days > 7 || salesquotes[index].CustomerCode.Trim().ToLower() != customercode.Trim().ToLower())
                     {
                         salesquotes.Remove(salesquotes[index]);
                     }
