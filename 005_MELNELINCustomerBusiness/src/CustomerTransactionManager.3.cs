@@ -329,9 +329,13 @@ namespace MELNELIN.Customer.Business
                             eSales.OrderNo = dsEquipment.Tables[0].Rows[i]["SalesOrderNo"].ToString();
                             eSales.EquipmentOffice = dsEquipment.Tables[0].Rows[i]["EquipmentOffice"].ToString();
                             eSales.OrderDate = Convert.ToDateTime(dsEquipment.Tables[0].Rows[i]["OrderDate"].ToString());
-                            // Both dates are required here. A DBNull value becomes an empty
+                            // OrderDate is required here. A DBNull value becomes an empty
                             // string, which Convert.ToDateTime rejects with a FormatException.
-                            eSales.DeliveryDate = Convert.ToDateTime(dsEquipment.Tables[0].Rows[i]["DeliveryDate"].ToString());
+                            // An empty DeliveryDate becomes null, because orders may not be delivered yet.
+                            if (dsEquipment.Tables[0].Rows[i]["DeliveryDate"].ToString() != string.Empty)
+                                eSales.DeliveryDate = Convert.ToDateTime(dsEquipment.Tables[0].Rows[i]["DeliveryDate"].ToString());
+                            else
+                                eSales.DeliveryDate = null;
                             eSales.Amount = Convert.ToDouble(dsEquipment.Tables[0].Rows[i]["Amount"].ToString());
                             eSales.Tax = Convert.ToDouble(dsEquipment.Tables[0].Rows[i]["Tax"].ToString());
                             eSales.Total = Convert.ToDouble(dsEquipment.Tables[0].Rows[i]["Total"].ToString());
