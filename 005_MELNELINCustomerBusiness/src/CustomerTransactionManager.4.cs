@@ -599,9 +599,12 @@ namespace MELNELIN.Customer.Business
                             rental.Total = Convert.ToDouble(ds.Tables[0].Rows[i]["Total"].ToString());
                             rental.Insurance = Convert.ToDouble(ds.Tables[0].Rows[i]["Insurance"].ToString());
                             rental.LineStatus = ds.Tables[0].Rows[i]["Status"].ToString();
-                            // Unlike the service path, an empty or DBNull delivery date throws
-                            // here instead of yielding null.
-                            rental.PlannedDeliveryDate = Convert.ToDateTime(ds.Tables[0].Rows[i]["PlannedDeliveryDate"].ToString());
+                            // As on the service path, an empty or DBNull delivery date yields
+                            // null here.
+                            if (ds.Tables[0].Rows[i]["PlannedDeliveryDate"].ToString() != String.Empty)
+                                rental.PlannedDeliveryDate = Convert.ToDateTime(ds.Tables[0].Rows[i]["PlannedDeliveryDate"].ToString());
+                            else
+                                rental.PlannedDeliveryDate = null;
 
                             // Duplicate filtering depends on RentalLines equality, since each row
                             // builds a new instance.
