@@ -366,11 +366,11 @@ namespace MELNELIN.Customer.Business
                             linesitem.UnitDescription = response.DataArea[0].rentalContractLine[i].rentalUnitDescription;
                             linesitem.Model = response.DataArea[0].rentalContractLine[i].rentalModelCode;
                             linesitem.Manufacturer = response.DataArea[0].rentalContractLine[i].rentalModelDescription;
-                            // The start date decides whether the delivery date is parsed. If the
-                            // start date is empty, PlannedDeliveryDate is set to null. Otherwise
+                            // The delivery date decides whether it is parsed. If the
+                            // delivery date is empty, PlannedDeliveryDate is set to null. Otherwise
                             // the delivery date text is parsed, and a null string there becomes
                             // DateTime.MinValue while any unparseable text throws.
-                            if (response.DataArea[0].rentalContractLine[i].rentalStartDate != string.Empty)
+                            if (response.DataArea[0].rentalContractLine[i].rentalPlannedDeliveryDate != string.Empty)
                                 linesitem.PlannedDeliveryDate = Convert.ToDateTime(response.DataArea[0].rentalContractLine[i].rentalPlannedDeliveryDate);
                             else
                                 linesitem.PlannedDeliveryDate = null;

@@ -174,6 +174,15 @@ namespace MELNELIN.Tests.EsalesServices
         }
 
         [Fact]
+        public void RecentRentalLinesKeepALineWithoutAPlannedDeliveryDate()
+        {
+            var lines = session.Rows("rentalrecentsaleslines", new { salesorderno = "RC1050" });
+
+            Assert.Equal(new[] { "RNT", "RNT", "DEL" }, Column(lines, "ChargeCode"));
+            Assert.False(lines[2].ContainsKey("PlannedDeliveryDate"));
+        }
+
+        [Fact]
         public void OpenSalesAndTheirLinesAreTheServicesFixedRows()
         {
             Assert.Equal(new[] { "SA1800024", "SA1800011" }, Column(session.Rows("equipmentopensales", new { customercode = "C1001" }), "OrderNo"));
