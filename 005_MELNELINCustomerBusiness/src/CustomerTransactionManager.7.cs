@@ -285,6 +285,9 @@ namespace MELNELIN.Customer.Business
                             invoices = new List<eSalesEntities.Invoice>();
                             for (int i = 0; i < _arDataSet.Tables[0].Rows.Count; i++)
                             {
+                                // A row without an invoice date has no age, so it fits no bracket.
+                                if (string.IsNullOrEmpty(_arDataSet.Tables[0].Rows[i]["InvoiceDate"].ToString()))
+                                    continue;
                                 // Age is whole days since the invoice date; Convert.ToInt32 rounds
                                 // the fractional TotalDays to the nearest integer, with halves
                                 // going to the even number, rather than truncating.
