@@ -104,10 +104,8 @@ namespace MELNELIN.Customer.Business
                 EquipmentSales equipmentopensalesentity = new EquipmentSales();
                 equipmentopensalesentity.OrderNo = "SA1800024";
                 equipmentopensalesentity.EquipmentOffice = "Saskatoon";
-                // These date strings are written month first and parsed with the current culture.
-                // "3/19/2014" parses only under a month-first culture.
-                equipmentopensalesentity.OrderDate = Convert.ToDateTime("1/7/2014");
-                equipmentopensalesentity.DeliveryDate = Convert.ToDateTime("1/7/2014");
+                equipmentopensalesentity.OrderDate = new DateTime(2014, 1, 7);
+                equipmentopensalesentity.DeliveryDate = new DateTime(2014, 1, 7);
                 equipmentopensalesentity.Amount = 30000.00;
                 equipmentopensalesentity.Tax = 3900.00;
                 // Total is Amount plus Tax: 30000.00 + 3900.00 = 33900.00, where the tax is 13
@@ -117,8 +115,8 @@ namespace MELNELIN.Customer.Business
                 EquipmentSales equipmentopensalesentity1 = new EquipmentSales();
                 equipmentopensalesentity1.OrderNo = "SA1800011";
                 equipmentopensalesentity1.EquipmentOffice = "Saskatoon";
-                equipmentopensalesentity1.OrderDate = Convert.ToDateTime("3/19/2014");
-                equipmentopensalesentity1.DeliveryDate = Convert.ToDateTime("3/19/2014");
+                equipmentopensalesentity1.OrderDate = new DateTime(2014, 3, 19);
+                equipmentopensalesentity1.DeliveryDate = new DateTime(2014, 3, 19);
                 equipmentopensalesentity1.Amount = 230.00;
                 equipmentopensalesentity1.Tax = 29.90;
                 equipmentopensalesentity1.Total = 259.90;
@@ -147,8 +145,8 @@ namespace MELNELIN.Customer.Business
                 //STUB ENTITY FILLING
                 PartsSales partsopensalesentity = new PartsSales();
                 partsopensalesentity.OrderNo = "S29054896";
-                partsopensalesentity.OrderDate = Convert.ToDateTime("1/7/2014");
-                partsopensalesentity.DeliveryDate = Convert.ToDateTime("1/7/2014");
+                partsopensalesentity.OrderDate = new DateTime(2014, 1, 7);
+                partsopensalesentity.DeliveryDate = new DateTime(2014, 1, 7);
                 partsopensalesentity.EquipmentOffice = "Edmonton";
                 partsopensalesentity.Amount = 1.30;
                 partsopensalesentity.Tax = 0.17;
@@ -156,8 +154,8 @@ namespace MELNELIN.Customer.Business
 
                 PartsSales partsopensalesentity1 = new PartsSales();
                 partsopensalesentity1.OrderNo = "S29054785";
-                partsopensalesentity1.OrderDate = Convert.ToDateTime("2/19/2014");
-                partsopensalesentity1.DeliveryDate = Convert.ToDateTime("2/19/2014");
+                partsopensalesentity1.OrderDate = new DateTime(2014, 2, 19);
+                partsopensalesentity1.DeliveryDate = new DateTime(2014, 2, 19);
                 partsopensalesentity1.EquipmentOffice = "Edmonton";
                 partsopensalesentity1.Amount = 219.73;
                 partsopensalesentity1.Tax = 28.56;
@@ -191,8 +189,8 @@ namespace MELNELIN.Customer.Business
                 ///STUB ENTITY FILLING
                 RentalSales rentalopensaleentity = new RentalSales();
                 rentalopensaleentity.ContractNo = "RC1900252";
-                rentalopensaleentity.PlannedEndDate = Convert.ToDateTime("2/7/2014");
-                rentalopensaleentity.PlannedStartDate = Convert.ToDateTime("4/7/2014");
+                rentalopensaleentity.PlannedEndDate = new DateTime(2014, 2, 7);
+                rentalopensaleentity.PlannedStartDate = new DateTime(2014, 4, 7);
                 rentalopensaleentity.Amount = 6000.00;
                 rentalopensaleentity.Tax = 7800.00;
                 rentalopensaleentity.Insurance = 0;
@@ -200,8 +198,8 @@ namespace MELNELIN.Customer.Business
 
                 RentalSales rentalopensaleentity1 = new RentalSales();
                 rentalopensaleentity1.ContractNo = "RC1900244";
-                rentalopensaleentity1.PlannedEndDate = Convert.ToDateTime("3/19/2014");
-                rentalopensaleentity1.PlannedStartDate = Convert.ToDateTime("3/19/2014");
+                rentalopensaleentity1.PlannedEndDate = new DateTime(2014, 3, 19);
+                rentalopensaleentity1.PlannedStartDate = new DateTime(2014, 3, 19);
                 rentalopensaleentity1.Amount = 350.00;
                 rentalopensaleentity1.Tax = 45.50;
                 rentalopensaleentity1.Insurance = 0;
@@ -233,8 +231,8 @@ namespace MELNELIN.Customer.Business
                 ServiceSales serviceopensalesentity = new ServiceSales();
                 serviceopensalesentity.OrderNo = "WO2700240";
                 serviceopensalesentity.ServiceCenter = "Cranbrook";
-                serviceopensalesentity.OrderDate = Convert.ToDateTime("4/22/2014");
-                serviceopensalesentity.PromiseDate = Convert.ToDateTime("5/22/2014");
+                serviceopensalesentity.OrderDate = new DateTime(2014, 4, 22);
+                serviceopensalesentity.PromiseDate = new DateTime(2014, 5, 22);
                 serviceopensalesentity.Model = "WA600-1L";
                 serviceopensalesentity.StockNo = "MD0002282";
                 serviceopensalesentity.Amount = 9591.04;

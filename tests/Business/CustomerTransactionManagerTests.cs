@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Configuration;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using MELNELIN.Customer.Business;
 using MELNELIN.Tests.Data;
 using Xunit;
@@ -46,6 +48,23 @@ namespace MELNELIN.Tests.Business
             Assert.Equal(new[] { "1R-0750", "326-1643" }, fromDatabase.Select(l => l.ItemCode));
             Assert.Equal(412.50, fromDatabase[1].ItemPrice);
             Assert.Equal(2.50, fromDatabase[1].ItemECAmount);
+        }
+
+        [Fact]
+        public void OpenSalesSamplesReadTheSameUnderADayFirstCulture()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+            try
+            {
+                var sales = Manager(false).GetEquipmentOpenSales("C1001", new List<string> { "100" });
+
+                Assert.Equal(new System.DateTime(2014, 3, 19), sales[1].OrderDate);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
     }
 }
