@@ -261,7 +261,7 @@ namespace MELNELIN.Document.Business
                             // the last '.' of the picture name, is in the configured image types.
                             // The extension keeps its dot and the match is case-sensitive, so
                             // ".jpg" does not match ".JPG".
-                            if (image.DocumentUrl != null && image.DocumentUrl != "" && fileTypes.Contains(image.PictureName.Substring(image.PictureName.LastIndexOf('.'))))
+                            if (image.DocumentUrl != null && image.DocumentUrl != "" && image.PictureName.LastIndexOf('.') >= 0 && fileTypes.Contains(image.PictureName.Substring(image.PictureName.LastIndexOf('.'))))
                             {
 
                                 ImageList.Add(image);
@@ -466,10 +466,9 @@ namespace MELNELIN.Document.Business
                         {
                             string extension = Path.GetExtension(a.FileName);
                             // Path.GetExtension keeps the dot and the case, while the configured
-                            // types are lower-cased. For example, "A.JPG" yields ".JPG" and is not
-                            // listed. An unknown fileCategory leaves commonfile null, and Contains
-                            // then throws.
-                            if (commonfile.Contains(extension))
+                            // types are lower-cased, so the match ignores case. An unknown
+                            // fileCategory leaves commonfile null, and Contains then throws.
+                            if (commonfile.Contains(extension, StringComparer.OrdinalIgnoreCase))
                             {
                                 uploadedDocs.Add(a);
                             }
@@ -599,6 +598,7 @@ namespace MELNELIN.Document.Business
                         string[] values = HttpUtility.ParseQueryString(new Uri(httplist[i]).Query).GetValues(1)[0].ToString().Split('.');
                         filepath = ConfigurationManager.AppSettings[screencode];
                         filepath = filepath + "\\" + values[0];
+                        httplist[i] = filepath;
                     }
                 }
             }
@@ -704,6 +704,7 @@ namespace MELNELIN.Document.Business
                     {
                         img = Image.FromStream(imgstream);
                         Stream newstream = Compress(img);
+                        img.Dispose();
                         imgstream.Dispose();
                         return newstream;
                     }
