@@ -105,17 +105,17 @@ namespace MELNELIN.Document.Business
                 }
                 Dictionary<string, string> modelImages = GetImageNames(screencode, companylist);
                 string screencodeCategory = "ProductCategories_" + companylist[0];
-                GetImagePath(screencodeCategory);
+                path = GetImagePath(screencodeCategory);
 
                 Dictionary<string, string> categoryImages = GetImageNames(screencodeCategory, companylist);
                 for (int i = 0; i < modellist.Count; i++)
                 {
                     // The model key turns spaces into underscores before stripping, then appends
-                    // "_" and the trimmed manufacturer, which is not upper-cased. For example "x
-                    // 200" from "ACME" gives "X_200_ACME". Code and Manufacturer must not be null.
-                    if (modelImages.ContainsKey(Regex.Replace(modellist[i].Code.Replace(" ", "_"), @"[/,\,<,>,"",:,*,?,|]", "").ToUpper().Trim() + "_" + modellist[i].Manufacturer.Trim()))
+                    // "_" and the trimmed, upper-cased manufacturer. For example "x
+                    // 200" from "acme" gives "X_200_ACME". Code and Manufacturer must not be null.
+                    if (modelImages.ContainsKey(Regex.Replace(modellist[i].Code.Replace(" ", "_"), @"[/,\,<,>,"",:,*,?,|]", "").ToUpper().Trim() + "_" + modellist[i].Manufacturer.Trim().ToUpper()))
                     {
-                        modellist[i].ImageURL = modelImages[Regex.Replace(modellist[i].Code.Replace(" ", "_"), @"[/,\,<,>,"",:,*,?,|]", "").ToUpper().Trim() + "_" + modellist[i].Manufacturer.Trim()];
+                        modellist[i].ImageURL = modelImages[Regex.Replace(modellist[i].Code.Replace(" ", "_"), @"[/,\,<,>,"",:,*,?,|]", "").ToUpper().Trim() + "_" + modellist[i].Manufacturer.Trim().ToUpper()];
                     }
                     else
                     {
@@ -195,11 +195,11 @@ namespace MELNELIN.Document.Business
                     path = GetImagePath(screencodemodel);
 
                     Dictionary<string, string> modelImages = GetImageNames(screencodemodel, companylist);
-                    // Unlike the model list lookup, spaces stay and the manufacturer is
-                    // upper-cased with the code, so "x 200" from "acme" gives "X 200_ACME".
-                    if (!string.IsNullOrEmpty(equipment.ModelCode) && !string.IsNullOrEmpty(equipment.Manufacturer) && modelImages.ContainsKey(Regex.Replace(equipment.ModelCode.Trim() + "_" + equipment.Manufacturer.Trim(), @"[/,\,<,>,"",:,*,?,|]", "").ToUpper().Trim()))
+                    // Like the model list lookup, spaces become underscores and the manufacturer is
+                    // upper-cased with the code, so "x 200" from "acme" gives "X_200_ACME".
+                    if (!string.IsNullOrEmpty(equipment.ModelCode) && !string.IsNullOrEmpty(equipment.Manufacturer) && modelImages.ContainsKey(Regex.Replace(equipment.ModelCode.Trim().Replace(" ", "_") + "_" + equipment.Manufacturer.Trim(), @"[/,\,<,>,"",:,*,?,|]", "").ToUpper().Trim()))
                     {
-                        imageUrlModel = modelImages[Regex.Replace(equipment.ModelCode.Trim() + "_" + equipment.Manufacturer.Trim(), @"[/,\,<,>,"",:,*,?,|]", "").ToUpper().Trim()];
+                        imageUrlModel = modelImages[Regex.Replace(equipment.ModelCode.Trim().Replace(" ", "_") + "_" + equipment.Manufacturer.Trim(), @"[/,\,<,>,"",:,*,?,|]", "").ToUpper().Trim()];
                     }
 
                     if (imageUrlModel != "")
@@ -497,7 +497,7 @@ namespace MELNELIN.Document.Business
             List<string> url = new List<string>();
             url.Add(imagePath);
             // Turns the saved file path into an HTTP URL and returns only the first entry.
-            url = DocManager.FilePathToHttpConvertor(url, screencode);
+            url = DocManager.FilePathToHttpConvertor(url, screen + "_" + companylist[0]);
             doucmentURL.Add("0", url[0]);
             return doucmentURL;
         }
