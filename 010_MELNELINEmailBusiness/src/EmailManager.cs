@@ -48,7 +48,7 @@ namespace MELNELIN.Email.Business
                 {
                     methodparams = "Parameters - " + "subject:" + subject + Environment.NewLine +
                     "userid:" + userid + Environment.NewLine +
-                    "body:" + body + Environment.NewLine +
+                    "body:****" + Environment.NewLine +
                     "emailFrom:" + emailFrom + Environment.NewLine +
                     "callsendcomplete:" + callsendcomplete.ToString() + Environment.NewLine +
                     "accesstoken:" + accesstoken + Environment.NewLine +
@@ -167,7 +167,7 @@ namespace MELNELIN.Email.Business
                 {
                     methodparams = "Parameters - " + "subject:" + subject + Environment.NewLine +
                     "userid:" + userid + Environment.NewLine +
-                    "body:" + body + Environment.NewLine +
+                    "body:****" + Environment.NewLine +
                     "emailFrom:" + emailFrom + Environment.NewLine +
                     "callsendcomplete:" + callsendcomplete.ToString() + Environment.NewLine +
                     "accesstoken:" + accesstoken + Environment.NewLine +
