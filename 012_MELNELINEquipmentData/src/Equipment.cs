@@ -694,21 +694,26 @@ namespace MELNELIN.Equipment.Data
                 parameters.Add(ExtendDBParameters.DATA_LANGUAGE_CODE, dataLanguageCode);
                 parameters.Add(ExtendDBParameters.DEF_PRODUCT_CATEGORY, showProdCat ? defProdCatList : string.Empty);
                 parameters.Add(ExtendDBParameters.MODEL_CODE, searchkey);
-                // This loop only sets the company parameter. The single query below runs after the
-                // loop, using whatever value the last pass left in place.
+                // The query runs once per company and the results are merged into one DataSet.
                 foreach (string company in companylist)
                 {
                     if (!parameters.ContainsKey("@CompanyName"))
                         parameters.Add(ExtendDBParameters.COMPANY_NAME, company);
                     else
                         parameters["@CompanyName"] = company;
+
+                    if (equipmentlistgetResponse == null)
+                        equipmentlistgetResponse = DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales);
+                    else
+                        equipmentlistgetResponse.Merge(DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales));
                 }
                 // MemoryCache.Default is shared by the whole process. Each call overwrites the
                 // "Suggestions" and "TimeOfStoring" entries for every user, and entries set
                 // through the indexer have no expiry.
                 ObjectCache cache = MemoryCache.Default;
                 // When the company list is empty, the query runs without a company parameter.
-                equipmentlistgetResponse = DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales);
+                if (companylist.Count == 0)
+                    equipmentlistgetResponse = DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales);
                 cache["Suggestions"] = equipmentlistgetResponse;
                 // Stored as local time from DateTime.Now, so any age check against it must also
                 // use local time.
