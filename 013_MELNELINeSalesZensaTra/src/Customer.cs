@@ -1001,8 +1001,8 @@ namespace MELNELIN.eSales.ZensaTra
 
         /// <summary>
         /// Fetches order history for one business partner and department. Unlike every other lookup
-        /// here, it does not check the CompanyList setting and does not read an ESAOrderHistory
-        /// key. It also never touches companylist[0]. An empty companylist is therefore accepted:
+        /// here, it does not check the CompanyList setting. It reads the ESAOrderHistory keys per
+        /// company inside the loop, never companylist[0] outside it. An empty companylist is therefore accepted:
         /// the loop does not run, no request is sent, and null is returned.
         /// </summary>
         public FetchOrderHistoryResponseType GetOrderHistoryHeaders(string customercode, long department, long pagestart, long rowcount, List<string> companylist)
@@ -1024,6 +1024,16 @@ namespace MELNELIN.eSales.ZensaTra
                 // null.
                 for (int i = 0; i < companylist.Count; i++)
                 {
+                    string orderhistory_str = "";
+                    if (ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[i]] != null)
+                        orderhistory_str = ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[i]].ToString();
+                    else
+                        orderhistory_str = ConfigurationManager.AppSettings["ESAOrderHistory"].ToString();
+                    orderhistoryheadersservice.Url = orderhistory_str;
+                    MELNELIN.eSales.ZensaTra.OrderHistory.ActivationType company = new MELNELIN.eSales.ZensaTra.OrderHistory.ActivationType();
+                    company.company = Convert.ToInt32(companylist[i]);
+                    company.companySpecified = true;
+                    orderhistoryheadersservice.Activation = company;
                     // New row per pass, so values never carry over between companies.
                     ESAOrderHistoryDA[0] = new FetchOrderHistoryRequestTypeESAOrderHistory();
                     ESAOrderHistoryDA[0].company = companylist[i];
@@ -1033,19 +1043,15 @@ namespace MELNELIN.eSales.ZensaTra
                     ESAOrderHistoryDA[0].rowCount = rowcount;
                     ESAOrderHistory.ControlArea = ESAOrderHistoryBOD;
                     ESAOrderHistory.DataArea = ESAOrderHistoryDA;
-                    // This call is sent without setting Url or Activation first, so it goes to
-                    // whatever endpoint and activation company the shared order-history client
-                    // last held. On a fresh Customer that is the client's own initial state. After
-                    // an earlier order-history lookup on the same instance, it is the first
-                    // company and endpoint of that lookup.
+                    // Sent to the endpoint and activation company set for this pass above.
                     Response = orderhistoryheadersservice.FetchOrderHistory(ESAOrderHistory);
                 }
 
             }
             catch (Exception ex)
             {
-                // Service faults from the unset endpoint or activation surface here, are traced by
-                // message only and are rethrown.
+                // Configuration and service faults surface here, are traced by message only and
+                // are rethrown.
                 TraceUtils.TraceError(ex.Message);
                 throw;
             }
@@ -1074,8 +1080,8 @@ namespace MELNELIN.eSales.ZensaTra
                         orderhistory_str = ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[0]].ToString();
                     else
                         orderhistory_str = ConfigurationManager.AppSettings["ESAOrderHistory"].ToString();
-                    // Left on the shared client afterwards, where GetOrderHistoryHeaders will use
-                    // it on its next call.
+                    // Left on the shared client afterwards; every order-history lookup sets it
+                    // again before sending.
                     orderhistoryheadersservice.Url = orderhistory_str;
 
                     MELNELIN.eSales.ZensaTra.OrderHistory.ActivationType company = new MELNELIN.eSales.ZensaTra.OrderHistory.ActivationType();
