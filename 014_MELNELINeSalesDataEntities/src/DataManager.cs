@@ -16,6 +16,7 @@ namespace MELNELIN.eSales.Data.Entities
         private DbCommand command;
         private DataSet resultdataset;
         private bool isdbobjecttypequery;
+        private object datasourcekey;
 
 
        
@@ -53,11 +54,13 @@ namespace MELNELIN.eSales.Data.Entities
             {
                 TraceUtils.TraceMethodEntry("GetData_DataManager");
                 TraceUtils.TraceInformation("Parameters - databaseobject:" + databaseobject + 
-                    Environment.NewLine + "parameters:" + String.Join(";",parameters.Select(x=>(x.Key + "=" + x.Value)).ToArray()) + 
+                    Environment.NewLine + "parameters:" + String.Join(";",(parameters ?? new Dictionary<string, object>()).Select(x=>(x.Key + "=" + x.Value)).ToArray()) + 
                     Environment.NewLine + "typeofdatabase:" + typeofdatabase.ToString());
 
-                if (datasource == null)
+                if (datasource == null || !Equals(datasourcekey, typeofdatabase))
                 {
+                    datasource = null;
+                    datasourcekey = typeofdatabase;
                     if (isKeyVaultEnable)
                     {
                         datasource = new Microsoft.Practices.EnterpriseLibrary.Data.Sql.SqlDatabase(keyVaultConnStrings[typeofdatabase]);
@@ -120,10 +123,12 @@ namespace MELNELIN.eSales.Data.Entities
             {
                 TraceUtils.TraceMethodEntry("GetData_DataManager");
                 TraceUtils.TraceInformation("Parameters - databaseobject:" + databaseobject +
-                    Environment.NewLine + "parameters:" + String.Join(";", parameters.Select(x => (x.Key + "=" + x.Value)).ToArray()));
+                    Environment.NewLine + "parameters:" + String.Join(";", (parameters ?? new Dictionary<string, object>()).Select(x => (x.Key + "=" + x.Value)).ToArray()));
 
-                if (datasource == null)
+                if (datasource == null || !Equals(datasourcekey, connectionString))
                 {
+                    datasource = null;
+                    datasourcekey = connectionString;
                     datasource = new Microsoft.Practices.EnterpriseLibrary.Data.Sql.SqlDatabase(connectionString);
 
                 }
@@ -176,11 +181,13 @@ namespace MELNELIN.eSales.Data.Entities
             {
                 TraceUtils.TraceMethodEntry("GetDataByReader_DataManager");
                 TraceUtils.TraceInformation("Parameters - databaseobject:" + databaseobject +
-                    Environment.NewLine + "parameters:" + String.Join(";", parameters.Select(x => (x.Key + "=" + x.Value)).ToArray()) +
+                    Environment.NewLine + "parameters:" + String.Join(";", (parameters ?? new Dictionary<string, object>()).Select(x => (x.Key + "=" + x.Value)).ToArray()) +
                     Environment.NewLine + "typeofdatabase:" + typeofdatabase.ToString());
 
-                if (datasource == null)
+                if (datasource == null || !Equals(datasourcekey, typeofdatabase))
                 {
+                    datasource = null;
+                    datasourcekey = typeofdatabase;
                     if (isKeyVaultEnable)
                     {
                         datasource = new Microsoft.Practices.EnterpriseLibrary.Data.Sql.SqlDatabase(keyVaultConnStrings[typeofdatabase]);
@@ -224,25 +231,25 @@ namespace MELNELIN.eSales.Data.Entities
         {
             TraceUtils.TraceMethodEntry("GetDataByReader_DataManager");
             TraceUtils.TraceInformation("Parameters - query:" + query +
-                    Environment.NewLine + "parameters:" + String.Join(";", parameterlist.Select(x => (x.Key + "=" + x.Value)).ToArray()) +
+                    Environment.NewLine + "parameters:" + String.Join(";", (parameterlist ?? new Dictionary<string, object>()).Select(x => (x.Key + "=" + x.Value)).ToArray()) +
                     Environment.NewLine + "islikequery:" + islikequery.ToString() +
                     Environment.NewLine + "isorquery:" + isorquery.ToString());
             string finalquery = string.Empty;
             try
             {
-                if (parameterlist.ContainsKey("CompanyName"))
+                if (parameterlist != null && parameterlist.ContainsKey("CompanyName"))
                 {
                     parameterlist.Remove("CompanyName");
                 }
-                if (parameterlist.ContainsKey("StartRow"))
+                if (parameterlist != null && parameterlist.ContainsKey("StartRow"))
                 {
                     parameterlist.Remove("StartRow");
                 }
-                if (parameterlist.ContainsKey("EndRow"))
+                if (parameterlist != null && parameterlist.ContainsKey("EndRow"))
                 {
                     parameterlist.Remove("EndRow");
                 }
-                if (parameterlist.ContainsKey("IsCountZero"))
+                if (parameterlist != null && parameterlist.ContainsKey("IsCountZero"))
                 {
                     parameterlist.Remove("IsCountZero");
                 }
@@ -311,11 +318,13 @@ namespace MELNELIN.eSales.Data.Entities
             {
                 TraceUtils.TraceMethodEntry("GetData_DataManager");
                 TraceUtils.TraceInformation("Parameters - databaseobject:" + databaseobject +
-                    Environment.NewLine + "parameters:" + String.Join(";", parameters.Select(x => (x.Key + "=" + x.Value)).ToArray()) +
+                    Environment.NewLine + "parameters:" + String.Join(";", (parameters ?? new Dictionary<string, object>()).Select(x => (x.Key + "=" + x.Value)).ToArray()) +
                     Environment.NewLine + "typeofdatabase:" + typeofdatabase.ToString());
 
-                if (datasource == null)
+                if (datasource == null || !Equals(datasourcekey, typeofdatabase))
                 {
+                    datasource = null;
+                    datasourcekey = typeofdatabase;
                     if (isKeyVaultEnable)
                     {
                         datasource = new Microsoft.Practices.EnterpriseLibrary.Data.Sql.SqlDatabase(keyVaultConnStrings[typeofdatabase]);
@@ -379,11 +388,13 @@ namespace MELNELIN.eSales.Data.Entities
             {
                 TraceUtils.TraceMethodEntry("SetData_DataManager");
                 TraceUtils.TraceInformation("Parameters - databaseobject:" + databaseobject +
-                    Environment.NewLine + "parameters:" + String.Join(";", inparameters.Select(x => (x.Key + "=" + x.Value)).ToArray()) +
+                    Environment.NewLine + "parameters:" + String.Join(";", (inparameters ?? new Dictionary<string, object>()).Select(x => (x.Key + "=" + x.Value)).ToArray()) +
                     Environment.NewLine + "typeofdatabase:" + typeofdatabase.ToString());
 
-                if (datasource == null)
+                if (datasource == null || !Equals(datasourcekey, typeofdatabase))
                 {
+                    datasource = null;
+                    datasourcekey = typeofdatabase;
                     if (isKeyVaultEnable)
                     {
                         datasource = new Microsoft.Practices.EnterpriseLibrary.Data.Sql.SqlDatabase(keyVaultConnStrings[typeofdatabase]);
