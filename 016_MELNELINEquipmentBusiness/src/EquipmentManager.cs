@@ -659,13 +659,13 @@ namespace MELNELIN.Equipment.Business
                 ds = data.GetRentalDetails(unitnumber, companylist, dataLanguageCode);
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
+                    rentalinfo.Customer = new List<string>();
+                    rentalinfo.CustomerCode = new List<string>();
+                    rentalinfo.RentalContractNo = new List<string>();
+                    rentalinfo.UnAvailableFrom = new List<DateTime>();
+                    rentalinfo.UnAvailableTo = new List<DateTime>();
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
-                        rentalinfo.Customer = new List<string>();
-                        rentalinfo.CustomerCode = new List<string>();
-                        rentalinfo.RentalContractNo = new List<string>();
-                        rentalinfo.UnAvailableFrom = new List<DateTime>();
-                        rentalinfo.UnAvailableTo = new List<DateTime>();
                         rentalinfo.Customer.Add(dr["Customer"].ToString());
                         rentalinfo.CustomerCode.Add(dr["CustomerCode"].ToString());
                         rentalinfo.RentalContractNo.Add(dr["ContractNo"].ToString());
@@ -896,7 +896,7 @@ namespace MELNELIN.Equipment.Business
 
                         EquipmentConfiguration order = new EquipmentConfiguration();
                         order.EquipmentType = equipmenttype;
-                        order.EquipmentTypeEnum = responseequipment.DataArea[0].equipmentTypeEnum.ToString();
+                        order.EquipmentTypeEnum = responseequipment.DataArea[0].ConfigurationDetails[i].equipmentTypeEnum.ToString();
                         order.UnitNumber = responseequipment.DataArea[0].ConfigurationDetails[i].unitNumber;
                         order.Description = responseequipment.DataArea[0].ConfigurationDetails[i].unitDescription;
                         order.ModelCode = responseequipment.DataArea[0].ConfigurationDetails[i].model;
