@@ -59,10 +59,9 @@ namespace MELNELIN.Equipment.Business
                 if (cache.GetCacheItem("Suggestions") != null)
                 {
                     TimeSpan diff = DateTime.Now.Subtract((DateTime)cache["TimeOfStoring"]);
-                    // TimeSpan.Seconds is the seconds part of the elapsed time, not the total. An
-                    // entry stored 61 seconds ago gives Seconds = 1, so the cached set is still
-                    // reused.
-                    if (diff.Seconds < 2)
+                    // TotalSeconds is the whole elapsed time, so an entry stored 61 seconds ago
+                    // is not reused.
+                    if (diff.TotalSeconds < 2)
                     {
                         ds = (DataSet)cache["Suggestions"];
                     }
