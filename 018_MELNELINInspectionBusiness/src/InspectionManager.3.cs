@@ -352,7 +352,7 @@ namespace MELNELIN.Inspection.Business
                             errorMessage = e.Message;
                         }
 
-                        if (updateContractresponse != null && updateContractresponse.DataArea.Length > 0)
+                        if (updateContractresponse != null && updateContractresponse.DataArea != null && updateContractresponse.DataArea.Length > 0)
                         {
                             rentalQueryResp.QuestionCode = updateContractresponse.DataArea[0].questionCode;
                             rentalQueryResp.Question = updateContractresponse.DataArea[0].question;
