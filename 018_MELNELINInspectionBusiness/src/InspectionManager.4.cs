@@ -498,7 +498,7 @@ namespace MELNELIN.Inspection.Business
                                                 {
                                                     if (Dnode.Id == HeaderField.FieldId && null != HeaderField.UDSelectedOptionValue && HeaderField.UDSelectedOptionValue.Count > 0)
                                                     {
-                                                        HtmlAgilityPack.HtmlNode units = document.DocumentNode.SelectSingleNode("//div[@id=" + HeaderField.FieldId + "]");
+                                                        HtmlAgilityPack.HtmlNode units = document.DocumentNode.SelectSingleNode("//div[@id='" + HeaderField.FieldId + "']");
                                                         HtmlAgilityPack.HtmlNode newDiv = HtmlAgilityPack.HtmlNode.CreateNode("<div>&nbsp;</div>");
                                                         HtmlAgilityPack.HtmlNode unitTable = document.CreateElement("table");
                                                         unitTable.Attributes.Add("style", "width:100%;border: 0px solid #CCC;");
@@ -566,7 +566,7 @@ namespace MELNELIN.Inspection.Business
                                                 else if (HeaderField.FieldType.ToLower() == "meterlist" && ApplicationConfig.IsMeterUpdate.ToLower() == "true" && Dnode.Id == HeaderField.FieldId && null != HeaderField.UDSelectedOption)
                                                 {
                                                     List<MeterReadingInfo> meters = JSONHelper.JsonDeserialize<List<MeterReadingInfo>>(HeaderField.UDSelectedOption);
-                                                    HtmlAgilityPack.HtmlNode meterlists = document.DocumentNode.SelectSingleNode("//div[@id=" + HeaderField.FieldId + "]");
+                                                    HtmlAgilityPack.HtmlNode meterlists = document.DocumentNode.SelectSingleNode("//div[@id='" + HeaderField.FieldId + "']");
                                                     HtmlAgilityPack.HtmlNode newDiv = HtmlAgilityPack.HtmlNode.CreateNode("<div>&nbsp;</div>");
                                                     HtmlAgilityPack.HtmlNode unitTable = document.CreateElement("table");
                                                     unitTable.Attributes.Add("style", "width:100%;border: 0px solid #CCC;");
@@ -649,13 +649,13 @@ namespace MELNELIN.Inspection.Business
                                                 //Creating Select Node
                                                 if (null != HeaderField.FieldType && HeaderField.FieldType.ToLower().Trim() == "dropdown" && Dnode.Id == HeaderField.FieldId)
                                                 {
-                                                    HtmlAgilityPack.HtmlNode newdiv = document.DocumentNode.SelectSingleNode("//div[@id=" + HeaderField.FieldId + "]");
+                                                    HtmlAgilityPack.HtmlNode newdiv = document.DocumentNode.SelectSingleNode("//div[@id='" + HeaderField.FieldId + "']");
                                                     HtmlAgilityPack.HtmlNode label = document.CreateElement("label");
 
 
 
-                                                    var selectedvalue = HeaderField.Options.Where(gr => gr.Key == HeaderField.SelectedOption[0].ToString()).Select(g => new { g.Value });
-                                                    if (null != selectedvalue && selectedvalue.ToList()[0].Value != "")
+                                                    var selectedvalue = HeaderField.Options.Where(gr => null != HeaderField.SelectedOption && HeaderField.SelectedOption.Any() && gr.Key == HeaderField.SelectedOption[0].ToString()).Select(g => new { g.Value });
+                                                    if (null != selectedvalue && selectedvalue.Any() && selectedvalue.ToList()[0].Value != "")
                                                     {
                                                         string sel_value = Convert.ToString(selectedvalue.ToList()[0].Value) ?? "";
                                                         if (sel_value.Contains("extradata:"))
@@ -975,7 +975,7 @@ namespace MELNELIN.Inspection.Business
                                                 HtmlAgilityPack.HtmlNode caption1 = HtmlAgilityPack.HtmlNode.CreateNode("<div>" + lbl_Caption + ": " + EncodeReportText(PictureInfo[i].PhotoCaption) + "</div>");
                                                 body.AppendChild(caption1);
                                             }
-                                            if (annotationlist.Count > 0)
+                                            if (annotationlist != null && annotationlist.Count > 0)
                                             {
                                                 HtmlAgilityPack.HtmlNode datatable = document.CreateElement("table");
                                                 datatable.Attributes.Add("border", "1");
