@@ -211,10 +211,9 @@ namespace MELNELIN.Inspection.Business
                                         string strnotificationmessage = PushNotification(notificationid, pushNotificationmgs, userid);                                       
 
                                         // A send counts as successful when the response body
-                                        // contains the text "id" anywhere. Any non-empty body with
-                                        // that substring passes, including one that reports an
-                                        // error.
-                                        if (strnotificationmessage != string.Empty && strnotificationmessage.Contains("id"))
+                                        // contains a "message_id" field, which the push service
+                                        // returns only for a delivered message.
+                                        if (strnotificationmessage != string.Empty && strnotificationmessage.Contains("\"message_id\""))
                                         {
                                             notificationresult = new NotificationResult();                                           
                                             notificationresult.isnotified = true;
@@ -533,7 +532,7 @@ namespace MELNELIN.Inspection.Business
 
                 // A non-success HTTP status makes GetResponse throw a WebException. That exception
                 // goes to the catch block and is rethrown, so the caller's failure branch is
-                // reached only for successful responses without "id".
+                // reached only for successful responses without "message_id".
                 WebResponse tResponse = tRequest.GetResponse();
                 dataStream = tResponse.GetResponseStream();
 
@@ -923,7 +922,7 @@ namespace MELNELIN.Inspection.Business
                     
                     string strnotificationmessage = PushNotification(notificationid, notificationMessage, userid);                    
 
-                    if (strnotificationmessage != string.Empty && strnotificationmessage.Contains("id"))
+                    if (strnotificationmessage != string.Empty && strnotificationmessage.Contains("\"message_id\""))
                     {
                         NotificationResult notificationresult = new NotificationResult();
                         notificationresult.isnotified = true;
