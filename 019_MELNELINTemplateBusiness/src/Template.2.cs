@@ -479,6 +479,7 @@ namespace MELNELIN.Template.Business
                                             if (sectionquestionlistgroupby.ToList().Count > 1)
                                             {
                                                 FieldInfo fieldInfoElement = new FieldInfo();
+                                                fieldInfoElement.FieldType = gr.values[0].FieldType;
                                                 List<FieldInfo> additionalanswerslist =
        new List<FieldInfo>();
                                                 // This flag is set once per question, not reset per
