@@ -157,7 +157,7 @@ namespace MELNELIN.Template.Business
                                     }
 
                                 }
-                                // The query is built here but runs only when ToList() is called on
+                                // The query is built here but runs only when it is read on
                                 // the next line. It is evaluated over all fields, not just
                                 // questions, so labels and textboxes count toward the groups.
                                 var result = from r in sec.FieldInfo.AsEnumerable()
@@ -170,11 +170,10 @@ namespace MELNELIN.Template.Business
                                 // Only groups with more than one field are kept, and index 1 takes
                                 // the second such category in grouping order, which is the
                                 // first-seen order of QuestionCategory in FieldInfo. With fewer
-                                // than two repeated categories ToList()[1] throws
-                                // ArgumentOutOfRangeException, and the rethrow at the end of this
-                                // method passes it to the caller. With categories A, A, B, B, C
+                                // than two repeated categories the heading label is written
+                                // empty. With categories A, A, B, B, C
                                 // the list is [A, B] and "B" is written.
-                                templateHtml.Append("<div><label id=''>" + EncodeHtml(result.ToList()[1].Key) + "</label>");
+                                templateHtml.Append("<div><label id=''>" + EncodeHtml(result.Select(c => c.Key).ElementAtOrDefault(1)) + "</label>");
                                 templateHtml.Append("</div>");
                                 foreach (FieldInfo fie in sec.FieldInfo)
                                 {
@@ -315,11 +314,11 @@ namespace MELNELIN.Template.Business
                                              {
                                                  Key = gr.Key
                                              };
-                                // Same rule as in the body section: this needs at least two
-                                // QuestionCategory values that each occur more than once, or the
-                                // index throws. The heading written is the second repeated
+                                // Same rule as in the body section: without at least two
+                                // QuestionCategory values that each occur more than once, the
+                                // heading is empty. The heading written is the second repeated
                                 // category in first-seen order.
-                                templateHtml.Append("<div><label id=''>" + EncodeHtml(result.ToList()[1].Key) + "</label>");
+                                templateHtml.Append("<div><label id=''>" + EncodeHtml(result.Select(c => c.Key).ElementAtOrDefault(1)) + "</label>");
                                 templateHtml.Append("</div>");
                                 foreach (FieldInfo fie in sec.FieldInfo)
                                 {
