@@ -339,7 +339,7 @@ namespace MELNELIN.Template.Business
 																				List<FieldInfo> lsFieldInfo = objsectionInfo.FieldInfo;
 																				foreach (FieldInfo objFieldInfo in lsFieldInfo)
 																				{
-																						if (objFieldInfo.DataSource != null)
+																						if (objFieldInfo.DataSource != null && objFieldInfo.FieldType.ToLower().Trim() == "attachmentlist")
 																						{
 																								if (objFieldInfo.FieldType.ToLower().Trim() == "attachmentlist")
 																								{
@@ -372,10 +372,10 @@ namespace MELNELIN.Template.Business
 																												extendequipmentconfiguration = content;
 																										}
 																								}
-																								// The merge runs for every field that has a
-																								// DataSource, not only attachment lists. It uses
-																								// whatever the extend and local variables hold at
-																								// this point in the loop.
+																								// The merge runs only for attachment-list fields
+																								// that have a DataSource. It uses the extend and
+																								// local values that were just set for this field
+																								// above.
 																								localunitconfiguration = GetMergedConfiguration(extendequipmentconfiguration, localequipmentconfiguration);
 
 																								// A null refreshconfiguration acts like "true": the
