@@ -39,7 +39,7 @@ namespace MELNELIN.Template.Business
                     // companylist must hold at least one entry, because element 0 is written into
                     // the trace text. Only the first company appears in the log even when several
                     // are passed.
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -80,7 +80,7 @@ namespace MELNELIN.Template.Business
                 {
                     // companylist[0] is read again here, so it must not be empty on the error path
                     // either.
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -115,7 +115,7 @@ namespace MELNELIN.Template.Business
                 bool isTraceEnabled = Entities.LoggingConstants.EnableLog && CommonUtils.LogUtility.GetEmpForTraceLog(userid);
                 if (isTraceEnabled)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                      + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -192,7 +192,7 @@ namespace MELNELIN.Template.Business
             {
                 if (outputRequest == string.Empty)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                      + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -223,7 +223,7 @@ namespace MELNELIN.Template.Business
                 bool isTraceEnabled = Entities.LoggingConstants.EnableLog && CommonUtils.LogUtility.GetEmpForTraceLog(userid);
                 if (isTraceEnabled)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "officecode:" + officecode + System.Environment.NewLine
                     + "companylist:" + companylist[0].ToString() + System.Environment.NewLine;
@@ -261,7 +261,7 @@ namespace MELNELIN.Template.Business
             {
                 if (outputRequest == string.Empty)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "officecode:" + officecode + System.Environment.NewLine
                     + "companylist:" + companylist[0].ToString() + System.Environment.NewLine;
@@ -291,7 +291,7 @@ namespace MELNELIN.Template.Business
                 bool isTraceEnabled = Entities.LoggingConstants.EnableLog && CommonUtils.LogUtility.GetEmpForTraceLog(userid);
                 if (isTraceEnabled)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -342,7 +342,7 @@ namespace MELNELIN.Template.Business
             {
                 if (outputRequest == string.Empty)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -373,7 +373,7 @@ namespace MELNELIN.Template.Business
                 bool isTraceEnabled = Entities.LoggingConstants.EnableLog && CommonUtils.LogUtility.GetEmpForTraceLog(userid);
                 if (isTraceEnabled)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -421,7 +421,7 @@ namespace MELNELIN.Template.Business
             {
                 if (outputRequest == string.Empty)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -452,7 +452,7 @@ namespace MELNELIN.Template.Business
                 bool isTraceEnabled = Entities.LoggingConstants.EnableLog && CommonUtils.LogUtility.GetEmpForTraceLog(userid);
                 if (isTraceEnabled)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -498,7 +498,7 @@ namespace MELNELIN.Template.Business
             {
                 if (outputRequest == string.Empty)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -528,7 +528,7 @@ namespace MELNELIN.Template.Business
                 bool isTraceEnabled = Entities.LoggingConstants.EnableLog && CommonUtils.LogUtility.GetEmpForTraceLog(userid);
                 if (isTraceEnabled)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -573,7 +573,7 @@ namespace MELNELIN.Template.Business
             {
                 if (outputRequest == string.Empty)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -604,7 +604,7 @@ namespace MELNELIN.Template.Business
                 bool isTraceEnabled = Entities.LoggingConstants.EnableLog && CommonUtils.LogUtility.GetEmpForTraceLog(userid);
                 if (isTraceEnabled)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -652,7 +652,7 @@ namespace MELNELIN.Template.Business
             {
                 if (outputRequest == string.Empty)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -683,7 +683,7 @@ namespace MELNELIN.Template.Business
                 bool isTraceEnabled = Entities.LoggingConstants.EnableLog && CommonUtils.LogUtility.GetEmpForTraceLog(userid);
                 if (isTraceEnabled)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
@@ -728,7 +728,7 @@ namespace MELNELIN.Template.Business
             {
                 if (outputRequest == string.Empty)
                 {
-                    outputRequest = "Parameters - accesstoken:" + accesstoken + System.Environment.NewLine
+                    outputRequest = "Parameters - accesstoken:" + MaskSecret(accesstoken) + System.Environment.NewLine
                     + "userid:" + userid + System.Environment.NewLine
                     + "unitno:" + unitno + System.Environment.NewLine
                     + "activitytype:" + activitytype + System.Environment.NewLine
