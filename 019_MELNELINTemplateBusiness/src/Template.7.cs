@@ -706,9 +706,9 @@ namespace MELNELIN.Template.Business
                                     if (searchedfield.SelectedOption != null)
                                     {
                                         // The selected key is mapped to its option's display text.
-                                        // ToList()[0] throws when no option has that key.
+                                        // When no option has that key, the value stays empty.
                                         var querydropdown = (from dd in searchedfield.Options.AsEnumerable() where dd.Key == searchedfield.SelectedOption[0].ToString() select dd).Select(g => new { Value = g.Value });
-                                        if (querydropdown != null && querydropdown.ToList()[0].Value != "")
+                                        if (querydropdown != null && querydropdown.Any() && querydropdown.ToList()[0].Value != "")
                                         {
                                             retvalue = querydropdown.ToList()[0].Value;
                                         }
@@ -720,8 +720,8 @@ namespace MELNELIN.Template.Business
 
                                 else if (searchedfield.FieldType.ToLower().Trim() == "label")
                                 {
-                                    // Label fields read SelectedOption without a null check.
-                                    if (searchedfield.SelectedOption[0] != "")
+                                    // Label fields read the first entry of SelectedOption when it is set.
+                                    if (searchedfield.SelectedOption != null && searchedfield.SelectedOption[0] != "")
                                     {
                                         retvalue = searchedfield.SelectedOption[0];
                                     }
