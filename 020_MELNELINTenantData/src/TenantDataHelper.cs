@@ -113,18 +113,18 @@ namespace MELNELIN.Tenant.Data
             {
                 TraceUtils.TraceInformation("Parameters - key:" + key + Environment.NewLine);
                 string configData;
-                if (keyVaultDictionary != null)
+                if (keyVaultDictionary != null && keyVaultDictionary.Count > 0)
                 {
                     // The indexer throws KeyNotFoundException when the key was not loaded. An
-                    // empty cache still takes this branch, so a fetch must have happened first.
+                    // empty cache takes the other branch and fetches from the vault.
                     configData = keyVaultDictionary[key];
                 }
                 else
                 {
-                    // This path fetches only the single secret and does not fill the cache, yet
-                    // GenerateConnStringObjects still reads the cache.
+                    // This path fetches the single secret, then loads the cache, which also
+                    // builds the connections from it.
                     configData = new KeyVaultManager(tenantConnection, ProductName, EnvironmentName, "", 0, "").GetSecretByName(key);
-                    GenerateConnStringObjects();
+                    GetKeyVaultAppConfig();
                 }
                 return configData;
             }
