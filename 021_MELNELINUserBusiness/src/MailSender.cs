@@ -42,7 +42,7 @@ namespace MELNELIN.User.Business
 
                 smtp.EnableSsl = System.Configuration.ConfigurationManager.AppSettings["IsSSL"] != null && Convert.ToBoolean(System.Configuration.ConfigurationManager.AppSettings["IsSSL"]);
 
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
                 smtp.Send(mail);
                 isMailsent = true;
