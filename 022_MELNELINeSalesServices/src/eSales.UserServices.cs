@@ -120,6 +120,11 @@ namespace MELNELIN.eSales.Services
             li.Add("false");
             try
             {
+                if (authentication == null)
+                    authentication = new Authentication();
+                if (!authentication.ValidateAccessToken(Convert.ToInt32(modifiedby), accesstoken))
+                    return li;
+
                 if (UserProfile == null) UserProfile = new MELNELIN.User.Business.UserProfileManager();
                 li = UserProfile.SaveUserDetails(firstname, lastname, username, emailid, roleid, isactive, modifiedby, userid, companylist, usercompanylist, userlanguage, datalanguage, edition, oldedition);
                 if (li[0] == "false")
@@ -149,6 +154,11 @@ namespace MELNELIN.eSales.Services
             List<UserInfo> UserList = new List<UserInfo>();
             try
             {
+                if (authentication == null)
+                    authentication = new Authentication();
+                if (!authentication.ValidateAccessToken(userid, accesstoken))
+                    return null;
+
                 if (UserProfile == null)
                     UserProfile = new UserProfileManager();
                 UserList = UserProfile.GetUsers(pagenumber, pagesize, whereclause, orderby);
@@ -174,6 +184,11 @@ namespace MELNELIN.eSales.Services
         {
             try
             {
+                if (authentication == null)
+                    authentication = new Authentication();
+                if (!authentication.ValidateAccessToken(userid, accesstoken))
+                    return null;
+
                 if (UserProfile == null)
                     UserProfile = new UserProfileManager();
                 string whereclause = string.Empty;
