@@ -16,6 +16,13 @@ namespace MELNELIN.eSales.Services
         private List<PartsInfo> PartsList = null;
         private PartsInfo PartInfo = null;
         Authentication authentication = null;
+
+        private static string MaskToken(string text, string token)
+        {
+            if (string.IsNullOrEmpty(text) || string.IsNullOrEmpty(token))
+                return text;
+            return text.Replace(token, "****");
+        }
         #endregion
 
         #region Part Interface
@@ -37,7 +44,7 @@ namespace MELNELIN.eSales.Services
             }
             catch (Exception exp)
             {
-                string requestdetails = System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString();
+                string requestdetails = MaskToken(System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString(), accesstoken);
                 string URI = System.ServiceModel.OperationContext.Current.IncomingMessageHeaders.To.PathAndQuery;
                 ExceptionManager objexception = new ExceptionManager();
                 objexception.SaveException(exp, URI,requestdetails, userid);
@@ -63,7 +70,7 @@ namespace MELNELIN.eSales.Services
             }
             catch (Exception exp)
             {
-                string requestdetails = System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString();
+                string requestdetails = MaskToken(System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString(), accesstoken);
                 string URI = System.ServiceModel.OperationContext.Current.IncomingMessageHeaders.To.PathAndQuery;
                 ExceptionManager objexception = new ExceptionManager();
                 objexception.SaveException(exp, URI, requestdetails, userid);
@@ -90,7 +97,7 @@ namespace MELNELIN.eSales.Services
             }
             catch (Exception exp)
             {
-                string requestdetails = System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString();
+                string requestdetails = MaskToken(System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString(), accesstoken);
                 string URI = System.ServiceModel.OperationContext.Current.IncomingMessageHeaders.To.PathAndQuery;
                 ExceptionManager objexception = new ExceptionManager();
                 objexception.SaveException(exp, URI,requestdetails, userid);
@@ -117,7 +124,7 @@ namespace MELNELIN.eSales.Services
             }
             catch (Exception exp)
             {
-                string requestdetails = System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString();
+                string requestdetails = MaskToken(System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString(), accesstoken);
                 string URI = System.ServiceModel.OperationContext.Current.IncomingMessageHeaders.To.PathAndQuery;
                 ExceptionManager objexception = new ExceptionManager();
                 objexception.SaveException(exp, URI,requestdetails, userid);
@@ -142,7 +149,7 @@ namespace MELNELIN.eSales.Services
             }
             catch (Exception exp)
             {
-                string requestdetails = System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString();
+                string requestdetails = MaskToken(System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString(), accesstoken);
                 string URI = System.ServiceModel.OperationContext.Current.IncomingMessageHeaders.To.PathAndQuery;
                 ExceptionManager objexception = new ExceptionManager();
                 objexception.SaveException(exp, URI,requestdetails, userid);
@@ -166,7 +173,7 @@ namespace MELNELIN.eSales.Services
             }
             catch (Exception exp)
             {
-                string requestdetails = System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString();
+                string requestdetails = MaskToken(System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString(), accesstoken);
                 string URI = System.ServiceModel.OperationContext.Current.IncomingMessageHeaders.To.PathAndQuery;
                 ExceptionManager objexception = new ExceptionManager();
                 objexception.SaveException(exp, URI,requestdetails, userid);
@@ -191,7 +198,7 @@ namespace MELNELIN.eSales.Services
             }
             catch (Exception exp)
             {
-                string requestdetails = System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString();
+                string requestdetails = MaskToken(System.ServiceModel.OperationContext.Current.RequestContext.RequestMessage.ToString(), accesstoken);
                 string URI = System.ServiceModel.OperationContext.Current.IncomingMessageHeaders.To.PathAndQuery;
                 ExceptionManager objexception = new ExceptionManager();
                 objexception.SaveException(exp, URI,requestdetails, userid);
