@@ -394,12 +394,15 @@ namespace eSales.Admin.UI.Web
                 AuthSetup.LDAPPath = Security.Encrypt(txtLDAPPath.Text.Trim());
                 AuthSetup.ADUserId = Security.Encrypt(txtADUsername.Text.Trim());
                 #region AD password encrypt
-                // When the password was not retyped, ADPassword stays unset on the new object.
-                // This is the value saved and echoed back into the box, not the loaded encrypted
-                // one.
+                // When the password was not retyped, the box still holds the loaded encrypted
+                // value, which is saved and echoed back into the box as it is.
                 if (hdnADPwdChnd.Value == "1")
                 {
                     AuthSetup.ADPassword = Security.Encrypt(txtADPassword.Text);
+                }
+                else
+                {
+                    AuthSetup.ADPassword = txtADPassword.Text;
                 }
                 txtADPassword.Text = AuthSetup.ADPassword;
                 txtADPassword.Attributes.Add("value", AuthSetup.ADPassword);
