@@ -108,8 +108,8 @@ namespace eSales.Admin.UI.Web
                                  
                 #endregion
 
-                // With a null objUserInfo this falls to the else branch, which dereferences it;
-                // the exception ends up in the catch and no message is shown.
+                // With a null objUserInfo this falls to the else branch, which shows a fixed
+                // message in place of the service's.
                 if (objUserInfo != null && objUserInfo.UserId> 0)
                 {
                     SessionHandler.CurrentUser = objUserInfo;
@@ -123,7 +123,7 @@ namespace eSales.Admin.UI.Web
                 }
                 else
                 {
-                    ShowMessage(objUserInfo.ErrorMessage);
+                    ShowMessage(objUserInfo?.ErrorMessage ?? "Error occured. Please try again later");
                 }
 
             }
@@ -311,6 +311,11 @@ namespace eSales.Admin.UI.Web
                 {
                     GetApplicationConfigurations();
                 }
+                if (SessionHandler.AppConfigs == null)
+                {
+                    ShowMessage("Error occured. Please try again later");
+                    return;
+                }
 
                 var owinctx = HttpContext.Current.GetOwinContext();
                 owinctx.Authentication.Challenge(
@@ -358,7 +363,7 @@ namespace eSales.Admin.UI.Web
             }
             else
             {
-                ShowMessage(objUserInfo.ErrorMessage);
+                ShowMessage(objUserInfo?.ErrorMessage ?? "Error occured. Please try again later");
             }
         }
 
