@@ -10,8 +10,8 @@ namespace eSales.Admin.UI.Web
     public partial class ErrorPage : System.Web.UI.Page
     {
         /// <summary>
-        /// The analytics block runs only when the cached configuration enables it. It also assumes
-        /// SessionHandler.CurrentUser is set, and an anonymous visitor makes it throw.
+        /// The analytics block runs only when the cached configuration enables it. The signed-in
+        /// user script is registered only when SessionHandler.CurrentUser is set.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -23,7 +23,8 @@ namespace eSales.Admin.UI.Web
 
                 // UserName is script-encoded for the quoted literal, and the version is appended
                 // without encoding.
-                ScriptManager.RegisterClientScriptBlock(this, GetType(), "Script", "javascript:SignedInUser =" + SessionHandler.CurrentUser.UserId.ToString() + ";SignedInUsername ='" + HttpUtility.JavaScriptStringEncode(SessionHandler.CurrentUser.UserName) +
+                if (SessionHandler.CurrentUser != null)
+                    ScriptManager.RegisterClientScriptBlock(this, GetType(), "Script", "javascript:SignedInUser =" + SessionHandler.CurrentUser.UserId.ToString() + ";SignedInUsername ='" + HttpUtility.JavaScriptStringEncode(SessionHandler.CurrentUser.UserName) +
                                                                         "';AppVersion ='" + ConfigurationManager.AppSettings["AppVersion"].ToString() + "';", true);
             }
         }
