@@ -18,9 +18,10 @@ namespace eSales.Admin.UI.Web
                 this.Page.Header.Controls.Add(new LiteralControl(SessionHandler.AppConfigs.AnalyticsScript_AdminHead));
                 this.Page.Controls.Add(new LiteralControl(SessionHandler.AppConfigs.AnalyticsScript_AdminBody));
 
-                // Dereferences SessionHandler.CurrentUser, so analytics being enabled with no
-                // signed-in user throws here.
-                ScriptManager.RegisterClientScriptBlock(this, GetType(), "Script", "javascript:SignedInUser =" + SessionHandler.CurrentUser.UserId.ToString() + ";SignedInUsername ='" + HttpUtility.JavaScriptStringEncode(SessionHandler.CurrentUser.UserName) +
+                // Dereferences SessionHandler.CurrentUser, so the user script is only registered
+                // when a signed-in user is present.
+                if (SessionHandler.CurrentUser != null)
+                    ScriptManager.RegisterClientScriptBlock(this, GetType(), "Script", "javascript:SignedInUser =" + SessionHandler.CurrentUser.UserId.ToString() + ";SignedInUsername ='" + HttpUtility.JavaScriptStringEncode(SessionHandler.CurrentUser.UserName) +
                                                                         "';AppVersion ='" + ConfigurationManager.AppSettings["AppVersion"].ToString() + "';", true);
             }
         }
