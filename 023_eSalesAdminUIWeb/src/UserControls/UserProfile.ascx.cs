@@ -67,7 +67,7 @@ namespace eSales.Admin.UI.Web.UserControls
                         string json = restclient.MakeRequest();
 
                         // If the service returns an empty body, objuser becomes null, and the
-                        // field assignments below throw into the catch, which only logs.
+                        // field assignments below throw into the catch, which shows the error.
                         if (json != "")
                         {
                             objuser = JSONHelper.JsonDeserialize<UserInfo>(json);
@@ -130,6 +130,7 @@ namespace eSales.Admin.UI.Web.UserControls
             }
             catch (Exception ex)
             {
+              ShowErrorMessage(ex.Message);
               ExceptionHandler.LogException(ex);
             }
         }
@@ -161,6 +162,11 @@ namespace eSales.Admin.UI.Web.UserControls
                 else if (callfor == "edit")
                 {
                     userid = SessionHandler.EditedID.ToString();
+                    if (ViewState["oldedition"] == null)
+                    {
+                        this.ShowErrorMessage("User details couldn't be edited, Please try again!");
+                        return;
+                    }
                     inputParameters.Add("oldedition", ((string)ViewState["oldedition"]));
                 }
 
