@@ -42,6 +42,7 @@ namespace eSales.Admin.UI.Web
             }
             catch (Exception ex)
             {
+                ShowErrorMessage(ex.Message);
                 ExceptionHandler.LogException(ex);
             }
         }
@@ -174,12 +175,16 @@ namespace eSales.Admin.UI.Web
             try
             {
                 BindConfigurations();
-                // Cancel reloads the settings and vault locks but not the category check list, so
-                // checked items from before the cancel remain.
+                // Cancel reloads the settings and vault locks, and reselects the first company,
+                // whose categories BindConfigurations shows, rebinding its check list.
                 BindKeyVaultConfigurations();
+                ddlCompLi.SelectedValue = SessionHandler.CurrentUser.UserCompanyList.FirstOrDefault();
+                chkListProdCat.Items.Clear();
+                BindProductCategoryList(ddlCompLi.SelectedValue);
             }
             catch (Exception ex)
             {
+                ShowErrorMessage(ex.Message);
                 ExceptionHandler.LogException(ex);
             }
         }
@@ -208,9 +213,10 @@ namespace eSales.Admin.UI.Web
             // The list is cleared because BindProductCategoryList appends items, which would
             // duplicate them otherwise.
             chkListProdCat.Items.Clear();
-            // This gives null when the session has no entry for the company. It requires
-            // ProductCategoryList to be non-null.
-            txtProdCat.Text = SessionHandler.AppConfigs.ProductCategoryList.
+            // This gives null when the session has no entry for the company, and an empty
+            // string when there is no ProductCategoryList.
+            txtProdCat.Text = SessionHandler.AppConfigs.ProductCategoryList == null ? string.Empty :
+                SessionHandler.AppConfigs.ProductCategoryList.
                 Where(a => a.Key == ddlCompLi.SelectedValue).Select(a => a.Value).
                 FirstOrDefault();
 
@@ -271,8 +277,8 @@ namespace eSales.Admin.UI.Web
                     txtCompanyList.Text = configData.CompanyList;
                     txtRecentSalesDays.Text = configData.RecentSalesDays;
                     // Convert.ToBoolean gives false for null but throws for any text other than
-                    // "true" or "false" in any case. The exception is rethrown to Page_Load and
-                    // logged there, which leaves the remaining fields unfilled.
+                    // "true" or "false" in any case. The exception is rethrown to Page_Load, or
+                    // btnCancel_Click, and shown there, which leaves the remaining fields unfilled.
                     chkDispayIfZero.Checked = Convert.ToBoolean(configData.DisplayIfCountZero);
                     txtSMTPServer.Text = Security.Decrypt(configData.SMTPServer);
                     txtAdminEmail.Text = configData.AdminEmail;
