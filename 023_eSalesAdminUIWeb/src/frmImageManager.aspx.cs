@@ -223,7 +223,7 @@ namespace eSales.Admin.UI.Web
 
                 List<DocumentInfo> lstimages = new List<DocumentInfo>();
 
-                inputParameters = new Dictionary<string, string>();
+                Dictionary<string, string> inputParameters = new Dictionary<string, string>();
                 inputParameters.Add("accesstoken", UserInfo.AccessToken);
                 inputParameters.Add("userid", UserInfo.UserId.ToString());
                 // hdnCategory holds the active tab. Any value other than the three known ones
@@ -234,21 +234,19 @@ namespace eSales.Admin.UI.Web
                 if (txtUnitNo.Text.Trim() != string.Empty || txtModel.Text.Trim() != string.Empty || txtManufacture.Text.Trim() != string.Empty || txtProdCategory.Text.Trim() != string.Empty)
                 {
                     // Autocomplete entries read "Description(Code)", so only the text between the
-                    // first "(" and the first ")" is sent, with spaces turned into underscores.
+                    // last "(" and the last ")" is sent, with spaces turned into underscores.
                     // For sub-categories the model code and manufacturer code are joined with "_",
                     // e.g. "Pump(P 1)" and "Acme(AC)" give "P_1_AC". Text without both brackets
-                    // makes Substring throw.
-                    inputParameters.Add("searchstring", hdnCategory.Value == "Equipment" ? txtUnitNo.Text.Trim() : hdnCategory.Value == "SubProductCategory" ? txtModel.Text.Substring(txtModel.Text.IndexOf("(") + 1, txtModel.Text.IndexOf(")") - txtModel.Text.IndexOf("(") - 1).Trim().Replace(" ", "_") + "_" + txtManufacture.Text.Substring(txtManufacture.Text.IndexOf("(") + 1, txtManufacture.Text.IndexOf(")") - txtManufacture.Text.IndexOf("(") - 1).Trim().Replace(" ", "_") : hdnCategory.Value == "ProductCategory" ? txtProdCategory.Text.Substring(txtProdCategory.Text.IndexOf("(") + 1, txtProdCategory.Text.IndexOf(")") - txtProdCategory.Text.IndexOf("(") - 1).Trim().Replace(" ", "_") : "");
+                    // is sent trimmed as typed.
+                    inputParameters.Add("searchstring", hdnCategory.Value == "Equipment" ? txtUnitNo.Text.Trim() : hdnCategory.Value == "SubProductCategory" ? GetBracketCode(txtModel.Text).Replace(" ", "_") + "_" + GetBracketCode(txtManufacture.Text).Replace(" ", "_") : hdnCategory.Value == "ProductCategory" ? GetBracketCode(txtProdCategory.Text).Replace(" ", "_") : "");
                 }
-                // companylist is static and is only replaced in getAutoSuggestion, so values
-                // appended here stay in the list for later requests until an autocomplete call
-                // replaces it.
-                companylist.Add(ddlcompany.SelectedValue);
+                // The company list holds only the company selected for this request.
+                List<string> companylist = new List<string> { ddlcompany.SelectedValue };
                 inputParameters.Add("companylist", JSONHelper.JsonSerializer<List<string>>(companylist));
                 inputParameters.Add("pagestart", "0");
                 inputParameters.Add("rowcount", "10");
                 inputParameters.Add("dataLanguageCode", UserInfo.DataLanguageCode);
-                param = JSONHelper.DictionaryToJson(inputParameters);
+                String param = JSONHelper.DictionaryToJson(inputParameters);
                 // The company list must go out as a JSON array rather than a quoted string, as in
                 // getAutoSuggestion.
                 param = param.Replace("\"[", "[").Replace("]\"", "]");
@@ -301,6 +299,21 @@ namespace eSales.Admin.UI.Web
         }
 
         /// <summary>
+        /// The code inside the last brackets of a "Description(Code)" entry; text without them is
+        /// given back trimmed as typed.
+        /// </summary>
+        private static string GetBracketCode(string text)
+        {
+            int open = text.LastIndexOf("(");
+            int close = text.LastIndexOf(")");
+            if (close - open - 1 < 0)
+            {
+                return text.Trim();
+            }
+            return text.Substring(open + 1, close - open - 1).Trim();
+        }
+
+        /// <summary>
         /// Uploads each posted file as a separate request. Success is reported only if every file
         /// came back with a DocumentUrl.
         /// </summary>
@@ -315,13 +328,13 @@ namespace eSales.Admin.UI.Web
                     {
                         UserInfo = new UserInfo();
                     }
-                    // This appends to the shared static companylist, the same as in BindListView.
-                    companylist.Add(ddlcompany.SelectedValue);
+                    // The company list holds only the selected company, the same as in BindListView.
+                    List<string> companylist = new List<string> { ddlcompany.SelectedValue };
                     string searchscreen = hdnCategory.Value == "Equipment" ? "EquipmentDetails" : hdnCategory.Value == "SubProductCategory" ? "ProductSubCategories" : hdnCategory.Value == "ProductCategory" ? "ProductCategories" : "";
                     // Builds the same key as the image search in BindListView, but spaces are
                     // replaced only when the "searchstring" entry is added below, so both requests
                     // send the same key.
-                    string searchionkeynames = hdnCategory.Value == "Equipment" ? txtUnitNo.Text.Trim() : hdnCategory.Value == "SubProductCategory" ? txtModel.Text.Substring(txtModel.Text.IndexOf("(") + 1, txtModel.Text.IndexOf(")") - txtModel.Text.IndexOf("(") - 1).Trim() + "_" + txtManufacture.Text.Substring(txtManufacture.Text.IndexOf("(") + 1, txtManufacture.Text.IndexOf(")") - txtManufacture.Text.IndexOf("(") - 1).Trim() : hdnCategory.Value == "ProductCategory" ? txtProdCategory.Text.Substring(txtProdCategory.Text.IndexOf("(") + 1, txtProdCategory.Text.IndexOf(")") - txtProdCategory.Text.IndexOf("(") - 1).Trim() : "";
+                    string searchionkeynames = hdnCategory.Value == "Equipment" ? txtUnitNo.Text.Trim() : hdnCategory.Value == "SubProductCategory" ? GetBracketCode(txtModel.Text) + "_" + GetBracketCode(txtManufacture.Text) : hdnCategory.Value == "ProductCategory" ? GetBracketCode(txtProdCategory.Text) : "";
 
                     Dictionary<string, string> inputparams = new Dictionary<string, string>()
                     {
@@ -356,7 +369,7 @@ namespace eSales.Admin.UI.Web
                             RestClient client = new RestClient(Constants.DOCUMENT_SVC_EP, HttpVerb.POST, param, "/document/uploadimages");
                             String results = client.MakeRequest();
                             DocumentInfo doc = JSONHelper.JsonDeserialize<DocumentInfo>(results);
-                            if (!string.IsNullOrEmpty(doc.DocumentUrl))
+                            if (doc != null && !string.IsNullOrEmpty(doc.DocumentUrl))
                             {
                                 flag++;
                                 // IsUpdated is summed over the files. Any nonzero total means at
