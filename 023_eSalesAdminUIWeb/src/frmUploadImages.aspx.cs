@@ -173,7 +173,7 @@ namespace eSales.Admin.UI.Web
                 // An unknown category sends an empty screen name.
                 inputParameters.Add("screen", hdnCategory.Value == "Equipment" ? "EquipmentDetails" : (hdnCategory.Value == "SubProductCategory" ? "ProductSubCategories" : (hdnCategory.Value == "ProductCategory" ? "ProductCategories" : "")));
                 string searchstring = hdnCategory.Value == "Equipment" ? tbUnitNo.Value.Trim() :
-                    (hdnCategory.Value == "SubProductCategory" ? (tbModel.Value.Substring(tbModel.Value.IndexOf("(") + 1, tbModel.Value.IndexOf(")") - tbModel.Value.IndexOf("(") - 1).Trim() + "_" + tbManufacturer.Value.Substring(tbManufacturer.Value.IndexOf("(") + 1, tbManufacturer.Value.IndexOf(")") - tbManufacturer.Value.IndexOf("(") - 1).Trim())
+                    (hdnCategory.Value == "SubProductCategory" ? (ExtractCode(tbModel.Value) + "_" + ExtractCode(tbManufacturer.Value))
                     : (hdnCategory.Value == "ProductCategory" ? hdnProductCategoryCode.Value : ""));
                 inputParameters.Add("searchstring", searchstring.Replace(" ", "_"));
                 companylist.Add(ddlcompany.SelectedValue);
@@ -310,7 +310,7 @@ namespace eSales.Admin.UI.Web
                 if (tbUnitNo.Value.Trim() != string.Empty || tbModel.Value.Trim() != string.Empty || tbManufacturer.Value.Trim() != string.Empty || tbProductCategory.Value.Trim() != string.Empty)
                 {
                     string searchstring = hdnCategory.Value == "Equipment" ? tbUnitNo.Value.Trim() :
-                        (hdnCategory.Value == "SubProductCategory" ? (tbModel.Value.Substring(tbModel.Value.IndexOf("(") + 1, tbModel.Value.IndexOf(")") - tbModel.Value.IndexOf("(") - 1).Trim().Replace("'", "").Replace("\"", "").Replace(" ", "_") + "_" + tbManufacturer.Value.Substring(tbManufacturer.Value.IndexOf("(") + 1, tbManufacturer.Value.IndexOf(")") - tbManufacturer.Value.IndexOf("(") - 1).Trim().Replace("'", "").Replace("\"", "").Replace(" ", "_"))
+                        (hdnCategory.Value == "SubProductCategory" ? (ExtractCode(tbModel.Value).Replace("'", "").Replace("\"", "").Replace(" ", "_") + "_" + ExtractCode(tbManufacturer.Value).Replace("'", "").Replace("\"", "").Replace(" ", "_"))
                         : (hdnCategory.Value == "ProductCategory" ? hdnProductCategoryCode.Value.Trim().Replace(" ", "_") : ""));
                     inputParameters.Add("searchstring", searchstring);
                 }
@@ -562,7 +562,7 @@ namespace eSales.Admin.UI.Web
                     string screenname = hdnCategory.Value == "Equipment" ? "EquipmentDetails" :
                         (hdnCategory.Value == "SubProductCategory" ? "ProductSubCategories" : (hdnCategory.Value == "ProductCategory" ? "ProductCategories" : ""));
                     string searchstring = hdnCategory.Value == "Equipment" ? tbUnitNo.Value.Trim() :
-                        (hdnCategory.Value == "SubProductCategory" ? (tbModel.Value.Substring(tbModel.Value.IndexOf("(") + 1, tbModel.Value.IndexOf(")") - tbModel.Value.IndexOf("(") - 1).Trim() + "_" + tbManufacturer.Value.Substring(tbManufacturer.Value.IndexOf("(") + 1, tbManufacturer.Value.IndexOf(")") - tbManufacturer.Value.IndexOf("(") - 1).Trim())
+                        (hdnCategory.Value == "SubProductCategory" ? (ExtractCode(tbModel.Value) + "_" + ExtractCode(tbManufacturer.Value))
                         : (hdnCategory.Value == "ProductCategory" ? hdnProductCategoryCode.Value.Trim() : ""));
                     searchstring = searchstring.Replace("'", "").Replace("\"", "");
                     LogHandler.WriteLogs("screen=" + screenname);
@@ -767,6 +767,15 @@ namespace eSales.Admin.UI.Web
                 throw;
             }
         }
+        private static string ExtractCode(string value)
+        {
+            // The code is the text inside the last parentheses of a "Description(Code)" label;
+            // free-typed text without them is used as it is.
+            int open = value.LastIndexOf("(");
+            int close = value.LastIndexOf(")");
+            return open >= 0 && close > open ? value.Substring(open + 1, close - open - 1).Trim() : value.Trim();
+        }
+
         /// <summary>
         /// This method is used to reset the fields
         /// </summary>
