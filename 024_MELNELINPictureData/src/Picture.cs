@@ -56,9 +56,7 @@ namespace MELNELIN.Picture.Data
                 bool isTraceEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
                 if (isTraceEnabled)
                 {
-                    // The trace text reads companylist[0], so when tracing is on the list must
-                    // hold at least one entry. Otherwise the index throws before any database work
-                    // starts.
+                    // The trace text reads the first company entry only when the list holds one.
                     inParam = "Parameters - "
                         + "userid:" + userid + Environment.NewLine
                         + "responselinesid:" + responselinesid + Environment.NewLine +
@@ -74,7 +72,7 @@ namespace MELNELIN.Picture.Data
                         "fieldid:" + fieldid + Environment.NewLine +
                         "isuploaded:" + isuploaded.ToString() + Environment.NewLine +
                         "sales:" + issales.ToString() + Environment.NewLine +
-                        "companylist:" + companylist[0].ToString();
+                        "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty);
                         
 
                     LogUtility.AddLogDetails(userid, sMethodName, LoggingConstants.MSG_METHOD_START, inParam, "", "", "");
@@ -111,16 +109,17 @@ namespace MELNELIN.Picture.Data
                     parameters.Add(ExtendDBParameters.IS_STATUS_UPDATED, isuploaded);
                     parameters.Add(ExtendDBParameters.IS_SALES, issales);
 
-                    // The company list only decides how many times the query runs; no company
+                    // The company list only decides whether the query runs; no company
                     // value is put into the parameters here.
                     if (companylist != null && companylist.Count > 0)
                     {                        
                         foreach (string _loopvar in companylist)
                         {                            
-                            // With a non-empty list the save runs once per entry and the same
-                            // parameter set goes out each time; a null or empty list saves nothing
+                            // With a non-empty list the save runs once and the loop stops after
+                            // the first entry; a null or empty list saves nothing
                             // and returns 0.
                             _retVal = DataManager.SaveData(sQry, parameters, DataBaseType.PRIMARY);
+                            break;
                         }
                     }
 
@@ -133,8 +132,8 @@ namespace MELNELIN.Picture.Data
             catch (Exception ex)
             { 
                 // inParam is still empty only when tracing was off or failed before it was built,
-                // so the text is built here for the error log. The same companylist[0] read
-                // applies, so an empty list throws again inside the catch.
+                // so the text is built here for the error log. The first company entry is read
+                // only when the list holds one.
                 if(inParam == string.Empty)
                 {
 
@@ -153,7 +152,7 @@ namespace MELNELIN.Picture.Data
                                 "fieldid:" + fieldid + Environment.NewLine +
                                 "isuploaded:" + isuploaded.ToString() + Environment.NewLine +
                                 "sales:" + issales.ToString() + Environment.NewLine +
-                                "companylist:" + companylist[0].ToString();
+                                "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty);
                 }
 
                 LogUtility.AddLogDetails(userid, sMethodName, LoggingConstants.MSG_METHOD_EXCEPTION, inParam, "", ex.Message, ex.StackTrace);
@@ -187,7 +186,7 @@ namespace MELNELIN.Picture.Data
                         + "responselinesid:" + responselinesid + Environment.NewLine +
                         "formmasterid:" + formmasterid + Environment.NewLine +
                         "modifiedby:" + modifiedby + Environment.NewLine +
-                        "companylist:" + companylist[0].ToString() + Environment.NewLine;
+                        "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty) + Environment.NewLine;
                         
 
                     LogUtility.AddLogDetails(userid, sMethodName, LoggingConstants.MSG_METHOD_START, inParam, "", "", "");
@@ -254,7 +253,7 @@ namespace MELNELIN.Picture.Data
                             + "responselinesid:" + responselinesid + Environment.NewLine +                            
                             "formmasterid:" + formmasterid + Environment.NewLine +                                
                             "modifiedby:" + modifiedby + Environment.NewLine +
-                            "companylist:" + companylist[0].ToString() + Environment.NewLine;
+                            "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty) + Environment.NewLine;
 
                 }
 
@@ -283,7 +282,7 @@ namespace MELNELIN.Picture.Data
                         + "responselinesid:" + responselinesid + Environment.NewLine +
                         "filetype:" + filetype + Environment.NewLine +                            
                         "userid:" + userid + Environment.NewLine +                            
-                        "companylist:" + companylist[0].ToString() + Environment.NewLine;
+                        "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty) + Environment.NewLine;
                     
 
                     LogUtility.AddLogDetails(userid, sMethodName, LoggingConstants.MSG_METHOD_START, inParam, "", "", "");
@@ -324,7 +323,7 @@ namespace MELNELIN.Picture.Data
                             + "responselinesid:" + responselinesid + Environment.NewLine +
                             "filetype:" + filetype + Environment.NewLine +                            
                             "userid:" + userid + Environment.NewLine +                            
-                            "companylist:" + companylist[0].ToString() + Environment.NewLine;
+                            "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty) + Environment.NewLine;
                 }
 
                 LogUtility.AddLogDetails(userid, sMethodName, LoggingConstants.MSG_METHOD_EXCEPTION, inParam, "", ex.Message, ex.StackTrace);
@@ -352,7 +351,7 @@ namespace MELNELIN.Picture.Data
                         + "formmasterid:" + formmasterid + Environment.NewLine
                         + "userid:" + userid + Environment.NewLine 
                         + "headerid:" + headerid + Environment.NewLine +                            
-                        "companylist:" + companylist[0].ToString() + Environment.NewLine;
+                        "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty) + Environment.NewLine;
                        
 
                     LogUtility.AddLogDetails(userid, sMethodName, LoggingConstants.MSG_METHOD_START, inParam, "", "", "");
@@ -389,7 +388,7 @@ namespace MELNELIN.Picture.Data
                             + "formmasterid:" + formmasterid + Environment.NewLine
                             + "userid:" + userid + Environment.NewLine 
                             + "headerid:" + headerid + Environment.NewLine +                            
-                            "companylist:" + companylist[0].ToString() + Environment.NewLine;
+                            "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty) + Environment.NewLine;
 
                 }
 
@@ -426,7 +425,7 @@ namespace MELNELIN.Picture.Data
                         "createdby:" + createdby + Environment.NewLine +
                         "userid:" + userid + Environment.NewLine +
                         
-                        "companylist:" + companylist[0].ToString() + Environment.NewLine;
+                        "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty) + Environment.NewLine;
                        
 
                     LogUtility.AddLogDetails(userid, sMethodName, LoggingConstants.MSG_METHOD_START, inParam, "", "", "");
@@ -500,7 +499,7 @@ namespace MELNELIN.Picture.Data
                             "signaturedate:" + signaturedate + Environment.NewLine +
                             "createdby:" + createdby + Environment.NewLine +
                             "userid:" + userid + Environment.NewLine +                            
-                            "companylist:" + companylist[0].ToString() + Environment.NewLine;
+                            "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty) + Environment.NewLine;
                  
                 }
 
@@ -531,7 +530,7 @@ namespace MELNELIN.Picture.Data
                         + "userid:" + userid + Environment.NewLine +
                         "createdby:" + createdby + Environment.NewLine +
                         "modifiedby:" + modifiedby + Environment.NewLine +
-                        "companylist:" + companylist[0].ToString() + Environment.NewLine;
+                        "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty) + Environment.NewLine;
                       
 
                     LogUtility.AddLogDetails(userid, sMethodName, LoggingConstants.MSG_METHOD_START, inParam, "", "", "");
@@ -591,7 +590,7 @@ namespace MELNELIN.Picture.Data
                         + "userid:" + userid + Environment.NewLine +
                         "createdby:" + createdby + Environment.NewLine +
                         "modifiedby:" + modifiedby + Environment.NewLine +
-                        "companylist:" + companylist[0].ToString() + Environment.NewLine;
+                        "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty) + Environment.NewLine;
                 }
 
                 LogUtility.AddLogDetails(userid, sMethodName, LoggingConstants.MSG_METHOD_EXCEPTION, inParam, "", ex.Message, ex.StackTrace);
@@ -621,7 +620,7 @@ namespace MELNELIN.Picture.Data
                         + "userid:" + userid + Environment.NewLine +
                         "annotationid:" + annotationid + Environment.NewLine +
                         "modifiedby:" + modifiedby + Environment.NewLine +
-                        "companylist:" + companylist[0].ToString() + Environment.NewLine;
+                        "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty) + Environment.NewLine;
                         
 
                     LogUtility.AddLogDetails(userid, sMethodName, LoggingConstants.MSG_METHOD_START, inParam, "", "", "");
@@ -665,7 +664,7 @@ namespace MELNELIN.Picture.Data
                         + "userid:" + userid + Environment.NewLine +
                         "annotationid:" + annotationid + Environment.NewLine +
                         "modifiedby:" + modifiedby + Environment.NewLine +
-                        "companylist:" + companylist[0].ToString() + Environment.NewLine;
+                        "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty) + Environment.NewLine;
                 }
 
                 LogUtility.AddLogDetails(userid, sMethodName, LoggingConstants.MSG_METHOD_EXCEPTION, inParam, "", ex.Message, ex.StackTrace);
@@ -693,7 +692,7 @@ namespace MELNELIN.Picture.Data
                         + "pictureid:" + pictureid + Environment.NewLine
                         + "userid:" + userid + Environment.NewLine +                            
                         "responselinesid:" + responselinesid + Environment.NewLine +
-                        "companylist:" + companylist[0].ToString() + Environment.NewLine;
+                        "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty) + Environment.NewLine;
                     
 
                     LogUtility.AddLogDetails(userid, sMethodName, LoggingConstants.MSG_METHOD_START, inParam, "", "", "");
@@ -730,7 +729,7 @@ namespace MELNELIN.Picture.Data
                             + "pictureid:" + pictureid + Environment.NewLine
                             + "userid:" + userid + Environment.NewLine +                            
                             "responselinesid:" + responselinesid + Environment.NewLine +
-                            "companylist:" + companylist[0].ToString() + Environment.NewLine;
+                            "companylist:" + (companylist != null && companylist.Count > 0 ? companylist[0] : string.Empty) + Environment.NewLine;
 
                 }
 

@@ -105,6 +105,21 @@ namespace MELNELIN.Tests.EinspectionServices
         }
 
         [Fact]
+        public void PictureSavedForTwoCompaniesIsListedOnce()
+        {
+            string transaction = NewTransaction();
+            Service.Reply reply = Service.Post(Pictures + "pictures/save", new
+            {
+                accesstoken = "", userid = "1", responselinesid = transaction, unitnumber = "U100", serialno = "SN-4711",
+                companylist = new[] { "100", "200" }, picturedata = Jpeg(20, 20), formmasterid = "1", createdby = "admin", modifiedby = "admin",
+                photoid = "0", photoname = "", photocaption = "Front", fieldid = "", photoindex = "1", issales = false
+            });
+
+            Assert.True(reply.Status == HttpStatusCode.OK, reply.Body);
+            Assert.Single(Urls(transaction, "image"));
+        }
+
+        [Fact]
         public void PictureOutsideTheImagesFolderIsRefused()
         {
             Service.Reply reply = Service.Get(Pictures + "pictures/get?image=..%2F..%2FeInspectionServices%2FWeb.config&userid=1");
