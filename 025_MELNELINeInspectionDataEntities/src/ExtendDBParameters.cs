@@ -71,8 +71,8 @@ namespace MELNELIN.eInspection.Data.Entities
         {
             get
             {
-                if (dataprovider.Trim().ToLower() == ibmdb2 && IsQuery == false) return String.Concat("");
-                else if (dataprovider.Trim().ToLower() == sqlclient) return String.Concat("@Radius");
+                if (dataprovider.Trim().ToLower() == ibmdb2) return String.Concat("");
+                else if (dataprovider.Trim().ToLower() == sqlclient && IsQuery == false) return String.Concat("@Radius");
                 else return String.Concat("Radius");
             }
         }
@@ -138,7 +138,7 @@ namespace MELNELIN.eInspection.Data.Entities
             {
                 if (dataprovider.Trim().ToLower() == ibmdb2) return String.Concat("");
                 else if (dataprovider.Trim().ToLower() == sqlclient && IsQuery == false) return String.Concat("@ProductCategoryName");
-                else return String.Concat("@ProductCategoryName");
+                else return String.Concat("ProductCategoryName");
             }
         }
 
