@@ -113,7 +113,7 @@ namespace MELNELIN.Equipment.Business
                 // Added below as part of Trade-in units.......start.....
                 foreach (DataRow rw in resultDataSet.Tables[0].Rows)
                 {
-                    if (rw["PARENTUNIT"] != null && rw["PARENTUNIT"] != "")
+                    if (rw["PARENTUNIT"] != null && rw["PARENTUNIT"].ToString() != "")
                     {
                         parentUnitnumber = rw["PARENTUNIT"].ToString();
                         if (rw["ISTRADEUNIT"].ToString() == "1")
@@ -178,15 +178,14 @@ namespace MELNELIN.Equipment.Business
                         else
                         {
                             DataRow[] foundRows;
-                            // Quotes in the unit number are doubled so the filter expression stays
-                            // valid. For example, O'1 becomes 'O''1'. This is a substring match,
-                            // so the first hit can be a different unit whose number contains the
-                            // requested one. foundRows[0] assumes at least one match.
-                            foundRows = resultDataSet.Tables[0].Select("UNITNO like '%" + (unitnumber ?? string.Empty).Replace("'", "''") + "%'");
+                            // Only the row whose trimmed unit number equals the requested one,
+                            // ignoring case, is taken. With no such row, the whole configuration
+                            // is returned.
+                            foundRows = resultDataSet.Tables[0].Rows.Cast<DataRow>().Where(r => string.Equals(r["UNITNO"].ToString().Trim(), (unitnumber ?? string.Empty).Trim(), StringComparison.OrdinalIgnoreCase)).ToArray();
                             // When the lookup is disabled and the matched unit is an attachment or
                             // component, only that single row is returned rather than its whole
                             // configuration.
-                            if (foundRows[0]["EQUIPMENTTYPE"].ToString() == "Attachment" || foundRows[0]["EQUIPMENTTYPE"].ToString() == "Component")
+                            if (foundRows.Length > 0 && (foundRows[0]["EQUIPMENTTYPE"].ToString() == "Attachment" || foundRows[0]["EQUIPMENTTYPE"].ToString() == "Component"))
                             {
                                 setData(foundRows[0], rentready, userid);
                             }
