@@ -78,9 +78,6 @@ namespace MELNELIN.Rental.Business
                             model.ModelCode = dr["ModelCode"].ToString();
                             model.UnitNumber = dr["UnitNo"].ToString();
                             model.ModelDescription = dr["ModelDescription"].ToString();
-                            model.Customer.Add(dr["Customer"].ToString());
-                            model.CustomerCode.Add(dr["CustomerCode"].ToString());
-                            model.RentalContractNo.Add(dr["ContractNo"].ToString());
                             model.Manufacturer = dr["Manufacturer"].ToString();
                             model.CurrentEquipmentOffice = dr["CurrentEquipmentOffice"].ToString();
                             model.OwnerEquipmentOffice = dr["OwnerEquipmentOffice"].ToString();
@@ -89,7 +86,9 @@ namespace MELNELIN.Rental.Business
                                 date = AvailabilityMatrixByDate(dr["UnavailableStartDate"].ToString(), dr["UnavailableEndDate"].ToString(), preferredstartdate, preferredenddate);
                                 model.UnavailableStartDate.Add(date.First().Key);
                                 model.UnavailableEndDate.Add(date.First().Value);
-
+                                model.Customer.Add(dr["Customer"].ToString());
+                                model.CustomerCode.Add(dr["CustomerCode"].ToString());
+                                model.RentalContractNo.Add(dr["ContractNo"].ToString());
                             }
                             ListModelRentalAvailability.Add(model);
                         }
@@ -166,9 +165,6 @@ namespace MELNELIN.Rental.Business
                             model.ModelCode = dr["ModelCode"].ToString();
                             model.UnitNumber = dr["UnitNo"].ToString();
                             model.ModelDescription = dr["ModelDescription"].ToString();
-                            model.Customer.Add(dr["Customer"].ToString());
-                            model.CustomerCode.Add(dr["CustomerCode"].ToString());
-                            model.RentalContractNo.Add(dr["ContractNo"].ToString());
                             model.Manufacturer = dr["Manufacturer"].ToString();
                             model.CurrentEquipmentOffice = dr["CurrentEquipmentOffice"].ToString();
                             model.OwnerEquipmentOffice = dr["OwnerEquipmentOffice"].ToString();
@@ -177,7 +173,9 @@ namespace MELNELIN.Rental.Business
                                 date = AvailabilityMatrixByDate(dr["UnavailableStartDate"].ToString(), dr["UnavailableEndDate"].ToString(), preferredstartdate, preferredenddate);
                                 model.UnavailableStartDate.Add(date.First().Key);
                                 model.UnavailableEndDate.Add(date.First().Value);
-
+                                model.Customer.Add(dr["Customer"].ToString());
+                                model.CustomerCode.Add(dr["CustomerCode"].ToString());
+                                model.RentalContractNo.Add(dr["ContractNo"].ToString());
                             }
                             model.TotalRecords = ds.Tables[1].Rows[0]["RecordCount"].ToString();
                             listmodelrentalavailability.Add(model);
@@ -223,7 +221,7 @@ namespace MELNELIN.Rental.Business
                     foreach (DataRow dr in ds.Tables[0].Rows)
                     {
                         string configurationcode = dr["ConfigurationCode"].ToString();
-                        if (ri != null && ri.UnitNumber == unitnumber.Trim() && dr["UnavailableStartDate"].ToString() != string.Empty && dr["UnavailableEndDate"].ToString() != string.Empty && IsValid(dr["UnavailableStartDate"].ToString(), dr["UnavailableEndDate"].ToString(), preferredstartdate, preferredenddate))
+                        if (ri != null && ri.UnitNumber.Trim().ToLower() == unitnumber.Trim().ToLower() && dr["UnavailableStartDate"].ToString() != string.Empty && dr["UnavailableEndDate"].ToString() != string.Empty && IsValid(dr["UnavailableStartDate"].ToString(), dr["UnavailableEndDate"].ToString(), preferredstartdate, preferredenddate))
                         {
                             date = AvailabilityMatrixByDate(dr["UnavailableStartDate"].ToString(), dr["UnavailableEndDate"].ToString(), preferredstartdate, preferredenddate);
 

@@ -40,6 +40,19 @@ namespace MELNELIN.Tests.EsalesServices
         }
 
         [Fact]
+        public void AvailabilityByModelNamesNoCustomerForAContractOutsideThePeriod()
+        {
+            var units = EquipmentTests.Rows(Call("rentalavailabilitybymodel", new
+            {
+                modelcode = "D6T", manufacturer = "CAT", currequipoffice = "", rentalstartdate = "2026-12-10", rentalenddate = "2026-12-20"
+            }));
+
+            // U1003's only contract (January 2027) lies outside the period: no period, so no customer.
+            Assert.Empty(EquipmentTests.Items(units[1]["Customer"]));
+            Assert.Empty(EquipmentTests.Items(units[1]["RentalContractNo"]));
+        }
+
+        [Fact]
         public void AvailabilityByRentalCategoryIsPagedByUnit()
         {
             var page = EquipmentTests.Rows(Call("rentalavailabilitybyrentalcategory", new
