@@ -366,7 +366,10 @@ namespace MELNELIN.Rental.Data
                     // unparsable value throws.
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
                         query = DataManager.AddConditionsToQuery(query, parameters, false, false);
-                    getRentalPricingResult = DataManager.GetData(query, parameters, DataBaseType.ExtendDB);
+                    if (getRentalPricingResult == null)
+                        getRentalPricingResult = DataManager.GetData(query, parameters, DataBaseType.ExtendDB);
+                    else
+                        getRentalPricingResult.Merge(DataManager.GetData(query, parameters, DataBaseType.ExtendDB));
                 }
             }
             catch (Exception ex)
@@ -436,7 +439,7 @@ namespace MELNELIN.Rental.Data
             TraceUtils.TraceMethodEntry("SearchRentalModelHeaders_RentalData");
             TraceUtils.TraceInformation("Parameters - searchkey:" + searchkey +
                     Environment.NewLine + "companylist:" + String.Join(",", companylist));
-            // This is set by a single query after the loop.
+            // This is null if companylist is empty.
             DataSet searchRentalModelHeadersResult = null;
             try
             {
@@ -451,11 +454,13 @@ namespace MELNELIN.Rental.Data
                         parameters.Add(ExtendDBParameters.COMPANY_NAME, datasetname);
                     else
                         parameters["@CompanyName"] = datasetname;
+
+                    // Model rows from all companies are merged into one DataSet.
+                    if (searchRentalModelHeadersResult == null)
+                        searchRentalModelHeadersResult = DataManager.GetData(query, parameters, DataBaseType.ExtendDB);
+                    else
+                        searchRentalModelHeadersResult.Merge(DataManager.GetData(query, parameters, DataBaseType.ExtendDB));
                 }
-                // The query runs once, after the loop, with whichever company name the dictionary
-                // holds at that point. With an empty companylist, no company name parameter is
-                // added before the query runs.
-                searchRentalModelHeadersResult = DataManager.GetData(query, parameters, DataBaseType.ExtendDB);
             }
             catch (Exception ex)
             {
@@ -477,7 +482,7 @@ namespace MELNELIN.Rental.Data
             TraceUtils.TraceMethodEntry("GetDepartmentsAutoSuggest_RentalData");
             TraceUtils.TraceInformation("Parameters - searchkey:" + searchkey +
                     Environment.NewLine + "companylist:" + String.Join(",", companylist));
-            // This is set by a single query after the loop.
+            // This is null if companylist is empty.
             DataSet searchRentalModelHeadersResult = null;
             try
             {
@@ -492,11 +497,13 @@ namespace MELNELIN.Rental.Data
                         parameters.Add(ExtendDBParameters.COMPANY_NAME, datasetname);
                     else
                         parameters["@CompanyName"] = datasetname;
+
+                    // Department rows from all companies are merged into one DataSet.
+                    if (searchRentalModelHeadersResult == null)
+                        searchRentalModelHeadersResult = DataManager.GetData(query, parameters, DataBaseType.ExtendDB);
+                    else
+                        searchRentalModelHeadersResult.Merge(DataManager.GetData(query, parameters, DataBaseType.ExtendDB));
                 }
-                // The query runs once, after the loop, with the company name left in the
-                // dictionary at that point. With an empty companylist, it runs with no company
-                // name parameter.
-                searchRentalModelHeadersResult = DataManager.GetData(query, parameters, DataBaseType.ExtendDB);
             }
             catch (Exception ex)
             {
