@@ -593,6 +593,7 @@ namespace MELNELIN.Picture.Business
                     {
                         signername = signername.Replace(arr[i], '_');
                     }
+                    activityNumber = activityNumber.Replace(arr[i], '_');
                 }
                 string fileName = activityNumber + "_" + signername;
 
@@ -2016,6 +2017,10 @@ namespace MELNELIN.Picture.Business
                     string contructvidname = picturenameconvention(responselinesid, formmasterid, serialno, unitnumber, photocaption, photoindex, "mp4");
 
                     issaved = Loggers.MergeVideoChunk(Constants.VIDEO_FILE + "\\" + contructvidname, chunknum);
+                    if (!issaved)
+                    {
+                        throw new IOException("Video chunks could not be merged.");
+                    }
 
                     MELNELIN.eInspection.Utilities.Loggers.WritePerformanceLogFile(MELNELIN.eInspection.Entities.Constants.PERFORMANCE_CHECKPATH + "\\" + MELNELIN.eInspection.Entities.Constants.PICTURE_FILE, "After save chunk -Savevideo, Layer: BUSINESS : ");
                     pictureinfo = SaveVideo(picturedata, responselinesid, formmasterid, serialno, unitnumber, createdby, dealercode, companylist, userid, photocaption, photoindex);
@@ -2245,6 +2250,17 @@ namespace MELNELIN.Picture.Business
                     if (photocaption != null)
                     {
                         photocaption = photocaption.Replace(arr[i], '_');
+                    }
+                }
+                foreach (char c in Path.GetInvalidFileNameChars().Concat(new[] { '\\' }))
+                {
+                    if (responselinesid != null)
+                    {
+                        responselinesid = responselinesid.Replace(c, '_');
+                    }
+                    if (photoindex != null)
+                    {
+                        photoindex = photoindex.Replace(c, '_');
                     }
                 }
                 contructedname = activityname + "_" + serialno + "_" + unitnumber + "_" + responselinesid;
