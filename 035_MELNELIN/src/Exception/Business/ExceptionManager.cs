@@ -57,7 +57,7 @@ namespace MELNELIN.Exception.Business
                 exceptioninfo.LoggedInUser = userid;
                 exceptioninfo.ReferrerFormData = ReferrerFormData;
                 exceptioninfo.Source = Source;
-                exceptioninfo.StandardMessage = ExceptionMessage;
+                exceptioninfo.StandardMessage = StandardMessage ?? ExceptionMessage;
 
                 if (isTraceEnabled)
                 {
