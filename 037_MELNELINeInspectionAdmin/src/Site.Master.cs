@@ -55,8 +55,8 @@ namespace MELNELIN.eInspectionAdmin
             }
         }
         /// <summary>
-        /// The session is cleared and the user redirected whatever the logout reply; only an
-        /// exception skips that, leaving the session in place.
+        /// The session is cleared and the user redirected whatever the logout reply, also when the
+        /// logout call fails; any other exception skips that, leaving the session in place.
         /// </summary>
         protected void lnkSignOut_Click(object sender, EventArgs e)
         {
@@ -86,6 +86,8 @@ namespace MELNELIN.eInspectionAdmin
             catch (System.Net.WebException webex)
             {
                 ExceptionHandler.GetExceptionInfo(webex);
+                Session.Clear();
+                Response.Redirect("Default.aspx", false);
             }
             catch (Exception ex)
             {
