@@ -162,10 +162,9 @@ namespace MELNELIN.eInspectionAdmin
                         ddlchargable.DataSource = list;
                         ddlchargable.DataBind();
 
-                        // A stored code is preselected by JobId. If that value is not in the
-                        // fetched list, setting SelectedValue throws, and the row is only logged.
-                        // When no code is stored, a "-Select-" placeholder is inserted first.
-                        if (l_chargabl_jobcode != "")
+                        // A stored code is preselected by JobId. When no code is stored, or it is
+                        // not in the fetched list, a "-Select-" placeholder is inserted first.
+                        if (l_chargabl_jobcode != "" && ddlchargable.Items.FindByValue(l_chargabl_jobcode) != null)
                         {
                             ddlchargable.SelectedValue = l_chargabl_jobcode;
                         }
@@ -182,7 +181,7 @@ namespace MELNELIN.eInspectionAdmin
                         ddlnonchargable.DataSource = list;
                         ddlnonchargable.DataBind();
 
-                        if (l_unchargabl_jobcode != "")
+                        if (l_unchargabl_jobcode != "" && ddlnonchargable.Items.FindByValue(l_unchargabl_jobcode) != null)
                         {
                             ddlnonchargable.SelectedValue = l_unchargabl_jobcode;
                         }
@@ -266,6 +265,10 @@ namespace MELNELIN.eInspectionAdmin
                         vaildationmsg = "Select NonChargeable JobCode for " + company + " company.";
                     }
                 }
+            }
+            else
+            {
+                vaildationmsg = "JobCode configuration couldn't be saved, Please try again! ";
             }
 
             // The save runs only when every row has both codes selected. An empty response or
