@@ -136,10 +136,10 @@ namespace MELNELIN.Part.Data
 
                     // Runs only when the IsDBObjectTypeQuery app setting parses as true. A missing
                     // setting gives false, and a value that is not "true" or "false" makes
-                    // Convert.ToBoolean throw FormatException. The returned text is assigned back
-                    // to sQuery, so each later company gets the text built on the previous pass.
+                    // Convert.ToBoolean throw FormatException. The conditions are built from the
+                    // base query text on each pass, so every company gets its own conditions.
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        sQuery = DataManager.AddConditionsToQuery(sQuery, parameters, false, false);
+                        sQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_PARTS_DETAILS, parameters, false, false);
                     
                     if (dsparts == null)
                         dsparts = this.DataManager.GetData(sQuery, parameters);
@@ -185,11 +185,13 @@ namespace MELNELIN.Part.Data
                         parameters["@CompanyName"] = company;
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        sQuery = DataManager.AddConditionsToQuery(sQuery, parameters, false, false);
+                        sQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_PARTS_PRICE, parameters, false, false);
                     
-                    // Each company's call assigns a new DataSet in place of the one before, so
-                    // only the last company's result is returned.
-                    dspartsPrice = this.DataManager.GetData(sQuery, parameters);
+                    // The first company's DataSet becomes the result and later ones merge into it.
+                    if (dspartsPrice == null)
+                        dspartsPrice = this.DataManager.GetData(sQuery, parameters);
+                    else
+                        dspartsPrice.Merge(this.DataManager.GetData(sQuery, parameters));
                 }
             }
             catch (Exception ex)
@@ -229,7 +231,7 @@ namespace MELNELIN.Part.Data
                         parameters["@CompanyName"] = company;
                     
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        sQuery = DataManager.AddConditionsToQuery(sQuery, parameters, false, false);
+                        sQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_WAREHOUSE_DETAILS, parameters, false, false);
                     if (dsparts == null)
                         dsparts = this.DataManager.GetData(sQuery, parameters);
                     else
@@ -274,7 +276,7 @@ namespace MELNELIN.Part.Data
                         parameters["@CompanyName"] = company;
                     
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        sQuery = DataManager.AddConditionsToQuery(sQuery, parameters, false, false);
+                        sQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_REPLACEDPART_DETAILS, parameters, false, false);
                     if (dsparts == null)
                         dsparts = this.DataManager.GetData(sQuery, parameters);
                     else
@@ -318,7 +320,7 @@ namespace MELNELIN.Part.Data
                         parameters["@CompanyName"] = company;
                     
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        sQuery = DataManager.AddConditionsToQuery(sQuery, parameters, false, false);
+                        sQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_ALTERNATEPART_DETAILS, parameters, false, false);
                     
                     if (dsparts == null)
                         dsparts = this.DataManager.GetData(sQuery, parameters);
