@@ -78,7 +78,7 @@ namespace MELNELIN.Part.Business
         public List<PartsInfo> SearchParts(int pageindex, int pagesize, string orderbyClause, string businesspartnerid, List<string> companylist, string partcode, string partdescription, List<string> partmanufacturercode, bool instockstatus, string userculture)
         {
             TraceUtils.TraceMethodEntry("SearchParts_PartManager");
-            TraceUtils.TraceInformation("Parameters - businesspartnerid:" + businesspartnerid + Environment.NewLine + "partcode:" + partcode + Environment.NewLine + "userculture:" + userculture + Environment.NewLine + "partdescription:" + partdescription + Environment.NewLine + "partmanufacturercode:" + string.Join(",", partmanufacturercode) + Environment.NewLine + "instockstatus:" + instockstatus.ToString() + Environment.NewLine + "companylist:" + string.Join(",", companylist) + Environment.NewLine);
+            TraceUtils.TraceInformation("Parameters - businesspartnerid:" + businesspartnerid + Environment.NewLine + "partcode:" + partcode + Environment.NewLine + "userculture:" + userculture + Environment.NewLine + "partdescription:" + partdescription + Environment.NewLine + "partmanufacturercode:" + (partmanufacturercode != null ? string.Join(",", partmanufacturercode) : string.Empty) + Environment.NewLine + "instockstatus:" + instockstatus.ToString() + Environment.NewLine + "companylist:" + string.Join(",", companylist) + Environment.NewLine);
             bool Searchflag = false;
             DataTable datatableSearch = null;
             DataTable datatableTotal = null;
@@ -109,9 +109,9 @@ namespace MELNELIN.Part.Business
                         {
                             // Matching is a case-insensitive substring test on trimmed text, so
                             // "ab" matches "XAB1". A null filter value skips that column, but an
-                            // empty string matches every row. A DBNull in the column makes
-                            // Field<string> return null, and Trim then throws.
-                            queryResults = datatableSearch.AsEnumerable().Where(row => row.Field<string>(entry.Key).Trim().ToLower().Contains(entry.Value.Trim().ToLower()));
+                            // empty string matches every row. A DBNull in the column is treated
+                            // as empty text.
+                            queryResults = datatableSearch.AsEnumerable().Where(row => (row.Field<string>(entry.Key) ?? string.Empty).Trim().ToLower().Contains(entry.Value.Trim().ToLower()));
 
                             // Count() runs the deferred query once, and CopyToDataTable runs it
                             // again. CopyToDataTable throws on an empty sequence, which is why the
@@ -141,10 +141,9 @@ namespace MELNELIN.Part.Business
                         {
                             // The manufacturer list is trimmed and lower-cased for every row, so
                             // the cost grows with rows times codes. Availability must be stored as
-                            // a double here. It is formatted as a string and parsed as an Int32,
-                            // so a fractional value such as 2.5 throws FormatException instead of
-                            // being truncated.
-                            queryResults = datatableSearch.AsEnumerable().Where(row => partmanufacturercode.Select(listitem => listitem.Trim().ToLower()).Contains(row.Field<string>("ManufacturerCode").Trim().ToLower()) && Convert.ToInt32(row.Field<double>("Availability").ToString()) > 0);
+                            // a double here. It is compared as a double, so any positive value
+                            // counts as in stock.
+                            queryResults = datatableSearch.AsEnumerable().Where(row => partmanufacturercode.Select(listitem => listitem.Trim().ToLower()).Contains(row.Field<string>("ManufacturerCode").Trim().ToLower()) && row.Field<double>("Availability") > 0);
                         }
                         else
                         {
@@ -188,8 +187,9 @@ namespace MELNELIN.Part.Business
                 // The array is sized to the final table so it holds one part code per row, in row
                 // order. That order is the order in which prices are sent for lookup.
                 string[] partCodeCol = new string[datatableSearch != null ? datatableSearch.Rows.Count : 0];
-                // When the flag is false, PartsList is not reset. The method then returns whatever
-                // this instance's field held from an earlier call, which may be null.
+                // PartsList is reset on every call, so when the flag is false the method returns
+                // an empty list.
+                PartsList = new List<PartsInfo>();
                 if (Searchflag)
                 {
                     PartsList = new List<PartsInfo>();
@@ -216,8 +216,8 @@ namespace MELNELIN.Part.Business
                         PartInfo.AlternatePartCount = dtrSearch["AlternatePartCount"].ToString();
                         PartInfo.Currency = dtrSearch["Currency"].ToString();
                         // datatableTotal is only assigned on the stored-procedure path. On the
-                        // in-memory path it is still null when this line runs.
-                        PartInfo.TotalRecords = Convert.ToInt32(datatableTotal.Rows[0]["TotalRecords"].ToString());
+                        // in-memory path it is null, and the row count of the filtered table is used.
+                        PartInfo.TotalRecords = datatableTotal != null ? Convert.ToInt32(datatableTotal.Rows[0]["TotalRecords"].ToString()) : datatableSearch.Rows.Count;
                         PartInfo.Price = new PartPricing();
                         // Contains uses PartsInfo equality. Since a new instance is built on each
                         // pass, a duplicate is only dropped if PartsInfo overrides Equals. If rows
@@ -241,10 +241,14 @@ namespace MELNELIN.Part.Business
                             // YourPrice, ListPrice and TotalGrossAmount all take the list price.
                             // The discount and core-charge fields of the price result are not
                             // copied into the search results. If more prices come back than there
-                            // are parts, indexing past the end of PartsList throws.
-                            PartsList[i].Price.YourPrice = partPricingItem.ListPrice;
-                            PartsList[i].Price.ListPrice = partPricingItem.ListPrice;
-                            PartsList[i].Price.TotalGrossAmount = partPricingItem.ListPrice;
+                            // are parts, indexing past the end of PartsList throws. An empty slot
+                            // leaves that part's price at its defaults.
+                            if (partPricingItem != null)
+                            {
+                                PartsList[i].Price.YourPrice = partPricingItem.ListPrice;
+                                PartsList[i].Price.ListPrice = partPricingItem.ListPrice;
+                                PartsList[i].Price.TotalGrossAmount = partPricingItem.ListPrice;
+                            }
                             i++;
                         }
                     }
@@ -280,6 +284,7 @@ namespace MELNELIN.Part.Business
                 // instance.
                 if (PartData == null) PartData = new Part.Data.Part();
 
+                PartInfo = null;
                 DataSet dsSearch = PartData.GetPartsDetails(partcode, companylist);
 
                 if (dsSearch != null && dsSearch.Tables.Count > 0)
@@ -293,8 +298,7 @@ namespace MELNELIN.Part.Business
                         if (dsSearch.Tables[0].Rows[j]["PartCode"].ToString().Trim().ToLower() == partcode.Trim().ToLower())
                         {
                             // The result goes into the instance field PartInfo. If no row matches,
-                            // the value returned is left over from an earlier call on this
-                            // instance, or null.
+                            // null is returned.
                             PartInfo = new PartsInfo();
                             PartInfo.PartCode = dsSearch.Tables[0].Rows[j]["PartCode"].ToString();
                             PartInfo.PartDescription = dsSearch.Tables[0].Rows[j]["PartDescription"].ToString();
@@ -316,13 +320,15 @@ namespace MELNELIN.Part.Business
                             //Get Part Pricing
                             PartPricing PriceInfo = null;
                             // This calls the single-code overload, which can return null when no
-                            // price is found. In that case the ListPrice reads below throw
-                            // NullReferenceException.
+                            // price is found. In that case the price is left at its defaults.
                             PriceInfo = GetPartPrice(partcode, businesspartnerid, companylist);
                             PartInfo.Price = new PartPricing();
-                            PartInfo.Price.YourPrice = PriceInfo.ListPrice;
-                            PartInfo.Price.ListPrice = PriceInfo.ListPrice;
-                            PartInfo.Price.TotalGrossAmount = PriceInfo.ListPrice;
+                            if (PriceInfo != null)
+                            {
+                                PartInfo.Price.YourPrice = PriceInfo.ListPrice;
+                                PartInfo.Price.ListPrice = PriceInfo.ListPrice;
+                                PartInfo.Price.TotalGrossAmount = PriceInfo.ListPrice;
+                            }
                             break;
                         }
                     }
@@ -391,35 +397,36 @@ namespace MELNELIN.Part.Business
                 {
                     if (PartData == null) PartData = new Part.Data.Part();
 
-                    // In the database path, only the first code in the array is priced. An empty
-                    // array throws IndexOutOfRangeException.
-                    DataSet dsSearch = PartData.GetPartPrice(partcode[0], businesspartnerid, companylist);
-
-                    if (dsSearch != null && dsSearch.Tables.Count > 0)
+                    // In the database path, each code in the array is priced in turn, and its
+                    // price is placed at the same index as the code. A code with no matching
+                    // price row leaves its slot null.
+                    PartPriceResults = new PartPricing[partcode.Length];
+                    for (int k = 0; k < partcode.Length; k++)
                     {
-                        // The array is sized to every returned row, but only the slot at the first
-                        // matching row's index is filled. All other slots stay null, and the
-                        // matching price can sit at any index, not only at 0.
-                        PartPriceResults = new PartPricing[dsSearch.Tables[0].Rows.Count];
-                        //Iterate the rows to find the price of the requested Part
-                        for (int j = 0; j < dsSearch.Tables[0].Rows.Count; j++)
+                        DataSet dsSearch = PartData.GetPartPrice(partcode[k], businesspartnerid, companylist);
+
+                        if (dsSearch != null && dsSearch.Tables.Count > 0)
                         {
-                            if (dsSearch.Tables[0].Rows[j]["PartCode"].ToString().Trim().ToLower() == partcode[0].Trim().ToLower())
+                            //Iterate the rows to find the price of the requested Part
+                            for (int j = 0; j < dsSearch.Tables[0].Rows.Count; j++)
                             {
-                                PartPriceResults[j] = new PartPricing();
-                                PartPriceResults[j].PartCode = dsSearch.Tables[0].Rows[j]["PartCode"].ToString();
-                                PartPriceResults[j].ListPrice = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["ListPrice"].ToString());
-                                PartPriceResults[j].CoreCharge = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["CoreCharge"].ToString());
-                                PartPriceResults[j].OrderDiscountPercentage = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["OrderDiscount"].ToString());
-                                PartPriceResults[j].OrderDiscountAmount = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["OrderDiscountAmount"].ToString());
-                                PartPriceResults[j].PartDiscountPercentage = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["PartDiscount"].ToString());
-                                PartPriceResults[j].PartDiscountAmount = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["PartDiscountAmount"].ToString());
-                                PartPriceResults[j].TotalGrossAmount = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["TotalGrossAmount"].ToString());
-                                // In the database path, the gross discount comes from the
-                                // FinalAmount column, not from adding up the discount amounts as
-                                // the service path does.
-                                PartPriceResults[j].TotalGrossDiscount = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["FinalAmount"].ToString());
-                                break;
+                                if (dsSearch.Tables[0].Rows[j]["PartCode"].ToString().Trim().ToLower() == partcode[k].Trim().ToLower())
+                                {
+                                    PartPriceResults[k] = new PartPricing();
+                                    PartPriceResults[k].PartCode = dsSearch.Tables[0].Rows[j]["PartCode"].ToString();
+                                    PartPriceResults[k].ListPrice = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["ListPrice"].ToString());
+                                    PartPriceResults[k].CoreCharge = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["CoreCharge"].ToString());
+                                    PartPriceResults[k].OrderDiscountPercentage = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["OrderDiscount"].ToString());
+                                    PartPriceResults[k].OrderDiscountAmount = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["OrderDiscountAmount"].ToString());
+                                    PartPriceResults[k].PartDiscountPercentage = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["PartDiscount"].ToString());
+                                    PartPriceResults[k].PartDiscountAmount = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["PartDiscountAmount"].ToString());
+                                    PartPriceResults[k].TotalGrossAmount = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["TotalGrossAmount"].ToString());
+                                    // In the database path, the gross discount comes from the
+                                    // FinalAmount column, not from adding up the discount amounts as
+                                    // the service path does.
+                                    PartPriceResults[k].TotalGrossDiscount = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["FinalAmount"].ToString());
+                                    break;
+                                }
                             }
                         }
                     }
@@ -614,10 +621,8 @@ namespace MELNELIN.Part.Business
                             PartInfo.PartCode = dsSearch.Tables[0].Rows[j]["ParentPartCode"].ToString();
                             PartInfo.ReplacedPartCode = dsSearch.Tables[0].Rows[j]["ReplacedPartCode"].ToString();
                             PartInfo.ManufacturerCode = dsSearch.Tables[0].Rows[j]["ManufacturerCode"].ToString();
-                            // This is parsed as an Int32 even though SearchParts reads
-                            // Availability as a double. A fractional value such as 1.5 throws
-                            // FormatException.
-                            PartInfo.Availability = Convert.ToInt32(dsSearch.Tables[0].Rows[j]["Availability"].ToString());
+                            // This is parsed as a double, as SearchParts reads Availability.
+                            PartInfo.Availability = Convert.ToDouble(dsSearch.Tables[0].Rows[j]["Availability"].ToString());
                             if (!PartsList.Contains(PartInfo))
                                 PartsList.Add(PartInfo);
                         }

@@ -64,6 +64,16 @@ namespace MELNELIN.Tests.EsalesServices
         }
 
         [Fact]
+        public void PartSearchPricesEveryPartFoundFromTheDatabase()
+        {
+            var found = EquipmentTests.Rows(EquipmentTests.Call("eSalesServices/eSalesPartServices.svc/part/searchparts", new { pagestart = 0,
+                rowcount = 10, sortby = "PartCode", sortdirection = "ASC", businesspartnerid = "C1001", partcode = "1R-07", partdescription = "",
+                partmanufacturercode = new string[0], instockstatus = false, userculture = "en" }));
+
+            Assert.Equal(new object[] { 26, 31 }, found.Select(p => ((Dictionary<string, object>)p["Price"])["ListPrice"]));
+        }
+
+        [Fact]
         public void EquipmentPricingComesFromTheDatabase()
         {
             var pricing = (Dictionary<string, object>)EquipmentTests.Call("eSalesServices/eSalesEquipmentServices.svc/equipment/equipmentpricing", new { unitnumber = "U1002" });
