@@ -1567,6 +1567,12 @@ namespace MELNELIN.eInspection.Services
                 {
                     ReportTypeResponse = "application/" + Report_Type;
                 }
+                else
+                {
+                    // Links point into the report, picture and video folders and the dealer's
+                    // configured folders, so only these file types are served.
+                    throw new UnauthorizedAccessException("The requested report is not available.");
+                }
 
                 if (domain != string.Empty && userId != string.Empty && password != string.Empty)
                 {
