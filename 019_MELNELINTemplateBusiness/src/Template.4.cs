@@ -32,7 +32,7 @@ namespace MELNELIN.Template.Business
 										// Only the first company is logged. An empty companylist
 										// throws here, and it throws again when the catch block
 										// builds the same text.
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 										LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, strParams, "", "", "");
 								}
 								// The data-access object is created on first use and then reused
@@ -72,7 +72,7 @@ namespace MELNELIN.Template.Business
 								// exceptions are always logged with their inputs.
 								if (strParams == string.Empty)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 								}
 								LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, strParams, "", e.Message, e.StackTrace);
 								// The exception is rethrown after logging so callers still see it.
@@ -94,7 +94,7 @@ namespace MELNELIN.Template.Business
 								bool enableLogFlag = (LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid));
 								if (enableLogFlag)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 										LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, strParams, "", "", "");
 								}
 								if (TemplateData == null)
@@ -117,7 +117,7 @@ namespace MELNELIN.Template.Business
 						{
 								if (strParams == string.Empty)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 								}
 								LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, strParams, "", e.Message, e.StackTrace);
 								throw;
@@ -137,7 +137,7 @@ namespace MELNELIN.Template.Business
 								bool enableLogFlag = (LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid));
 								if (enableLogFlag)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 										LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, strParams, "", "", "");
 								}
 								if (TemplateData == null)
@@ -158,7 +158,7 @@ namespace MELNELIN.Template.Business
 						{
 								if (strParams == string.Empty)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 								}
 								LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, strParams, "", e.Message, e.StackTrace);
 								throw;
@@ -178,7 +178,7 @@ namespace MELNELIN.Template.Business
 								bool enableLogFlag = (LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid));
 								if (enableLogFlag)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 										LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, strParams, "", "", "");
 								}
 								if (TemplateData == null)
@@ -199,7 +199,7 @@ namespace MELNELIN.Template.Business
 						{
 								if (strParams == string.Empty)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 								}
 								LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, strParams, "", e.Message, e.StackTrace);
 								throw;
@@ -219,7 +219,7 @@ namespace MELNELIN.Template.Business
 								bool enableLogFlag = (LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid));
 								if (enableLogFlag)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 										LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, strParams, "", "", "");
 								}
 								if (TemplateData == null)
@@ -246,7 +246,7 @@ namespace MELNELIN.Template.Business
 						{
 								if (strParams == string.Empty)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 								}
 								LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, strParams, "", e.Message, e.StackTrace);
 								throw;
@@ -295,7 +295,7 @@ namespace MELNELIN.Template.Business
 								bool enableLogFlag = (LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid));
 								if (enableLogFlag)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "responselineid:" + responselineid + Environment.NewLine + "productcategoryname:" + productcategoryname + Environment.NewLine + "username:" + username + Environment.NewLine + "dealercode:" + dealercode.ToString() + Environment.NewLine + "templatetype:" + templatetype.ToString() + Environment.NewLine + "unitno:" + unitno.ToString() + Environment.NewLine + "clienttimezoneoffset:" + clienttimezoneoffset + Environment.NewLine + "refreshconfiguration:" + refreshconfiguration + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "responselineid:" + responselineid + Environment.NewLine + "productcategoryname:" + productcategoryname + Environment.NewLine + "username:" + username + Environment.NewLine + "dealercode:" + dealercode.ToString() + Environment.NewLine + "templatetype:" + templatetype.ToString() + Environment.NewLine + "unitno:" + unitno.ToString() + Environment.NewLine + "clienttimezoneoffset:" + clienttimezoneoffset + Environment.NewLine + "refreshconfiguration:" + refreshconfiguration + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 										LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, strParams, "", "", "");
 								}
 								if (TemplateData == null)
@@ -432,7 +432,7 @@ namespace MELNELIN.Template.Business
 						{
 								if (strParams == string.Empty)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "responselineid:" + responselineid + Environment.NewLine + "productcategoryname:" + productcategoryname + Environment.NewLine + "username:" + username + Environment.NewLine + "dealercode:" + dealercode.ToString() + Environment.NewLine + "templatetype:" + templatetype.ToString() + Environment.NewLine + "unitno:" + unitno.ToString() + Environment.NewLine + "clienttimezoneoffset:" + clienttimezoneoffset + Environment.NewLine + "refreshconfiguration:" + refreshconfiguration + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "responselineid:" + responselineid + Environment.NewLine + "productcategoryname:" + productcategoryname + Environment.NewLine + "username:" + username + Environment.NewLine + "dealercode:" + dealercode.ToString() + Environment.NewLine + "templatetype:" + templatetype.ToString() + Environment.NewLine + "unitno:" + unitno.ToString() + Environment.NewLine + "clienttimezoneoffset:" + clienttimezoneoffset + Environment.NewLine + "refreshconfiguration:" + refreshconfiguration + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 								}
 								LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, strParams, "", e.Message, e.StackTrace);
 								throw;
@@ -649,7 +649,7 @@ namespace MELNELIN.Template.Business
 								bool enableLogFlag = (LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid));
 								if (enableLogFlag)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 										LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, strParams, "", "", "");
 								}
 								if (TemplateData == null)
@@ -670,7 +670,7 @@ namespace MELNELIN.Template.Business
 						{
 								if (strParams == string.Empty)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 								}
 								LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, strParams, "", e.Message, e.StackTrace);
 								throw;
@@ -690,7 +690,7 @@ namespace MELNELIN.Template.Business
 								bool enableLogFlag = (LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid));
 								if (enableLogFlag)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 										LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, strParams, "", "", "");
 								}
 								if (TemplateData == null)
@@ -720,7 +720,7 @@ namespace MELNELIN.Template.Business
 						{
 								if (strParams == string.Empty)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 								}
 								LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, strParams, "", e.Message, e.StackTrace);
 								throw;
@@ -739,7 +739,7 @@ namespace MELNELIN.Template.Business
 								bool enableLogFlag = (LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid));
 								if (enableLogFlag)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 										LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, strParams, "", "", "");
 								}
 								if (TemplateData == null)
@@ -766,7 +766,7 @@ namespace MELNELIN.Template.Business
 						{
 								if (strParams == string.Empty)
 								{
-										strParams = "Parameters - " + "accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
+										strParams = "Parameters - " + "accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
 								}
 								LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, strParams, "", e.Message, e.StackTrace);
 								throw;
