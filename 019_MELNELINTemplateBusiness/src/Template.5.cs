@@ -33,7 +33,7 @@ namespace MELNELIN.Template.Business
                 {
                     // Every method reads only companylist[0], so the list must hold at least one
                     // entry. An empty or null list throws even before the data lookup.
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, LoggingMessage, "", "", "");
                 }
                 // The data-layer object is created lazily once and then reused by every later call
@@ -65,7 +65,7 @@ namespace MELNELIN.Template.Business
                 // throws again at this point, and that new exception replaces the original.
                 if (LoggingMessage == string.Empty)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                 }
                 LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, LoggingMessage, "", ex.Message, ex.StackTrace);
                 // The exception is rethrown after logging, so callers still see the failure. An
@@ -92,7 +92,7 @@ namespace MELNELIN.Template.Business
                 bool logEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
                 if (logEnabled)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, LoggingMessage, "", "", "");
                 }
                 if (TemplateData == null) { TemplateData = new EZData.Template(); }
@@ -121,7 +121,7 @@ namespace MELNELIN.Template.Business
             {
                 if (LoggingMessage == string.Empty)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                 }
                 LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, LoggingMessage, "", ex.Message, ex.StackTrace);
                 throw;
@@ -174,7 +174,7 @@ namespace MELNELIN.Template.Business
                 bool logEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
                 if (logEnabled)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, LoggingMessage, "", "", "");
                 }
                 if (TemplateData == null) { TemplateData = new EZData.Template(); }
@@ -198,7 +198,7 @@ namespace MELNELIN.Template.Business
             {
                 if (LoggingMessage == string.Empty)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "customercode:" + customercode + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                 }
                 LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, LoggingMessage, "", ex.Message, ex.StackTrace);
                 throw;
@@ -222,7 +222,7 @@ namespace MELNELIN.Template.Business
                 bool logEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
                 if (logEnabled)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "extendemployeeid:" + extendemployeeid + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "extendemployeeid:" + extendemployeeid + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, LoggingMessage, "", "", "");
                 }
                 if (TemplateData == null) { TemplateData = new EZData.Template(); }
@@ -242,7 +242,7 @@ namespace MELNELIN.Template.Business
             {
                 if (LoggingMessage == string.Empty)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "extendemployeeid:" + extendemployeeid + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "extendemployeeid:" + extendemployeeid + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                 }
                 LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, LoggingMessage, "", ex.Message, ex.StackTrace);
                 throw;
@@ -270,7 +270,7 @@ namespace MELNELIN.Template.Business
                 bool logEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
                 if (logEnabled)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, LoggingMessage, "", "", "");
                 }
                 string service = "";
@@ -347,7 +347,7 @@ namespace MELNELIN.Template.Business
             {
                 if (LoggingMessage == string.Empty)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                 }
                 LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, LoggingMessage, "", ex.Message, ex.StackTrace);
                 throw;
@@ -373,7 +373,7 @@ namespace MELNELIN.Template.Business
                 bool logEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
                 if (logEnabled)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, LoggingMessage, "", "", "");
                 }
                 string service = "";
@@ -428,7 +428,7 @@ namespace MELNELIN.Template.Business
             {
                 if (LoggingMessage == string.Empty)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                 }
                 LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, LoggingMessage, "", ex.Message, ex.StackTrace);
                 throw;
@@ -454,7 +454,7 @@ namespace MELNELIN.Template.Business
                 bool logEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
                 if (logEnabled)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, LoggingMessage, "", "", "");
                 }
                 string service = "";
@@ -507,7 +507,7 @@ namespace MELNELIN.Template.Business
             {
                 if (LoggingMessage == string.Empty)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                 }
                 LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, LoggingMessage, "", ex.Message, ex.StackTrace);
                 throw;
@@ -532,7 +532,7 @@ namespace MELNELIN.Template.Business
                 bool logEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
                 if (logEnabled)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, LoggingMessage, "", "", "");
                 }
                 if (TemplateData == null) { TemplateData = new EZData.Template(); }
@@ -551,7 +551,7 @@ namespace MELNELIN.Template.Business
             {
                 if (LoggingMessage == string.Empty)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                 }
                 LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, LoggingMessage, "", ex.Message, ex.StackTrace);
                 throw;
@@ -576,7 +576,7 @@ namespace MELNELIN.Template.Business
                 bool logEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
                 if (logEnabled)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "isrentalcontract:" + isrentalcontract.ToString() + Environment.NewLine + "rentalcontractno:" + Rentalcontractno + Environment.NewLine + "rentalpositionno:" + rentalpositionno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "isrentalcontract:" + isrentalcontract.ToString() + Environment.NewLine + "rentalcontractno:" + Rentalcontractno + Environment.NewLine + "rentalpositionno:" + rentalpositionno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, LoggingMessage, "", "", "");
                 }
                 // When the flag is false, the contract and position numbers are ignored and only
@@ -601,7 +601,7 @@ namespace MELNELIN.Template.Business
             {
                 if (LoggingMessage == string.Empty)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "isrentalcontract:" + isrentalcontract.ToString() + Environment.NewLine + "rentalcontractno:" + Rentalcontractno + Environment.NewLine + "rentalpositionno:" + rentalpositionno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "isrentalcontract:" + isrentalcontract.ToString() + Environment.NewLine + "rentalcontractno:" + Rentalcontractno + Environment.NewLine + "rentalpositionno:" + rentalpositionno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                 }
                 LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, LoggingMessage, "", ex.Message, ex.StackTrace);
                 throw;
@@ -625,7 +625,7 @@ namespace MELNELIN.Template.Business
                 bool logEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
                 if (logEnabled)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "isrentalcontract:" + isrentalcontract.ToString() + Environment.NewLine + "rentalcontractno:" + Rentalcontractno + Environment.NewLine + "rentalpositionno:" + rentalpositionno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "isrentalcontract:" + isrentalcontract.ToString() + Environment.NewLine + "rentalcontractno:" + Rentalcontractno + Environment.NewLine + "rentalpositionno:" + rentalpositionno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, LoggingMessage, "", "", "");
                 }
                 if (isrentalcontract)
@@ -648,7 +648,7 @@ namespace MELNELIN.Template.Business
             {
                 if (LoggingMessage == string.Empty)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "isrentalcontract:" + isrentalcontract.ToString() + Environment.NewLine + "rentalcontractno:" + Rentalcontractno + Environment.NewLine + "rentalpositionno:" + rentalpositionno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "isrentalcontract:" + isrentalcontract.ToString() + Environment.NewLine + "rentalcontractno:" + Rentalcontractno + Environment.NewLine + "rentalpositionno:" + rentalpositionno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                 }
                 LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, LoggingMessage, "", ex.Message, ex.StackTrace);
                 throw;
@@ -672,7 +672,7 @@ namespace MELNELIN.Template.Business
                 bool logEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
                 if (logEnabled)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "isrentalcontract:" + isrentalcontract.ToString() + Environment.NewLine + "rentalcontractno:" + Rentalcontractno + Environment.NewLine + "rentalpositionno:" + rentalpositionno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "isrentalcontract:" + isrentalcontract.ToString() + Environment.NewLine + "rentalcontractno:" + Rentalcontractno + Environment.NewLine + "rentalpositionno:" + rentalpositionno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_START, LoggingMessage, "", "", "");
                 }
                 if(isrentalcontract)
@@ -695,7 +695,7 @@ namespace MELNELIN.Template.Business
             {
                 if (LoggingMessage == string.Empty)
                 {
-                    LoggingMessage = "Parameters - accesstoken:" + accesstoken + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "isrentalcontract:" + isrentalcontract.ToString() + Environment.NewLine + "rentalcontractno:" + Rentalcontractno + Environment.NewLine + "rentalpositionno:" + rentalpositionno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
+                    LoggingMessage = "Parameters - accesstoken:" + MaskSecret(accesstoken) + Environment.NewLine + "userid:" + userid + Environment.NewLine + "unitno:" + unitno + Environment.NewLine + "activitytype:" + activitytype + Environment.NewLine + "isrentalcontract:" + isrentalcontract.ToString() + Environment.NewLine + "rentalcontractno:" + Rentalcontractno + Environment.NewLine + "rentalpositionno:" + rentalpositionno + Environment.NewLine + "companylist:" + companylist[0] + Environment.NewLine;
                 }
                 LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, LoggingMessage, "", ex.Message, ex.StackTrace);
                 throw;
