@@ -141,10 +141,9 @@ namespace MELNELIN.Inspection.Business
                                                 if (HeaderField.SelectedOption != null)
                                                 {
                                                     // The selected key is looked up in Options. If no
-                                                    // option has that key, the ToList()[0] below throws,
-                                                    // because the query itself is never null.
+                                                    // option has that key, the value is left as it was.
                                                     var data = from gr in HeaderField.Options.AsEnumerable() where gr.Key == HeaderField.SelectedOption[0].ToString() select new { Value = gr.Value };
-                                                    if (data != null)
+                                                    if (data != null && data.Any())
                                                     {
                                                         if (data.ToList()[0].Value != "")
                                                         {
@@ -156,9 +155,8 @@ namespace MELNELIN.Inspection.Business
                                             }
                                             else if (HeaderField.FieldType.ToLower().Trim() == "label")
                                             {
-                                                // SelectedOption is not null-checked for labels, so
-                                                // a label with no selection throws here.
-                                                if (HeaderField.SelectedOption[0] != "")
+                                                // A label with no selection leaves the value as it was.
+                                                if (HeaderField.SelectedOption != null && HeaderField.SelectedOption[0] != "")
                                                 {
                                                     selectedvalue = HeaderField.SelectedOption[0];
                                                 }
