@@ -416,15 +416,14 @@ namespace MELNELIN.Inspection.Business
                                                 if (HeaderField.SelectedOption != null)
                                                 {
                                                     // For a dropdown, the selected key is returned only
-                                                    // if it appears among the options. No match makes
-                                                    // ToList()[0] throw.
+                                                    // if it appears among the options.
                                                     var berpArray = from g in HeaderField.Options.AsEnumerable()
                                                                     where g.Key == HeaderField.SelectedOption[0].ToString()
                                                                     select new
                                                                     {
                                                                         Key = g.Key
                                                                     };
-                                                    if (berpArray != null && berpArray.ToList()[0].Key != string.Empty)
+                                                    if (berpArray != null && berpArray.Any() && berpArray.ToList()[0].Key != string.Empty)
                                                     {
                                                         value = berpArray.ToList()[0].Key;
                                                     }
