@@ -1930,7 +1930,7 @@ namespace MELNELIN.Email.Business
                                                 if (HeaderField.SelectedOption != null)
                                                 {
                                                     var options = from gr in HeaderField.Options.AsEnumerable() where gr.Key == HeaderField.SelectedOption[0].ToString() select new { gr.Value };
-                                                    if (options != null && options.ToList()[0].Value != "")
+                                                    if (options != null && options.Any() && options.ToList()[0].Value != "")
                                                     {
                                                         returnval = options.ToList()[0].Value;
                                                     }
