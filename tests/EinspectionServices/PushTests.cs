@@ -70,6 +70,21 @@ namespace MELNELIN.Tests.EinspectionServices
         }
 
         [Fact]
+        public void PushToADeviceTheServiceRefusesIsNotReportedAsSent()
+        {
+            // "not a token" is no registration token: FCM answers with an error result (and a multicast_id).
+            Assert.Equal(true, Service.Post(AccountSignInTests.Users + "device/save", new
+            {
+                accesstoken = "", devicetoken = "not a token", employeeid = "E100", userid = 2, company = "100", devicetype = "android"
+            }).Json["SaveDeviceDetailsResult"]);
+            Dictionary<string, object> refused = ((object[])InspectionTests.Result(Service.Post(InspectionTests.Transactions + "pushnotification",
+                Event("T-" + Guid.NewGuid().ToString("N").Substring(0, 12), "TAG-1100")), "PushNotification")).Cast<Dictionary<string, object>>().Single(r => "E100".Equals(r["EmployeeNo"]));
+
+            Assert.Equal(false, refused["isnotified"]);
+            Assert.Contains("InvalidRegistration", (string)refused["Message"]);
+        }
+
+        [Fact]
         public void EventWithoutTagIsNotPushed()
         {
             Dictionary<string, object> refused = ((object[])InspectionTests.Result(Service.Post(InspectionTests.Transactions + "pushnotification",

@@ -152,6 +152,25 @@ namespace MELNELIN.Tests.EinspectionServices
         }
 
         [Fact]
+        public void OtherFieldValueOfADropdownWhoseKeyHasNoOptionIsEmpty()
+        {
+            // Field 7 of the unit's submitted inspection is a dropdown whose selected key is none of its options.
+            string unit = "UF" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+            Service.Post("eInspectionServices/eTransactionService.svc/submitinspections", new
+            {
+                accesstoken = "", userid = "1", responselinesid = "0", formmasterid = "2", servicecenter = "SC01", model = "D6K",
+                customercode = "C1050", serialno = "SN-" + unit, unitno = unit, baseunitno = unit, type = "Unit",
+                responsetext = "{\"SectionInfo\":[{\"SectionName\":\"header\",\"FieldInfo\":[{\"FieldId\":\"7\",\"FieldName\":\"Fuel\",\"FieldType\":\"dropdown\",\"SelectedOption\":[\"9\"],\"Options\":[{\"Key\":\"1\",\"Value\":\"Full\"}]}]}]}",
+                isactive = false, createdby = "admin", modifiedby = "admin", companylist = Company, workflowid = "2", productcategory = "DOZ",
+                equipmentfound = true, offlinecreatedutcdate = "", offlinemodifiedutcdate = "", useclientdatetime = false,
+                isactivitysubmissionrestricted = false, rfidtransactionid = 0, rentalcontractno = "", rentalpositionno = "", oldunitno = "",
+                transactionchecksum = unit
+            });
+
+            Assert.Equal("", Lookup("fielddata/7/2", new { accesstoken = "", userid = "1", unitno = unit, dealercode = "1001", companylist = Company, model = "D6K", oldunitno = "" }));
+        }
+
+        [Fact]
         public void UnitNumberContractNumberAndDateAreEchoed()
         {
             Assert.Equal("U1050", Lookup("unitno", new { accesstoken = "", userid = "1", unitno = "U1050", companylist = Company }));
