@@ -34,7 +34,7 @@ namespace MELNELIN.User.Business
             UserInfo user = UserProfileManager.ToInspectionUser(ds.Tables[0].Rows[0]);
             string appusers = ConfigurationManager.AppSettings["AppUsers"] ?? string.Empty;
             bool authenticated;
-            if (user.IsADUser && !appusers.ToLower().Contains(username.ToLower()))
+            if (user.IsADUser && !IsAppUser(appusers, username))
             {
                 authenticated = ValidateDirectoryUser(username, password, user);
             }
