@@ -2175,7 +2175,7 @@ namespace MELNELIN.Document.Business
                 httprequestObject.ContentType = "application/json; charset=UTF-8";
 
                 ServicePointManager.Expect100Continue = true;
-                ServicePointManager.SecurityProtocol = ((SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls) | SecurityProtocolType.Tls11) | SecurityProtocolType.Tls12;
+                ServicePointManager.SecurityProtocol = (SecurityProtocolType.Tls | SecurityProtocolType.Tls11) | SecurityProtocolType.Tls12;
 
                 if (!string.IsNullOrEmpty(PostData))
                 {
