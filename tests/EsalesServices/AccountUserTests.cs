@@ -59,6 +59,21 @@ namespace MELNELIN.Tests.EsalesServices
         }
 
         [Fact]
+        public void SaveAndDetailsWithoutTheSignedInTokenAreRefused()
+        {
+            object saved = AccountTests.Result(Users + "user/save", new
+            {
+                accesstoken = "", firstname = "Nobody", lastname = "Sales", username = "msales", emailid = "msales@localhost", roleid = "2",
+                isactive = "true", modifiedby = "1", userid = "4", companylist = "100,200", usercompanylist = "100", userlanguage = "en",
+                datalanguage = "en", edition = "Web", oldedition = "Web"
+            });
+
+            Assert.Equal(new object[] { "false" }, saved);
+            Assert.Null(AccountTests.Result(Users + "user", new { userid = 1, accesstoken = "", editeduserid = 4 }));
+            Assert.NotEqual("Nobody", Details(4)["FirstName"]);
+        }
+
+        [Fact]
         public void NewUserAndRemovalAreRefusedByTheLicenceManager()
         {
             string username = "new" + Guid.NewGuid().ToString("N").Substring(0, 8);
