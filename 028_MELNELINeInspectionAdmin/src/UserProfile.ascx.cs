@@ -166,6 +166,7 @@ namespace MELNELIN.eInspectionAdmin
             }
             catch (Exception ex)
             {
+                ShowErrorMessage(ex.Message);
                 ExceptionHandler.LogException(ex);
             }
         }
@@ -199,6 +200,11 @@ namespace MELNELIN.eInspectionAdmin
                 else if (callfor.Trim().ToLower() == "edit")
                 {
                     editedUserId = SessionHandler.EditedID.ToString();
+                    if (oldedition == null)
+                    {
+                        ShowErrorMessage("User details couldn't be edited, Please try again!");
+                        return;
+                    }
                     inputParameters.Add("oldedition", oldedition);
                 }
                 inputParameters.Add("accesstoken", currentuser.AccessToken);
