@@ -251,6 +251,25 @@ namespace MELNELIN.Tests.EsalesAdmin
         }
 
         [Fact]
+        public void ImageManagerUploadsEachPictureForItsOwnCompany()
+        {
+            AdminSite site = SignedIn();
+            string unit = "IMG" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            foreach (string company in new[] { "200", "100" })
+            {
+                AdminSite.Reply form = site.Get("frmImageManager.aspx");
+                Dictionary<string, string> fields = Fields(form);
+                fields[Main + "hdnCategory"] = "Equipment";
+                fields[Main + "ddlcompany"] = company;
+                fields[Main + "txtUnitNo"] = unit;
+                fields[Main + "btnUpload"] = "Upload";
+                Assert.Contains("Image Uploaded.", site.PostBack("frmImageManager.aspx", form, fields, Main + "fu_images", "side.png", Png()).Body);
+            }
+
+            Assert.True(System.IO.File.Exists("/tmp/MELNELIN/eSalesServices/Images/EquipmentDetails/100/" + unit + "/side.png"));
+        }
+
+        [Fact]
         public void UploadImagesStoresAnEquipmentPicture()
         {
             AdminSite site = SignedIn();
