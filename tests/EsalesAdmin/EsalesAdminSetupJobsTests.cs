@@ -129,6 +129,23 @@ namespace MELNELIN.Tests.EsalesAdmin
         }
 
         [Fact]
+        public void AuthenticationSetupSavedWithoutRetypingThePasswordKeepsIt()
+        {
+            AdminSite site = SignedIn();
+            AdminSite.Reply saved = Submit(site, "AuthenticationSetup.aspx", site.Get("AuthenticationSetup.aspx"), new Dictionary<string, string>
+            {
+                { Main + "btnSave", "Save" }
+            });
+            AdminSite.Reply again = Submit(site, "AuthenticationSetup.aspx", saved, new Dictionary<string, string>
+            {
+                { Main + "btnSave", "Save" }
+            });
+
+            Assert.Contains("Authentication setup saved successfully", saved.Body);
+            Assert.Contains("Authentication setup saved successfully", again.Body);
+        }
+
+        [Fact]
         public void KeyVaultSetupSavesTheVaultUntilTurnedOff()
         {
             AdminSite site = SignedIn();
