@@ -472,9 +472,11 @@ namespace MELNELIN.Customer.Business
                                 equipmentSales.OrderNo = row["SalesOrderNo"].ToString();
                                 equipmentSales.EquipmentOffice = row["EquipmentOffice"].ToString();
                                 equipmentSales.OrderDate = Convert.ToDateTime(row["OrderDate"].ToString());
-                                // DeliveryDate is required for kept rows. A DBNull value becomes
-                                // "" and makes the conversion throw.
-                                equipmentSales.DeliveryDate = Convert.ToDateTime(row["DeliveryDate"].ToString());
+                                // An empty DeliveryDate becomes null, because orders may not be delivered yet.
+                                if (row["DeliveryDate"].ToString() != string.Empty)
+                                    equipmentSales.DeliveryDate = Convert.ToDateTime(row["DeliveryDate"].ToString());
+                                else
+                                    equipmentSales.DeliveryDate = null;
                                 equipmentSales.Amount = Convert.ToDouble(row["Amount"].ToString());
                                 equipmentSales.Tax = Convert.ToDouble(row["Tax"].ToString());
                                 equipmentSales.Total = Convert.ToDouble(row["Total"].ToString());
