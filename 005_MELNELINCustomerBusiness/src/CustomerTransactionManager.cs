@@ -574,9 +574,11 @@ namespace MELNELIN.Customer.Business
                                 equipmentsales.OrderNo = ds.Tables[0].Rows[i]["SalesOrderNo"].ToString();
                                 equipmentsales.EquipmentOffice = ds.Tables[0].Rows[i]["EquipmentOffice"].ToString();
                                 equipmentsales.OrderDate = Convert.ToDateTime(ds.Tables[0].Rows[i]["OrderDate"].ToString());
-                                // DeliveryDate must be non-null for rows inside the window, since
-                                // an empty string fails Convert.ToDateTime.
-                                equipmentsales.DeliveryDate = Convert.ToDateTime(ds.Tables[0].Rows[i]["DeliveryDate"].ToString());
+                                // An empty DeliveryDate becomes null, because orders may not be delivered yet.
+                                if (ds.Tables[0].Rows[i]["DeliveryDate"].ToString() != string.Empty)
+                                    equipmentsales.DeliveryDate = Convert.ToDateTime(ds.Tables[0].Rows[i]["DeliveryDate"].ToString());
+                                else
+                                    equipmentsales.DeliveryDate = null;
                                 equipmentsales.Amount = Convert.ToDouble(ds.Tables[0].Rows[i]["Amount"].ToString());
                                 equipmentsales.Tax = Convert.ToDouble(ds.Tables[0].Rows[i]["Tax"].ToString());
                                 equipmentsales.Total = Convert.ToDouble(ds.Tables[0].Rows[i]["Total"].ToString());
