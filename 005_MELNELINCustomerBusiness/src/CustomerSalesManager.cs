@@ -204,6 +204,9 @@ namespace MELNELIN.Customer.Business
                                 double InvoiceAmount = 0;
                                 for (int j = 0; j < dsResult.Tables[0].Rows.Count; j++)
                                 {
+                                    // A row without an invoice date has no age, so it fits no bracket.
+                                    if (string.IsNullOrEmpty(dsResult.Tables[0].Rows[j]["InvoiceDate"].ToString()))
+                                        continue;
                                     int daysOverdue = Convert.ToInt32((DateTime.Now.Subtract(Convert.ToDateTime(dsResult.Tables[0].Rows[j]["InvoiceDate"].ToString()))).TotalDays);
                                     if ((daysOverdue > dicAgingBrackets.Values.ElementAt(i).MinValue) && (daysOverdue <= dicAgingBrackets.Values.ElementAt(i).MaxValue))
                                     {
