@@ -156,7 +156,7 @@ namespace MELNELIN.Rental.Data
                     // leaves the query unchanged. Any value other than "true" or "false", ignoring
                     // case, throws FormatException, which is logged and rethrown.
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        query = DataManager.AddConditionsToQuery(query, parameters, false, false);
+                        query = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_UNIT_DETAILS, parameters, false, false);
                     // Rows for the same unit from different companies end up in one DataSet. Rows
                     // whose primary keys collide are overwritten by the later company.
                     if (getUnitOnRentalResult == null)
@@ -209,7 +209,7 @@ namespace MELNELIN.Rental.Data
                     // The same IsDBObjectTypeQuery rule applies: missing means false, and an
                     // unparsable value throws.
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        query = DataManager.AddConditionsToQuery(query, parameters, false, false);
+                        query = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_UNIT_RENTAL_RATE, parameters, false, false);
                     // Rate rows from all companies are merged into one DataSet.
                     if (getUnitOnRentalResult == null)
                         getUnitOnRentalResult = DataManager.GetData(query, parameters, DataBaseType.ExtendDB);
@@ -261,7 +261,7 @@ namespace MELNELIN.Rental.Data
                     // The same IsDBObjectTypeQuery rule applies: missing means false, and an
                     // unparsable value throws.
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        query = DataManager.AddConditionsToQuery(query, parameters, false, false);
+                        query = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_AVAILABLE_MODELS, parameters, false, false);
                     // Availability rows from all companies are merged into one DataSet.
                     if (getRentalAvailabilitybyModelResult == null)
                         getRentalAvailabilitybyModelResult = DataManager.GetData(query, parameters, DataBaseType.ExtendDB);
@@ -316,7 +316,7 @@ namespace MELNELIN.Rental.Data
                     // The same IsDBObjectTypeQuery rule applies: missing means false, and an
                     // unparsable value throws.
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        query = DataManager.AddConditionsToQuery(query, parameters, false, false);
+                        query = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_UNITS_ON_RENTAL_CATEGORY, parameters, false, false);
                     // Each company's page is merged into one DataSet, so the result can hold up to
                     // one page per company.
                     if (getRentalAvailabilitybyCategoryResult == null)
@@ -365,7 +365,7 @@ namespace MELNELIN.Rental.Data
                     // The same IsDBObjectTypeQuery rule applies: missing means false, and an
                     // unparsable value throws.
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        query = DataManager.AddConditionsToQuery(query, parameters, false, false);
+                        query = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_RENTAL_PRICING, parameters, false, false);
                     if (getRentalPricingResult == null)
                         getRentalPricingResult = DataManager.GetData(query, parameters, DataBaseType.ExtendDB);
                     else
@@ -411,7 +411,7 @@ namespace MELNELIN.Rental.Data
                     // The same IsDBObjectTypeQuery rule applies: missing means false, and an
                     // unparsable value throws.
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        query = DataManager.AddConditionsToQuery(query, parameters, false, false);
+                        query = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_UNITDETAILS_BY_CONFIGURATION, parameters, false, false);
                     // Configuration rows from all companies are merged into one DataSet.
                     if (getEquipmentConfigurationResult == null)
                         getEquipmentConfigurationResult = DataManager.GetData(query, parameters, DataBaseType.ExtendDB);
