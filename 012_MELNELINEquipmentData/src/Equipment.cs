@@ -144,10 +144,9 @@ namespace MELNELIN.Equipment.Data
                     // string throws a FormatException.
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
                     {
-                        // The query text returned here replaces dataBaseQuery, so every later pass
-                        // of the loop starts from the rewritten text rather than from the
-                        // ExtendDBProperties constant.
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        // The conditions are built from the ExtendDBProperties constant on each
+                        // pass, so every company gets its own conditions.
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_MODELS_BY_PRODUCTCATEGORIES_ML, parameters, false, false);
                     }
 
 
@@ -201,7 +200,7 @@ namespace MELNELIN.Equipment.Data
                         parameters["@CompanyName"] = company;
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_UNITS_BY_MODEL, parameters, false, false);
 
                     if (equipmentlistgetResponse == null)
                         equipmentlistgetResponse = DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales);
@@ -294,7 +293,7 @@ namespace MELNELIN.Equipment.Data
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
                     {
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_EQUIPMENTS_ML, parameters, false, false);
                     }
 
                     if (equipmentlistgetResponse == null)
@@ -500,7 +499,7 @@ namespace MELNELIN.Equipment.Data
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
                     {
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_EQUIPMENT_CONFIGURATION_ML, parameters, false, false);
                     }
 
                     if (equipmentlistgetResponse == null)
@@ -552,7 +551,7 @@ namespace MELNELIN.Equipment.Data
                         parameters["@CompanyName"] = company;
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_METER_READINGS, parameters, false, false);
 
                     if (equipmentlistgetResponse == null)
                         equipmentlistgetResponse = DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales);
@@ -602,7 +601,7 @@ namespace MELNELIN.Equipment.Data
                         parameters["@CompanyName"] = company;
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_EQUIPMENT_PRICING, parameters, false, false);
 
                     if (equipmentlistgetResponse == null)
                         equipmentlistgetResponse = DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales);
@@ -652,7 +651,7 @@ namespace MELNELIN.Equipment.Data
                         parameters["@CompanyName"] = company;
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_LINKED_SALES_ORDER_ML, parameters, false, false);
 
                     if (equipmentlistgetResponse == null)
                         equipmentlistgetResponse = DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales);
@@ -762,7 +761,7 @@ namespace MELNELIN.Equipment.Data
                         parameters["@CompanyName"] = company;
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_EQUIPMENT_TEXT, parameters, false, false);
 
                     if (equipmentlistgetResponse == null)
                         equipmentlistgetResponse = DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales);
@@ -809,7 +808,7 @@ namespace MELNELIN.Equipment.Data
                         parameters["@CompanyName"] = company;
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_EQUIPMENT_OPTIONTEXT, parameters, false, false);
 
                     if (equipmentlistgetResponse == null) 
                         equipmentlistgetResponse = DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales);
@@ -861,7 +860,7 @@ namespace MELNELIN.Equipment.Data
                         parameters["@CompanyName"] = company;
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_UNIT_DETAILS_ML, parameters, false, false);
 
                     if (equipmentlistgetResponse == null)
                         equipmentlistgetResponse = DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales);
@@ -908,7 +907,7 @@ namespace MELNELIN.Equipment.Data
                         parameters["@CompanyName"] = company;
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"])){
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_MANUFACTURERS_ML, parameters, false, false);
                     }
 
                     if (equipmentlistgetResponse == null)
@@ -954,7 +953,7 @@ namespace MELNELIN.Equipment.Data
                         parameters["@CompanyName"] = company;
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_LINE_OF_BUSINESS_ML, parameters, false, false);
 
                     if (equipmentlistgetResponse == null)
                         equipmentlistgetResponse = DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales);
@@ -998,7 +997,7 @@ namespace MELNELIN.Equipment.Data
                         parameters["@CompanyName"] = company;
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_EQUIP_OFFICE, parameters, false, false);
 
                     if (equipmentlistgetResponse == null)
                         equipmentlistgetResponse = DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales);
@@ -1045,7 +1044,7 @@ namespace MELNELIN.Equipment.Data
                         parameters["@CompanyName"] = company;
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_MODELS_ML, parameters, false, false);
 
                     if (equipmentlistgetResponse == null)
                         equipmentlistgetResponse = DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales);
@@ -1091,7 +1090,7 @@ namespace MELNELIN.Equipment.Data
                         parameters["@CompanyName"] = company;
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"]))
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.GET_RENTALCATEGORY_ML, parameters, false, false);
 
                     if (equipmentlistgetResponse == null)
                         equipmentlistgetResponse = DataManager.GetData(dataBaseQuery, parameters, DataBaseType.eSales);
@@ -1141,7 +1140,7 @@ namespace MELNELIN.Equipment.Data
                         parameters["@CompanyName"] = company;
 
                     if (Convert.ToBoolean(ConfigurationManager.AppSettings["IsDBObjectTypeQuery"])) {
-                        dataBaseQuery = DataManager.AddConditionsToQuery(dataBaseQuery, parameters, false, false);
+                        dataBaseQuery = DataManager.AddConditionsToQuery(ExtendDBProperties.UNIT_GRID_COLUMN_ORDER, parameters, false, false);
                     }
 
                     if (equipmentlistgetResponse == null)
