@@ -703,6 +703,7 @@ namespace MELNELIN.Picture.Business
                 img = System.Drawing.Image.FromStream(fstream);
 
                 Stream imageStream = Compress(img);
+                img.Dispose();
 
 
                 #endregion
