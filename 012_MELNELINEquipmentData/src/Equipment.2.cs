@@ -16,8 +16,6 @@ namespace MELNELIN.Equipment.Data
     /// </summary>
     public partial class Equipment
     {
-        private InspectionDataManager InspectionDataManager = null;
-
         /// <summary>
         /// Runs the query once per company with the company set in the parameters and merges the
         /// results, as the eSales lookups above do. Returns null for an empty company list.

@@ -8,6 +8,7 @@ using MELNELIN.eInfra.DiagnosticsSetup;
 using System.Runtime.Caching;
 using System.Configuration;
 using MELNELIN.User.Business;
+using InspectionDataManager = MELNELIN.eInspection.Data.Entities.DataManager;
 
 namespace MELNELIN.Equipment.Data
 {
@@ -18,6 +19,7 @@ namespace MELNELIN.Equipment.Data
     /// </summary>
     public partial class Equipment
     {
+        private InspectionDataManager InspectionDataManager = null;
         private DataManager DataManager = null;
         /// <summary>
         /// The parameter set is rebuilt at the start of every public method, so nothing carries

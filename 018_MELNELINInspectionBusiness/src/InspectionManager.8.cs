@@ -26,16 +26,6 @@ namespace MELNELIN.Inspection.Business
     /// </summary>
     public partial class InspectionManager
     {
-        #region Variable Declaration
-
-        private String result = string.Empty;
-        private static string className = "InspectionManager";
-        private EmailManager mail = new EmailManager();
-        private string Address = string.Empty;
-        private string SetName = string.Empty;
-
-        #endregion
-
         /// <summary>
         /// updloads document to idm by thread
         /// </summary>

@@ -8,6 +8,7 @@ namespace MELNELIN.Inspection.Business
     using MELNELIN.Application.Business;
     using MELNELIN.eInspection.Entities;
     using MELNELIN.eInspection.Utilities;
+    using MELNELIN.Email.Business;
     using MELNELIN.Picture.Business;
 
     /// <summary>
@@ -15,6 +16,12 @@ namespace MELNELIN.Inspection.Business
     /// </summary>
     public partial class InspectionManager
     {
+        private String result = string.Empty;
+        private static string className = "InspectionManager";
+        private EmailManager mail = new EmailManager();
+        private string Address = string.Empty;
+        private string SetName = string.Empty;
+
         /// <summary>
         /// Variable of type Int32
         /// </summary>

@@ -11,8 +11,6 @@ namespace MELNELIN.Template.Business
 {
     public partial class Template
     {
-        private static string className = "Template";
-
         /// <summary>
         /// Returns the address name of the delivery company on a rental contract line. The result
         /// is empty when isrentalcontract is false, no rental line is found, or the line has no

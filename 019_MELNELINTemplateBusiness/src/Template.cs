@@ -6,6 +6,7 @@ namespace MELNELIN.Template.Business
     public partial class Template
     {
         #region Fields
+        private static string className = "Template";
         /// <summary>
         /// Fully qualified, because the bare name resolves to this enclosing class.
         /// </summary>

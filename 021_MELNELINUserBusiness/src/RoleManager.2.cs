@@ -13,8 +13,6 @@ namespace MELNELIN.User.Business
     /// </summary>
     public partial class RoleManager
     {
-        private InspectionUserData inspectiondata;
-
         private InspectionUserData InspectionData
         {
             get { return inspectiondata ?? (inspectiondata = new InspectionUserData()); }

@@ -1,13 +1,16 @@
+extern alias eInspectionUserData;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using MELNELIN.eSales.Entities;
 using MELNELIN.User.Data;
+using InspectionUserData = eInspectionUserData::MELNELIN.User.Data.User;
 
 namespace MELNELIN.User.Business
 {
     public partial class RoleManager
     {
+        private InspectionUserData inspectiondata;
         UserRole role;
         MenuInfo menu;
         Data.User data;

@@ -21,8 +21,6 @@ namespace MELNELIN.User.Business
     /// </summary>
     public partial class UserProfileManager
     {
-        private InspectionUserData inspectiondata;
-
         private InspectionUserData InspectionData
         {
             get { return inspectiondata ?? (inspectiondata = new InspectionUserData()); }

@@ -1,3 +1,4 @@
+extern alias eInspectionUserData;
 using MELNELIN.eInfra.DiagnosticsSetup;
 using System;
 using System.Collections.Generic;
@@ -15,6 +16,7 @@ using MELNELIN.Tenant.Data;
 using System.Configuration;
 using MELNELIN.User.Data;
 using MELNELIN.ExceptionHandler.Business;
+using InspectionUserData = eInspectionUserData::MELNELIN.User.Data.User;
 
 
 
@@ -22,6 +24,7 @@ namespace MELNELIN.User.Business
 {
     public partial class UserProfileManager
     {
+        private InspectionUserData inspectiondata;
         private Data.User data;
         private Tenant.Data.TenantDataHelper tenantdata;
         private UserInfo User;
