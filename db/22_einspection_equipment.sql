@@ -1,5 +1,5 @@
 -- eInspection equipment (029 EquipmentSearchManager / EqpConfigurationManager through the eInspection members of
--- 012 Equipment.Data, Equipment.2.cs): the ERP's equipment master (eInspection_Units of 21_templates.sql, with the
+-- 012 Equipment.Data, Equipment.Inspection.cs): the ERP's equipment master (eInspection_Units of 21_templates.sql, with the
 -- columns the search, configuration and rent-ready readers take), its job codes and rental availability, and the
 -- procedures named by 025 ExtendDBProperties (Version 2): find by unit / serial number and their suggestions,
 -- equipment and unit configuration, product categories, job codes, rent-ready get/save, rental details by unit,
