@@ -29,7 +29,7 @@ namespace MELNELIN.eInspection.ZensaTra
 
             ServiceOrderDetails serviceorderno = new ServiceOrderDetails();
             string responseexception = string.Empty;
-            string crerote = string.Empty;
+            string creationErrors = string.Empty;
             string Method = className + MethodBase.GetCurrentMethod().Name;
             string logString = string.Empty;
             string paramString = string.Empty;
@@ -105,28 +105,28 @@ namespace MELNELIN.eInspection.ZensaTra
                     {
                         if (createserviceorderrespdata[0].ChargeableSegmentCreationErrors != null && createserviceorderrespdata[0].ChargeableSegmentCreationErrors != "")
                         {
-                            crerote = crerote + System.Environment.NewLine + "Chargeable Segment Creation error: " + createserviceorderrespdata[0].ChargeableSegmentCreationErrors;
+                            creationErrors = creationErrors + System.Environment.NewLine + "Chargeable Segment Creation error: " + createserviceorderrespdata[0].ChargeableSegmentCreationErrors;
                         }
                         if (createserviceorderrespdata[0].NonChargeableSegmentCreationErrors != null && createserviceorderrespdata[0].NonChargeableSegmentCreationErrors != "")
                         {
-                            crerote = crerote + System.Environment.NewLine + "NonChargeable Segment Creation error: " + createserviceorderrespdata[0].NonChargeableSegmentCreationErrors;
+                            creationErrors = creationErrors + System.Environment.NewLine + "NonChargeable Segment Creation error: " + createserviceorderrespdata[0].NonChargeableSegmentCreationErrors;
                         }
                         if (createserviceorderrespdata[0].OrderCreationErrors != null && createserviceorderrespdata[0].OrderCreationErrors != "")
                         {
-                            crerote = crerote + System.Environment.NewLine + "Chargeable Segment Creation error: " + createserviceorderrespdata[0].OrderCreationErrors;
+                            creationErrors = creationErrors + System.Environment.NewLine + "Chargeable Segment Creation error: " + createserviceorderrespdata[0].OrderCreationErrors;
                         }
                         if (createserviceorderrespdata[0].ValidationMessages != null && createserviceorderrespdata[0].ValidationMessages != "")
                         {
-                            crerote = crerote + System.Environment.NewLine + "Chargeable Segment Creation error: " + createserviceorderrespdata[0].ValidationMessages;
+                            creationErrors = creationErrors + System.Environment.NewLine + "Chargeable Segment Creation error: " + createserviceorderrespdata[0].ValidationMessages;
                         }
                     }
                     // Falls back to a generic message when the service returned neither an order
                     // number nor any error text.
-                    if (crerote == string.Empty)
+                    if (creationErrors == string.Empty)
                     {
-                        crerote = " A technical error occurred.Unable to create a Service Order.Please contact your System Administrator.";
+                        creationErrors = " A technical error occurred.Unable to create a Service Order.Please contact your System Administrator.";
                     }
-                    Exception ex1 = new Exception(crerote);
+                    Exception ex1 = new Exception(creationErrors);
                     // Every exception raised from a service reply has Source set to eXtend, which
                     // sets it apart from exceptions thrown by the framework.
                     ex1.Source = "eXtend";
