@@ -29,7 +29,7 @@ namespace MELNELIN.Template.Business
             var templaterawData = new DataSet();
             TemplateInfo templateinfo = new TemplateInfo();
             DataSet unitdatarawData = new DataSet();
-            var egipdivmanufacture = string.Empty;
+            var manufacturerPrefix = string.Empty;
             var foundfieldtype = "before";
             // The log source name is the class name followed by this method's name.
             var dealerName = className + MethodBase.GetCurrentMethod().Name;
@@ -97,9 +97,9 @@ namespace MELNELIN.Template.Business
                     // returns no row, an empty prefix is passed.
                     if (unitdatarawData != null && unitdatarawData.Tables.Count > 0 && unitdatarawData.Tables[0].Rows.Count > 0 && unitdatarawData.Tables[0].Rows[0]["MANUFACTURERPREFIX"] != null)
                     {
-                        egipdivmanufacture = unitdatarawData.Tables[0].Rows[0]["MANUFACTURERPREFIX"].ToString().Trim();
+                        manufacturerPrefix = unitdatarawData.Tables[0].Rows[0]["MANUFACTURERPREFIX"].ToString().Trim();
                     }
-                    templaterawData = TemplateData.GetTemplate(templatetype, dealercode, productcategoryname, companylist, egipdivmanufacture, userid);
+                    templaterawData = TemplateData.GetTemplate(templatetype, dealercode, productcategoryname, companylist, manufacturerPrefix, userid);
 
 
                     if (templaterawData != null && templaterawData.Tables.Count > 0 && templaterawData.Tables[0].Rows.Count > 0)
