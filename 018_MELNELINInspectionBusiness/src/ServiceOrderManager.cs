@@ -417,15 +417,15 @@ namespace MELNELIN.Inspection.Business
                                                 {
                                                     // For a dropdown, the selected key is returned only
                                                     // if it appears among the options.
-                                                    var berpArray = from g in HeaderField.Options.AsEnumerable()
+                                                    var matchingOptions = from g in HeaderField.Options.AsEnumerable()
                                                                     where g.Key == HeaderField.SelectedOption[0].ToString()
                                                                     select new
                                                                     {
                                                                         Key = g.Key
                                                                     };
-                                                    if (berpArray != null && berpArray.Any() && berpArray.ToList()[0].Key != string.Empty)
+                                                    if (matchingOptions != null && matchingOptions.Any() && matchingOptions.ToList()[0].Key != string.Empty)
                                                     {
-                                                        value = berpArray.ToList()[0].Key;
+                                                        value = matchingOptions.ToList()[0].Key;
                                                     }
 
                                                     break;
