@@ -448,15 +448,15 @@ namespace MELNELIN.Inspection.Business
                                                     {
                                                         if (HeaderField.QuestionText.Trim().ToLower() == datasource)
                                                         {
-                                                            var berpArray = from x in HeaderField.AnswerText.AsEnumerable() where x.Key == HeaderField.SelectedOption[0].ToString() select new { x };
-                                                            value = berpArray.ToList()[0].x.Value;
+                                                            var matchingAnswers = from x in HeaderField.AnswerText.AsEnumerable() where x.Key == HeaderField.SelectedOption[0].ToString() select new { x };
+                                                            value = matchingAnswers.ToList()[0].x.Value;
 
                                                             // For "fuel", the answer collapses to "No" when the
                                                             // selected key is one that requires a comment, and
                                                             // to "Yes" otherwise.
                                                             if (datasource == "fuel" && HeaderField.MandateCommentOn != null)
                                                             {
-                                                                if (HeaderField.MandateCommentOn.Contains(berpArray.ToList()[0].x.Key))
+                                                                if (HeaderField.MandateCommentOn.Contains(matchingAnswers.ToList()[0].x.Key))
                                                                 {
                                                                     value = "No";
                                                                 }
