@@ -208,15 +208,15 @@ namespace MELNELIN.Inspection.Business
                                                 // value is kept and scanning continues.
                                                 if (HeaderField.QuestionText.Trim().ToLower() == datasource)
                                                 {
-                                                    var getest = from x in HeaderField.AnswerText.AsEnumerable()
+                                                    var matchingAnswers = from x in HeaderField.AnswerText.AsEnumerable()
                                                                  where x.Key == HeaderField.SelectedOption[0].ToString()
                                                                  select new
                                                                  {
                                                                      x
                                                                  };
-                                                    if (getest.ToList().Count > 0)
+                                                    if (matchingAnswers.ToList().Count > 0)
                                                     {
-                                                        selectedvalue = getest.ToList()[0].x.Value;
+                                                        selectedvalue = matchingAnswers.ToList()[0].x.Value;
                                                     }
 
                                                 }
