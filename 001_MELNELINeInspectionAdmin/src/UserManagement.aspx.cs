@@ -998,20 +998,20 @@ namespace MELNELIN.eInspectionAdmin
                         string jsonParams = JSONHelper.DictionaryToJson(inputParams);
                         RestClient restClient = new RestClient(Constants.USER_SVC_EP, HttpVerb.POST, jsonParams, "/user/remove");
                         string jsonResponse = restClient.MakeRequest();
-                        List<string> Selectstor = new List<string>();
-                        Selectstor.Add("false");
-                        Selectstor.Add("");
-                        Selectstor.Add("");
+                        List<string> removeResult = new List<string>();
+                        removeResult.Add("false");
+                        removeResult.Add("");
+                        removeResult.Add("");
                         // The three default entries are replaced by the deserialized response, so
                         // an empty response reaches the indexing below with whatever the
                         // deserializer returned for "".
-                        Selectstor = JSONHelper.JsonDeserialize<List<string>>(jsonResponse);
+                        removeResult = JSONHelper.JsonDeserialize<List<string>>(jsonResponse);
 
                         if (jsonResponse == "")
                         {
-                            Selectstor[0] = "false";
-                            Selectstor[1] = "Selected Users not deleted successfully, Please try again!";
-                            Selectstor[2] = "" ;
+                            removeResult[0] = "false";
+                            removeResult[1] = "Selected Users not deleted successfully, Please try again!";
+                            removeResult[2] = "" ;
                         }
 
 
@@ -1019,15 +1019,15 @@ namespace MELNELIN.eInspectionAdmin
                         // The response is read as [status, description, error code]; "true"
                         // records the user name, "false" keeps the whole response for the error
                         // display.
-                        if (Selectstor[0].ToLower() == "true")
+                        if (removeResult[0].ToLower() == "true")
                         {
                             delSucsslist = delSucsslist + userName + ",";
                         }
-                        else if (Selectstor[0].ToLower() == "false")
+                        else if (removeResult[0].ToLower() == "false")
                         {
                             // Only the last failing user's response is kept; earlier failures are
                             // overwritten.
-                            arrstr = Selectstor;
+                            arrstr = removeResult;
                         }
                         #endregion WEBSERVICE CALL
                     }
