@@ -20,8 +20,8 @@ namespace MELNELIN.eInspection.Services {
             string end_message_params = string.Empty;
             try {
                 // Log begin
-                bool istraceaccecc = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
-                if (istraceaccecc) {
+                bool isTraceEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
+                if (isTraceEnabled) {
                     start_message_params = "Parameters - subject:" + subject + Environment.NewLine + "userid:" + userid + Environment.NewLine + "body:" + body + Environment.NewLine + "emailFrom:" + emailFrom + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodname, LoggingConstants.MSG_METHOD_START, start_message_params);
                 }
@@ -31,7 +31,7 @@ namespace MELNELIN.eInspection.Services {
                     email = new MELNELIN.Email.Business.EmailManager();
                 functionReturnValue = email.SendEmail(smtp, emailTo, ccTo, subject, body, emailFrom, attachments, null, false, userid);
                 // Log the method end
-                if (istraceaccecc)
+                if (isTraceEnabled)
                     LogUtility.AddLogDetails(userid, methodname, LoggingConstants.MSG_METHOD_END);
             } catch (System.Exception ex) {
                 if (start_message_params == string.Empty)
@@ -95,8 +95,8 @@ namespace MELNELIN.eInspection.Services {
                 }
 
                 // Log begin
-                bool istraceaccecc = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userInfoObject.UserId.ToString());
-                if (istraceaccecc) {
+                bool isTraceEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userInfoObject.UserId.ToString());
+                if (isTraceEnabled) {
                     start_message_params = "Parameters - accesstoken:[hidden]" + Environment.NewLine + "userid:" + userInfoObject.UserId.ToString() + Environment.NewLine + "dealercode:" + dealercode + Environment.NewLine + "responselinesid:" + responselinesid + Environment.NewLine + "username:" + username + Environment.NewLine + "filename:" + filename[0].ToString() + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
                     LogUtility.AddLogDetails(userInfoObject.UserId.ToString(), methodname, LoggingConstants.MSG_METHOD_START, start_message_params);
                 }
@@ -106,7 +106,7 @@ namespace MELNELIN.eInspection.Services {
                     email = new MELNELIN.Email.Business.EmailManager();
                 functionReturnValue = email.SendReportMail(accesstoken, dealercode, responselinesid, userInfoObject, filename, companylist, isresend);
                 // Log the method end
-                if (istraceaccecc)
+                if (isTraceEnabled)
                     LogUtility.AddLogDetails(userInfoObject.UserId.ToString(), methodname, LoggingConstants.MSG_METHOD_END);
             } catch (System.Exception ex) {
                 if (start_message_params == string.Empty)
@@ -168,8 +168,8 @@ namespace MELNELIN.eInspection.Services {
                 }
 
                 // Log begin
-                bool istraceaccecc = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userInfoObject.UserId.ToString());
-                if (istraceaccecc) {
+                bool isTraceEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userInfoObject.UserId.ToString());
+                if (isTraceEnabled) {
                     start_message_params = "Parameters - accesstoken:[hidden]" + Environment.NewLine + "userid:" + userInfoObject.UserId.ToString() + Environment.NewLine + "dealercode:" + dealercode + Environment.NewLine + "responselinesid:" + responselinesid + Environment.NewLine + "username:" + username + Environment.NewLine + "filename:" + filename[0].ToString() + Environment.NewLine + "companylist:" + companylist[0].ToString() + Environment.NewLine;
                     LogUtility.AddLogDetails(userInfoObject.UserId.ToString(), methodname, LoggingConstants.MSG_METHOD_START, start_message_params);
                 }
@@ -179,7 +179,7 @@ namespace MELNELIN.eInspection.Services {
                     email = new MELNELIN.Email.Business.EmailManager();
                 functionReturnValue = email.GetMailinformation(accesstoken, dealercode, responselinesid, userInfoObject, filename, companylist);
                 // Log the method end
-                if (istraceaccecc)
+                if (isTraceEnabled)
                     LogUtility.AddLogDetails(userInfoObject.UserId.ToString(), methodname, LoggingConstants.MSG_METHOD_END);
             } catch (System.Exception ex) {
                 if (start_message_params == string.Empty)
@@ -203,8 +203,8 @@ namespace MELNELIN.eInspection.Services {
             string end_message_params = string.Empty;
             try {
                 // Log begin
-                bool istraceaccecc = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
-                if (istraceaccecc) {
+                bool isTraceEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
+                if (isTraceEnabled) {
                     start_message_params = "Parameters - accesstoken:[hidden]" + Environment.NewLine + "userid:" + userid + Environment.NewLine + "dealercode:" + dealercode + Environment.NewLine + "username:" + username + Environment.NewLine + "authorizedperson:" + authorizedperson + Environment.NewLine + "activity:" + activity + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodname, LoggingConstants.MSG_METHOD_START, start_message_params);
                 }
@@ -215,7 +215,7 @@ namespace MELNELIN.eInspection.Services {
 
                 functionReturnValue = email.GetNotificationAuthorization(dealercode, userid, authorizedperson, activity);
                 // Log the method end
-                if (istraceaccecc)
+                if (isTraceEnabled)
                     LogUtility.AddLogDetails(userid, methodname, LoggingConstants.MSG_METHOD_END);
             } catch (System.Exception ex) {
                 if (start_message_params == string.Empty)
@@ -239,8 +239,8 @@ namespace MELNELIN.eInspection.Services {
             string end_message_params = string.Empty;
             try {
                 // Log begin
-                bool istraceaccecc = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
-                if (istraceaccecc) {
+                bool isTraceEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
+                if (isTraceEnabled) {
                     start_message_params = "Parameters - accesstoken:[hidden]" + Environment.NewLine + "userid:" + userid + Environment.NewLine + "dealercode:" + dealercode + Environment.NewLine + "username:" + username + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodname, LoggingConstants.MSG_METHOD_START, start_message_params);
                 }
@@ -251,7 +251,7 @@ namespace MELNELIN.eInspection.Services {
 
                 functionReturnValue = email.SaveNotificationAuthorization(dealercode, notificationauthorization, username, userid);
                 // Log the method end
-                if (istraceaccecc)
+                if (isTraceEnabled)
                     LogUtility.AddLogDetails(userid, methodname, LoggingConstants.MSG_METHOD_END);
             } catch (System.Exception ex) {
                 if (start_message_params == string.Empty)
@@ -275,8 +275,8 @@ namespace MELNELIN.eInspection.Services {
             string end_message_params = string.Empty;
             try {
                 // Log begin
-                bool istraceaccecc = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
-                if (istraceaccecc) {
+                bool isTraceEnabled = LoggingConstants.EnableLog && LogUtility.GetEmpForTraceLog(userid);
+                if (isTraceEnabled) {
                     start_message_params = "Parameters -userid:" + userid + Environment.NewLine + "body:" + body + Environment.NewLine + "fileurl:" + fileurl + Environment.NewLine + "isjson:" + isjson + Environment.NewLine + "userid:" + userid + Environment.NewLine;
                     LogUtility.AddLogDetails(userid, methodname, LoggingConstants.MSG_METHOD_START, start_message_params);
                 }
@@ -287,7 +287,7 @@ namespace MELNELIN.eInspection.Services {
 
                 functionReturnValue = email.SendSMS(PhoneNumbers, body, fileurl, isjson, userid);
                 // Log the method end
-                if (istraceaccecc)
+                if (isTraceEnabled)
                     LogUtility.AddLogDetails(userid, methodname, LoggingConstants.MSG_METHOD_END);
             } catch (System.Exception ex) {
                 if (start_message_params == string.Empty)
