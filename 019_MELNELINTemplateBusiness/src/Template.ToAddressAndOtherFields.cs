@@ -71,12 +71,12 @@ namespace MELNELIN.Template.Business
                         {
                             TemplateData = new Data.Template();
                         }
-                        DataSet dschkexistnew = TemplateData.GetAddress(companyno1, companylist, userid);
+                        DataSet addressData = TemplateData.GetAddress(companyno1, companylist, userid);
                         // A DBNull in AddressName is not null, so it passes this check and
                         // ToString turns it into an empty string.
-                        if (dschkexistnew != null && dschkexistnew.Tables.Count>0 && dschkexistnew.Tables[0] != null && dschkexistnew.Tables[0].Rows.Count>0 && dschkexistnew.Tables[0].Rows[0]["AddressName"] != null)
+                        if (addressData != null && addressData.Tables.Count>0 && addressData.Tables[0] != null && addressData.Tables[0].Rows.Count>0 && addressData.Tables[0].Rows[0]["AddressName"] != null)
                         {
-                            toaddress = dschkexistnew.Tables[0].Rows[0]["AddressName"].ToString();
+                            toaddress = addressData.Tables[0].Rows[0]["AddressName"].ToString();
                         }
                     }
                 }
@@ -157,10 +157,10 @@ namespace MELNELIN.Template.Business
                         {
                             TemplateData = new Data.Template();
                         }
-                        DataSet dschkexistnew = TemplateData.GetAddress(companyno1, companylist, userid);
-                        if (dschkexistnew != null && dschkexistnew.Tables.Count > 0 && dschkexistnew.Tables[0] != null && dschkexistnew.Tables[0].Rows.Count > 0 && dschkexistnew.Tables[0].Rows[0]["ZipCode"] != null)
+                        DataSet addressData = TemplateData.GetAddress(companyno1, companylist, userid);
+                        if (addressData != null && addressData.Tables.Count > 0 && addressData.Tables[0] != null && addressData.Tables[0].Rows.Count > 0 && addressData.Tables[0].Rows[0]["ZipCode"] != null)
                         {
-                            zipcode = dschkexistnew.Tables[0].Rows[0]["ZipCode"].ToString();
+                            zipcode = addressData.Tables[0].Rows[0]["ZipCode"].ToString();
                         }
                     }
                 }
