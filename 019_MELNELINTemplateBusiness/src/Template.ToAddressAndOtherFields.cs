@@ -226,10 +226,10 @@ namespace MELNELIN.Template.Business
                 }
                 // Only the first company in companylist is queried, and an empty string is passed
                 // as the second filter.
-                DataSet dschkexistnew = TemplateData.GetExtendUsers(companylist[0], "", userid);
+                DataSet employeeData = TemplateData.GetExtendUsers(companylist[0], "", userid);
            
                 // This does not check the table count, so a DataSet with no tables throws here.
-                if (dschkexistnew != null && dschkexistnew.Tables[0].Rows.Count > 0 )
+                if (employeeData != null && employeeData.Tables[0].Rows.Count > 0 )
                 {
                     extendusers = new Dictionary<string, string>();
                     // A null id is treated as an empty string so that the ToLower comparisons
@@ -237,7 +237,7 @@ namespace MELNELIN.Template.Business
                     if (extendemployeeid == null) extendemployeeid = "";
                     // The first pass puts the requested employee at the front. This relies on
                     // Dictionary keeping insertion order when nothing is removed.
-                    foreach (DataRow dr in dschkexistnew.Tables[0].Rows)
+                    foreach (DataRow dr in employeeData.Tables[0].Rows)
                     {
                         // Convert.ToString never returns null for these values, so the null test
                         // never filters anything. DBNull becomes an empty string.
@@ -250,7 +250,7 @@ namespace MELNELIN.Template.Business
 
                     // The second pass adds everyone else. Two rows whose EMPLOYEENO values are
                     // equal, or differ only by case, make Add throw an ArgumentException.
-                    foreach (DataRow dr in dschkexistnew.Tables[0].Rows)
+                    foreach (DataRow dr in employeeData.Tables[0].Rows)
                     {
                         if (Convert.ToString(dr["EMPLOYEENO"]) != null && Convert.ToString(dr["EMPLOYEENO"]).ToLower() != extendemployeeid.ToLower())
                         {
