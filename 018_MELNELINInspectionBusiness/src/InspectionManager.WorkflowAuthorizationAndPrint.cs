@@ -382,7 +382,7 @@ namespace MELNELIN.Inspection.Business
         /// <returns>Copy of the workflow with the desired activity marked</returns>
         private List<WorkFlowInfo> FormatWorkFlowStructure(List<WorkFlowInfo> workflowmasterdata, string formmasterid, string userid)
         {
-            List<WorkFlowInfo> returnwc = new List<WorkFlowInfo>();
+            List<WorkFlowInfo> formattedWorkflow = new List<WorkFlowInfo>();
             string methodName = className + MethodBase.GetCurrentMethod().Name;
             string parameters = string.Empty;
             string message = string.Empty;
@@ -418,7 +418,7 @@ namespace MELNELIN.Inspection.Business
                         {
                             newworkflowinfo.IsDesiredActivity = true;
                         }
-                        returnwc.Add(newworkflowinfo);
+                        formattedWorkflow.Add(newworkflowinfo);
                     }
                 }
 
@@ -436,7 +436,7 @@ namespace MELNELIN.Inspection.Business
                 LogUtility.AddLogDetails(userid, methodName, LoggingConstants.MSG_METHOD_EXCEPTION, parameters, "", ex.Message, ex.StackTrace);
                 throw;
             }
-            return returnwc;
+            return formattedWorkflow;
         }
 
         /// <summary>
