@@ -966,12 +966,12 @@ namespace MELNELIN.Application.Business
                     nationinfo = new List<MELNELIN.eInspection.Entities.NationInfo>();
                     for (int inc = 0; inc < nationdata.Tables[0].Rows.Count; inc++)
                     {
-                        MELNELIN.eInspection.Entities.NationInfo updloc = new MELNELIN.eInspection.Entities.NationInfo();
-                        updloc.CountryName = nationdata.Tables[0].Rows[inc]["CountryName"].ToString();
+                        MELNELIN.eInspection.Entities.NationInfo nation = new MELNELIN.eInspection.Entities.NationInfo();
+                        nation.CountryName = nationdata.Tables[0].Rows[inc]["CountryName"].ToString();
                         // DailingCode is the column and property name as stored. Values are copied
                         // as text without formatting.
-                        updloc.DailingCode = nationdata.Tables[0].Rows[inc]["DailingCode"].ToString();
-                        nationinfo.Add(updloc);
+                        nation.DailingCode = nationdata.Tables[0].Rows[inc]["DailingCode"].ToString();
+                        nationinfo.Add(nation);
                     }
 
                 }
