@@ -690,9 +690,9 @@ namespace eSales.Admin.UI.Web
                 // The message is written into a JavaScript alert string, so it must not contain a
                 // single quote.
                 string msg = (SessionHandler.AppConfigs.IsIdmEnabled.ToLower() == "true" ? "IDM Services are currently unavailable. " : "Unable to upload images from BHL. ") + "Please try again later.";
-                System.Text.StringBuilder cstext1 = new System.Text.StringBuilder();
-                cstext1.Append("<script language=\"javascript\" type=\"text/javascript\">alert('" + msg + "');</script>");
-                Response.Write(cstext1);
+                System.Text.StringBuilder alertScript = new System.Text.StringBuilder();
+                alertScript.Append("<script language=\"javascript\" type=\"text/javascript\">alert('" + msg + "');</script>");
+                Response.Write(alertScript);
             }
         }
         /// <summary>
