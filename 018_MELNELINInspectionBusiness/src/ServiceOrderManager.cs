@@ -160,15 +160,15 @@ namespace MELNELIN.Inspection.Business
                        
                         if (serviceorderdetails.ServiceOrderNumber != null && serviceorderdetails.ServiceOrderNumber != string.Empty)
                         {
-                            DataSet soderails = this.inspection.GetServiceOrderDetails(serviceorderdetails.ServiceOrderNumber, currentcompany, userid);
+                            DataSet serviceOrderData = this.inspection.GetServiceOrderDetails(serviceorderdetails.ServiceOrderNumber, currentcompany, userid);
                             // Every row overwrites status and creation time, so the last row wins.
                             // CreatedOn is treated as UTC and converted to local time.
-                            if (soderails != null && soderails.Tables[0].Rows.Count > 0)
+                            if (serviceOrderData != null && serviceOrderData.Tables[0].Rows.Count > 0)
                             {
-                                for (int rowindex = 0; rowindex < soderails.Tables[0].Rows.Count; rowindex++)
+                                for (int rowindex = 0; rowindex < serviceOrderData.Tables[0].Rows.Count; rowindex++)
                                 {
-                                    serviceorderdetails.ServiceOrderStatus = Convert.ToString(soderails.Tables[0].Rows[rowindex]["ServiceOrderStatus"]);
-                                    serviceorderdetails.SOCreatedOn = (DateTime?)(Convert.ToDateTime(soderails.Tables[0].Rows[rowindex]["CreatedOn"]).ToLocalTime());
+                                    serviceorderdetails.ServiceOrderStatus = Convert.ToString(serviceOrderData.Tables[0].Rows[rowindex]["ServiceOrderStatus"]);
+                                    serviceorderdetails.SOCreatedOn = (DateTime?)(Convert.ToDateTime(serviceOrderData.Tables[0].Rows[rowindex]["CreatedOn"]).ToLocalTime());
                                 }
                             }
 
