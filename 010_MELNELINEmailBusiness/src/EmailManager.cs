@@ -424,16 +424,16 @@ namespace MELNELIN.Email.Business
                         filename = templaterow["ReportName"].ToString().Trim().Split(new char[] { ',' }).ToList();
                     }
 
-                    string ssofilter = string.Empty;
+                    string serviceCenterFilter = string.Empty;
                     if (servicecenter != null && servicecenter.ToString().Trim() != "")
                     {
-                        ssofilter = servicecenter;
+                        serviceCenterFilter = servicecenter;
                     }
                     else
                     {
-                        ssofilter = user.ServiceCenterCode;
+                        serviceCenterFilter = user.ServiceCenterCode;
                     }
-                    notificationrecipientlist = appconfiguration.GetNotificationInfo(dealercode, customer, "0", ssofilter);
+                    notificationrecipientlist = appconfiguration.GetNotificationInfo(dealercode, customer, "0", serviceCenterFilter);
                     if (notificationrecipientlist != null && notificationrecipientlist.Count > 0)
                     {
                         List<Notification> tempnotificationrecipient = new List<Notification>();
@@ -831,16 +831,16 @@ namespace MELNELIN.Email.Business
                     string servicecenter = templaterow["ServiceCenter"].ToString().Trim();
                     string customer = companylist[0].ToString();
 
-                    string ssofilter = string.Empty;
+                    string serviceCenterFilter = string.Empty;
                     if (servicecenter != null && servicecenter.ToString().Trim() != "")
                     {
-                        ssofilter = servicecenter;
+                        serviceCenterFilter = servicecenter;
                     }
                     else
                     {
-                        ssofilter = user.ServiceCenterCode;
+                        serviceCenterFilter = user.ServiceCenterCode;
                     }
-                    notificationrecipientlist = appconfiguration.GetNotificationInfo(dealercode, customer, "0", ssofilter);
+                    notificationrecipientlist = appconfiguration.GetNotificationInfo(dealercode, customer, "0", serviceCenterFilter);
                     if (notificationrecipientlist != null && notificationrecipientlist.Count > 0)
                     {
                         List<Notification> tempnotificationrecipient = new List<Notification>();
@@ -1451,16 +1451,16 @@ namespace MELNELIN.Email.Business
                 }
 
                 string customer = companylist[0].ToString();
-                string ssofilter = string.Empty;
+                string serviceCenterFilter = string.Empty;
                 if (Servicecenter != null && Servicecenter.ToString().Trim() != "")
                 {
-                    ssofilter = Servicecenter;
+                    serviceCenterFilter = Servicecenter;
                 }
                 else
                 {
-                    ssofilter = user.ServiceCenterCode;
+                    serviceCenterFilter = user.ServiceCenterCode;
                 }
-                notificationlist = appconfiguration.GetNotificationInfo(dealercode, customer, "0", ssofilter);
+                notificationlist = appconfiguration.GetNotificationInfo(dealercode, customer, "0", serviceCenterFilter);
                 if (notificationlist != null && notificationlist.Count > 0)
                 {
                     List<Notification> tempnotificationrecipient = new List<Notification>();
