@@ -2487,9 +2487,9 @@ namespace MELNELIN.Document.Business
 
 
 
-                List<Query> qqueries = new List<Query>();
-                qqueries.Add(query);
-                queries.query = qqueries;
+                List<Query> queryList = new List<Query>();
+                queryList.Add(query);
+                queries.query = queryList;
                 jsonobj.queries = queries;
                 //Log Code Start
                 if (traceLog)
