@@ -161,7 +161,7 @@ namespace MELNELIN.Inspection.Business
 
                 rentalinfo.QuestionAnswerStack = string.Empty;
                 rentalinfo.Message = string.Empty;
-                MELNELIN.eInspection.ZensaTra.RentalContract objrc = null;
+                MELNELIN.eInspection.ZensaTra.RentalContract rentalContract = null;
                 string unitstatus = "";
                 string newstatus = "";
                 bool doesunitexit = true;
@@ -206,13 +206,13 @@ namespace MELNELIN.Inspection.Business
                 else
                 {
                     // Verify that unit is in the rental contract or not
-                    if (objrc == null)
-                        objrc = new MELNELIN.eInspection.ZensaTra.RentalContract();
+                    if (rentalContract == null)
+                        rentalContract = new MELNELIN.eInspection.ZensaTra.RentalContract();
 
                     // Only the first company in the list is used for the lookup. The list must
                     // hold at least one entry here, in the logging above and in the catch block,
                     // or indexing it throws.
-                    var responseData = objrc.GetRentalContractLines(rentalinfo.RentalContractNo, 0, 0, "", "", "", "", "", companylist[0], "");
+                    var responseData = rentalContract.GetRentalContractLines(rentalinfo.RentalContractNo, 0, 0, "", "", "", "", "", companylist[0], "");
                     if (responseData != null && responseData.DataArea != null && responseData.DataArea.Length > 0 && responseData.DataArea[0].rentalContractLine != null)
                     {
                         int rowCount = responseData.DataArea[0].rentalContractLine.Length;
