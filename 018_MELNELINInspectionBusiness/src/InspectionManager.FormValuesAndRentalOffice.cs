@@ -614,7 +614,7 @@ namespace MELNELIN.Inspection.Business
                     var issocreated = Convert.ToBoolean(DSBlobstorageStatus.Tables[0].Rows[0]["IsSOCreated"]);
                     // FormMasterId goes through Int16, so an id above 32767 throws an
                     // OverflowException and the method rethrows it.
-                    var fmid = Convert.ToInt16(DSBlobstorageStatus.Tables[0].Rows[0]["FormMasterId"]);
+                    var formMasterId = Convert.ToInt16(DSBlobstorageStatus.Tables[0].Rows[0]["FormMasterId"]);
                     var isphotoexist = Convert.ToBoolean(DSBlobstorageStatus.Tables[0].Rows[0]["IsPhotoExist"]);
                     var isvideoexist = Convert.ToBoolean(DSBlobstorageStatus.Tables[0].Rows[0]["IsVideoExist"]);
     
