@@ -1502,10 +1502,6 @@ namespace MELNELIN.Email.Business
                             customerhasnourl = consumer.IsAllowToGetMail;
                             consumerhassms = consumer.IsAllowToGetSMS;
                         }
-                        if (consumer.AuthorizedPerson == "User")
-                        {
-                            bool citizenhassms = consumer.IsAllowToGetMail;
-                        }
                     }
                 }
                 if (notificationlist != null && notificationlist.Count > 0)
