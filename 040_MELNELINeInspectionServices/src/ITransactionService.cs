@@ -122,7 +122,6 @@ namespace MELNELIN.eInspection.Services
         /// <param name="companylist"></param>
         /// <param name="username"></param>
         /// <returns></returns>
-        ///MOD.DFUAT-802 - Productivity Workflow Authorization
         [OperationContract]
         [FaultContract(typeof(ExceptionInfo))]
         [WebInvoke(Method = "POST", BodyStyle = WebMessageBodyStyle.Wrapped, RequestFormat = WebMessageFormat.Json, ResponseFormat = WebMessageFormat.Json, UriTemplate = "activityworkflowauthorization")]
