@@ -35,7 +35,7 @@ namespace MELNELIN.eSales.Utilities
             string name = (deptName ?? string.Empty).Trim().ToUpperInvariant();
             if (name == "PART")
                 name = "PARTS";
-            return departments.Where(d => d.Value == name).Select(d => (long)d.Key).FirstOrDefault();
+            return departments.Where(d => d.Value == name).Select(d => d.Key).FirstOrDefault();
         }
     }
 }

@@ -24,7 +24,7 @@ namespace ImageProcessor.Imaging.Formats
             ImageCodecInfo codec = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid);
             using (EncoderParameters parameters = new EncoderParameters(1))
             {
-                parameters.Param[0] = new EncoderParameter(Encoder.Quality, (long)Quality);
+                parameters.Param[0] = new EncoderParameter(Encoder.Quality, Quality);
                 image.Save(stream, codec, parameters);
             }
         }
