@@ -31,7 +31,7 @@ namespace MELNELIN.eInspectionAdmin
                 inputParameters.Add("userid", currentuser != null ? currentuser.UserId.ToString() : "0");
                 inputParameters.Add("dealercode", currentuser != null ? currentuser.DealerCode : "0");
                 inputParameters.Add("exceptionmessage", e.Message);
-                inputParameters.Add("exceptionstacktrace", Convert.ToString(e.StackTrace).Replace(Environment.NewLine, string.Empty).Replace("\\", "/").Trim());
+                inputParameters.Add("exceptionstacktrace", e.StackTrace.Replace(Environment.NewLine, string.Empty).Replace("\\", "/").Trim());
                 inputParameters.Add("exceptionsource", e.Source);
                 inputParameters.Add("exceptiontargetsite", e.TargetSite != null ? e.TargetSite.Name : string.Empty);
                 inputParameters.Add("exceptiontype", e.GetType().FullName);
