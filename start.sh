@@ -11,10 +11,10 @@ export MONO_IOMAP=all
 
 # application path -> folder (laid out as IIS expects: Web.config, .svc/.aspx, bin/)
 apps=(
-  "eInspectionServices:$top/040_MELNELINeInspectionServices"
-  "eSalesServices:$top/022_MELNELINeSalesServices"
-  "eInspectionAdmin:$top/001_MELNELINeInspectionAdmin"
-  "eSalesAdmin:$top/023_eSalesAdminUIWeb"
+  "eInspectionServices:$top/MELNELIN.eInspection.Services"
+  "eSalesServices:$top/MELNELIN.eSales.Services"
+  "eInspectionAdmin:$top/MELNELIN.eInspectionAdmin"
+  "eSalesAdmin:$top/eSales.Admin.UI.Web"
 )
 
 stop() {

@@ -34,7 +34,7 @@ namespace MELNELIN.Tests.EsalesServices
             {
                 dir = dir.Parent;
             }
-            path = Path.Combine(dir.FullName, "022_MELNELINeSalesServices", "Web.config");
+            path = Path.Combine(dir.FullName, "MELNELIN.eSales.Services", "Web.config");
             shipped = File.ReadAllText(path);
             Assert.Contains(On, shipped);
             File.WriteAllText(path, shipped.Replace(On, "key=\"CYRANIAIntegration\" value=\"false\""));
