@@ -883,7 +883,6 @@ namespace MELNELIN.Email.Business
                             if (consumer.AuthorizedPerson == "User")
                             {
                                 consumerhasemail = consumer.IsAllowToGetMail;
-                                bool bConsumerHassms = consumer.IsAllowToGetSMS;
                             }
                         }
                     }
