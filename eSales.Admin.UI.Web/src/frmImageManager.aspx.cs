@@ -238,7 +238,7 @@ namespace eSales.Admin.UI.Web
                     // For sub-categories the model code and manufacturer code are joined with "_",
                     // e.g. "Pump(P 1)" and "Acme(AC)" give "P_1_AC". Text without both brackets
                     // is sent trimmed as typed.
-                    inputParameters.Add("searchstring", hdnCategory.Value == "Equipment" ? txtUnitNo.Text.Trim() : hdnCategory.Value == "SubProductCategory" ? GetBracketCode(txtModel.Text).Replace(" ", "_") + "_" + GetBracketCode(txtManufacture.Text).Replace(" ", "_") : hdnCategory.Value == "ProductCategory" ? GetBracketCode(txtProdCategory.Text).Replace(" ", "_") : "");
+                    inputParameters.Add("searchstring", hdnCategory.Value == "Equipment" ? txtUnitNo.Text.Trim() : hdnCategory.Value == "SubProductCategory" ? frmUploadImages.ExtractCode(txtModel.Text).Replace(" ", "_") + "_" + frmUploadImages.ExtractCode(txtManufacture.Text).Replace(" ", "_") : hdnCategory.Value == "ProductCategory" ? frmUploadImages.ExtractCode(txtProdCategory.Text).Replace(" ", "_") : "");
                 }
                 // The company list holds only the company selected for this request.
                 List<string> companylist = new List<string> { ddlcompany.SelectedValue };
@@ -299,21 +299,6 @@ namespace eSales.Admin.UI.Web
         }
 
         /// <summary>
-        /// The code inside the last brackets of a "Description(Code)" entry; text without them is
-        /// given back trimmed as typed.
-        /// </summary>
-        private static string GetBracketCode(string text)
-        {
-            int open = text.LastIndexOf("(");
-            int close = text.LastIndexOf(")");
-            if (close - open - 1 < 0)
-            {
-                return text.Trim();
-            }
-            return text.Substring(open + 1, close - open - 1).Trim();
-        }
-
-        /// <summary>
         /// Uploads each posted file as a separate request. Success is reported only if every file
         /// came back with a DocumentUrl.
         /// </summary>
@@ -334,7 +319,7 @@ namespace eSales.Admin.UI.Web
                     // Builds the same key as the image search in BindListView, but spaces are
                     // replaced only when the "searchstring" entry is added below, so both requests
                     // send the same key.
-                    string searchionkeynames = hdnCategory.Value == "Equipment" ? txtUnitNo.Text.Trim() : hdnCategory.Value == "SubProductCategory" ? GetBracketCode(txtModel.Text) + "_" + GetBracketCode(txtManufacture.Text) : hdnCategory.Value == "ProductCategory" ? GetBracketCode(txtProdCategory.Text) : "";
+                    string searchionkeynames = hdnCategory.Value == "Equipment" ? txtUnitNo.Text.Trim() : hdnCategory.Value == "SubProductCategory" ? frmUploadImages.ExtractCode(txtModel.Text) + "_" + frmUploadImages.ExtractCode(txtManufacture.Text) : hdnCategory.Value == "ProductCategory" ? frmUploadImages.ExtractCode(txtProdCategory.Text) : "";
 
                     Dictionary<string, string> inputparams = new Dictionary<string, string>()
                     {

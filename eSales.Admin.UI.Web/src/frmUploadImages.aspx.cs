@@ -767,7 +767,7 @@ namespace eSales.Admin.UI.Web
                 throw;
             }
         }
-        private static string ExtractCode(string value)
+        internal static string ExtractCode(string value)
         {
             // The code is the text inside the last parentheses of a "Description(Code)" label;
             // free-typed text without them is used as it is.
