@@ -854,7 +854,7 @@ namespace MELNELIN.eInspection.Data.Entities
             {
                 if (dataprovider.Trim().ToLower() == ibmdb2) return "";
                 else if (dataprovider.Trim().ToLower() == sqlclient)
-                    return (IsQuery) ? "select * from PartsInvoiceLines" : schema + ".eSales_GetCustomerRentalFleet";
+                    return (IsQuery) ? "select * from PartsInvoiceLines" : schema + ".eSales_GetPartsInvoiceLines";
                 return
                     "select * from [PartsInvoiceLines$]"
                     ;
