@@ -20,7 +20,8 @@ namespace MELNELIN.eSales.ZensaTra
     /// GetOrderHistoryHeaders has the same shape. It checks the first company against the
     /// CompanyList setting and picks that company's endpoint. It stamps that company on the
     /// client's Activation, sends a request whose data area holds one row per pass, and returns the
-    /// reply. Failures are traced and rethrown unchanged.
+    /// reply (GetEquipmentOrderLines asks each company at its own endpoint and activation and returns
+    /// every company's lines). Failures are traced and rethrown unchanged.
     /// </summary>
     public class Customer
     {
@@ -77,8 +78,8 @@ namespace MELNELIN.eSales.ZensaTra
         public FetchEquipmentSalesOrderLinesResponseType GetEquipmentOrderLines(string ordernumber, long pagestart, long rowcount, string sortby, string sortdirection, string serialnumber, string linestatus, string model, List<string> companylist)
         {
             // Fetches equipment sales-order lines through the order-lines client. companylist must
-            // be non-null and hold at least one entry; its first entry picks both the endpoint and
-            // the activation company. If that entry is not found in the CompanyList setting, null
+            // be non-null and hold at least one entry; each entry is asked at its own endpoint and
+            // activation company. If the first entry is not found in the CompanyList setting, null
             // is returned and no service call is made.
             TraceUtils.TraceMethodEntry("GetEquipmentOrderLines_CustomerZensaTra");
             // This line runs before the try. A null companylist therefore throws
@@ -107,9 +108,9 @@ namespace MELNELIN.eSales.ZensaTra
                         orderlinesstr = ConfigurationManager.AppSettings["ESAOrderLines_" + companylist[0]].ToString();
                     else
                         orderlinesstr = ConfigurationManager.AppSettings["ESAOrderLines"].ToString();
-                    // Set on the shared client before the request is built. It stays in force for
-                    // every pass of the loop below, and for any later call on this client that
-                    // does not set it again.
+                    // Set on the shared client before the request is built. Each pass of the loop
+                    // below sets it again for its own company, and the last one stays in force for
+                    // any later call on this client that does not set it again.
                     orderlinesservice.Url = orderlinesstr;
                     MELNELIN.eSales.ZensaTra.OrderLines.ActivationType company = new MELNELIN.eSales.ZensaTra.OrderLines.ActivationType();
                     // The company travels as an int in the activation but as the raw string in
@@ -132,11 +133,12 @@ namespace MELNELIN.eSales.ZensaTra
                     // The control area is built once, and the same instance is attached to the
                     // request on every pass.
                     EquipmentSOReqControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderLines.processingScope.request;
-                    // The endpoint and activation stay those of companylist[0] for every pass;
-                    // only the row's companyNumber follows i. An empty list never reaches this
-                    // loop, because companylist[0] already threw above.
+                    // The endpoint, the activation and the row's companyNumber follow i. An empty
+                    // list never reaches this loop, because companylist[0] already threw above.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderlinesservice.Url = ConfigurationManager.AppSettings["ESAOrderLines_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderLines"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         // A new row on each pass, so no filter value from the previous company's
                         // row carries over into the next request.
                         EquipmentSOReqDataArea[0] = new FetchEquipmentSalesOrderLinesRequestTypeESAOrderLines();
@@ -156,9 +158,17 @@ namespace MELNELIN.eSales.ZensaTra
                         // row, so each request carries only its own row.
                         EquipmentSORequest.ControlArea = EquipmentSOReqControlArea;
                         EquipmentSORequest.DataArea = EquipmentSOReqDataArea;
-                        // Response is reassigned on each pass, so the value returned is the reply
-                        // to the last company in companylist. Earlier replies are not kept.
-                        Response = orderlinesservice.FetchEquipmentSalesOrderLines(EquipmentSORequest);
+                        // The first reply is kept, and each later company's lines and record count
+                        // are added to its first data area row, the one callers read.
+                        FetchEquipmentSalesOrderLinesResponseType reply = orderlinesservice.FetchEquipmentSalesOrderLines(EquipmentSORequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].equipmentOrderLine = (Response.DataArea[0].equipmentOrderLine ?? new FetchEquipmentSalesOrderLinesResponseTypeESAOrderLinesEquipmentOrderLine[0])
+                                .Concat(reply.DataArea[0].equipmentOrderLine ?? new FetchEquipmentSalesOrderLinesResponseTypeESAOrderLinesEquipmentOrderLine[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }

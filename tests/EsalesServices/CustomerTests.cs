@@ -174,6 +174,14 @@ namespace MELNELIN.Tests.EsalesServices
         }
 
         [Fact]
+        public void EquipmentOrderLinesAskedOfSeveralCompaniesAreThoseOfTheOrdersCompany()
+        {
+            var lines = session.Rows("equipmentrecentsaleslines", new { salesorderno = "ESO1001", companylist = new[] { "100", "200" } });
+
+            Assert.Equal(new[] { "U1001", "U1002" }, Column(lines, "StockNo"));
+        }
+
+        [Fact]
         public void RecentRentalLinesKeepALineWithoutAPlannedDeliveryDate()
         {
             var lines = session.Rows("rentalrecentsaleslines", new { salesorderno = "RC1050" });
