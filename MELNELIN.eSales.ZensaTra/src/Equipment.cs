@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web.Services;
 using System.Xml.Serialization;
 using System.Configuration;
@@ -17,8 +18,8 @@ namespace MELNELIN.eSales.ZensaTra
 {
     /// <summary>
     /// Wraps the back-office SOAP proxies for equipment, rental pricing, text, service order,
-    /// configuration and service text lookups. Each call targets the first company in the list and
-    /// rethrows any failure after tracing its message.
+    /// configuration and service text lookups. Each call targets the first company in the list (the
+    /// two pricing lookups ask each company in turn) and rethrows any failure after tracing its message.
     /// </summary>
     public class Equipment
     {
@@ -72,7 +73,7 @@ namespace MELNELIN.eSales.ZensaTra
 
                     eqppricingservice.Url = url; 
                     EquipmentRentalPricing.ActivationType activation = new EquipmentRentalPricing.ActivationType();
-                    // Activation carries only the first company and must parse as an integer. A
+                    // Activation carries the company asked and must parse as an integer. A
                     // non-numeric entry throws FormatException here.
                     activation.company = Convert.ToInt32(companylist[0]);
                     activation.companySpecified = true;
@@ -90,11 +91,12 @@ namespace MELNELIN.eSales.ZensaTra
 
                     controlarea.processingScope = EquipmentRentalPricing.processingScope.request;
 
-                    // Each pass sends a request for companylist[i] but overwrites the same result
-                    // variable. The caller therefore receives only the last company's response,
-                    // and every request is still activated for the first company.
+                    // Each pass sends a request for companylist[i] to that company's url, activated for
+                    // it, and adds its price lines to the first data area entry of the reply kept.
                     for(int i=0; i< companylist.Count;i++)
                     {
+                        eqppricingservice.Url = ConfigurationManager.AppSettings["ESAEquipmentRentalPricing_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAEquipmentRentalPricing"];
+                        activation.company = Convert.ToInt32(companylist[i]);
                         // A new element each pass keeps earlier request objects unchanged once
                         // they have been sent. The single-slot arrays are reused across passes.
                         datatypeesa[0] = new RetrieveEquipmentPricingInfoRequestTypeESAEquipmentRentalPricing();
@@ -107,8 +109,12 @@ namespace MELNELIN.eSales.ZensaTra
                         datatype.DataArea = datatypeesa;
 
 
-                        retequipmentpricinginforesponse = eqppricingservice.RetrieveEquipmentPricingInfo(datatype);
-                        
+                        var reply = eqppricingservice.RetrieveEquipmentPricingInfo(datatype);
+                        if (retequipmentpricinginforesponse == null || retequipmentpricinginforesponse.DataArea == null || retequipmentpricinginforesponse.DataArea.Length == 0)
+                            retequipmentpricinginforesponse = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0 && reply.DataArea[0].equipmentRentalPriceInfo != null)
+                            retequipmentpricinginforesponse.DataArea[0].equipmentRentalPriceInfo = (retequipmentpricinginforesponse.DataArea[0].equipmentRentalPriceInfo ?? new RetrieveEquipmentPricingInfoResponseTypeESAEquipmentRentalPricingEquipmentRentalPriceInfo[0])
+                                .Concat(reply.DataArea[0].equipmentRentalPriceInfo).ToArray();
                     }
 
                 }

@@ -203,6 +203,14 @@ namespace MELNELIN.Tests.EsalesServices
         }
 
         [Fact]
+        public void PricingAskedOfSeveralCompaniesIsThatOfTheUnitsCompany()
+        {
+            var pricing = (Dictionary<string, object>)Call(Equipment + "equipmentpricing", new { unitnumber = "U1004" }, "100", "200");
+
+            Assert.Equal(98000, pricing["SalesPrice"]);
+        }
+
+        [Fact]
         public void TextsAreReadFromTheErpByTheUnitsTextNumbers()
         {
             object text = Call(Equipment + "equipmenttext", new { unitnumber = "U1004" });
