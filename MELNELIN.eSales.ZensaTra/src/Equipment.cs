@@ -179,9 +179,12 @@ namespace MELNELIN.eSales.ZensaTra
 
                     controlarea.processingScope = EquipmentRentalPricing.processingScope.request;
 
+                    // As above, each company is asked at its own url and activation; the replies'
+                    // data area entries are kept together.
                     for (int i = 0; i < companylist.Count; i++)
                     {
-
+                        eqppricingservice.Url = ConfigurationManager.AppSettings["ESAEquipmentRentalPricing_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAEquipmentRentalPricing"];
+                        activation.company = Convert.ToInt32(companylist[i]);
 
                         datatypeesa[0] = new RetrieveRentalPricingInfoRequestTypeESAEquipmentRentalPricing();
                         datatypeesa[0].company = companylist[i];
@@ -196,7 +199,11 @@ namespace MELNELIN.eSales.ZensaTra
                         datatype.ControlArea = controlarea;
                         datatype.DataArea = datatypeesa;
 
-                        retequipmentpricinginforesponse = eqppricingservice.RetrieveRentalPricingInfo(datatype);
+                        var reply = eqppricingservice.RetrieveRentalPricingInfo(datatype);
+                        if (retequipmentpricinginforesponse == null || retequipmentpricinginforesponse.DataArea == null)
+                            retequipmentpricinginforesponse = reply;
+                        else if (reply.DataArea != null)
+                            retequipmentpricinginforesponse.DataArea = retequipmentpricinginforesponse.DataArea.Concat(reply.DataArea).ToArray();
 
                     }
 
