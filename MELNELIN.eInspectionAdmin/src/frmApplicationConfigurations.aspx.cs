@@ -1291,9 +1291,9 @@ namespace MELNELIN.eInspectionAdmin
         }
 
         /// <summary>
-        /// Always sends three rows for the selected printer, in the fixed order Android, IOS,
-        /// Windows. Each row carries that platform's checkbox state. Any exception leaves the
-        /// result false.
+        /// Sends three rows for the selected printer, in the fixed order Android, IOS, Windows.
+        /// Each row carries that platform's checkbox state. With only the "-Select-" placeholder
+        /// listed nothing is sent and the result is true. Any exception leaves the result false.
         /// </summary>
         private bool SavePrinterConfig()
         {
@@ -1304,6 +1304,11 @@ namespace MELNELIN.eInspectionAdmin
             int defcount = 3;
             try
             {
+                // Printing is disabled: there is no printer to save.
+                if (ddlPrinter.SelectedValue == "-Select-")
+                {
+                    return true;
+                }
                 List<PrinterConfig> lstPrinterconfig = new List<PrinterConfig>();
                 for (int i = 0; i < defcount; i++)
                 {

@@ -87,6 +87,8 @@ namespace MELNELIN.Tests.EinspectionAdmin
             AdminSite.Reply refused = site.PostBack("frmApplicationConfigurations.aspx", ad, fields);
             fields[Main + "txtADPassword"] = "Svc-Ldap-2024";
             AdminSite.Reply saved = site.PostBack("frmApplicationConfigurations.aspx", ad, fields);
+            object[] printers = (object[])Service.Post("eInspectionServices/eInspectionUserService.svc/printerconfig/get",
+                new { userid = "1", accesstoken = "t", dealercode = "1016", printername = " " }).Json["GetPrinterConfigurationResult"];
             Dictionary<string, object> config = (Dictionary<string, object>)Service.Post("eInspectionServices/eApplicationService.svc/applicationconfiguration",
                 new { userid = "1", accesstoken = "t", dealercode = "1016" }).Json["GetApplicationConfigurationResult"];
 
@@ -95,6 +97,7 @@ namespace MELNELIN.Tests.EinspectionAdmin
             Assert.Equal("true", config["ADAuthentication"]);
             Assert.Equal("LDAP://127.0.0.1:3890/ou=Users,dc=melnelin,dc=local", config["LDAPPath"]);
             Assert.Equal("false", config["IsPrincipalName"]);
+            Assert.Empty(printers);
         }
 
         [Fact]
