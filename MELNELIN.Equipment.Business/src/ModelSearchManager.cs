@@ -47,16 +47,16 @@ namespace MELNELIN.Equipment.Business
                     EqpData = new Data.Equipment();
                 }
                 // Single quotes are doubled before the key reaches the data layer, so O'Neil
-                // becomes O''Neil. The cached-result path skips the query, so the escaped key is
-                // not used there.
+                // becomes O''Neil. The cached-result path skips the query.
                 searchkey = searchkey.Replace("'", "''");
                 ObjectCache cache = MemoryCache.Default;
-                // The cached "Suggestions" DataSet is reused without checking the search key,
-                // company list or language. This method only reads "Suggestions" and
-                // "TimeOfStoring" and never writes them, so both must be stored together
-                // elsewhere. If "Suggestions" exists and "TimeOfStoring" does not, the unboxing
-                // cast below throws.
-                if (cache.GetCacheItem("Suggestions") != null)
+                // The cached "Suggestions" DataSet is reused only for the request it answers,
+                // kept beside it as "SuggestionsRequest" (key, company list, language and
+                // category filter). "Suggestions" and "TimeOfStoring" are written together by
+                // the data layer. If "Suggestions" exists and "TimeOfStoring" does not, the
+                // unboxing cast below throws.
+                string request = searchkey + "|" + string.Join(",", companylist) + "|" + dataLanguageCode + "|" + showProdCat + "|" + defProdCatList;
+                if (cache.GetCacheItem("Suggestions") != null && (string)cache["SuggestionsRequest"] == request)
                 {
                     TimeSpan diff = DateTime.Now.Subtract((DateTime)cache["TimeOfStoring"]);
                     // TotalSeconds is the whole elapsed time, so an entry stored 61 seconds ago
@@ -74,6 +74,7 @@ namespace MELNELIN.Equipment.Business
                 {
                     ds = EqpData.SearchModelHeaders(searchkey, companylist, dataLanguageCode, showProdCat, defProdCatList);
                 }
+                cache["SuggestionsRequest"] = request;
 
                 // Unlike the other methods, this one also checks the table count, so a DataSet
                 // with no tables yields an empty list.

@@ -149,6 +149,7 @@ namespace MELNELIN.Tests.EsalesServices
         public void AutoSuggestsMatchPartOfTheTypedKey()
         {
             var models = Rows(Call(Equipment + "autosuggest", new { searchkey = "d6", showProdCat = false, defProdCatList = "" }));
+            var excavators = Rows(Call(Equipment + "autosuggest", new { searchkey = "320", showProdCat = false, defProdCatList = "" }));
             var units = Rows(Call(Equipment + "autosuggestunits", new { searchkey = "-A1", showProdCat = false, defProdCatList = "" }, "100", "200"));
             var manufacturers = Rows(Call(Equipment + "autosuggestmanufacture", new { searchkey = "pill", showProdCat = false, defProdCatList = "" }));
             var categories = Rows(Call(Equipment + "autosuggestproductcategory", new { searchkey = "exc", showProdCat = false, defProdCatList = "" }));
@@ -156,6 +157,7 @@ namespace MELNELIN.Tests.EsalesServices
 
             Assert.Equal("D6T", models.Single()["Code"]);
             Assert.Equal("DOZ", models.Single()["ProductCategoryCode"]);
+            Assert.Equal("320", excavators.Single()["Code"]);
             Assert.Equal(new object[] { "U1004-A1", "U2001-A1" }, units.Select(u => u["UnitNumber"]));
             Assert.Equal("MSR", units[0]["ModelCode"]);
             Assert.Equal("CAT", manufacturers.Single()["ManufacturerCode"]);
