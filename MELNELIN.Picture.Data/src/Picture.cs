@@ -565,10 +565,10 @@ namespace MELNELIN.Picture.Data
                                 
                                 foreach (string _loopvar in companylist)
                                 {
-                                    // The same annotation parameters are sent once per company
-                                    // entry; for example, 4 annotations and 2 entries give 8
-                                    // calls.
+                                    // Each annotation is saved once; the loop stops after the
+                                    // first company entry.
                                     _retVal = DataManager.SetData(sQry, parameters, DataBaseType.PRIMARY);                                  
+                                    break;
                                 }
                             }
                         }
