@@ -228,10 +228,10 @@ namespace MELNELIN.Picture.Data
                                     {
                                         parameters["@PhotoID"] = _loopVar.PhotoID;
                                     }
-                                    // The nested loops run the delete photos × companies times;
-                                    // for example, 3 photos and 2 entries give 6 calls, and only
-                                    // the last result is returned.
+                                    // The delete runs once per photo, stopping after the first
+                                    // company entry, and only the last result is returned.
                                     _retVal = DataManager.SetData(sQry, parameters,DataBaseType.PRIMARY);
+                                    break;
                                 }
                             }
                         }
@@ -600,8 +600,8 @@ namespace MELNELIN.Picture.Data
         }
 
         /// <summary>
-        /// Deletes one annotation of one picture. The query runs once per company entry with
-        /// unchanged parameters, and 0 is returned when the list is null or empty.
+        /// Deletes one annotation of one picture. The query runs once for a non-empty company
+        /// list, and 0 is returned when the list is null or empty.
         /// </summary>
         public int DeleteAnnotations(string pictureid, string annotationid,
             string modifiedby, List<string> companylist, string userid)
@@ -644,6 +644,7 @@ namespace MELNELIN.Picture.Data
                         foreach (string _loopvar in companylist)
                         {
                             _retVal = DataManager.SetData(sQry, parameters, DataBaseType.PRIMARY);                          
+                            break;
                         }
                     }
                     

@@ -67,6 +67,13 @@ namespace MELNELIN.Tests.EinspectionServices
             Assert.Equal(true, deleted.Json["DeleteAnnotationsResult"]);
             Assert.Equal(false, unknown.Json["DeleteAnnotationsResult"]);
             Assert.Equal(new[] { "2" }, Get(transaction, saved["PhotoId"]).Cast<Dictionary<string, object>>().Select(a => (string)a["annotationid"]));
+
+            Service.Reply second = Service.Post(Annotations + "delete", new
+            {
+                accesstoken = "", userid = "1", pictureid = saved["PhotoId"], annotationid = "2", modifiedby = "admin", companylist = new[] { "100", "200" }
+            });
+            Assert.Equal(true, second.Json["DeleteAnnotationsResult"]);
+            Assert.Empty(Get(transaction, saved["PhotoId"]));
         }
     }
 }

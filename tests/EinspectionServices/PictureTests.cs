@@ -151,6 +151,22 @@ namespace MELNELIN.Tests.EinspectionServices
         }
 
         [Fact]
+        public void PictureDeletedForTwoCompaniesIsReportedDeleted()
+        {
+            string transaction = NewTransaction();
+            Dictionary<string, string> saved = Save(transaction, Jpeg(20, 20));
+
+            Service.Reply deleted = Service.Post(Pictures + "pictures/delete", new
+            {
+                accesstoken = "", userid = "1", responselinesid = transaction, formmasterid = "1",
+                pictureinfo = new[] { new { PhotoID = saved["PhotoId"], PhotoName = saved["ImageName"] } }, companylist = new[] { "100", "200" }, modifiedby = "admin"
+            });
+
+            Assert.Equal(true, deleted.Json["DeletePicturesResult"]);
+            Assert.Empty(Urls(transaction, "image"));
+        }
+
+        [Fact]
         public void DocumentIdIsLinkedToTheUploadedPicture()
         {
             string transaction = NewTransaction();
