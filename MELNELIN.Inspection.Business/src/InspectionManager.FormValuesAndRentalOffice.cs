@@ -459,7 +459,7 @@ namespace MELNELIN.Inspection.Business
                                 // Other mandatory types pass this branch.
                                 if (templateinfo.SectionInfo[i].FieldInfo[j].FieldType.ToLower().Trim() == "textbox" || templateinfo.SectionInfo[i].FieldInfo[j].FieldType.ToLower().Trim() == "textarea")
                                 {
-                                    if (templateinfo.SectionInfo[i].FieldInfo[j].SelectedOption == null || templateinfo.SectionInfo[i].FieldInfo[j].SelectedOption[0] == null)
+                                    if (templateinfo.SectionInfo[i].FieldInfo[j].SelectedOption == null || string.IsNullOrEmpty(templateinfo.SectionInfo[i].FieldInfo[j].SelectedOption[0]))
                                     {
                                         ischeckfieldmendatory = false;
                                         return ischeckfieldmendatory;

@@ -130,6 +130,18 @@ namespace MELNELIN.Tests.EinspectionServices
         }
 
         [Fact]
+        public void UnsubmittedActivityWithAnEmptyMandatoryTextboxIsNotFilled()
+        {
+            string checksum = "chk-" + Guid.NewGuid().ToString("N");
+            int id = Submit("4", true, checksum, Form("1300", "").Replace("\"DataSource\":\"remarks\"", "\"DataSource\":\"remarks\",\"ValidationType\":\"Mandateon\""));
+
+            Dictionary<string, object> listed = ((object[])Result(Service.Post(Transactions + "getunsubmittedactivities", new { accesstoken = "t", userid = "1", username = "admin", dealercode = "1001", company = "100", clienttimezoneoffset = "0" }), "GetUnsubmittedActivities"))
+                .Cast<Dictionary<string, object>>().Single(a => (string)a["ResponseLinesID"] == id.ToString());
+            Assert.Equal(true, Result(Service.Post(Transactions + "deleteactivity", new { accesstoken = "t", userid = "1", username = "admin", responselinesid = id.ToString(), dealercode = "1001", transactionchecksum = checksum }), "DeleteActivity"));
+            Assert.Equal(false, listed["IsMandatefieldsfilled"]);
+        }
+
+        [Fact]
         public void AuditTrailTakesTheAppsUtcTimesOnlyInItsFormat()
         {
             Func<string, object> entry = utc => new
