@@ -51,11 +51,9 @@ namespace MELNELIN.Inspection.Business
                 Loggers.WritePerformanceLogFile(Constants.PERFORMANCE_CHECKPATH + "\\" + Constants.TRANSACTION_FILE, "start to upload video, Layer: BUSINESS : " + this.responseid +
                                "   total images" + (video.PhotoName), 0);
 
-                // The file read is outside the try block. A missing or unreadable file therefore
-                // throws out of the method and stops the remaining videos.
-                byte[] videobytearray = File.ReadAllBytes(video.PhotoURL);
                 try
                 {
+                    byte[] videobytearray = File.ReadAllBytes(video.PhotoURL);
                     bool EnableEmpLog = LoggingConstants.EnableLog == true && LogUtility.GetEmpForTraceLog(username) == true;
                     if (EnableEmpLog)
                     {
