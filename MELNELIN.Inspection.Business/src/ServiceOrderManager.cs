@@ -228,9 +228,8 @@ namespace MELNELIN.Inspection.Business
 
                 string company = companylist[0].ToString();
                 // Recipients are looked up for this dealer, company and the user's service center
-                // first. If none are found, the shared "0" entry is used. This lookup dereferences
-                // user, which defaults to null.
-                notificationInfo = applicationconfiguration.GetNotificationInfo(dealercode, company, "2", user.ServiceCenterCode, userid);
+                // first. If none are found, the shared "0" entry is used.
+                notificationInfo = applicationconfiguration.GetNotificationInfo(dealercode, company, "2", user?.ServiceCenterCode, userid);
                 if (notificationInfo == null || notificationInfo.Count <= 0)
                 {
                     //// Common measure notification
