@@ -278,7 +278,8 @@ namespace MELNELIN.Inspection.Business
                     emailmanager.SendEmail(credentials, tomail, ccmail, fileName, filebody, applicationConfig.FromEmailAddress, null, companylist, false, userid, string.Empty, string.Empty, string.Empty);
                 }
 
-                // This is null if the failure happened before the result object was created.
+                // The result object is created here if the failure happened before it was.
+                serviceorderdetails = serviceorderdetails ?? new ServiceOrderDetails();
                 serviceorderdetails.ServiceorderMessage = errormsg;
             }
 
