@@ -43,13 +43,14 @@ namespace MELNELIN.Inspection.Business
                     this.InspectionData = new MELNELIN.Inspection.Data.Inspection();
                 }
 
+                // A call that finds no rows returns null, not the list of an earlier call.
+                this.signatureinfo = null;
                 DataSet dsTable = this.InspectionData.GetSignatureInfo(formmasterid, dealercode, userid);
                 // This assumes the first table is present, since Tables[0] is indexed without a
                 // count check.
                 if (dsTable != null && dsTable.Tables[0].Rows.Count > 0)
                 {
-                    // The list is rebuilt from scratch on each call that finds rows. A call that
-                    // finds none returns the list left by any earlier call on this instance.
+                    // The list is rebuilt from scratch on each call that finds rows.
                     this.signatureinfo = new List<SignatureMasterInfo>();
 
                     for (int i = 0; i < dsTable.Tables[0].Rows.Count; i++)
