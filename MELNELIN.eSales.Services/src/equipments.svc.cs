@@ -310,11 +310,13 @@ namespace MELNELIN.eSales.Services
             return listEquipmentConfiguration;
         }
 
-        public List<ServiceOrderSegmentText> GetEquipment5CServiceText(string ordernumber, string segmentnumber,string language,List<string> companylist,int userid, string dataLanguageCode)
+        public List<ServiceOrderSegmentText> GetEquipment5CServiceText(string ordernumber, string segmentnumber,string language,List<string> companylist,int userid, string accesstoken, string dataLanguageCode)
         {
             List<ServiceOrderSegmentText> listsegmentTestInfo = null;
             try
             {
+                if (authentication == null) authentication = new Authentication();
+                if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
                 listsegmentTestInfo = Equipment.GetEquipment5CServiceText(ordernumber, segmentnumber, language, companylist, dataLanguageCode);
             }
@@ -333,6 +335,8 @@ namespace MELNELIN.eSales.Services
             List<CustomizeGridColumn> listcustomizegridcolumn = new List<CustomizeGridColumn>();
             try
             {
+                if (authentication == null) authentication = new Authentication();
+                if (!authentication.ValidateAccessToken(userid, accesstoken)) return null;
                 if (Equipment == null) Equipment = new Equipment.Business.EquipmentManager();
                 listcustomizegridcolumn = Equipment.GetunitGridColumnOrder(companylist, userid, dataLanguageCode);
             }

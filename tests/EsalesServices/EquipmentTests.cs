@@ -218,12 +218,7 @@ namespace MELNELIN.Tests.EsalesServices
             object text = Call(Equipment + "equipmenttext", new { unitnumber = "U1004" });
             object optionText = Call(Equipment + "equipmentoptiontext", new { unitnumber = "U1004" });
             object noText = Call(Equipment + "equipmenttext", new { unitnumber = "U1001" });
-            Dictionary<string, object> user = Admin.Value;
-            var serviceText = Rows(Result(Service.Post(Equipment + "equipment5cservicetext", new
-            {
-                ordernumber = "SSO1001", segmentnumber = "1", language = "2", companylist = new[] { "100" },
-                userid = user["UserId"], dataLanguageCode = "en"
-            })));
+            var serviceText = Rows(Call(Equipment + "equipment5cservicetext", new { ordernumber = "SSO1001", segmentnumber = "1", language = "2" }));
 
             Assert.Equal("Machine comes with cab heater and LED work lights.Delivered with 2 buckets.", text);
             Assert.Equal("Option: rear ripper mount.", optionText);
@@ -264,7 +259,18 @@ namespace MELNELIN.Tests.EsalesServices
                 userid = 1, accesstoken = Guid.NewGuid().ToString(), unitnumber = "U1004", companylist = new[] { "100" }, dataLanguageCode = "en"
             }));
 
+            object serviceText = Result(Service.Post(Equipment + "equipment5cservicetext", new
+            {
+                userid = 1, accesstoken = Guid.NewGuid().ToString(), ordernumber = "SSO1001", segmentnumber = "1", language = "2", companylist = new[] { "100" }, dataLanguageCode = "en"
+            }));
+            object columns = Result(Service.Post(Equipment + "getunitgridcolumnorder", new
+            {
+                userid = 1, accesstoken = Guid.NewGuid().ToString(), companylist = new[] { "100" }, dataLanguageCode = "en"
+            }));
+
             Assert.Null(unit);
+            Assert.Null(serviceText);
+            Assert.Null(columns);
         }
     }
 }
