@@ -64,11 +64,12 @@ namespace eSales.Admin.UI.Web
                 saveconfigs.DisplayIfCountZero = chkDispayIfZero.Checked.ToString();
                 // The SMTP server, user name and password are encrypted before sending and
                 // decrypted again in BindConfigurations. The session copy keeps the encrypted
-                // form.
+                // form. The password is not shown on the page, so an empty box is sent as null,
+                // which the save skips, keeping the stored password.
                 saveconfigs.SMTPServer = Security.Encrypt(txtSMTPServer.Text);
                 saveconfigs.AdminEmail = txtAdminEmail.Text;
                 saveconfigs.SMTPUsername = Security.Encrypt(txtSMTPUserName.Text);
-                saveconfigs.SMTPPassword = Security.Encrypt(txtSMTPPassword.Text);
+                saveconfigs.SMTPPassword = txtSMTPPassword.Text == "" ? null : Security.Encrypt(txtSMTPPassword.Text);
                 saveconfigs.IsIdmEnabled = chkIdmEnabled.Checked ? "true" : "false";
                 saveconfigs.ShowProdCat = chkShowProdCat.Checked ? "true" : "false";
                 saveconfigs.UseStagingForIdm = chkStagingForIdm.Checked ? "true" : "false";
@@ -114,7 +115,7 @@ namespace eSales.Admin.UI.Web
                     SessionHandler.AppConfigs.SMTPServer = saveconfigs.SMTPServer;
                     SessionHandler.AppConfigs.AdminEmail = saveconfigs.AdminEmail;
                     SessionHandler.AppConfigs.SMTPUsername = saveconfigs.SMTPUsername;
-                    SessionHandler.AppConfigs.SMTPPassword = saveconfigs.SMTPPassword;
+                    SessionHandler.AppConfigs.SMTPPassword = saveconfigs.SMTPPassword ?? SessionHandler.AppConfigs.SMTPPassword;
                     SessionHandler.AppConfigs.IsIdmEnabled = saveconfigs.IsIdmEnabled;
                     SessionHandler.AppConfigs.UseStagingForIdm = saveconfigs.UseStagingForIdm;
                     SessionHandler.AppConfigs.ImgScalingFactor = saveconfigs.ImgScalingFactor;
@@ -283,9 +284,6 @@ namespace eSales.Admin.UI.Web
                     txtSMTPServer.Text = Security.Decrypt(configData.SMTPServer);
                     txtAdminEmail.Text = configData.AdminEmail;
                     txtSMTPUserName.Text = Security.Decrypt(configData.SMTPUsername);
-                    // Writing the value attribute puts the password into the rendered input
-                    // element.
-                    txtSMTPPassword.Attributes.Add("value",Security.Decrypt(configData.SMTPPassword));
                     chkIdmEnabled.Checked = Convert.ToBoolean(configData.IsIdmEnabled);
                     chkShowProdCat.Checked = Convert.ToBoolean(configData.ShowProdCat);
                     // This shows the categories of the user's first company, which is the one

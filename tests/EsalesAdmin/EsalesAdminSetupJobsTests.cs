@@ -95,6 +95,31 @@ namespace MELNELIN.Tests.EsalesAdmin
         }
 
         [Fact]
+        public void ApplicationConfigurationKeepsTheSmtpPasswordOutOfThePage()
+        {
+            AdminSite site = SignedIn();
+            try
+            {
+                Submit(site, "frmApplicationConfigurations.aspx", site.Get("frmApplicationConfigurations.aspx"), new Dictionary<string, string>
+                {
+                    { Main + "txtSMTPPassword", "Smtp-Secret-7" }, { Main + "btnSave", "Save" }
+                });
+                AdminSite.Reply form = site.Get("frmApplicationConfigurations.aspx");
+                // Saved again as shown, with the password box left empty: the stored password stays.
+                AdminSite.Reply saved = Submit(site, "frmApplicationConfigurations.aspx", form, new Dictionary<string, string> { { Main + "btnSave", "Save" } });
+                var config = (Dictionary<string, object>)EsalesServices.AccountTests.Result(EsalesServices.AccountTests.Users + "config/getconfig", EsalesServices.AccountTests.AsAdmin(new { }));
+
+                Assert.DoesNotContain("Smtp-Secret-7", form.Body);
+                Assert.Contains("Application configuration saved successfully", saved.Body);
+                Assert.Equal("Smtp-Secret-7", MELNELIN.eInfra.DiagnosticsSetup.Security.Decrypt((string)config["SMTPPassword"]));
+            }
+            finally
+            {
+                EsalesServices.AccountTests.Result(EsalesServices.AccountTests.Users + "config/saveconfig", EsalesServices.AccountTests.AsAdmin(new { appConfig = new { SMTPPassword = "", ModifiedBy = "1" } }));
+            }
+        }
+
+        [Fact]
         public void AuthenticationSetupSavesTheDirectorySettings()
         {
             AdminSite site = SignedIn();
