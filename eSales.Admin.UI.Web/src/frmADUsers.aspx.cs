@@ -188,7 +188,9 @@ namespace eSales.Admin.UI.Web
                             }
                             else
                             {
-                                adUsers = GetAzureUserList(groupID);
+                                // Paging and sorting pass no group id: the chosen group's, kept in
+                                // the view state, is used then.
+                                adUsers = GetAzureUserList(groupID != string.Empty ? groupID : ViewState["GroupId"] as string);
                             }
                         }
                         // The result is cached per session, including null after a group search.
@@ -827,6 +829,7 @@ namespace eSales.Admin.UI.Web
             GridViewRow row = (GridViewRow)((Button)sender).NamingContainer;
             var key = grvADGroupList.DataKeys[row.RowIndex].Values;
             string groupId = key["GroupId"].ToString();
+            ViewState["GroupId"] = groupId;
             BindADUsers(false, groupId);
         }
     }

@@ -300,6 +300,29 @@ namespace MELNELIN.Tests.EsalesAdmin
                 Dictionary<string, string> fields = Fields(admin.Get("frmUserDetails.aspx"));
                 Assert.Equal("ian.inspector@melnelin.onmicrosoft.com", fields[Main + "ucUserProfile$txtUserName"]);
                 Assert.Equal("ian.inspector@melnelin.example", fields[Main + "ucUserProfile$txtEmail"]);
+
+                // By group: the groups found, one chosen lists its members, and a sort keeps them.
+                AdminSite.Reply groupMode = admin.PostBack("frmADUsers.aspx", admin.Get("frmADUsers.aspx"), new Dictionary<string, string>
+                {
+                    { "SearchType", "rbGroup" }, { "__EVENTTARGET", "rbGroup" }
+                });
+                AdminSite.Reply groups = admin.PostBack("frmADUsers.aspx", groupMode, new Dictionary<string, string>
+                {
+                    { "SearchType", "rbGroup" }, { "txtGroupName", "eSales" }, { "btnSearch", "Search" }
+                });
+                AdminSite.Reply members = admin.PostBack("frmADUsers.aspx", groups, new Dictionary<string, string>
+                {
+                    { "SearchType", "rbGroup" }, { "txtGroupName", "eSales" }, { "grvADGroupList$ctl02$btnSelectGroup", "Select" }
+                });
+                AdminSite.Reply sorted = admin.PostBack("frmADUsers.aspx", members, new Dictionary<string, string>
+                {
+                    { "SearchType", "rbGroup" }, { "txtGroupName", "eSales" }, { "__EVENTTARGET", "grvADUserList" }, { "__EVENTARGUMENT", "Sort$FullName" }
+                });
+                Assert.Contains("eSales Admins", groups.Body);
+                Assert.Contains("sam.sales@melnelin.example", members.Body);
+                Assert.Contains("sam.sales@melnelin.example", sorted.Body);
+                Assert.Contains("anna.admin@melnelin.example", sorted.Body);
+                Assert.DoesNotContain("ian.inspector@melnelin.example", sorted.Body);
             }
             finally
             {
