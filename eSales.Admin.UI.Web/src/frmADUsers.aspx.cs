@@ -628,7 +628,8 @@ namespace eSales.Admin.UI.Web
         /// <param name="e"></param>
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            // A new search starts from the first page.
+            // A new search starts from the first page, and a group search lists groups again.
+            hdnIsGroupFound.Value = "false";
             ucPaging.ResetPaging();
             grvADUserList.PageIndex = 0;
             BindADUsers(false);

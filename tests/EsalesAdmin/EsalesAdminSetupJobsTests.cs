@@ -301,7 +301,7 @@ namespace MELNELIN.Tests.EsalesAdmin
                 Assert.Equal("ian.inspector@melnelin.onmicrosoft.com", fields[Main + "ucUserProfile$txtUserName"]);
                 Assert.Equal("ian.inspector@melnelin.example", fields[Main + "ucUserProfile$txtEmail"]);
 
-                // By group: the groups found, one chosen lists its members, and a sort keeps them.
+                // By group: the groups found, one chosen lists its members, a sort keeps them, and a new search lists groups again.
                 AdminSite.Reply groupMode = admin.PostBack("frmADUsers.aspx", admin.Get("frmADUsers.aspx"), new Dictionary<string, string>
                 {
                     { "SearchType", "rbGroup" }, { "__EVENTTARGET", "rbGroup" }
@@ -318,11 +318,16 @@ namespace MELNELIN.Tests.EsalesAdmin
                 {
                     { "SearchType", "rbGroup" }, { "txtGroupName", "eSales" }, { "__EVENTTARGET", "grvADUserList" }, { "__EVENTARGUMENT", "Sort$FullName" }
                 });
+                AdminSite.Reply other = admin.PostBack("frmADUsers.aspx", sorted, new Dictionary<string, string>
+                {
+                    { "SearchType", "rbGroup" }, { "txtGroupName", "Field" }, { "btnSearch", "Search" }
+                });
                 Assert.Contains("eSales Admins", groups.Body);
                 Assert.Contains("sam.sales@melnelin.example", members.Body);
                 Assert.Contains("sam.sales@melnelin.example", sorted.Body);
                 Assert.Contains("anna.admin@melnelin.example", sorted.Body);
                 Assert.DoesNotContain("ian.inspector@melnelin.example", sorted.Body);
+                Assert.Contains("Field Inspectors", other.Body);
             }
             finally
             {
