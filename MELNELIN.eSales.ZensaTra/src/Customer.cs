@@ -20,8 +20,8 @@ namespace MELNELIN.eSales.ZensaTra
     /// GetOrderHistoryHeaders has the same shape. It checks the first company against the
     /// CompanyList setting and picks that company's endpoint. It stamps that company on the
     /// client's Activation, sends a request whose data area holds one row per pass, and returns the
-    /// reply (GetEquipmentOrderLines asks each company at its own endpoint and activation and returns
-    /// every company's lines). Failures are traced and rethrown unchanged.
+    /// reply (each of these but the three receivables lookups asks each company at its own endpoint
+    /// and activation and returns every company's rows). Failures are traced and rethrown unchanged.
     /// </summary>
     public class Customer
     {
@@ -235,10 +235,11 @@ namespace MELNELIN.eSales.ZensaTra
                     FetchPartSalesOrderLinesRequestTypeControlArea PartSOReqControlArea = new FetchPartSalesOrderLinesRequestTypeControlArea();
                     FetchPartSalesOrderLinesRequestTypeESAOrderLines[] PartSOReqDataArea = new FetchPartSalesOrderLinesRequestTypeESAOrderLines[1];
                     PartSOReqControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderLines.processingScope.request;
-                    // Endpoint and activation stay on companylist[0] across passes; only
-                    // companyNumber changes with i.
+                    // The endpoint, the activation and the row's companyNumber follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderlinesservice.Url = ConfigurationManager.AppSettings["ESAOrderLines_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderLines"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         // New row per pass, so the previous company's values never leak into this
                         // request.
                         PartSOReqDataArea[0] = new FetchPartSalesOrderLinesRequestTypeESAOrderLines();
@@ -253,9 +254,17 @@ namespace MELNELIN.eSales.ZensaTra
                         PartSOReqDataArea[0].lineStatus = linestatus;
                         PartSORequest.ControlArea = PartSOReqControlArea;
                         PartSORequest.DataArea = PartSOReqDataArea;
-                        // Reassigned on every pass; the reply for the last company in the list is
-                        // what is returned.
-                        Response = orderlinesservice.FetchPartSalesOrderLines(PartSORequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        FetchPartSalesOrderLinesResponseType reply = orderlinesservice.FetchPartSalesOrderLines(PartSORequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].partOrderLine = (Response.DataArea[0].partOrderLine ?? new FetchPartSalesOrderLinesResponseTypeESAOrderLinesPartOrderLine[0])
+                                .Concat(reply.DataArea[0].partOrderLine ?? new FetchPartSalesOrderLinesResponseTypeESAOrderLinesPartOrderLine[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -313,10 +322,11 @@ namespace MELNELIN.eSales.ZensaTra
                     FetchRentalContractLinesRequestTypeControlArea RentalOrderLinesReqControlArea = new FetchRentalContractLinesRequestTypeControlArea();
                     FetchRentalContractLinesRequestTypeESAOrderLines[] RentalOrderLinesReqDataArea = new FetchRentalContractLinesRequestTypeESAOrderLines[1];
                     RentalOrderLinesReqControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderLines.processingScope.request;
-                    // Only the row's companyNumber follows the loop index; the endpoint and
-                    // activation remain those of the first company.
+                    // The endpoint, the activation and the row's companyNumber follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderlinesservice.Url = ConfigurationManager.AppSettings["ESAOrderLines_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderLines"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         RentalOrderLinesReqDataArea[0] = new FetchRentalContractLinesRequestTypeESAOrderLines();
                         RentalOrderLinesReqDataArea[0].companyNumber = companylist[i];
                         RentalOrderLinesReqDataArea[0].orderNumber = ordernumber;
@@ -329,9 +339,17 @@ namespace MELNELIN.eSales.ZensaTra
                         RentalOrderLinesReqDataArea[0].lineStatus = linestatus;
                         RentalContractLinesRequest.ControlArea = RentalOrderLinesReqControlArea;
                         RentalContractLinesRequest.DataArea = RentalOrderLinesReqDataArea;
-                        // Reassigned per pass, so only the last company's reply reaches the
-                        // caller.
-                        Response = orderlinesservice.FetchRentalContractLines(RentalContractLinesRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        FetchRentalContractLinesResponseType reply = orderlinesservice.FetchRentalContractLines(RentalContractLinesRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].rentalContractLine = (Response.DataArea[0].rentalContractLine ?? new FetchRentalContractLinesResponseTypeESAOrderLinesRentalContractLine[0])
+                                .Concat(reply.DataArea[0].rentalContractLine ?? new FetchRentalContractLinesResponseTypeESAOrderLinesRentalContractLine[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -387,10 +405,11 @@ namespace MELNELIN.eSales.ZensaTra
                     FetchServiceOrderLinesRequestTypeControlArea ServiceOrderLinesReqCA = new FetchServiceOrderLinesRequestTypeControlArea();
                     FetchServiceOrderLinesRequestTypeESAOrderLines[] ServiceOrderLinesReqDA = new FetchServiceOrderLinesRequestTypeESAOrderLines[1];
                     ServiceOrderLinesReqCA.processingScope = MELNELIN.eSales.ZensaTra.OrderLines.processingScope.request;
-                    // Endpoint and activation are fixed from companylist[0]; the loop changes only
-                    // companyNumber.
+                    // The endpoint, the activation and the row's companyNumber follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderlinesservice.Url = ConfigurationManager.AppSettings["ESAOrderLines_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderLines"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         ServiceOrderLinesReqDA[0] = new FetchServiceOrderLinesRequestTypeESAOrderLines();
                         ServiceOrderLinesReqDA[0].companyNumber = companylist[i];
                         ServiceOrderLinesReqDA[0].orderNumber = ordernumber;
@@ -403,8 +422,17 @@ namespace MELNELIN.eSales.ZensaTra
                         ServiceOrderLinesReqDA[0].serialNumber = serialnumber;
                         ServiceOrderLinesReq.ControlArea = ServiceOrderLinesReqCA;
                         ServiceOrderLinesReq.DataArea = ServiceOrderLinesReqDA;
-                        // Reassigned per pass; the reply to the last company is returned.
-                        Response = orderlinesservice.FetchServiceOrderLines(ServiceOrderLinesReq);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        FetchServiceOrderLinesResponseType reply = orderlinesservice.FetchServiceOrderLines(ServiceOrderLinesReq);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].serviceOrderLine = (Response.DataArea[0].serviceOrderLine ?? new FetchServiceOrderLinesResponseTypeESAOrderLinesServiceOrderLine[0])
+                                .Concat(reply.DataArea[0].serviceOrderLine ?? new FetchServiceOrderLinesResponseTypeESAOrderLinesServiceOrderLine[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -611,7 +639,7 @@ namespace MELNELIN.eSales.ZensaTra
         #region InvoiceHeaders
         /// <summary>
         /// Fetches invoice headers for one business partner and department through the
-        /// invoice-headers client. Keys: "ESAInvoiceHeaders_" plus the first company, or
+        /// invoice-headers client. Keys: "ESAInvoiceHeaders_" plus each company, or
         /// "ESAInvoiceHeaders". Unlike the order-line lookups, sortdirection comes before sortby in
         /// this signature, so positional callers must keep that order. Returns null when the first
         /// company is not in CompanyList.
@@ -651,10 +679,11 @@ namespace MELNELIN.eSales.ZensaTra
                     FetchInvoiceHeadersByDepartmentRequestTypeControlArea ByDepartmentReqControlArea = new FetchInvoiceHeadersByDepartmentRequestTypeControlArea();
                     FetchInvoiceHeadersByDepartmentRequestTypeESAInvoiceHeaders[] ByDepartmentReqDataArea = new FetchInvoiceHeadersByDepartmentRequestTypeESAInvoiceHeaders[1];
                     ByDepartmentReqControlArea.processingScope = MELNELIN.eSales.ZensaTra.InvoiceHeaders.processingScope.request;
-                    // Endpoint and activation stay those of companylist[0]; only the row's company
-                    // follows i.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        invoiceheadersservice.Url = ConfigurationManager.AppSettings["ESAInvoiceHeaders_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAInvoiceHeaders"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         ByDepartmentReqDataArea[0] = new FetchInvoiceHeadersByDepartmentRequestTypeESAInvoiceHeaders();
                         ByDepartmentReqDataArea[0].company = companylist[i];
                         ByDepartmentReqDataArea[0].businessPartner = customercode;
@@ -668,9 +697,17 @@ namespace MELNELIN.eSales.ZensaTra
                         ByDepartmentReqDataArea[0].orderNo = orderno;
                         ByDepartmentRequest.ControlArea = ByDepartmentReqControlArea;
                         ByDepartmentRequest.DataArea = ByDepartmentReqDataArea;
-                        // Reassigned on every pass, so the last company's reply is what the caller
-                        // receives.
-                        Response = invoiceheadersservice.FetchInvoiceHeadersByDepartment(ByDepartmentRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        FetchInvoiceHeadersByDepartmentResponseType reply = invoiceheadersservice.FetchInvoiceHeadersByDepartment(ByDepartmentRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].invoiceHeader = (Response.DataArea[0].invoiceHeader ?? new FetchInvoiceHeadersByDepartmentResponseTypeESAInvoiceHeadersInvoiceHeader[0])
+                                .Concat(reply.DataArea[0].invoiceHeader ?? new FetchInvoiceHeadersByDepartmentResponseTypeESAInvoiceHeadersInvoiceHeader[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
 
                 }
@@ -722,10 +759,11 @@ namespace MELNELIN.eSales.ZensaTra
                     FetchInvoiceHeadersByDurationRequestTypeESAInvoiceHeaders[] ByDurationReqDataArea = new FetchInvoiceHeadersByDurationRequestTypeESAInvoiceHeaders[1];
                     string[] yearsplit = startdate.Split();
                     ByDurationReqControlArea.processingScope = MELNELIN.eSales.ZensaTra.InvoiceHeaders.processingScope.request;
-                    // Only the row's company changes per pass; endpoint and activation stay those
-                    // of the first entry.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        invoiceheadersservice.Url = ConfigurationManager.AppSettings["ESAInvoiceHeaders_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAInvoiceHeaders"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         ByDurationReqDataArea[0] = new FetchInvoiceHeadersByDurationRequestTypeESAInvoiceHeaders();
                         ByDurationReqDataArea[0].company = companylist[i];
                         ByDurationReqDataArea[0].businessPartner = customercode;
@@ -741,8 +779,17 @@ namespace MELNELIN.eSales.ZensaTra
                         ByDurationReqDataArea[0].orderNo = orderno;
                         ByDurationRequest.ControlArea = ByDurationReqControlArea;
                         ByDurationRequest.DataArea = ByDurationReqDataArea;
-                        // Reassigned per pass, so the last company's reply is returned.
-                        Response = invoiceheadersservice.FetchInvoiceHeadersByDuration(ByDurationRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        FetchInvoiceHeadersByDurationResponseType reply = invoiceheadersservice.FetchInvoiceHeadersByDuration(ByDurationRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].invoiceHeader = (Response.DataArea[0].invoiceHeader ?? new FetchInvoiceHeadersByDurationResponseTypeESAInvoiceHeadersInvoiceHeader[0])
+                                .Concat(reply.DataArea[0].invoiceHeader ?? new FetchInvoiceHeadersByDurationResponseTypeESAInvoiceHeadersInvoiceHeader[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
 
                 }
@@ -764,7 +811,7 @@ namespace MELNELIN.eSales.ZensaTra
         public FetchEquipmentInvoiceLinesResponseType GetEquipmentInvoiceLines(string invoiceno, long pagestart, long rowcount, string sortby, string sortdirection, string unitnumber, List<string> companylist)
         {
             // Fetches the equipment lines of one invoice through the invoice-lines client. Keys:
-            // "ESAInvoiceLines_" plus the first company, or "ESAInvoiceLines". The row names the
+            // "ESAInvoiceLines_" plus each company, or "ESAInvoiceLines". The row names the
             // company field company, not companyNumber, and filters by unitNumber. Returns null
             // when the first company is not in CompanyList.
             TraceUtils.TraceMethodEntry("GetEquipmentInvoiceLines_CustomerZensaTra");
@@ -800,10 +847,11 @@ namespace MELNELIN.eSales.ZensaTra
                     FetchEquipmentInvoiceLinesRequestTypeControlArea EquipmentILReqControlArea = new FetchEquipmentInvoiceLinesRequestTypeControlArea();
                     FetchEquipmentInvoiceLinesRequestTypeESAInvoiceLines[] EquipmentILReqDataArea = new FetchEquipmentInvoiceLinesRequestTypeESAInvoiceLines[1];
                     EquipmentILReqControlArea.processingScope = MELNELIN.eSales.ZensaTra.InvoiceLines.processingScope.request;
-                    // Endpoint and activation are fixed from companylist[0]; the loop varies only
-                    // the row's company.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        invoicelinesservice.Url = ConfigurationManager.AppSettings["ESAInvoiceLines_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAInvoiceLines"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         EquipmentILReqDataArea[0] = new FetchEquipmentInvoiceLinesRequestTypeESAInvoiceLines();
                         EquipmentILReqDataArea[0].company = companylist[i];
                         EquipmentILReqDataArea[0].invoiceNumber = invoiceno;
@@ -814,8 +862,17 @@ namespace MELNELIN.eSales.ZensaTra
                         EquipmentILReqDataArea[0].unitNumber = unitnumber;
                         EquipmentILRequest.ControlArea = EquipmentILReqControlArea;
                         EquipmentILRequest.DataArea = EquipmentILReqDataArea;
-                        // Reassigned per pass; the reply to the last company is returned.
-                        Response = invoicelinesservice.FetchEquipmentInvoiceLines(EquipmentILRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        FetchEquipmentInvoiceLinesResponseType reply = invoicelinesservice.FetchEquipmentInvoiceLines(EquipmentILRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].equipRentalInvoiceLine = (Response.DataArea[0].equipRentalInvoiceLine ?? new FetchEquipmentInvoiceLinesResponseTypeESAInvoiceLinesEquipRentalInvoiceLine[0])
+                                .Concat(reply.DataArea[0].equipRentalInvoiceLine ?? new FetchEquipmentInvoiceLinesResponseTypeESAInvoiceLinesEquipRentalInvoiceLine[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -862,10 +919,11 @@ namespace MELNELIN.eSales.ZensaTra
                     FetchPartInvoiceLinesRequestTypeESAInvoiceLines[] PartILReqDataArea = new FetchPartInvoiceLinesRequestTypeESAInvoiceLines[1];
 
                     PartILReqControlArea.processingScope = MELNELIN.eSales.ZensaTra.InvoiceLines.processingScope.request;
-                    // Only the row's company follows the index; the endpoint and activation stay
-                    // on the first company.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        invoicelinesservice.Url = ConfigurationManager.AppSettings["ESAInvoiceLines_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAInvoiceLines"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         PartILReqDataArea[0] = new FetchPartInvoiceLinesRequestTypeESAInvoiceLines();
                         PartILReqDataArea[0].company = companylist[i];
                         PartILReqDataArea[0].invoiceNumber = invoiceno;
@@ -876,8 +934,17 @@ namespace MELNELIN.eSales.ZensaTra
                         PartILReqDataArea[0].itemCode = itemcode;                         
                         PartILRequest.ControlArea = PartILReqControlArea;
                         PartILRequest.DataArea = PartILReqDataArea;
-                        // Overwritten per pass; the last company's reply is returned.
-                        Response = invoicelinesservice.FetchPartInvoiceLines(PartILRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        FetchPartInvoiceLinesResponseType reply = invoicelinesservice.FetchPartInvoiceLines(PartILRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].partInvoiceLine = (Response.DataArea[0].partInvoiceLine ?? new FetchPartInvoiceLinesResponseTypeESAInvoiceLinesPartInvoiceLine[0])
+                                .Concat(reply.DataArea[0].partInvoiceLine ?? new FetchPartInvoiceLinesResponseTypeESAInvoiceLinesPartInvoiceLine[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -920,9 +987,11 @@ namespace MELNELIN.eSales.ZensaTra
                     FetchRentalInvoiceLinesRequestTypeControlArea RentalILReqControlArea = new FetchRentalInvoiceLinesRequestTypeControlArea();
                     FetchRentalInvoiceLinesRequestTypeESAInvoiceLines[] RentalILReqDataArea = new FetchRentalInvoiceLinesRequestTypeESAInvoiceLines[1];
                     RentalILReqControlArea.processingScope = MELNELIN.eSales.ZensaTra.InvoiceLines.processingScope.request;
-                    // Endpoint and activation stay those of companylist[0] for every pass.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        invoicelinesservice.Url = ConfigurationManager.AppSettings["ESAInvoiceLines_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAInvoiceLines"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         RentalILReqDataArea[0] = new FetchRentalInvoiceLinesRequestTypeESAInvoiceLines();
                         RentalILReqDataArea[0].company = companylist[i];
                         RentalILReqDataArea[0].invoiceNumber = invoiceno;
@@ -933,8 +1002,17 @@ namespace MELNELIN.eSales.ZensaTra
                         RentalILReqDataArea[0].unitNumber = unitnumber;
                         RentalILRequest.ControlArea = RentalILReqControlArea;
                         RentalILRequest.DataArea = RentalILReqDataArea;
-                        // Reassigned per pass, so only the final reply is returned.
-                        Response = invoicelinesservice.FetchRentalInvoiceLines(RentalILRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        FetchRentalInvoiceLinesResponseType reply = invoicelinesservice.FetchRentalInvoiceLines(RentalILRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].equipRentalInvoiceLine = (Response.DataArea[0].equipRentalInvoiceLine ?? new FetchRentalInvoiceLinesResponseTypeESAInvoiceLinesEquipRentalInvoiceLine[0])
+                                .Concat(reply.DataArea[0].equipRentalInvoiceLine ?? new FetchRentalInvoiceLinesResponseTypeESAInvoiceLinesEquipRentalInvoiceLine[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -980,9 +1058,11 @@ namespace MELNELIN.eSales.ZensaTra
                     FetchServiceInvoiceLinesRequestTypeESAInvoiceLines[] ServiceILReqDataArea = new FetchServiceInvoiceLinesRequestTypeESAInvoiceLines[1];
 
                     ServiceILReqControlArea.processingScope = MELNELIN.eSales.ZensaTra.InvoiceLines.processingScope.request;
-                    // The loop varies only the row's company.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        invoicelinesservice.Url = ConfigurationManager.AppSettings["ESAInvoiceLines_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAInvoiceLines"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         ServiceILReqDataArea[0] = new FetchServiceInvoiceLinesRequestTypeESAInvoiceLines();
                         ServiceILReqDataArea[0].company = companylist[i];
                         ServiceILReqDataArea[0].invoiceNumber = invoiceno;
@@ -993,8 +1073,17 @@ namespace MELNELIN.eSales.ZensaTra
                         ServiceILReqDataArea[0].serviceOrder = serviceorder;
                         ServiceILRequest.ControlArea = ServiceILReqControlArea;
                         ServiceILRequest.DataArea = ServiceILReqDataArea;
-                        // Reassigned per pass; the last company's reply is returned.
-                        Response = invoicelinesservice.FetchServiceInvoiceLines(ServiceILRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        FetchServiceInvoiceLinesResponseType reply = invoicelinesservice.FetchServiceInvoiceLines(ServiceILRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].serviceInvoiceLine = (Response.DataArea[0].serviceInvoiceLine ?? new FetchServiceInvoiceLinesResponseTypeESAInvoiceLinesServiceInvoiceLine[0])
+                                .Concat(reply.DataArea[0].serviceInvoiceLine ?? new FetchServiceInvoiceLinesResponseTypeESAInvoiceLinesServiceInvoiceLine[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -1071,7 +1160,7 @@ namespace MELNELIN.eSales.ZensaTra
         public MELNELIN.eSales.ZensaTra.OrderHistory.GetEquipmentSalesOrderResponseType GetEquipOrderHistoryHeaders(string customercode, long pagestart, long rowcount, string sortby, string sortdirection, string ordernumber, string orderdate, string status, List<string> companylist)
         {
             // Fetches equipment sales-order history through the order-history client. Keys:
-            // "ESAOrderHistory_" plus the first company, or "ESAOrderHistory". Filters are status,
+            // "ESAOrderHistory_" plus each company, or "ESAOrderHistory". Filters are status,
             // order number and order date, all sent as strings without checks. Returns null when
             // the first company is not in CompanyList.
             TraceUtils.TraceMethodEntry("GetOrderHistoryHeaders_CustomerZensaTra");
@@ -1107,10 +1196,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetEquipmentSalesOrderRequestTypeESAOrderHistory[] GetEquipmentSalesOrderRequestTypeESAOrderHistory = new GetEquipmentSalesOrderRequestTypeESAOrderHistory[1];
 
                     GetEquipmentSalesOrderRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderHistory.processingScope.request;
-                    // Endpoint and activation come from companylist[0]; the loop changes only the
-                    // row's company.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderhistoryheadersservice.Url = ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderHistory"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetEquipmentSalesOrderRequestTypeESAOrderHistory[0] = new GetEquipmentSalesOrderRequestTypeESAOrderHistory();
                         GetEquipmentSalesOrderRequestTypeESAOrderHistory[0].company = companylist[i];
                         GetEquipmentSalesOrderRequestTypeESAOrderHistory[0].businessPartner = customercode;
@@ -1123,8 +1213,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetEquipmentSalesOrderRequestTypeESAOrderHistory[0].orderDate = orderdate;                        
                         GetEquipmentSalesOrderRequestType.ControlArea = GetEquipmentSalesOrderRequestTypeControlArea;
                         GetEquipmentSalesOrderRequestType.DataArea = GetEquipmentSalesOrderRequestTypeESAOrderHistory;
-                        // Reassigned per pass; the last company's reply is returned.
-                        Response = orderhistoryheadersservice.GetEquipmentSalesOrder(GetEquipmentSalesOrderRequestType);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        MELNELIN.eSales.ZensaTra.OrderHistory.GetEquipmentSalesOrderResponseType reply = orderhistoryheadersservice.GetEquipmentSalesOrder(GetEquipmentSalesOrderRequestType);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].equipmentSalesOrder = (Response.DataArea[0].equipmentSalesOrder ?? new GetEquipmentSalesOrderResponseTypeESAOrderHistoryEquipmentSalesOrder[0])
+                                .Concat(reply.DataArea[0].equipmentSalesOrder ?? new GetEquipmentSalesOrderResponseTypeESAOrderHistoryEquipmentSalesOrder[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -1168,9 +1267,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetPartsSalesOrderRequestTypeESAOrderHistory[] GetPartsSalesOrderRequestTypeESAOrderHistory = new GetPartsSalesOrderRequestTypeESAOrderHistory[1];
 
                     GetPartsSalesOrderRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderHistory.processingScope.request;
-                    // Only the row's company follows the loop index.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderhistoryheadersservice.Url = ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderHistory"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetPartsSalesOrderRequestTypeESAOrderHistory[0] = new GetPartsSalesOrderRequestTypeESAOrderHistory();
                         GetPartsSalesOrderRequestTypeESAOrderHistory[0].company = companylist[i];
                         GetPartsSalesOrderRequestTypeESAOrderHistory[0].businessPartner = customercode;
@@ -1183,8 +1284,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetPartsSalesOrderRequestTypeESAOrderHistory[0].orderDate = orderdate;
                         GetPartsSalesOrderRequestType.ControlArea = GetPartsSalesOrderRequestTypeControlArea;
                         GetPartsSalesOrderRequestType.DataArea = GetPartsSalesOrderRequestTypeESAOrderHistory;
-                        // Overwritten per pass; the final reply is returned.
-                        Response = orderhistoryheadersservice.GetPartsSalesOrder(GetPartsSalesOrderRequestType);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        MELNELIN.eSales.ZensaTra.OrderHistory.GetPartsSalesOrderResponseType reply = orderhistoryheadersservice.GetPartsSalesOrder(GetPartsSalesOrderRequestType);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].partsSalesOrder = (Response.DataArea[0].partsSalesOrder ?? new GetPartsSalesOrderResponseTypeESAOrderHistoryPartsSalesOrder[0])
+                                .Concat(reply.DataArea[0].partsSalesOrder ?? new GetPartsSalesOrderResponseTypeESAOrderHistoryPartsSalesOrder[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -1226,9 +1336,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetRentalSalesOrderRequestTypeESAOrderHistory[] GetRentalSalesOrderRequestTypeESAOrderHistory = new GetRentalSalesOrderRequestTypeESAOrderHistory[1];
 
                     GetRentalSalesOrderRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderHistory.processingScope.request;
-                    // Endpoint and activation stay those of the first company.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderhistoryheadersservice.Url = ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderHistory"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetRentalSalesOrderRequestTypeESAOrderHistory[0] = new GetRentalSalesOrderRequestTypeESAOrderHistory();
                         GetRentalSalesOrderRequestTypeESAOrderHistory[0].company = companylist[i];
                         GetRentalSalesOrderRequestTypeESAOrderHistory[0].businessPartner = customercode;
@@ -1241,8 +1353,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetRentalSalesOrderRequestTypeESAOrderHistory[0].orderDate = orderdate;
                         GetRentalSalesOrderRequestType.ControlArea = GetRentalSalesOrderRequestTypeControlArea;
                         GetRentalSalesOrderRequestType.DataArea = GetRentalSalesOrderRequestTypeESAOrderHistory;
-                        // Reassigned per pass; the last company's reply is returned.
-                        Response = orderhistoryheadersservice.GetRentalSalesOrder(GetRentalSalesOrderRequestType);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        MELNELIN.eSales.ZensaTra.OrderHistory.GetRentalSalesOrderResponseType reply = orderhistoryheadersservice.GetRentalSalesOrder(GetRentalSalesOrderRequestType);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].rentalContract = (Response.DataArea[0].rentalContract ?? new GetRentalSalesOrderResponseTypeESAOrderHistoryRentalContract[0])
+                                .Concat(reply.DataArea[0].rentalContract ?? new GetRentalSalesOrderResponseTypeESAOrderHistoryRentalContract[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -1284,9 +1405,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetServiceSalesOrderRequestTypeESAOrderHistory[] GetServiceSalesOrderRequestTypeESAOrderHistory = new GetServiceSalesOrderRequestTypeESAOrderHistory[1];
 
                     GetServiceSalesOrderRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderHistory.processingScope.request;
-                    // The loop varies only the row's company.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderhistoryheadersservice.Url = ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderHistory"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetServiceSalesOrderRequestTypeESAOrderHistory[0] = new GetServiceSalesOrderRequestTypeESAOrderHistory();
                         GetServiceSalesOrderRequestTypeESAOrderHistory[0].company = companylist[i];
                         GetServiceSalesOrderRequestTypeESAOrderHistory[0].businessPartner = customercode;
@@ -1299,8 +1422,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetServiceSalesOrderRequestTypeESAOrderHistory[0].orderDate = orderdate;
                         GetServiceSalesOrderRequestType.ControlArea = GetServiceSalesOrderRequestTypeControlArea ;
                         GetServiceSalesOrderRequestType.DataArea = GetServiceSalesOrderRequestTypeESAOrderHistory;
-                        // Reassigned per pass; only the last reply is kept.
-                        Response = orderhistoryheadersservice.GetServiceSalesOrder(GetServiceSalesOrderRequestType);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        MELNELIN.eSales.ZensaTra.OrderHistory.GetServiceSalesOrderResponseType reply = orderhistoryheadersservice.GetServiceSalesOrder(GetServiceSalesOrderRequestType);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].serviceSalesOrder = (Response.DataArea[0].serviceSalesOrder ?? new GetServiceSalesOrderResponseTypeESAOrderHistoryServiceSalesOrder[0])
+                                .Concat(reply.DataArea[0].serviceSalesOrder ?? new GetServiceSalesOrderResponseTypeESAOrderHistoryServiceSalesOrder[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -1348,10 +1480,11 @@ namespace MELNELIN.eSales.ZensaTra
                     
 
                     GetEquipmentSalesOrderRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderHistory.processingScope.request;
-                    // Endpoint and activation stay on companylist[0]; only the row's company
-                    // changes.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderhistoryheadersservice.Url = ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderHistory"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetEquipmentSalesOrderRequestTypeESAOrderHistory[0] = new GetRecentEquipmentSalesOrderRequestTypeESAOrderHistory();
                         GetEquipmentSalesOrderRequestTypeESAOrderHistory[0].company = companylist[i];
                         GetEquipmentSalesOrderRequestTypeESAOrderHistory[0].businessPartner = customercode;
@@ -1366,8 +1499,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetEquipmentSalesOrderRequestTypeESAOrderHistory[0].duration = duration;
                         GetEquipmentSalesOrderRequestType.ControlArea = GetEquipmentSalesOrderRequestTypeControlArea;
                         GetEquipmentSalesOrderRequestType.DataArea = GetEquipmentSalesOrderRequestTypeESAOrderHistory;
-                        // Reassigned per pass; the last company's reply is returned.
-                        Response = orderhistoryheadersservice.GetRecentEquipmentSalesOrder(GetEquipmentSalesOrderRequestType);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        MELNELIN.eSales.ZensaTra.OrderHistory.GetRecentEquipmentSalesOrderResponseType reply = orderhistoryheadersservice.GetRecentEquipmentSalesOrder(GetEquipmentSalesOrderRequestType);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].equipmentSalesOrder = (Response.DataArea[0].equipmentSalesOrder ?? new GetRecentEquipmentSalesOrderResponseTypeESAOrderHistoryEquipmentSalesOrder[0])
+                                .Concat(reply.DataArea[0].equipmentSalesOrder ?? new GetRecentEquipmentSalesOrderResponseTypeESAOrderHistoryEquipmentSalesOrder[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -1409,9 +1551,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetRecentPartsSalesOrderRequestTypeESAOrderHistory[] GetRecentPartsSalesOrderRequestTypeESAOrderHistory = new GetRecentPartsSalesOrderRequestTypeESAOrderHistory[1];           
 
                     GetRecentPartsSalesOrderRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderHistory.processingScope.request;
-                    // Only the row's company follows the index.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderhistoryheadersservice.Url = ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderHistory"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetRecentPartsSalesOrderRequestTypeESAOrderHistory[0] = new GetRecentPartsSalesOrderRequestTypeESAOrderHistory();
                         GetRecentPartsSalesOrderRequestTypeESAOrderHistory[0].company = companylist[i];
                         GetRecentPartsSalesOrderRequestTypeESAOrderHistory[0].businessPartner = customercode;
@@ -1426,8 +1570,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetRecentPartsSalesOrderRequestTypeESAOrderHistory[0].duration = duration;
                         GetRecentPartsSalesOrderRequestType.ControlArea = GetRecentPartsSalesOrderRequestTypeControlArea;
                         GetRecentPartsSalesOrderRequestType.DataArea = GetRecentPartsSalesOrderRequestTypeESAOrderHistory;
-                        // Overwritten per pass; the final reply is returned.
-                        Response = orderhistoryheadersservice.GetRecentPartsSalesOrder(GetRecentPartsSalesOrderRequestType);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        MELNELIN.eSales.ZensaTra.OrderHistory.GetRecentPartsSalesOrderResponseType reply = orderhistoryheadersservice.GetRecentPartsSalesOrder(GetRecentPartsSalesOrderRequestType);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].partsSalesOrder = (Response.DataArea[0].partsSalesOrder ?? new GetRecentPartsSalesOrderResponseTypeESAOrderHistoryPartsSalesOrder[0])
+                                .Concat(reply.DataArea[0].partsSalesOrder ?? new GetRecentPartsSalesOrderResponseTypeESAOrderHistoryPartsSalesOrder[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -1470,9 +1623,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetRecentRentalSalesOrderRequestTypeESAOrderHistory[] GetRecentRentalSalesOrderRequestTypeESAOrderHistory = new GetRecentRentalSalesOrderRequestTypeESAOrderHistory[1];
 
                     GetRecentRentalSalesOrderRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderHistory.processingScope.request;
-                    // Endpoint and activation stay those of the first company.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderhistoryheadersservice.Url = ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderHistory"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetRecentRentalSalesOrderRequestTypeESAOrderHistory[0] = new GetRecentRentalSalesOrderRequestTypeESAOrderHistory();
                         GetRecentRentalSalesOrderRequestTypeESAOrderHistory[0].company = companylist[i];
                         GetRecentRentalSalesOrderRequestTypeESAOrderHistory[0].businessPartner = customercode;
@@ -1486,8 +1641,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetRecentRentalSalesOrderRequestTypeESAOrderHistory[0].duration = duration;
                         GetRecentRentalSalesOrderRequestType.ControlArea = GetRecentRentalSalesOrderRequestTypeControlArea;
                         GetRecentRentalSalesOrderRequestType.DataArea = GetRecentRentalSalesOrderRequestTypeESAOrderHistory;
-                        // Reassigned per pass; only the last reply is returned.
-                        Response = orderhistoryheadersservice.GetRecentRentalSalesOrder(GetRecentRentalSalesOrderRequestType);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        MELNELIN.eSales.ZensaTra.OrderHistory.GetRecentRentalSalesOrderResponseType reply = orderhistoryheadersservice.GetRecentRentalSalesOrder(GetRecentRentalSalesOrderRequestType);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].rentalContract = (Response.DataArea[0].rentalContract ?? new GetRecentRentalSalesOrderResponseTypeESAOrderHistoryRentalContract[0])
+                                .Concat(reply.DataArea[0].rentalContract ?? new GetRecentRentalSalesOrderResponseTypeESAOrderHistoryRentalContract[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -1529,9 +1693,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetRecentServiceSalesOrderRequestTypeESAOrderHistory[] GetRecentServiceSalesOrderRequestTypeESAOrderHistory = new GetRecentServiceSalesOrderRequestTypeESAOrderHistory[1];
 
                     GetRecentServiceSalesOrderRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderHistory.processingScope.request;
-                    // The loop varies only the row's company.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderhistoryheadersservice.Url = ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderHistory"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetRecentServiceSalesOrderRequestTypeESAOrderHistory[0] = new GetRecentServiceSalesOrderRequestTypeESAOrderHistory();
                         GetRecentServiceSalesOrderRequestTypeESAOrderHistory[0].company = companylist[i];
                         GetRecentServiceSalesOrderRequestTypeESAOrderHistory[0].businessPartner = customercode;
@@ -1545,8 +1711,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetRecentServiceSalesOrderRequestTypeESAOrderHistory[0].duration = duration;
                         GetRecentServiceSalesOrderRequestType.ControlArea = GetRecentServiceSalesOrderRequestTypeControlArea;
                         GetRecentServiceSalesOrderRequestType.DataArea = GetRecentServiceSalesOrderRequestTypeESAOrderHistory;
-                        // Reassigned per pass; the last company's reply is returned.
-                        Response = orderhistoryheadersservice.GetRecentServiceSalesOrder(GetRecentServiceSalesOrderRequestType);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        MELNELIN.eSales.ZensaTra.OrderHistory.GetRecentServiceSalesOrderResponseType reply = orderhistoryheadersservice.GetRecentServiceSalesOrder(GetRecentServiceSalesOrderRequestType);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].serviceSalesOrder = (Response.DataArea[0].serviceSalesOrder ?? new GetRecentServiceSalesOrderResponseTypeESAOrderHistoryServiceSalesOrder[0])
+                                .Concat(reply.DataArea[0].serviceSalesOrder ?? new GetRecentServiceSalesOrderResponseTypeESAOrderHistoryServiceSalesOrder[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -1590,9 +1765,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetPendingEquipmentSalesOrderRequestTypeESAOrderHistory[] GetPendingEquipmentSalesOrderRequestTypeESAOrderHistory = new GetPendingEquipmentSalesOrderRequestTypeESAOrderHistory[1];
 
                     GetPendingEquipmentSalesOrderRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderHistory.processingScope.request;
-                    // Endpoint and activation come from companylist[0] for every pass.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderhistoryheadersservice.Url = ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderHistory"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetPendingEquipmentSalesOrderRequestTypeESAOrderHistory[0] = new GetPendingEquipmentSalesOrderRequestTypeESAOrderHistory();
                         GetPendingEquipmentSalesOrderRequestTypeESAOrderHistory[0].company = companylist[i];
                         GetPendingEquipmentSalesOrderRequestTypeESAOrderHistory[0].businessPartner = customercode;
@@ -1605,8 +1782,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetPendingEquipmentSalesOrderRequestTypeESAOrderHistory[0].orderDate = orderdate;
                         GetPendingEquipmentSalesOrderRequestType.ControlArea = GetPendingEquipmentSalesOrderRequestTypeControlArea;
                         GetPendingEquipmentSalesOrderRequestType.DataArea = GetPendingEquipmentSalesOrderRequestTypeESAOrderHistory;
-                        // Reassigned per pass; the last company's reply is returned.
-                        Response = orderhistoryheadersservice.GetPendingEquipmentSalesOrder(GetPendingEquipmentSalesOrderRequestType);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        MELNELIN.eSales.ZensaTra.OrderHistory.GetPendingEquipmentSalesOrderResponseType reply = orderhistoryheadersservice.GetPendingEquipmentSalesOrder(GetPendingEquipmentSalesOrderRequestType);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].equipmentSalesOrder = (Response.DataArea[0].equipmentSalesOrder ?? new GetPendingEquipmentSalesOrderResponseTypeESAOrderHistoryEquipmentSalesOrder[0])
+                                .Concat(reply.DataArea[0].equipmentSalesOrder ?? new GetPendingEquipmentSalesOrderResponseTypeESAOrderHistoryEquipmentSalesOrder[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -1647,9 +1833,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetPendingPartsSalesOrderRequestTypeESAOrderHistory[] GetPendingPartsSalesOrderRequestTypeESAOrderHistory = new GetPendingPartsSalesOrderRequestTypeESAOrderHistory[1];
 
                     GetPendingPartsSalesOrderRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderHistory.processingScope.request;
-                    // Only the row's company follows the index.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderhistoryheadersservice.Url = ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderHistory"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetPendingPartsSalesOrderRequestTypeESAOrderHistory[0] = new GetPendingPartsSalesOrderRequestTypeESAOrderHistory();
                         GetPendingPartsSalesOrderRequestTypeESAOrderHistory[0].company = companylist[i];
                         GetPendingPartsSalesOrderRequestTypeESAOrderHistory[0].businessPartner = customercode;
@@ -1662,8 +1850,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetPendingPartsSalesOrderRequestTypeESAOrderHistory[0].orderDate = orderdate;
                         GetPendingPartsSalesOrderRequestType.ControlArea = GetPendingPartsSalesOrderRequestTypeControlArea;
                         GetPendingPartsSalesOrderRequestType.DataArea = GetPendingPartsSalesOrderRequestTypeESAOrderHistory;
-                        // Overwritten per pass; the final reply is returned.
-                        Response = orderhistoryheadersservice.GetPendingPartsSalesOrder(GetPendingPartsSalesOrderRequestType);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        MELNELIN.eSales.ZensaTra.OrderHistory.GetPendingPartsSalesOrderResponseType reply = orderhistoryheadersservice.GetPendingPartsSalesOrder(GetPendingPartsSalesOrderRequestType);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].partsSalesOrder = (Response.DataArea[0].partsSalesOrder ?? new GetPendingPartsSalesOrderResponseTypeESAOrderHistoryPartsSalesOrder[0])
+                                .Concat(reply.DataArea[0].partsSalesOrder ?? new GetPendingPartsSalesOrderResponseTypeESAOrderHistoryPartsSalesOrder[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -1704,9 +1901,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetPendingRentalSalesOrderRequestTypeESAOrderHistory[] GetPendingRentalSalesOrderRequestTypeESAOrderHistory = new GetPendingRentalSalesOrderRequestTypeESAOrderHistory[1];
 
                     GetPendingRentalSalesOrderRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderHistory.processingScope.request;
-                    // Endpoint and activation stay those of the first company.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderhistoryheadersservice.Url = ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderHistory"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetPendingRentalSalesOrderRequestTypeESAOrderHistory[0] = new GetPendingRentalSalesOrderRequestTypeESAOrderHistory();
                         GetPendingRentalSalesOrderRequestTypeESAOrderHistory[0].company = companylist[i];
                         GetPendingRentalSalesOrderRequestTypeESAOrderHistory[0].businessPartner = customercode;
@@ -1719,8 +1918,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetPendingRentalSalesOrderRequestTypeESAOrderHistory[0].orderDate = orderdate;
                         GetPendingRentalSalesOrderRequestType.ControlArea = GetPendingRentalSalesOrderRequestTypeControlArea;
                         GetPendingRentalSalesOrderRequestType.DataArea = GetPendingRentalSalesOrderRequestTypeESAOrderHistory;
-                        // Reassigned per pass; only the last reply is kept.
-                        Response = orderhistoryheadersservice.GetPendingRentalSalesOrder(GetPendingRentalSalesOrderRequestType);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        MELNELIN.eSales.ZensaTra.OrderHistory.GetPendingRentalSalesOrderResponseType reply = orderhistoryheadersservice.GetPendingRentalSalesOrder(GetPendingRentalSalesOrderRequestType);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].rentalContract = (Response.DataArea[0].rentalContract ?? new GetPendingRentalSalesOrderResponseTypeESAOrderHistoryRentalContract[0])
+                                .Concat(reply.DataArea[0].rentalContract ?? new GetPendingRentalSalesOrderResponseTypeESAOrderHistoryRentalContract[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -1761,9 +1969,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetPendingServiceSalesOrderRequestTypeESAOrderHistory[] GetPendingServiceSalesOrderRequestTypeESAOrderHistory = new GetPendingServiceSalesOrderRequestTypeESAOrderHistory[1];
 
                     GetPendingServiceSalesOrderRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.OrderHistory.processingScope.request;
-                    // The loop varies only the row's company.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        orderhistoryheadersservice.Url = ConfigurationManager.AppSettings["ESAOrderHistory_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOrderHistory"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetPendingServiceSalesOrderRequestTypeESAOrderHistory[0] = new GetPendingServiceSalesOrderRequestTypeESAOrderHistory();
                         GetPendingServiceSalesOrderRequestTypeESAOrderHistory[0].company = companylist[i];
                         GetPendingServiceSalesOrderRequestTypeESAOrderHistory[0].businessPartner = customercode;
@@ -1776,8 +1986,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetPendingServiceSalesOrderRequestTypeESAOrderHistory[0].orderDate = orderdate;
                         GetPendingServiceSalesOrderRequestType.ControlArea = GetPendingServiceSalesOrderRequestTypeControlArea;
                         GetPendingServiceSalesOrderRequestType.DataArea = GetPendingServiceSalesOrderRequestTypeESAOrderHistory;
-                        // Reassigned per pass; the last company's reply is returned.
-                        Response = orderhistoryheadersservice.GetPendingServiceSalesOrder(GetPendingServiceSalesOrderRequestType);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        MELNELIN.eSales.ZensaTra.OrderHistory.GetPendingServiceSalesOrderResponseType reply = orderhistoryheadersservice.GetPendingServiceSalesOrder(GetPendingServiceSalesOrderRequestType);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].serviceSalesOrder = (Response.DataArea[0].serviceSalesOrder ?? new GetPendingServiceSalesOrderResponseTypeESAOrderHistoryServiceSalesOrder[0])
+                                .Concat(reply.DataArea[0].serviceSalesOrder ?? new GetPendingServiceSalesOrderResponseTypeESAOrderHistoryServiceSalesOrder[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -1794,7 +2013,7 @@ namespace MELNELIN.eSales.ZensaTra
         #region QuoteHeaders
         /// <summary>
         /// Fetches open equipment quote headers for one business partner through the quote-headers
-        /// client. Keys: "ESAOpenQuotesHeader_" plus the first company, or "ESAOpenQuotesHeader".
+        /// client. Keys: "ESAOpenQuotesHeader_" plus each company, or "ESAOpenQuotesHeader".
         /// Quote number, quotation date and expiry date are sent as strings without parsing.
         /// Returns null when the first company is not in CompanyList.
         /// </summary>
@@ -1832,10 +2051,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetEquipmentOpenQuotesRequestTypeESAOpenQuotesHeader[] GetEquipmentOpenQuotesRequestTypeESAOpenQuotesHeader = new GetEquipmentOpenQuotesRequestTypeESAOpenQuotesHeader[1];
 
                     GetEquipmentOpenQuotesRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.QuoteHeaders.processingScope.request;
-                    // Endpoint and activation stay on companylist[0]; only the row's company
-                    // changes.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        quoteheadersservice.Url = ConfigurationManager.AppSettings["ESAOpenQuotesHeader_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOpenQuotesHeader"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetEquipmentOpenQuotesRequestTypeESAOpenQuotesHeader[0] = new GetEquipmentOpenQuotesRequestTypeESAOpenQuotesHeader();
                         GetEquipmentOpenQuotesRequestTypeESAOpenQuotesHeader[0].company = companylist[i];
                         GetEquipmentOpenQuotesRequestTypeESAOpenQuotesHeader[0].businessPartner = customercode;
@@ -1849,8 +2069,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetEquipmentOpenQuotesRequestTypeESAOpenQuotesHeader[0].quotationExpiryDate = quotationexpdate;
                         GetEquipmentOpenQuotesRequest.ControlArea = GetEquipmentOpenQuotesRequestTypeControlArea;
                         GetEquipmentOpenQuotesRequest.DataArea = GetEquipmentOpenQuotesRequestTypeESAOpenQuotesHeader;
-                        // Reassigned per pass; the last company's reply is returned.
-                        Response = quoteheadersservice.GetEquipmentOpenQuotes(GetEquipmentOpenQuotesRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        GetEquipmentOpenQuotesResponseType reply = quoteheadersservice.GetEquipmentOpenQuotes(GetEquipmentOpenQuotesRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].equipmentOpenQuotes = (Response.DataArea[0].equipmentOpenQuotes ?? new GetEquipmentOpenQuotesResponseTypeESAOpenQuotesHeaderEquipmentOpenQuotes[0])
+                                .Concat(reply.DataArea[0].equipmentOpenQuotes ?? new GetEquipmentOpenQuotesResponseTypeESAOpenQuotesHeaderEquipmentOpenQuotes[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
 
                 }
@@ -1892,9 +2121,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetPartsOpenQuotesRequestTypeESAOpenQuotesHeader[] GetPartsOpenQuotesRequestTypeESAOpenQuotesHeader = new GetPartsOpenQuotesRequestTypeESAOpenQuotesHeader[1];
 
                     GetPartsOpenQuotesRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.QuoteHeaders.processingScope.request;
-                    // Only the row's company follows the index.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        quoteheadersservice.Url = ConfigurationManager.AppSettings["ESAOpenQuotesHeader_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOpenQuotesHeader"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetPartsOpenQuotesRequestTypeESAOpenQuotesHeader[0] = new GetPartsOpenQuotesRequestTypeESAOpenQuotesHeader();
                         GetPartsOpenQuotesRequestTypeESAOpenQuotesHeader[0].company = companylist[i];
                         GetPartsOpenQuotesRequestTypeESAOpenQuotesHeader[0].businessPartner = customercode;
@@ -1907,8 +2138,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetPartsOpenQuotesRequestTypeESAOpenQuotesHeader[0].quotationExpiryDate = quotationexpdate;
                         GetPartsOpenQuotesRequest.ControlArea = GetPartsOpenQuotesRequestTypeControlArea;
                         GetPartsOpenQuotesRequest.DataArea = GetPartsOpenQuotesRequestTypeESAOpenQuotesHeader;
-                        // Overwritten per pass; the final reply is returned.
-                        Response = quoteheadersservice.GetPartsOpenQuotes(GetPartsOpenQuotesRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        GetPartsOpenQuotesResponseType reply = quoteheadersservice.GetPartsOpenQuotes(GetPartsOpenQuotesRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].partsOpenQuotes = (Response.DataArea[0].partsOpenQuotes ?? new GetPartsOpenQuotesResponseTypeESAOpenQuotesHeaderPartsOpenQuotes[0])
+                                .Concat(reply.DataArea[0].partsOpenQuotes ?? new GetPartsOpenQuotesResponseTypeESAOpenQuotesHeaderPartsOpenQuotes[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
 
                 }
@@ -1950,9 +2190,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetRentalOpenQuotesRequestTypeESAOpenQuotesHeader[] GetRentalOpenQuotesRequestTypeESAOpenQuotesHeader = new GetRentalOpenQuotesRequestTypeESAOpenQuotesHeader[1];
 
                     GetRentalOpenQuotesRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.QuoteHeaders.processingScope.request;
-                    // Endpoint and activation stay those of the first company.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        quoteheadersservice.Url = ConfigurationManager.AppSettings["ESAOpenQuotesHeader_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOpenQuotesHeader"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetRentalOpenQuotesRequestTypeESAOpenQuotesHeader[0] = new GetRentalOpenQuotesRequestTypeESAOpenQuotesHeader();
                         GetRentalOpenQuotesRequestTypeESAOpenQuotesHeader[0].company = companylist[i];
                         GetRentalOpenQuotesRequestTypeESAOpenQuotesHeader[0].businessPartner = customercode;
@@ -1965,8 +2207,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetRentalOpenQuotesRequestTypeESAOpenQuotesHeader[0].quotationExpiryDate = quotationexpdate;
                         GetRentalOpenQuotesRequest.ControlArea = GetRentalOpenQuotesRequestTypeControlArea;
                         GetRentalOpenQuotesRequest.DataArea = GetRentalOpenQuotesRequestTypeESAOpenQuotesHeader;
-                        // Reassigned per pass; only the last reply is returned.
-                        Response = quoteheadersservice.GetRentalOpenQuotes(GetRentalOpenQuotesRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        GetRentalOpenQuotesResponseType reply = quoteheadersservice.GetRentalOpenQuotes(GetRentalOpenQuotesRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].rentalOpenQuotes = (Response.DataArea[0].rentalOpenQuotes ?? new GetRentalOpenQuotesResponseTypeESAOpenQuotesHeaderRentalOpenQuotes[0])
+                                .Concat(reply.DataArea[0].rentalOpenQuotes ?? new GetRentalOpenQuotesResponseTypeESAOpenQuotesHeaderRentalOpenQuotes[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
 
                 }
@@ -2008,9 +2259,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetServiceOpenQuotesRequestTypeESAOpenQuotesHeader[] GetServiceOpenQuotesRequestTypeESAOpenQuotesHeader = new GetServiceOpenQuotesRequestTypeESAOpenQuotesHeader[1];
 
                     GetServiceOpenQuotesRequestTypeControlArea.processingScope = MELNELIN.eSales.ZensaTra.QuoteHeaders.processingScope.request;
-                    // The loop varies only the row's company.
+                    // The endpoint, the activation and the row's company follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        quoteheadersservice.Url = ConfigurationManager.AppSettings["ESAOpenQuotesHeader_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOpenQuotesHeader"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         GetServiceOpenQuotesRequestTypeESAOpenQuotesHeader[0] = new GetServiceOpenQuotesRequestTypeESAOpenQuotesHeader();
                         GetServiceOpenQuotesRequestTypeESAOpenQuotesHeader[0].company = companylist[i];
                         GetServiceOpenQuotesRequestTypeESAOpenQuotesHeader[0].businessPartner = customercode;
@@ -2023,8 +2276,17 @@ namespace MELNELIN.eSales.ZensaTra
                         GetServiceOpenQuotesRequestTypeESAOpenQuotesHeader[0].quotationExpiryDate = quotationexpdate;
                         GetServiceOpenQuotesRequest.ControlArea = GetServiceOpenQuotesRequestTypeControlArea;
                         GetServiceOpenQuotesRequest.DataArea = GetServiceOpenQuotesRequestTypeESAOpenQuotesHeader;
-                        // Reassigned per pass; the last company's reply is returned.
-                        Response = quoteheadersservice.GetServiceOpenQuotes(GetServiceOpenQuotesRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        GetServiceOpenQuotesResponseType reply = quoteheadersservice.GetServiceOpenQuotes(GetServiceOpenQuotesRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].serviceOpenQuotes = (Response.DataArea[0].serviceOpenQuotes ?? new GetServiceOpenQuotesResponseTypeESAOpenQuotesHeaderServiceOpenQuotes[0])
+                                .Concat(reply.DataArea[0].serviceOpenQuotes ?? new GetServiceOpenQuotesResponseTypeESAOpenQuotesHeaderServiceOpenQuotes[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
 
                 }
@@ -2043,7 +2305,7 @@ namespace MELNELIN.eSales.ZensaTra
         //This method is responsible for getting the list of Equipment quote lines
         public GetEquipmentQuoteLinesResponseType GetEquipmentQuoteLines(string quotenumber, long pagestart, long rowcount, string sortby, string sortdirection, string unitnumber, string model, List<string> companylist)
         {
-            // Uses the quote-lines client with keys "ESAQuoteLines_" plus the first company, or
+            // Uses the quote-lines client with keys "ESAQuoteLines_" plus each company, or
             // "ESAQuoteLines". Rows use companyNumber, like the order-line lookups, and filter by
             // model and unit number. Returns null when the first company is not in CompanyList.
             TraceUtils.TraceMethodEntry("GetEquipmentQuoteLines_CustomerZensaTra");
@@ -2078,10 +2340,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetEquipmentQuoteLinesRequestTypeESAQuoteLines[] EquipmentQuoteReqDataArea = new GetEquipmentQuoteLinesRequestTypeESAQuoteLines[1];
 
                     EquipmentQuoteReqControlArea.processingScope = MELNELIN.eSales.ZensaTra.QuoteLines.processingScope.request;
-                    // Endpoint and activation come from companylist[0]; only companyNumber follows
-                    // i.
+                    // The endpoint, the activation and the row's companyNumber follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        quotelinesservice.Url = ConfigurationManager.AppSettings["ESAQuoteLines_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAQuoteLines"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         EquipmentQuoteReqDataArea[0] = new GetEquipmentQuoteLinesRequestTypeESAQuoteLines();
                         EquipmentQuoteReqDataArea[0].companyNumber = companylist[i];
                         EquipmentQuoteReqDataArea[0].pageStart = pagestart;
@@ -2094,8 +2357,17 @@ namespace MELNELIN.eSales.ZensaTra
 
                         EquipmentQuoteRequest.ControlArea = EquipmentQuoteReqControlArea;
                         EquipmentQuoteRequest.DataArea = EquipmentQuoteReqDataArea;
-                        // Reassigned per pass; the last company's reply is returned.
-                        Response = quotelinesservice.GetEquipmentQuoteLines(EquipmentQuoteRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        GetEquipmentQuoteLinesResponseType reply = quotelinesservice.GetEquipmentQuoteLines(EquipmentQuoteRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].equipmentQuoteLine = (Response.DataArea[0].equipmentQuoteLine ?? new GetEquipmentQuoteLinesResponseTypeESAQuoteLinesEquipmentQuoteLine[0])
+                                .Concat(reply.DataArea[0].equipmentQuoteLine ?? new GetEquipmentQuoteLinesResponseTypeESAQuoteLinesEquipmentQuoteLine[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -2140,9 +2412,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetPartsQuoteLinesRequestTypeESAQuoteLines[] PartsQuoteReqDataArea = new GetPartsQuoteLinesRequestTypeESAQuoteLines[1];
 
                     PartsQuoteReqControlArea.processingScope = MELNELIN.eSales.ZensaTra.QuoteLines.processingScope.request;
-                    // Only companyNumber follows the index.
+                    // The endpoint, the activation and the row's companyNumber follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        quotelinesservice.Url = ConfigurationManager.AppSettings["ESAQuoteLines_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAQuoteLines"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         PartsQuoteReqDataArea[0] = new GetPartsQuoteLinesRequestTypeESAQuoteLines();
                         PartsQuoteReqDataArea[0].companyNumber = companylist[i];
                         PartsQuoteReqDataArea[0].pageStart = pagestart;
@@ -2154,8 +2428,17 @@ namespace MELNELIN.eSales.ZensaTra
 
                         PartsQuoteRequest.ControlArea = PartsQuoteReqControlArea;
                         PartsQuoteRequest.DataArea = PartsQuoteReqDataArea;
-                        // Overwritten per pass; the final reply is returned.
-                        Response = quotelinesservice.GetPartsQuoteLines(PartsQuoteRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        GetPartsQuoteLinesResponseType reply = quotelinesservice.GetPartsQuoteLines(PartsQuoteRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].partQuoteLine = (Response.DataArea[0].partQuoteLine ?? new GetPartsQuoteLinesResponseTypeESAQuoteLinesPartQuoteLine[0])
+                                .Concat(reply.DataArea[0].partQuoteLine ?? new GetPartsQuoteLinesResponseTypeESAQuoteLinesPartQuoteLine[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }
@@ -2200,9 +2483,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetRentalQuoteLinesRequestTypeESAQuoteLines[] RentalQuoteReqDataArea = new GetRentalQuoteLinesRequestTypeESAQuoteLines[1];
 
                     RentalQuoteReqControlArea.processingScope = MELNELIN.eSales.ZensaTra.QuoteLines.processingScope.request;
-                    // Endpoint and activation stay those of the first company.
+                    // The endpoint, the activation and the row's companyNumber follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        quotelinesservice.Url = ConfigurationManager.AppSettings["ESAQuoteLines_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAQuoteLines"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         RentalQuoteReqDataArea[0] = new GetRentalQuoteLinesRequestTypeESAQuoteLines();
                         RentalQuoteReqDataArea[0].companyNumber = companylist[i];
                         RentalQuoteReqDataArea[0].pageStart = pagestart;
@@ -2214,8 +2499,17 @@ namespace MELNELIN.eSales.ZensaTra
                         RentalQuoteReqDataArea[0].unitNumber = unitnumber;
                         RentalQuoteRequest.ControlArea = RentalQuoteReqControlArea;
                         RentalQuoteRequest.DataArea = RentalQuoteReqDataArea;
-                        // Reassigned per pass; only the last reply is returned.
-                        Response = quotelinesservice.GetRentalQuoteLines(RentalQuoteRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        GetRentalQuoteLinesResponseType reply = quotelinesservice.GetRentalQuoteLines(RentalQuoteRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].rentalQuoteLine = (Response.DataArea[0].rentalQuoteLine ?? new GetRentalQuoteLinesResponseTypeESAQuoteLinesRentalQuoteLine[0])
+                                .Concat(reply.DataArea[0].rentalQuoteLine ?? new GetRentalQuoteLinesResponseTypeESAQuoteLinesRentalQuoteLine[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
 
                 }
@@ -2264,9 +2558,11 @@ namespace MELNELIN.eSales.ZensaTra
                     GetServiceQuoteLinesRequestTypeESAQuoteLines[] ServiceQuoteReqDataArea = new GetServiceQuoteLinesRequestTypeESAQuoteLines[1];
 
                     ServiceQuoteReqControlArea.processingScope = MELNELIN.eSales.ZensaTra.QuoteLines.processingScope.request;
-                    // The loop varies only companyNumber.
+                    // The endpoint, the activation and the row's companyNumber follow i.
                     for (int i = 0; i < companylist.Count; i++)
                     {
+                        quotelinesservice.Url = ConfigurationManager.AppSettings["ESAQuoteLines_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAQuoteLines"];
+                        company.company = Convert.ToInt32(companylist[i]);
                         ServiceQuoteReqDataArea[0] = new GetServiceQuoteLinesRequestTypeESAQuoteLines();
                         ServiceQuoteReqDataArea[0].companyNumber = companylist[i];
                         ServiceQuoteReqDataArea[0].pageStart = pagestart;
@@ -2279,8 +2575,17 @@ namespace MELNELIN.eSales.ZensaTra
                         ServiceQuoteReqDataArea[0].unitNumber = unitnumber;
                         ServiceQuoteRequest.ControlArea = ServiceQuoteReqControlArea;
                         ServiceQuoteRequest.DataArea = ServiceQuoteReqDataArea;
-                        // Reassigned per pass; the last company's reply is returned.
-                        Response = quotelinesservice.GetServiceQuoteLines(ServiceQuoteRequest);
+                        // The first reply is kept, and each later company's rows and record count
+                        // are added to its first data area row, the one callers read.
+                        GetServiceQuoteLinesResponseType reply = quotelinesservice.GetServiceQuoteLines(ServiceQuoteRequest);
+                        if (Response == null || Response.DataArea == null || Response.DataArea.Length == 0)
+                            Response = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            Response.DataArea[0].serviceQuoteLine = (Response.DataArea[0].serviceQuoteLine ?? new GetServiceQuoteLinesResponseTypeESAQuoteLinesServiceQuoteLine[0])
+                                .Concat(reply.DataArea[0].serviceQuoteLine ?? new GetServiceQuoteLinesResponseTypeESAQuoteLinesServiceQuoteLine[0]).ToArray();
+                            Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
                 }
             }

@@ -182,6 +182,26 @@ namespace MELNELIN.Tests.EsalesServices
         }
 
         [Fact]
+        public void PartRentalAndServiceOrderLinesAskedOfSeveralCompaniesAreThoseOfTheOrdersCompany()
+        {
+            var companies = new[] { "100", "200" };
+
+            Assert.Equal(new[] { "1R-0750", "326-1643" }, Column(session.Rows("partsrecentsaleslines", new { salesorderno = "PSO1001", companylist = companies }), "PartNo"));
+            Assert.Equal(new[] { "U1001", "U1003" }, Column(session.Rows("rentalrecentsaleslines", new { salesorderno = "RC1001", companylist = companies }), "StockNo"));
+            Assert.Equal("500 h service", Assert.Single(session.Rows("servicerecentsaleslines", new { salesorderno = "SSO1001", companylist = companies }))["JobDescription"]);
+        }
+
+        [Fact]
+        public void OrdersQuotesAndInvoicesAskedOfSeveralCompaniesAreThoseOfTheCustomersCompany()
+        {
+            var paging = new { customercode = "C1001", pagestart = 1, rowcount = 10, companylist = new[] { "100", "200" } };
+
+            Assert.Equal("PSO1001", Assert.Single(session.Rows("partsrecentsales", paging))["OrderNo"]);
+            Assert.Equal("EQ1001", Assert.Single(session.Rows("equipmentopenquotes", paging))["QuoteNo"]);
+            Assert.Equal("U1002", Assert.Single(session.Rows("equipmentinvoicelines", new { invoicenumber = "INV1001", companylist = paging.companylist }))["UnitNo"]);
+        }
+
+        [Fact]
         public void RecentRentalLinesKeepALineWithoutAPlannedDeliveryDate()
         {
             var lines = session.Rows("rentalrecentsaleslines", new { salesorderno = "RC1050" });
