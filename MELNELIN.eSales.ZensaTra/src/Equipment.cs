@@ -19,7 +19,8 @@ namespace MELNELIN.eSales.ZensaTra
     /// <summary>
     /// Wraps the back-office SOAP proxies for equipment, rental pricing, text, service order,
     /// configuration and service text lookups. Each call targets the first company in the list (the
-    /// two pricing lookups ask each company in turn) and rethrows any failure after tracing its message.
+    /// two pricing lookups and GetEquipmentServiceOrders ask each company in turn) and rethrows any
+    /// failure after tracing its message.
     /// </summary>
     public class Equipment
     {
@@ -340,8 +341,12 @@ namespace MELNELIN.eSales.ZensaTra
 
                     controlarea.processingScope = EquipmentOrders.processingScope.request;
 
+                    // Each company is asked at its own url and activation; its service orders and
+                    // record count are added to the first data area entry of the reply kept.
                     for(int i=0; i< companylist.Count;i++)
                     {
+                        openservicesorders.Url = ConfigurationManager.AppSettings["ESAOpenServiceOrders_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAOpenServiceOrders"];
+                        activation.company = Convert.ToInt32(companylist[i]);
 
 
                         datatypeopenserviceorders[0] = new GetOpenServiceOrdersRequestTypeESAOpenServiceOrders();
@@ -360,8 +365,15 @@ namespace MELNELIN.eSales.ZensaTra
                         datatype.ControlArea = controlarea;
                         datatype.DataArea = datatypeopenserviceorders;
 
-                        retopenserviceordersresponse = openservicesorders.GetOpenServiceOrders(datatype);
-                        
+                        var reply = openservicesorders.GetOpenServiceOrders(datatype);
+                        if (retopenserviceordersresponse == null || retopenserviceordersresponse.DataArea == null || retopenserviceordersresponse.DataArea.Length == 0)
+                            retopenserviceordersresponse = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0)
+                        {
+                            retopenserviceordersresponse.DataArea[0].ServiceOrder = (retopenserviceordersresponse.DataArea[0].ServiceOrder ?? new GetOpenServiceOrdersResponseTypeESAOpenServiceOrdersServiceOrder[0])
+                                .Concat(reply.DataArea[0].ServiceOrder ?? new GetOpenServiceOrdersResponseTypeESAOpenServiceOrdersServiceOrder[0]).ToArray();
+                            retopenserviceordersresponse.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
+                        }
                     }
 
                 }
