@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Web.Services;
 using System.Xml.Serialization;
 using System.Configuration;
@@ -11,8 +12,9 @@ using MELNELIN.eSales.ZensaTra.PartsPricing;
 namespace MELNELIN.eSales.ZensaTra
 {
     /// <summary>
-    /// Wraps the parts pricing proxy. Both overloads price parts for a business partner and are
-    /// activated for the first company in the list.
+    /// Wraps the parts pricing proxy. Both overloads price parts for a business partner; the
+    /// single-part one asks each company in turn, the array one is activated for the first company
+    /// in the list.
     /// </summary>
     public class Parts
     {
@@ -70,10 +72,12 @@ namespace MELNELIN.eSales.ZensaTra
 
                     controlarea.processingScope = processingScope.request;
 
-                    // One request per company, each overwriting ret, so only the last company's
-                    // prices come back. Activation stays on the first company throughout.
+                    // One request per company, each sent to that company's url and activated for
+                    // it; its prices are added to the first data area entry of the reply kept.
                     for(int i=0; i< companylist.Count;i++)
                     {
+                        pricingservice.Url = ConfigurationManager.AppSettings["ESAPartsPricing_" + companylist[i]] ?? ConfigurationManager.AppSettings["ESAPartsPricing"];
+                        activation.company = Convert.ToInt32(companylist[i]);
 
                         datatypeesa[0] = new RetrievePartsPricingRequestTypeESAPartsPricing();
                         datatypeesa[0].company = companylist[i];
@@ -86,7 +90,12 @@ namespace MELNELIN.eSales.ZensaTra
                         retrievepartspricing.ControlArea = controlarea;
                         retrievepartspricing.DataArea = datatypeesa;
 
-                        ret = pricingservice.RetrievePartsPricing(retrievepartspricing);
+                        var reply = pricingservice.RetrievePartsPricing(retrievepartspricing);
+                        if (ret == null || ret.DataArea == null || ret.DataArea.Length == 0)
+                            ret = reply;
+                        else if (reply.DataArea != null && reply.DataArea.Length > 0 && reply.DataArea[0].partPricing != null)
+                            ret.DataArea[0].partPricing = (ret.DataArea[0].partPricing ?? new RetrievePartsPricingResponseTypeESAPartsPricingPartPricing[0])
+                                .Concat(reply.DataArea[0].partPricing).ToArray();
                     }
 
                 }
