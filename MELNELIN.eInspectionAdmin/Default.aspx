@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="MELNELIN.eInspectionAdmin._Default" %>
+<%@ Page Language="C#" ValidateRequest="false" AutoEventWireup="true" Inherits="MELNELIN.eInspectionAdmin._Default" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="MELNELIN.eInspectionAdmin.frmChangePassword" %>
+<%@ Page Language="C#" ValidateRequest="false" AutoEventWireup="true" Inherits="MELNELIN.eInspectionAdmin.frmChangePassword" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">

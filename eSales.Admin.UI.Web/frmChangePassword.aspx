@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="true" Inherits="eSales.Admin.UI.Web.frmChangePassword" %>
+<%@ Page Language="C#" ValidateRequest="false" AutoEventWireup="true" Inherits="eSales.Admin.UI.Web.frmChangePassword" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">

@@ -52,7 +52,7 @@ namespace MELNELIN.Tests.EinspectionAdmin
 
             AdminSite.Reply admin = SignIn(site, "admin", "admin");
             AdminSite.Reply inspector = SignIn(new AdminSite(AdminSite.EinspectionAdmin), "adm.inspector", "Inspector-Pass-1");
-            AdminSite.Reply wrong = SignIn(new AdminSite(AdminSite.EinspectionAdmin), "admin", "not-admin");
+            AdminSite.Reply wrong = SignIn(new AdminSite(AdminSite.EinspectionAdmin), "admin", "not<Admin");
 
             Assert.Equal(HttpStatusCode.Found, admin.Status);
             Assert.EndsWith("/eInspectionAdmin/UserManagement.aspx", admin.Location);

@@ -24,7 +24,7 @@ namespace MELNELIN.Tests.EsalesAdmin
         {
             AdminSite local = new AdminSite(AdminSite.EsalesAdmin);
             AdminSite.Reply admin = SignIn(local, "admin", "admin");
-            AdminSite.Reply wrong = SignIn(new AdminSite(AdminSite.EsalesAdmin), "admin", "not-it");
+            AdminSite.Reply wrong = SignIn(new AdminSite(AdminSite.EsalesAdmin), "admin", "not<It");
             // Directory users (AuthenticationType AD): the password is checked by the LDAP stand-in.
             AdminSite directory = new AdminSite(AdminSite.EsalesAdmin);
             AdminSite.Reply kadmin = SignIn(directory, "kadmin", "Kadmin-Pass-1");
