@@ -165,8 +165,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].equipmentOrderLine = (Response.DataArea[0].equipmentOrderLine ?? new FetchEquipmentSalesOrderLinesResponseTypeESAOrderLinesEquipmentOrderLine[0])
-                                .Concat(reply.DataArea[0].equipmentOrderLine ?? new FetchEquipmentSalesOrderLinesResponseTypeESAOrderLinesEquipmentOrderLine[0]).ToArray();
+                            Response.DataArea[0].equipmentOrderLine = ReplyRows.Join(Response.DataArea[0].equipmentOrderLine, reply.DataArea[0].equipmentOrderLine);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -261,8 +260,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].partOrderLine = (Response.DataArea[0].partOrderLine ?? new FetchPartSalesOrderLinesResponseTypeESAOrderLinesPartOrderLine[0])
-                                .Concat(reply.DataArea[0].partOrderLine ?? new FetchPartSalesOrderLinesResponseTypeESAOrderLinesPartOrderLine[0]).ToArray();
+                            Response.DataArea[0].partOrderLine = ReplyRows.Join(Response.DataArea[0].partOrderLine, reply.DataArea[0].partOrderLine);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -346,8 +344,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].rentalContractLine = (Response.DataArea[0].rentalContractLine ?? new FetchRentalContractLinesResponseTypeESAOrderLinesRentalContractLine[0])
-                                .Concat(reply.DataArea[0].rentalContractLine ?? new FetchRentalContractLinesResponseTypeESAOrderLinesRentalContractLine[0]).ToArray();
+                            Response.DataArea[0].rentalContractLine = ReplyRows.Join(Response.DataArea[0].rentalContractLine, reply.DataArea[0].rentalContractLine);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -429,8 +426,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].serviceOrderLine = (Response.DataArea[0].serviceOrderLine ?? new FetchServiceOrderLinesResponseTypeESAOrderLinesServiceOrderLine[0])
-                                .Concat(reply.DataArea[0].serviceOrderLine ?? new FetchServiceOrderLinesResponseTypeESAOrderLinesServiceOrderLine[0]).ToArray();
+                            Response.DataArea[0].serviceOrderLine = ReplyRows.Join(Response.DataArea[0].serviceOrderLine, reply.DataArea[0].serviceOrderLine);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -704,8 +700,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].invoiceHeader = (Response.DataArea[0].invoiceHeader ?? new FetchInvoiceHeadersByDepartmentResponseTypeESAInvoiceHeadersInvoiceHeader[0])
-                                .Concat(reply.DataArea[0].invoiceHeader ?? new FetchInvoiceHeadersByDepartmentResponseTypeESAInvoiceHeadersInvoiceHeader[0]).ToArray();
+                            Response.DataArea[0].invoiceHeader = ReplyRows.Join(Response.DataArea[0].invoiceHeader, reply.DataArea[0].invoiceHeader);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -786,8 +781,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].invoiceHeader = (Response.DataArea[0].invoiceHeader ?? new FetchInvoiceHeadersByDurationResponseTypeESAInvoiceHeadersInvoiceHeader[0])
-                                .Concat(reply.DataArea[0].invoiceHeader ?? new FetchInvoiceHeadersByDurationResponseTypeESAInvoiceHeadersInvoiceHeader[0]).ToArray();
+                            Response.DataArea[0].invoiceHeader = ReplyRows.Join(Response.DataArea[0].invoiceHeader, reply.DataArea[0].invoiceHeader);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -869,8 +863,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].equipRentalInvoiceLine = (Response.DataArea[0].equipRentalInvoiceLine ?? new FetchEquipmentInvoiceLinesResponseTypeESAInvoiceLinesEquipRentalInvoiceLine[0])
-                                .Concat(reply.DataArea[0].equipRentalInvoiceLine ?? new FetchEquipmentInvoiceLinesResponseTypeESAInvoiceLinesEquipRentalInvoiceLine[0]).ToArray();
+                            Response.DataArea[0].equipRentalInvoiceLine = ReplyRows.Join(Response.DataArea[0].equipRentalInvoiceLine, reply.DataArea[0].equipRentalInvoiceLine);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -941,8 +934,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].partInvoiceLine = (Response.DataArea[0].partInvoiceLine ?? new FetchPartInvoiceLinesResponseTypeESAInvoiceLinesPartInvoiceLine[0])
-                                .Concat(reply.DataArea[0].partInvoiceLine ?? new FetchPartInvoiceLinesResponseTypeESAInvoiceLinesPartInvoiceLine[0]).ToArray();
+                            Response.DataArea[0].partInvoiceLine = ReplyRows.Join(Response.DataArea[0].partInvoiceLine, reply.DataArea[0].partInvoiceLine);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -1009,8 +1001,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].equipRentalInvoiceLine = (Response.DataArea[0].equipRentalInvoiceLine ?? new FetchRentalInvoiceLinesResponseTypeESAInvoiceLinesEquipRentalInvoiceLine[0])
-                                .Concat(reply.DataArea[0].equipRentalInvoiceLine ?? new FetchRentalInvoiceLinesResponseTypeESAInvoiceLinesEquipRentalInvoiceLine[0]).ToArray();
+                            Response.DataArea[0].equipRentalInvoiceLine = ReplyRows.Join(Response.DataArea[0].equipRentalInvoiceLine, reply.DataArea[0].equipRentalInvoiceLine);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -1080,8 +1071,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].serviceInvoiceLine = (Response.DataArea[0].serviceInvoiceLine ?? new FetchServiceInvoiceLinesResponseTypeESAInvoiceLinesServiceInvoiceLine[0])
-                                .Concat(reply.DataArea[0].serviceInvoiceLine ?? new FetchServiceInvoiceLinesResponseTypeESAInvoiceLinesServiceInvoiceLine[0]).ToArray();
+                            Response.DataArea[0].serviceInvoiceLine = ReplyRows.Join(Response.DataArea[0].serviceInvoiceLine, reply.DataArea[0].serviceInvoiceLine);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -1220,8 +1210,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].equipmentSalesOrder = (Response.DataArea[0].equipmentSalesOrder ?? new GetEquipmentSalesOrderResponseTypeESAOrderHistoryEquipmentSalesOrder[0])
-                                .Concat(reply.DataArea[0].equipmentSalesOrder ?? new GetEquipmentSalesOrderResponseTypeESAOrderHistoryEquipmentSalesOrder[0]).ToArray();
+                            Response.DataArea[0].equipmentSalesOrder = ReplyRows.Join(Response.DataArea[0].equipmentSalesOrder, reply.DataArea[0].equipmentSalesOrder);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -1291,8 +1280,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].partsSalesOrder = (Response.DataArea[0].partsSalesOrder ?? new GetPartsSalesOrderResponseTypeESAOrderHistoryPartsSalesOrder[0])
-                                .Concat(reply.DataArea[0].partsSalesOrder ?? new GetPartsSalesOrderResponseTypeESAOrderHistoryPartsSalesOrder[0]).ToArray();
+                            Response.DataArea[0].partsSalesOrder = ReplyRows.Join(Response.DataArea[0].partsSalesOrder, reply.DataArea[0].partsSalesOrder);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -1360,8 +1348,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].rentalContract = (Response.DataArea[0].rentalContract ?? new GetRentalSalesOrderResponseTypeESAOrderHistoryRentalContract[0])
-                                .Concat(reply.DataArea[0].rentalContract ?? new GetRentalSalesOrderResponseTypeESAOrderHistoryRentalContract[0]).ToArray();
+                            Response.DataArea[0].rentalContract = ReplyRows.Join(Response.DataArea[0].rentalContract, reply.DataArea[0].rentalContract);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -1429,8 +1416,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].serviceSalesOrder = (Response.DataArea[0].serviceSalesOrder ?? new GetServiceSalesOrderResponseTypeESAOrderHistoryServiceSalesOrder[0])
-                                .Concat(reply.DataArea[0].serviceSalesOrder ?? new GetServiceSalesOrderResponseTypeESAOrderHistoryServiceSalesOrder[0]).ToArray();
+                            Response.DataArea[0].serviceSalesOrder = ReplyRows.Join(Response.DataArea[0].serviceSalesOrder, reply.DataArea[0].serviceSalesOrder);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -1506,8 +1492,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].equipmentSalesOrder = (Response.DataArea[0].equipmentSalesOrder ?? new GetRecentEquipmentSalesOrderResponseTypeESAOrderHistoryEquipmentSalesOrder[0])
-                                .Concat(reply.DataArea[0].equipmentSalesOrder ?? new GetRecentEquipmentSalesOrderResponseTypeESAOrderHistoryEquipmentSalesOrder[0]).ToArray();
+                            Response.DataArea[0].equipmentSalesOrder = ReplyRows.Join(Response.DataArea[0].equipmentSalesOrder, reply.DataArea[0].equipmentSalesOrder);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -1577,8 +1562,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].partsSalesOrder = (Response.DataArea[0].partsSalesOrder ?? new GetRecentPartsSalesOrderResponseTypeESAOrderHistoryPartsSalesOrder[0])
-                                .Concat(reply.DataArea[0].partsSalesOrder ?? new GetRecentPartsSalesOrderResponseTypeESAOrderHistoryPartsSalesOrder[0]).ToArray();
+                            Response.DataArea[0].partsSalesOrder = ReplyRows.Join(Response.DataArea[0].partsSalesOrder, reply.DataArea[0].partsSalesOrder);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -1648,8 +1632,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].rentalContract = (Response.DataArea[0].rentalContract ?? new GetRecentRentalSalesOrderResponseTypeESAOrderHistoryRentalContract[0])
-                                .Concat(reply.DataArea[0].rentalContract ?? new GetRecentRentalSalesOrderResponseTypeESAOrderHistoryRentalContract[0]).ToArray();
+                            Response.DataArea[0].rentalContract = ReplyRows.Join(Response.DataArea[0].rentalContract, reply.DataArea[0].rentalContract);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -1718,8 +1701,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].serviceSalesOrder = (Response.DataArea[0].serviceSalesOrder ?? new GetRecentServiceSalesOrderResponseTypeESAOrderHistoryServiceSalesOrder[0])
-                                .Concat(reply.DataArea[0].serviceSalesOrder ?? new GetRecentServiceSalesOrderResponseTypeESAOrderHistoryServiceSalesOrder[0]).ToArray();
+                            Response.DataArea[0].serviceSalesOrder = ReplyRows.Join(Response.DataArea[0].serviceSalesOrder, reply.DataArea[0].serviceSalesOrder);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -1789,8 +1771,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].equipmentSalesOrder = (Response.DataArea[0].equipmentSalesOrder ?? new GetPendingEquipmentSalesOrderResponseTypeESAOrderHistoryEquipmentSalesOrder[0])
-                                .Concat(reply.DataArea[0].equipmentSalesOrder ?? new GetPendingEquipmentSalesOrderResponseTypeESAOrderHistoryEquipmentSalesOrder[0]).ToArray();
+                            Response.DataArea[0].equipmentSalesOrder = ReplyRows.Join(Response.DataArea[0].equipmentSalesOrder, reply.DataArea[0].equipmentSalesOrder);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -1857,8 +1838,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].partsSalesOrder = (Response.DataArea[0].partsSalesOrder ?? new GetPendingPartsSalesOrderResponseTypeESAOrderHistoryPartsSalesOrder[0])
-                                .Concat(reply.DataArea[0].partsSalesOrder ?? new GetPendingPartsSalesOrderResponseTypeESAOrderHistoryPartsSalesOrder[0]).ToArray();
+                            Response.DataArea[0].partsSalesOrder = ReplyRows.Join(Response.DataArea[0].partsSalesOrder, reply.DataArea[0].partsSalesOrder);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -1925,8 +1905,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].rentalContract = (Response.DataArea[0].rentalContract ?? new GetPendingRentalSalesOrderResponseTypeESAOrderHistoryRentalContract[0])
-                                .Concat(reply.DataArea[0].rentalContract ?? new GetPendingRentalSalesOrderResponseTypeESAOrderHistoryRentalContract[0]).ToArray();
+                            Response.DataArea[0].rentalContract = ReplyRows.Join(Response.DataArea[0].rentalContract, reply.DataArea[0].rentalContract);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -1993,8 +1972,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].serviceSalesOrder = (Response.DataArea[0].serviceSalesOrder ?? new GetPendingServiceSalesOrderResponseTypeESAOrderHistoryServiceSalesOrder[0])
-                                .Concat(reply.DataArea[0].serviceSalesOrder ?? new GetPendingServiceSalesOrderResponseTypeESAOrderHistoryServiceSalesOrder[0]).ToArray();
+                            Response.DataArea[0].serviceSalesOrder = ReplyRows.Join(Response.DataArea[0].serviceSalesOrder, reply.DataArea[0].serviceSalesOrder);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -2076,8 +2054,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].equipmentOpenQuotes = (Response.DataArea[0].equipmentOpenQuotes ?? new GetEquipmentOpenQuotesResponseTypeESAOpenQuotesHeaderEquipmentOpenQuotes[0])
-                                .Concat(reply.DataArea[0].equipmentOpenQuotes ?? new GetEquipmentOpenQuotesResponseTypeESAOpenQuotesHeaderEquipmentOpenQuotes[0]).ToArray();
+                            Response.DataArea[0].equipmentOpenQuotes = ReplyRows.Join(Response.DataArea[0].equipmentOpenQuotes, reply.DataArea[0].equipmentOpenQuotes);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -2145,8 +2122,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].partsOpenQuotes = (Response.DataArea[0].partsOpenQuotes ?? new GetPartsOpenQuotesResponseTypeESAOpenQuotesHeaderPartsOpenQuotes[0])
-                                .Concat(reply.DataArea[0].partsOpenQuotes ?? new GetPartsOpenQuotesResponseTypeESAOpenQuotesHeaderPartsOpenQuotes[0]).ToArray();
+                            Response.DataArea[0].partsOpenQuotes = ReplyRows.Join(Response.DataArea[0].partsOpenQuotes, reply.DataArea[0].partsOpenQuotes);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -2214,8 +2190,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].rentalOpenQuotes = (Response.DataArea[0].rentalOpenQuotes ?? new GetRentalOpenQuotesResponseTypeESAOpenQuotesHeaderRentalOpenQuotes[0])
-                                .Concat(reply.DataArea[0].rentalOpenQuotes ?? new GetRentalOpenQuotesResponseTypeESAOpenQuotesHeaderRentalOpenQuotes[0]).ToArray();
+                            Response.DataArea[0].rentalOpenQuotes = ReplyRows.Join(Response.DataArea[0].rentalOpenQuotes, reply.DataArea[0].rentalOpenQuotes);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -2283,8 +2258,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].serviceOpenQuotes = (Response.DataArea[0].serviceOpenQuotes ?? new GetServiceOpenQuotesResponseTypeESAOpenQuotesHeaderServiceOpenQuotes[0])
-                                .Concat(reply.DataArea[0].serviceOpenQuotes ?? new GetServiceOpenQuotesResponseTypeESAOpenQuotesHeaderServiceOpenQuotes[0]).ToArray();
+                            Response.DataArea[0].serviceOpenQuotes = ReplyRows.Join(Response.DataArea[0].serviceOpenQuotes, reply.DataArea[0].serviceOpenQuotes);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -2364,8 +2338,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].equipmentQuoteLine = (Response.DataArea[0].equipmentQuoteLine ?? new GetEquipmentQuoteLinesResponseTypeESAQuoteLinesEquipmentQuoteLine[0])
-                                .Concat(reply.DataArea[0].equipmentQuoteLine ?? new GetEquipmentQuoteLinesResponseTypeESAQuoteLinesEquipmentQuoteLine[0]).ToArray();
+                            Response.DataArea[0].equipmentQuoteLine = ReplyRows.Join(Response.DataArea[0].equipmentQuoteLine, reply.DataArea[0].equipmentQuoteLine);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -2435,8 +2408,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].partQuoteLine = (Response.DataArea[0].partQuoteLine ?? new GetPartsQuoteLinesResponseTypeESAQuoteLinesPartQuoteLine[0])
-                                .Concat(reply.DataArea[0].partQuoteLine ?? new GetPartsQuoteLinesResponseTypeESAQuoteLinesPartQuoteLine[0]).ToArray();
+                            Response.DataArea[0].partQuoteLine = ReplyRows.Join(Response.DataArea[0].partQuoteLine, reply.DataArea[0].partQuoteLine);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -2506,8 +2478,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].rentalQuoteLine = (Response.DataArea[0].rentalQuoteLine ?? new GetRentalQuoteLinesResponseTypeESAQuoteLinesRentalQuoteLine[0])
-                                .Concat(reply.DataArea[0].rentalQuoteLine ?? new GetRentalQuoteLinesResponseTypeESAQuoteLinesRentalQuoteLine[0]).ToArray();
+                            Response.DataArea[0].rentalQuoteLine = ReplyRows.Join(Response.DataArea[0].rentalQuoteLine, reply.DataArea[0].rentalQuoteLine);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }
@@ -2582,8 +2553,7 @@ namespace MELNELIN.eSales.ZensaTra
                             Response = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            Response.DataArea[0].serviceQuoteLine = (Response.DataArea[0].serviceQuoteLine ?? new GetServiceQuoteLinesResponseTypeESAQuoteLinesServiceQuoteLine[0])
-                                .Concat(reply.DataArea[0].serviceQuoteLine ?? new GetServiceQuoteLinesResponseTypeESAQuoteLinesServiceQuoteLine[0]).ToArray();
+                            Response.DataArea[0].serviceQuoteLine = ReplyRows.Join(Response.DataArea[0].serviceQuoteLine, reply.DataArea[0].serviceQuoteLine);
                             Response.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Web.Services;
 using System.Xml.Serialization;
 using System.Configuration;
@@ -114,8 +113,7 @@ namespace MELNELIN.eSales.ZensaTra
                         if (retequipmentpricinginforesponse == null || retequipmentpricinginforesponse.DataArea == null || retequipmentpricinginforesponse.DataArea.Length == 0)
                             retequipmentpricinginforesponse = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0 && reply.DataArea[0].equipmentRentalPriceInfo != null)
-                            retequipmentpricinginforesponse.DataArea[0].equipmentRentalPriceInfo = (retequipmentpricinginforesponse.DataArea[0].equipmentRentalPriceInfo ?? new RetrieveEquipmentPricingInfoResponseTypeESAEquipmentRentalPricingEquipmentRentalPriceInfo[0])
-                                .Concat(reply.DataArea[0].equipmentRentalPriceInfo).ToArray();
+                            retequipmentpricinginforesponse.DataArea[0].equipmentRentalPriceInfo = ReplyRows.Join(retequipmentpricinginforesponse.DataArea[0].equipmentRentalPriceInfo, reply.DataArea[0].equipmentRentalPriceInfo);
                     }
 
                 }
@@ -204,7 +202,7 @@ namespace MELNELIN.eSales.ZensaTra
                         if (retequipmentpricinginforesponse == null || retequipmentpricinginforesponse.DataArea == null)
                             retequipmentpricinginforesponse = reply;
                         else if (reply.DataArea != null)
-                            retequipmentpricinginforesponse.DataArea = retequipmentpricinginforesponse.DataArea.Concat(reply.DataArea).ToArray();
+                            retequipmentpricinginforesponse.DataArea = ReplyRows.Join(retequipmentpricinginforesponse.DataArea, reply.DataArea);
 
                     }
 
@@ -370,8 +368,7 @@ namespace MELNELIN.eSales.ZensaTra
                             retopenserviceordersresponse = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0)
                         {
-                            retopenserviceordersresponse.DataArea[0].ServiceOrder = (retopenserviceordersresponse.DataArea[0].ServiceOrder ?? new GetOpenServiceOrdersResponseTypeESAOpenServiceOrdersServiceOrder[0])
-                                .Concat(reply.DataArea[0].ServiceOrder ?? new GetOpenServiceOrdersResponseTypeESAOpenServiceOrdersServiceOrder[0]).ToArray();
+                            retopenserviceordersresponse.DataArea[0].ServiceOrder = ReplyRows.Join(retopenserviceordersresponse.DataArea[0].ServiceOrder, reply.DataArea[0].ServiceOrder);
                             retopenserviceordersresponse.DataArea[0].totalRecords += reply.DataArea[0].totalRecords;
                         }
                     }

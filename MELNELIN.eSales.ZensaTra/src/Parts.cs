@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Web.Services;
 using System.Xml.Serialization;
 using System.Configuration;
@@ -94,8 +93,7 @@ namespace MELNELIN.eSales.ZensaTra
                         if (ret == null || ret.DataArea == null || ret.DataArea.Length == 0)
                             ret = reply;
                         else if (reply.DataArea != null && reply.DataArea.Length > 0 && reply.DataArea[0].partPricing != null)
-                            ret.DataArea[0].partPricing = (ret.DataArea[0].partPricing ?? new RetrievePartsPricingResponseTypeESAPartsPricingPartPricing[0])
-                                .Concat(reply.DataArea[0].partPricing).ToArray();
+                            ret.DataArea[0].partPricing = ReplyRows.Join(ret.DataArea[0].partPricing, reply.DataArea[0].partPricing);
                     }
 
                 }
