@@ -133,6 +133,10 @@ namespace MELNELIN.eInspection.Data.Entities
                 {
                     this.command = this.datasource.GetSqlStringCommand(databaseobject);
                 }
+                else if (this.isdbobjecttypequery)
+                {
+                    this.command = this.datasource.GetSqlStringCommand(databaseobject);
+                }
                 else
                 {
                     this.command = this.datasource.GetStoredProcCommand(databaseobject);

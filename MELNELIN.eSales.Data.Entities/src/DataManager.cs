@@ -201,6 +201,10 @@ namespace MELNELIN.eSales.Data.Entities
                 {
                     command = datasource.GetSqlStringCommand(databaseobject);
                 }
+                else if (isdbobjecttypequery)
+                {
+                    command = datasource.GetSqlStringCommand(databaseobject);
+                }
                 else
                 {
                     command = datasource.GetStoredProcCommand(databaseobject);
