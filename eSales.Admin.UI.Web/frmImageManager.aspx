@@ -5,7 +5,7 @@
         <i id="imgStatusMsg" runat="server"></i>
         <span id="lblStatusMessage" runat="server"></span>
     </div>
-    <div class="form-row"><asp:Label ID="lblCompany" runat="server" Text="Company" /> <asp:DropDownList ID="ddlcompany" runat="server" /></div>
+    <div class="form-row"><asp:Label ID="lblCompany" runat="server" Text="Company" /> <asp:DropDownList ID="ddlcompany" runat="server" AutoPostBack="true" /></div>
     <asp:HiddenField ID="hdnCategory" runat="server" Value="ProductCategory" />
     <div class="form-row">
         <label><input type="radio" name="imageCategory" value="ProductCategory" checked="checked" onclick="setCategory(this.value)" /> Product Category</label>
@@ -15,20 +15,20 @@
     <div class="form-row" data-category="ProductCategory">
         <asp:Label ID="lblProductCategory" runat="server" Text="Product Category" />
         <asp:TextBox ID="txtProdCategory" runat="server" AutoPostBack="true" OnTextChanged="txtProdCategory_TextChanged" />
-        <ajaxToolkit:AutoCompleteExtender ID="AutoCompleteExtender1" runat="server" TargetControlID="txtProdCategory" ServiceMethod="GetProductList" MinimumPrefixLength="1" CompletionSetCount="10" />
+        <ajaxToolkit:AutoCompleteExtender ID="AutoCompleteExtender1" runat="server" TargetControlID="txtProdCategory" ServiceMethod="GetProductList" MinimumPrefixLength="1" CompletionSetCount="10" UseContextKey="true" />
     </div>
     <div class="form-row" data-category="SubProductCategory" style="display: none">
         <asp:Label ID="Label1" runat="server" Text="Model" />
         <asp:TextBox ID="txtModel" runat="server" AutoPostBack="true" OnTextChanged="txtModel_TextChanged" />
-        <ajaxToolkit:AutoCompleteExtender ID="AutoCompleteExtender2" runat="server" TargetControlID="txtModel" ServiceMethod="GetModelList" MinimumPrefixLength="1" CompletionSetCount="10" />
+        <ajaxToolkit:AutoCompleteExtender ID="AutoCompleteExtender2" runat="server" TargetControlID="txtModel" ServiceMethod="GetModelList" MinimumPrefixLength="1" CompletionSetCount="10" UseContextKey="true" />
         <asp:Label ID="lblManufacturer" runat="server" Text="Manufacturer" />
         <asp:TextBox ID="txtManufacture" runat="server" AutoPostBack="true" OnTextChanged="txtManufacture_TextChanged" />
-        <ajaxToolkit:AutoCompleteExtender ID="AutoCompleteExtender3" runat="server" TargetControlID="txtManufacture" ServiceMethod="GetManufactureList" MinimumPrefixLength="1" CompletionSetCount="10" />
+        <ajaxToolkit:AutoCompleteExtender ID="AutoCompleteExtender3" runat="server" TargetControlID="txtManufacture" ServiceMethod="GetManufactureList" MinimumPrefixLength="1" CompletionSetCount="10" UseContextKey="true" />
     </div>
     <div class="form-row" data-category="Equipment" style="display: none">
         <asp:Label ID="lblunitno" runat="server" Text="Unit No." />
         <asp:TextBox ID="txtUnitNo" runat="server" AutoPostBack="true" OnTextChanged="txtUnitNo_TextChanged" />
-        <ajaxToolkit:AutoCompleteExtender ID="AutoCompleteExtender4" runat="server" TargetControlID="txtUnitNo" ServiceMethod="GetUnitNoList" MinimumPrefixLength="1" CompletionSetCount="10" />
+        <ajaxToolkit:AutoCompleteExtender ID="AutoCompleteExtender4" runat="server" TargetControlID="txtUnitNo" ServiceMethod="GetUnitNoList" MinimumPrefixLength="1" CompletionSetCount="10" UseContextKey="true" />
     </div>
     <div class="form-row">
         <esales:FileUpload ID="fu_images" runat="server" AllowMultiple="true" />

@@ -33,6 +33,8 @@ namespace eSales.Admin.UI.Web
             {
                 BindCompanyList();
             }
+            // The autocomplete page methods get the chosen company as their context key.
+            AutoCompleteExtender1.ContextKey = AutoCompleteExtender2.ContextKey = AutoCompleteExtender3.ContextKey = AutoCompleteExtender4.ContextKey = ddlcompany.SelectedValue;
 
             // include analytics tracking if enabled
             if ((SessionHandler.AppConfigs != null) && SessionHandler.AppConfigs.IsAnalyticsEnabled_Admin == "true")
@@ -88,39 +90,39 @@ namespace eSales.Admin.UI.Web
 
         /// <summary>
         /// This page method is called by the autocomplete extender. The count argument is ignored,
-        /// and the company is always "550" whatever is chosen in ddlcompany.
+        /// and the context key is the company chosen in ddlcompany.
         /// </summary>
         [WebMethod]
         [System.Web.Script.Services.ScriptMethod]
-        public static List<string> GetProductList(string prefixText, int count)
+        public static List<string> GetProductList(string prefixText, int count, string contextKey)
         {
             suggestions = new List<string>();
-            suggestions = getAutoSuggestion(prefixText, "550", "ProductCategory", "productcategory");
+            suggestions = getAutoSuggestion(prefixText, contextKey, "ProductCategory", "productcategory");
             return suggestions;
         }
 
         [WebMethod]
         [System.Web.Script.Services.ScriptMethod]
-        public static List<string> GetModelList(string prefixText, int count)
+        public static List<string> GetModelList(string prefixText, int count, string contextKey)
         {
             suggestions = new List<string>();
-            suggestions = getAutoSuggestion(prefixText, "550", "SubProductCategory", "model");
+            suggestions = getAutoSuggestion(prefixText, contextKey, "SubProductCategory", "model");
             return suggestions;
         }
         [WebMethod]
         [System.Web.Script.Services.ScriptMethod]
-        public static List<string> GetManufactureList(string prefixText, int count)
+        public static List<string> GetManufactureList(string prefixText, int count, string contextKey)
         {
             suggestions = new List<string>();
-            suggestions = getAutoSuggestion(prefixText, "550", "SubProductCategory", "manufacture");
+            suggestions = getAutoSuggestion(prefixText, contextKey, "SubProductCategory", "manufacture");
             return suggestions;
         }
         [WebMethod]
         [System.Web.Script.Services.ScriptMethod]
-        public static List<string> GetUnitNoList(string prefixText, int count)
+        public static List<string> GetUnitNoList(string prefixText, int count, string contextKey)
         {
             suggestions = new List<string>();
-            suggestions = getAutoSuggestion(prefixText, "550", "Equipment", "unitno");
+            suggestions = getAutoSuggestion(prefixText, contextKey, "Equipment", "unitno");
             return suggestions;
         }
         /// <summary>

@@ -270,6 +270,24 @@ namespace MELNELIN.Tests.EsalesAdmin
         }
 
         [Fact]
+        public void ImageManagerSuggestsModelsOfTheChosenCompany()
+        {
+            AdminSite site = SignedIn();
+            AdminSite.Reply form = site.Get("frmImageManager.aspx");
+            Dictionary<string, string> fields = Fields(form);
+            fields[Main + "ddlcompany"] = "200";
+            fields["__EVENTTARGET"] = Main + "ddlcompany";
+            AdminSite.Reply page = site.PostBack("frmImageManager.aspx", form, fields);
+            // The model box's script posts the typed text with the page's context key.
+            Match contextKey = Regex.Match(page.Body, "GetModelList\"\\);.*?contextKey:(\"[^\"]*\")");
+
+            AdminSite.Reply models = site.PostJson("frmImageManager.aspx/GetModelList", "{\"prefixText\":\"D\",\"count\":10,\"contextKey\":" + contextKey.Groups[1].Value + "}");
+
+            Assert.Equal("\"200\"", contextKey.Groups[1].Value);
+            Assert.Equal("{\"d\":[\"Track-Type Tractor D6T(D6T)\"]}", models.Body);
+        }
+
+        [Fact]
         public void UploadImagesStoresAnEquipmentPicture()
         {
             AdminSite site = SignedIn();

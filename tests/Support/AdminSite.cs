@@ -93,6 +93,12 @@ namespace MELNELIN.Tests.Support
             return Send(BaseUrl + page, Encoding.UTF8.GetBytes(body.ToString()), "application/x-www-form-urlencoded");
         }
 
+        /// <summary>Calls a page method (page.aspx/Method) with a JSON body, as a page's script does.</summary>
+        public Reply PostJson(string method, string json)
+        {
+            return Send(BaseUrl + method, Encoding.UTF8.GetBytes(json), "application/json; charset=utf-8");
+        }
+
         private Reply Send(string url, byte[] bytes, string contentType)
         {
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);

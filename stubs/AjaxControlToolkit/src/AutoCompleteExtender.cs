@@ -8,6 +8,7 @@ namespace AjaxControlToolkit
     /// Attaches suggestions to the text box TargetControlID: once MinimumPrefixLength characters
     /// are typed, the script posts {prefixText, count} as JSON to the page method ServiceMethod
     /// (on ServicePath, default the page itself) and lists the returned strings ("d") in a datalist.
+    /// With UseContextKey, ContextKey is posted beside them as contextKey.
     /// </summary>
     [ParseChildren(true)]
     [PersistChildren(false)]
@@ -22,6 +23,10 @@ namespace AjaxControlToolkit
         public int MinimumPrefixLength { get; set; } = 3;
 
         public int CompletionSetCount { get; set; } = 10;
+
+        public bool UseContextKey { get; set; }
+
+        public string ContextKey { get; set; }
 
         protected override void Render(HtmlTextWriter writer)
         {
@@ -42,7 +47,8 @@ namespace AjaxControlToolkit
                 + "x.onload=function(){if(x.status!=200)return;var r=JSON.parse(x.responseText);var d=r.d||r;"
                 + "var l=document.getElementById('" + list + "');l.innerHTML='';"
                 + "for(var i=0;i<d.length;i++){var o=document.createElement('option');o.value=d[i];l.appendChild(o);}};"
-                + "x.send(JSON.stringify({prefixText:v,count:" + CompletionSetCount + "}));});})();</script>");
+                + "x.send(JSON.stringify({prefixText:v,count:" + CompletionSetCount
+                + (UseContextKey ? ",contextKey:" + HttpUtility.JavaScriptStringEncode(ContextKey, true) : "") + "}));});})();</script>");
         }
     }
 }
