@@ -132,18 +132,18 @@ namespace MELNELIN.Part.Business
                         }
                     }
 
-                    // The manufacturer filter only runs if earlier filters left rows. With no
-                    // manufacturer codes given, the table from the text filters is used as it
-                    // stands.
-                    if (partmanufacturercode != null && partmanufacturercode.Count > 0 && datatableSearch != null && datatableSearch.Rows.Count > 0)
+                    // The manufacturer and in-stock filters only run if earlier filters left rows.
+                    // With neither manufacturer codes nor in-stock given, the table from the text
+                    // filters is used as it stands.
+                    if ((partmanufacturercode != null && partmanufacturercode.Count > 0 || instockstatus) && datatableSearch != null && datatableSearch.Rows.Count > 0)
                     {
                         if (instockstatus)
                         {
                             // The manufacturer list is trimmed and lower-cased for every row, so
-                            // the cost grows with rows times codes. Availability must be stored as
-                            // a double here. It is compared as a double, so any positive value
-                            // counts as in stock.
-                            queryResults = datatableSearch.AsEnumerable().Where(row => partmanufacturercode.Select(listitem => listitem.Trim().ToLower()).Contains(row.Field<string>("ManufacturerCode").Trim().ToLower()) && row.Field<double>("Availability") > 0);
+                            // the cost grows with rows times codes; with no codes every
+                            // manufacturer passes. Availability must be stored as a double here.
+                            // It is compared as a double, so any positive value counts as in stock.
+                            queryResults = datatableSearch.AsEnumerable().Where(row => (partmanufacturercode == null || partmanufacturercode.Count == 0 || partmanufacturercode.Select(listitem => listitem.Trim().ToLower()).Contains(row.Field<string>("ManufacturerCode").Trim().ToLower())) && row.Field<double>("Availability") > 0);
                         }
                         else
                         {
