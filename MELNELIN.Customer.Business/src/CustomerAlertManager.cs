@@ -101,7 +101,7 @@ namespace MELNELIN.Customer.Business
                         quotes.QuoteNo = servicequotes[index].QuoteNo;
                         quotes.CustomerCode = servicequotes[index].CustomerCode;
                         quotes.CustomerName = servicequotes[index].CustomerName;
-                        quotes.Department = "Rental";
+                        quotes.Department = "Service";
                         quotes.ExpiryDate = Convert.ToDateTime(servicequotes[index].QuotationExpiryDate);
                         salesquotes.Add(quotes);
                     }
@@ -187,7 +187,7 @@ namespace MELNELIN.Customer.Business
                         quotes.QuoteNo = servicequotes[index].QuoteNo;
                         quotes.CustomerCode = customercode;
                         quotes.CustomerName = servicequotes[index].CustomerName;
-                        quotes.Department = "Rental";
+                        quotes.Department = "Service";
                         quotes.ExpiryDate = Convert.ToDateTime(servicequotes[index].QuotationExpiryDate);
                         salesquotes.Add(quotes);
                     }
