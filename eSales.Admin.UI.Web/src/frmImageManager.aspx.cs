@@ -172,7 +172,7 @@ namespace eSales.Admin.UI.Web
                 {
                     // "productcategory" is tested before "model" and "manufacture" so each type is
                     // parsed as its own entity list. Any other type, such as unit numbers, is read
-                    // as a plain string list.
+                    // as a list of units and suggests their unit numbers.
                     if (type.ToLower().Contains("productcategory"))
                     {
                         lstProductCategory = JSONHelper.JsonDeserialize<List<ProductCategory>>(results);
@@ -191,7 +191,7 @@ namespace eSales.Admin.UI.Web
                     }
                     else
                     {
-                        suggestions = JSONHelper.JsonDeserialize<List<string>>(results);
+                        suggestions = JSONHelper.JsonDeserialize<List<EquipmentInfo>>(results).Select(a => a.UnitNumber).ToList();
                     }
 
                 }

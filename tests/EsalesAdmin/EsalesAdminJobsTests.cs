@@ -270,7 +270,7 @@ namespace MELNELIN.Tests.EsalesAdmin
         }
 
         [Fact]
-        public void ImageManagerSuggestsModelsOfTheChosenCompany()
+        public void ImageManagerSuggestsModelsAndUnitsOfTheChosenCompany()
         {
             AdminSite site = SignedIn();
             AdminSite.Reply form = site.Get("frmImageManager.aspx");
@@ -282,9 +282,11 @@ namespace MELNELIN.Tests.EsalesAdmin
             Match contextKey = Regex.Match(page.Body, "GetModelList\"\\);.*?contextKey:(\"[^\"]*\")");
 
             AdminSite.Reply models = site.PostJson("frmImageManager.aspx/GetModelList", "{\"prefixText\":\"D\",\"count\":10,\"contextKey\":" + contextKey.Groups[1].Value + "}");
+            AdminSite.Reply units = site.PostJson("frmImageManager.aspx/GetUnitNoList", "{\"prefixText\":\"-A1\",\"count\":10,\"contextKey\":\"200\"}");
 
             Assert.Equal("\"200\"", contextKey.Groups[1].Value);
             Assert.Equal("{\"d\":[\"Track-Type Tractor D6T(D6T)\"]}", models.Body);
+            Assert.Equal("{\"d\":[\"U2001-A1\"]}", units.Body);
         }
 
         [Fact]
